@@ -1,0 +1,15 @@
+using System;
+
+namespace dortavel.geodesy.fileeditor
+{
+    public class FileWritingException : Exception
+    {
+        /// <summary>
+        /// The line number is carried as the message of the inner exception.
+        /// </summary>
+        public FileWritingException(string message, int lineId)
+            : base(message, new Exception(lineId.ToString()))
+        {
+        }
+    }
+}

@@ -1,0 +1,64 @@
+namespace dortavel.geodesy.parsers.geopackage.Geometry
+{
+    /// <summary>
+    /// A line string is one geometry over its own coordinate array; no minimum point count is
+    /// checked.
+    /// </summary>
+    public class LineString : Geometry
+    {
+        Coordinate[] _coord;
+
+        /// <summary>
+        /// Returns the number of geometries for this instance.
+        /// </summary>
+        public override int NumGeometries { get { if (_coord != null)return 1; return 0; } }
+
+        /// <summary>
+        /// Returns the number of coordinates for this instance.
+        /// This includes any children that may be part of this geometry.
+        /// </summary>
+        public override int NumPoints { get { if (_coord != null)return _coord.Length; return 0; } }
+
+        /// <summary>
+        /// Returns an array of geometries that constitute this geometry.
+        /// </summary>
+        /// <returns>Returns an array with this geometry only.</returns>
+        public override Geometry[] GetGeometries()
+        {
+            // Returns itself so a line string behaves like a one-member collection to callers
+            // iterating parts.
+            return new Geometry[] { this };
+        }
+
+        /// <summary>
+        /// Returns all coordinates for this geometry.
+        /// </summary>
+        /// <returns>Returns all coordinates for this geometry.</returns>
+        public override Coordinate[] GetCoordinates()
+        {
+            // Returns the stored array, not a copy; it is null if the line was built from null.
+            return _coord;
+        }
+
+        /// <summary>
+        /// Use this method to set new coordinates. Will replace all coordinates.
+        /// Hence the length of the new coordinates must be the same as for the old coordinates.
+        /// </summary>
+        /// <param name="newCoords">The new coordinates</param>
+        public override void SetCoordinates(Coordinate[] newCoords)
+        {
+            // Stores the array as given; any length is accepted, so NumPoints follows the new
+            // array.
+            _coord = newCoords;
+        }
+
+        /// <summary>
+        /// Use this constructor to create a LineString from an array of coordinates.
+        /// </summary>
+        /// <param name="points">Coordinates that constitute this geometry.</param>
+        public LineString(Coordinate[] points)
+        {
+            _coord = points;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+
+namespace dortavel.geodesy.parsers.las
+{
+    /// <summary>
+    /// Point record layout 3 has the base fields, then GPS time, then red, green and blue.
+    /// </summary>
+    public class LasPointDataRecord3 : LasPointDataRecord0
+    {
+        internal double gpsTime;
+        internal UInt16 red;
+        internal UInt16 green;
+        internal UInt16 blue;
+
+        /// <summary>
+        /// Reads the fields in file order, and the GPS time must come before the colour channels.
+        /// </summary>
+        internal static LasPointDataRecord3 Parse(ref BinaryReader br)
+        {
+            LasPointDataRecord3 pdr0 = new LasPointDataRecord3();
+            pdr0.x = br.ReadInt32();
+            pdr0.y = br.ReadInt32();
+            pdr0.z = br.ReadInt32();
+            pdr0.intensity = br.ReadUInt16();
+            pdr0.flags = br.ReadByte();
+            pdr0.classification = br.ReadByte();
+            pdr0.scanAngleRank = br.ReadSByte();
+            pdr0.userData = br.ReadByte();
+            pdr0.pointSourceId = br.ReadUInt16();
+            pdr0.gpsTime = br.ReadDouble();
+            pdr0.red = br.ReadUInt16();
+            pdr0.green = br.ReadUInt16();
+            pdr0.blue = br.ReadUInt16();
+            return pdr0;
+        }
+
+        /// <summary>
+        /// Writes the fields in the order Parse reads them.
+        /// </summary>
+        internal override void Write(ref BinaryWriter bw)
+        {
+            bw.Write(x);
+            bw.Write(y);
+            bw.Write(z);
+            bw.Write(intensity);
+            bw.Write(flags);
+            bw.Write(classification);
+            bw.Write(scanAngleRank);
+            bw.Write(userData);
+            bw.Write(pointSourceId);
+            bw.Write(gpsTime);
+            bw.Write(red);
+            bw.Write(green);
+            bw.Write(blue);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.IO;
+
+namespace dortavel.geodesy.parsers.las
+{
+    /// <summary>
+    /// Point record layout 6 is the base layout for formats 6 to 10: the shared fields with two
+    /// flag bytes, followed by the GPS time.
+    /// </summary>
+    public class LasPointDataRecord6 : LasPointDataRecord0
+    {
+        internal byte[] flags;
+        internal double gpsTime;
+
+        /// <summary>
+        /// Reads the fields in file order. Layouts 7 to 10 repeat this prefix and append their own
+        /// fields.
+        /// </summary>
+        internal static LasPointDataRecord6 Parse(ref BinaryReader br)
+        {
+            LasPointDataRecord6 pdr0 = new LasPointDataRecord6();
+            pdr0.x = br.ReadInt32();
+            pdr0.y = br.ReadInt32();
+            pdr0.z = br.ReadInt32();
+            pdr0.intensity = br.ReadUInt16();
+            // Two bytes replace the single inherited flags byte.
+            pdr0.flags = br.ReadBytes(2);
+            pdr0.classification = br.ReadByte();
+            pdr0.scanAngleRank = br.ReadSByte();
+            pdr0.userData = br.ReadByte();
+            pdr0.pointSourceId = br.ReadUInt16();
+            pdr0.gpsTime = br.ReadDouble();
+            return pdr0;
+        }
+
+        /// <summary>
+        /// Writes the fields in the order that Parse reads them.
+        /// </summary>
+        internal override void Write(ref BinaryWriter bw)
+        {
+            bw.Write(x);
+            bw.Write(y);
+            bw.Write(z);
+            bw.Write(intensity);
+            bw.Write(flags);
+            bw.Write(classification);
+            bw.Write(scanAngleRank);
+            bw.Write(userData);
+            bw.Write(pointSourceId);
+            bw.Write(gpsTime);
+        }
+    }
+}

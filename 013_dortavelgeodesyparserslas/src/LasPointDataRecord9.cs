@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+
+namespace dortavel.geodesy.parsers.las
+{
+    /// <summary>
+    /// Point record layout 9 has the two-byte flags and GPS time followed by the waveform packet
+    /// fields, with no colour channels.
+    /// </summary>
+    public class LasPointDataRecord9 : LasPointDataRecord0
+    {
+        internal byte[] flags;
+        internal double gpsTime;
+        internal byte wavePacketDescriptorIndex;
+        internal UInt64 byteOffsetToWaveformData;
+        internal UInt32 waveformPacketSize;
+        internal float returnPointWaveformLocation;
+        internal float xT;
+        internal float yT;
+        internal float zT;
+
+        /// <summary>
+        /// Reads the fields in file order. Inserting, removing or reordering a read shifts every
+        /// later field and every following record.
+        /// </summary>
+        internal static LasPointDataRecord9 Parse(ref BinaryReader br)
+        {
+            LasPointDataRecord9 pdr0 = new LasPointDataRecord9();
+            pdr0.x = br.ReadInt32();
+            pdr0.y = br.ReadInt32();
+            pdr0.z = br.ReadInt32();
+            pdr0.intensity = br.ReadUInt16();
+            // Two flag bytes replace the single inherited byte. The base flags field is left at
+            // zero and is never written for this layout.
+            pdr0.flags = br.ReadBytes(2);
+            pdr0.classification = br.ReadByte();
+            pdr0.scanAngleRank = br.ReadSByte();
+            pdr0.userData = br.ReadByte();
+            pdr0.pointSourceId = br.ReadUInt16();
+            pdr0.gpsTime = br.ReadDouble();
+            pdr0.wavePacketDescriptorIndex = br.ReadByte();
+            pdr0.byteOffsetToWaveformData = br.ReadUInt64();
+            pdr0.waveformPacketSize = br.ReadUInt32();
+            pdr0.returnPointWaveformLocation = br.ReadSingle();
+            pdr0.xT = br.ReadSingle();
+            pdr0.yT = br.ReadSingle();
+            pdr0.zT = br.ReadSingle();
+            return pdr0;
+        }
+
+        /// <summary>
+        /// Writes the fields in exactly the order Parse read them, so records keep their stored
+        /// byte length.
+        /// </summary>
+        internal override void Write(ref BinaryWriter bw)
+        {
+            bw.Write(x);
+            bw.Write(y);
+            bw.Write(z);
+            bw.Write(intensity);
+            bw.Write(flags);
+            bw.Write(classification);
+            bw.Write(scanAngleRank);
+            bw.Write(userData);
+            bw.Write(pointSourceId);
+            bw.Write(gpsTime);
+            bw.Write(wavePacketDescriptorIndex);
+            bw.Write(byteOffsetToWaveformData);
+            bw.Write(waveformPacketSize);
+            bw.Write(returnPointWaveformLocation);
+            bw.Write(xT);
+            bw.Write(yT);
+            bw.Write(zT);
+        }
+    }
+}

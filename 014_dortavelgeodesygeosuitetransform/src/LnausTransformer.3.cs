@@ -1,0 +1,509 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+using dortavel.geodesy.geosuite.transformer;
+
+namespace dortavel.geodesy.geosuite.transformer.lnaus
+{
+    public partial class LnausTransformer : TransformAdapter, TransformAbstract
+    {
+        //------------------------------------------------------------------//
+        private bool WriteMeasProtocolFileHtml(string protFile, string protFileHtml, out Transformer.TransformerWarningEventArgs[] errors, MainForm form)
+        {
+            // This collects messages for the caller; the only entry the shown code adds is the
+            // file-save error.
+            List<Transformer.TransformerWarningEventArgs> warnings = new List<Transformer.TransformerWarningEventArgs>();
+
+            FileStream filePro = null;
+            FileStream fileHtml = null;
+            StreamReader swPro = null;
+            StreamWriter swHtml = null;
+            bool errOccured = false;
+            bool handledProtPos = false;
+            LnausSettings data = this.LnausSettings;
+
+            try
+            {
+                // Lese-Strom (Protokoll-File)
+                filePro = new FileStream(protFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                // Encoding.Default is the system ANSI code page, which the protocol file is
+                // assumed to use.
+                swPro = new StreamReader(filePro, Encoding.Default);
+
+                // Schreib-Strom (Html-File)
+                fileHtml = new FileStream(protFileHtml, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+                // StreamWriter without an encoding writes UTF-8, while the header at 395 declares
+                // iso-8859-1. Characters outside ASCII, such as the degree sign at 84, are
+                // affected by this.
+                swHtml = new StreamWriter(fileHtml);
+
+                string tp = null;
+                this.WriteHeaderToHTML(swHtml, form);
+
+                // Peek() returns -1 at the end of the stream. ParseMeasInProt reads from the same
+                // reader, so one pass through this loop can consume many lines, and the loop then
+                // resumes after the last line the parser took.
+                while (swPro.Peek() > -1)
+                {
+                    // Each input line is padded to 124 characters, so code that reads fixed column
+                    // positions of a short line finds spaces rather than running past the end of
+                    // the string.
+                    string line = swPro.ReadLine().PadRight(124);
+                    if (line.Contains("LINIENAUSWERTUNG:"))
+                    {   // Titelzeile im PRO-File gefunden!
+                        this.WriteTitleToHTML(line, swHtml, form);
+                        this.WriteFilesToHTML(swHtml, form);
+                        this.WriteConfigurationToHTML(swHtml, form);
+                        // The title line is used as the calculation description only when none is
+                        // set or it is blank. A description entered beforehand is kept.
+                        if (data.CalcDescription == null || data.CalcDescription.Trim().Length == 0) { data.CalcDescription = line.TrimEnd(); }
+                    }
+                    else if (line.Contains("VERWENDETE MIREN-EICHWERTE:") && data.AdjustmentSettings.CorrLevelPoleType > 0)
+                    {   // Die Lattenmeter-Eichwerte im PRO-File gefunden!
+                        // Table "Verwendete Mirkenkorrektur ..."
+                        this.WriteCalibrationLevelPolesToHTML(swHtml, form);
+                    }
+                    else if (line.Contains("VERWENDETE INSTRUMENTEN-EICHWERTE:") && data.AdjustmentSettings.CorrInstrType > 0)
+                    {   // Die Instrument-Tilt im PRO-File gefunden!
+                        // Table "Verwendete Instrumentenkorrektur ..."
+                        this.WriteLevelTestsToHTML(swHtml, form);
+                    }
+                    else
+                    {
+                        // handledProtPos lets only the first "MESSPROTOKOLLSEITE" line start the
+                        // block, because the parser reads all the following pages itself. Any
+                        // later match is skipped, so the tables are never written twice.
+                        if (line.Contains("MESSPROTOKOLLSEITE") && !handledProtPos)
+                        {   // Messprotokoll-Positionen im PRO-File gefunden!
+                            // Table "Messdaten ..."
+                            handledProtPos = true;
+                            List<ProtocolPositionings> listProtPos = new List<ProtocolPositionings>();
+                            // ParseMeasInProt gets the line by ref and may replace it. The "ENDE
+                            // DER PROTOKOLL-VERARBEITUNG" check further down then looks at
+                            // whatever line the parser left behind, which need not be the line
+                            // that started this block.
+                            if (this.ParseMeasInProt(swPro, ref listProtPos, ref line) && listProtPos.Count > 0)
+                            {   // Messprotokoll-Positionen verarbeiten
+                                List<ProtocolPositionings> listProtPosNivTests = ProtocolPositionings.GetLevelTests(listProtPos);
+                                if (listProtPosNivTests.Count > 0)
+                                {   // Write Table "Auswertung der Nivellierproben"
+                                    tp = "<div id=\"block_levelTests\" class=\"nobreak\">\n" + "<p id=\"levelTests\" class=\"title2\">" +
+                                          HtmlEncode("Auswertung der Nivellierproben") + "</p>\n";
+                                    swHtml.Write(tp);
+
+                                    tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                         "<thead>\n\t<tr>\n" +
+                                         "\t\t<th width=\"15%\" align=\"left\">" + HtmlEncode("Instrument Typ") + "</th>\n" +
+                                         "\t\t<th width=\"10%\" align=\"center\">" + HtmlEncode("Instr. Nr.") + "</th>\n" +
+                                         "\t\t<th width=\"15%\" align=\"center\">" + HtmlEncode("Datum, Zeit") + "</th>\n" +
+                                         "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Beob.") + "</th>\n" +
+                                         "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Temp. [" + "°" + "C" + "]") + "</th>\n" +
+                                         "\t\t<th width=\"9%\" align=\"center\">" + HtmlEncode("DH [mm]") + "</th>\n" +
+                                         "\t\t<th width=\"10%\" align=\"center\">" + HtmlEncode("DR-DV [m]") + "</th>\n" +
+                                         "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Schiefe [ppm]") + "</th>\n" +
+                                         "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Fehler Code") + "</th>\n" +
+                                         "\t\t<th></th>\n\t</tr>\n</thead>";
+
+                                    tp += _initTableBody;
+                                    foreach (ProtocolPositionings pProt in listProtPosNivTests)
+                                    {
+                                        // A test whose absolute tilt is at or above the instrument
+                                        // limit gets a yellow row and a warning-class tilt cell
+                                        // (see the check at 106). Below the limit, the row colour
+                                        // comes from the test summary. For example, with a limit
+                                        // of 20 ppm, a tilt of -20.00 is flagged.
+                                        if (Math.Abs(pProt.LevelTestSum.Tilt) >= LnausSettings.LnausAdjustment.AdjSettings.CorrInstrument.GetLimitOfTilt())
+                                        { tp += "\t<tr bgcolor=\"yellow\">"; }
+                                        else { tp += GetLineHeader(pProt.Summary); }
+
+                                        // Instrument type and number are inserted without
+                                        // HtmlEncode, while text from the protocol such as
+                                        // Operator is encoded.
+                                        tp += "\n\t\t<td align=\"left\">" + pProt.LevelTestSum.InstrType + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.LevelTestSum.InstrId.ToString() + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.LevelTestSum.DateOfTest.ToString("dd.MM.yyyy HH:mm") + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + HtmlEncode(pProt.Operator) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.LevelTestSum.Temp.ToString(_numericFormat1Digit) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.LevelTestSum.DH.ToString(_numericFormat2Digits) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.LevelTestSum.Diff.ToString(_numericFormat2Digits) + "</td>\n";
+
+                                        // This repeats the tilt test from the row header, so the
+                                        // tilt cell is highlighted in exactly the same cases as
+                                        // the row.
+                                        if (Math.Abs(pProt.LevelTestSum.Tilt) >= LnausSettings.LnausAdjustment.AdjSettings.CorrInstrument.GetLimitOfTilt())
+                                        { tp += "\t\t<td align=\"center\" class=\"warning\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
+                                        else { tp += "\t\t<td align=\"center\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
+
+                                        // ErrCode is always wrapped in the warning class. An empty
+                                        // code gives an empty but styled cell.
+                                        tp += "\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n";
+                                        tp += _emptyRecord;
+                                    }
+                                    tp += _endTableBody;
+                                    tp += _endTable;
+
+                                    swHtml.Write(tp);
+                                }
+
+                                // Write Table "Nivellierte Streckenabschnitte (Linie und Zweige)"
+                                List<ProtocolPositionings> listProtPosNivPoles = ProtocolPositionings.GetLevelSections(listProtPos);
+                                if (listProtPosNivPoles.Count > 0)
+                                {
+                                    tp = "<div id=\"block_levelingSections\" class=\"nobreak\">\n" + "<p id=\"levelingSections\" class=\"title2\">" +
+                                          HtmlEncode("Nivellierte Streckenabschnitte (Linie und Zweige)") + "</p>\n";
+                                    swHtml.Write(tp);
+
+                                    for (int i = 0; i < listProtPosNivPoles.Count; i++)
+                                    {
+                                        ProtocolPositionings pProt = listProtPosNivPoles[i];
+
+                                        // Abschnitt Info
+                                        tp = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                              "\t<tr bgcolor=\"gray\" id=\"ProtId" + pProt.PageOfProtocol.ToString() + "\">\n" +
+                                              "\t\t<td width=\"40%\"><b>" + HtmlEncode(pProt.Title) + "</b></td>\n" +
+                                              "\t</tr>\n</table><br />\n";
+                                        tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                              "\t<tr>\n\t\t<td width=\"40%\"><b>" + HtmlEncode(pProt.Section) + "</b></td>\n" +
+                                              "\t</tr>\n";
+                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.Header) + "</td>\n" + "\t</tr>\n";
+                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_start) + "</td>\n" + "\t</tr>\n";
+                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_end) + "</td>\n" + "\t</tr>\n</table><br />\n";
+                                        swHtml.Write(tp);
+
+                                        // Abschnitt Messdaten
+                                        // Abschnitt Kopf
+                                        tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                                              "\t<tr>\n" +
+                                              "\t\t<th width=\"7%\" align=\"center\">" + HtmlEncode("Stat.") + "<br />Nr.</th>\n" +
+                                              "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("Messtyp") + "<br />" + "&nbsp;" + "</th>\n" +
+                                              "\t\t<th width=\"7%\" align=\"center\">" + HtmlEncode("Latten") + "<br />Nr.</th>\n" +
+                                              "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("Abl. 1") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                              "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Korr. 1") + "<br /><font style=\"font-weight: normal;\">[mm/100]</font></th>\n" +
+                                              "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("Abl. 2") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                              "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Korr. 2") + "<br /><font style=\"font-weight: normal;\">[mm/100]</font></th>\n" +
+                                              "\t\t<th width=\"3%\" align=\"center\">" + HtmlEncode("DH") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                              "\t\t<th width=\"7%\" align=\"center\">" + HtmlEncode("DH Mittel") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                              "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("DH Diff.") + "<br /><font style=\"font-weight: normal;\">[mm/100]</font></th>\n" +
+                                              "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Korr. L/G") + "<br /><font style=\"font-weight: normal;\">[mm/100]</font></th>\n" +
+                                              "\t\t<th width=\"3%\" align=\"center\">" + HtmlEncode("Dist.") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                              "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("D-Diff.") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                              "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("Fehler") + "<br />Code</th>\n" +
+                                              "\t</tr>\n</thead>";
+
+                                        // Abschnitt Positionings
+                                        tp += _initTableBody.Replace(">\n", ">");
+                                        // _initTableBody has its ">\n" sequences removed here.
+                                        // Each measurement row starts with GetLineHeader and ends
+                                        // with "</tr>" without a trailing newline, and every cell
+                                        // string begins with "\n".
+                                        foreach (ProtocolPosMeasures pMeasure in pProt.Measures)
+                                        {
+                                            tp += GetLineHeader(pMeasure);
+                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.CounterPos.ToString() + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.ObsType + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.LevelPoleId.ToString() + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.ObsH1.ToString(_numericFormat3Digits) + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.CorrH1.ToString(_numericFormat0Digit) + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.ObsH2.ToString(_numericFormat3Digits) + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.CorrH2.ToString(_numericFormat0Digit) + "</td>\n" +
+                                                    "\t\t<td align=\"center\">" + pMeasure.DH.ToString(_numericFormat3Digits) + "</td>";
+                                            // Only rows of observation type R fill the mean height
+                                            // difference, height difference and distance
+                                            // difference cells. Other rows get an empty cell
+                                            // instead, so every row keeps the same 14 columns as
+                                            // the header.
+                                            if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
+                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DH_M.ToString(_numericFormat3Digits) + "</td>"; }
+                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
+                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DiffH.ToString(_numericFormat0Digit) + "</td>"; }
+                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.CorrLG.ToString(_numericFormat0Digit) + "</td>";
+                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.Dist.ToString(_numericFormat1Digit) + "</td>";
+                                            if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
+                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DiffDist.ToString(_numericFormat1Digit) + "</td>"; }
+                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pMeasure.ErrCode) + "</td>\n\t</tr>";
+                                        }
+                                        // The tbody is closed by hand here, not with
+                                        // _endTableBody, because the rows above are built with
+                                        // their own newline layout.
+                                        tp += "\n</tbody>\n";
+
+                                        // Abschnitt Summenzeile
+                                        tp += _endTableInBlock;
+                                        swHtml.Write(tp);
+
+                                        tp = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                                             "\t<tr>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Anz. Stat.") + "<br />" + "&nbsp;" + "</th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH 1") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH 2") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Korr.") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH-Korr.") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH-Diff.") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH-Tol.") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Summe-D") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Diff.-D") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                             "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Fehler Code") + "<br />" + "&nbsp;" + "</th>\n" +
+                                             "\t</tr>\n</thead>";
+
+                                        tp += _initTableBody;
+                                        tp += GetLineHeader(pProt.Summary);
+                                        tp += "\n\t\t<td align=\"center\">" + pProt.Summary.NumberOfPos.ToString() + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.Summary.DH_H1.ToString(_numericFormat3Digits) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.Summary.DH_H2.ToString(_numericFormat3Digits) + "</td>";
+                                        // A correction whose absolute value is 1 cm or more is
+                                        // shown in the warning style. For example, 0.999 is shown
+                                        // plainly and -1.000 is flagged.
+                                        if (Math.Abs(pProt.Summary.Corr) < 1) { tp += "\n\t\t<td align=\"center\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
+                                        else { tp += "\n\t\t<td align=\"center\" class=\"warning\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
+                                        tp += "\n\t\t<td align=\"center\"><b>" + pProt.Summary.DH_Corr.ToString(_numericFormat3Digits) + "</b></td>" +
+                                              "\n\t\t<td align=\"center\">" + pProt.Summary.DH_Diff.ToString(_numericFormat3Digits) + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + pProt.Summary.DH_Tol.ToString(_numericFormat3Digits) + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + pProt.Summary.SumDist.ToString(_numericFormat1Digit) + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + pProt.Summary.DiffDist.ToString(_numericFormat1Digit) + "</td>";
+                                        tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n\t</tr>";
+                                        tp += "\n</tbody>\n";
+
+                                        // Abschnitt Endzeile
+                                        tp += _endTableInBlock;
+                                        swHtml.Write(tp);
+                                    }
+                                    tp = "</div>\n";
+                                    swHtml.Write(tp);
+                                }
+
+                                // Write Table "Warnungen, Fehler und Hinweise"
+                                if (ProtocolPositionings.CounterErrorC > 0 || ProtocolPositionings.CounterErrorF > 0 ||
+                                    ProtocolPositionings.CounterErrorL > 0 || ProtocolPositionings.CounterErrorR > 0 ||
+                                    ProtocolPositionings.CounterErrorZ > 0 || ProtocolPositionings.CounterWarningE > 0 ||
+                                    ProtocolPositionings.CounterWarningT > 0 || ProtocolPositionings.CounterWarningZ > 0)
+                                {
+                                    this.WriteWarningsHeaderToHTML(swHtml, form);
+
+                                    tp = String.Empty;
+                                    if (ProtocolPositionings.CounterErrorC > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("# C #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorC.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("LATTENTEMPERATUR AUSSERHALB " +
+                                              "ANNAHMEBEREICH") + "</td>\n" + "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterErrorF > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("# F #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorF.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("GROBER FEHLER: DIFFERENZ DER DH " +
+                                              "EINER STATION ODER DH DES GANZEN ABSCHNITTS > 2 * TOLERANZ") + "</td>\n" +
+                                              "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterErrorL > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("# L #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorL.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("FALSCHE LATTENNUMMER (BEI START, " +
+                                              "ENDE ODER STATION) ODER FALSCHER AUFSTELLCODE BEI INVERSER ABLESUNG") + "</td>\n" +
+                                              "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterErrorR > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("# R #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorR.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("FALSCHE RECORD-REIHENFOLGE IN " +
+                                              "BEOB.-FILE") + "</td>\n" + "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterErrorZ > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("# Z #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorZ.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("ANZ. ZIELUNGEN IM LATTEN-ENDBEREICH > 1") +
+                                              "</td>\n" + "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterWarningE > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("* E *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningE.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("MIRENEICHWERT FEHLT FUER DIE " +
+                                              "BETR. LATTENNUMMER") + "</td>\n" + "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterWarningT > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("* T *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningT.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("MESS-TOLERANZ: DIFFERENZ DER DH " +
+                                              "EINER STATION ODER DH DES GANZEN ABSCHNITTS AUSSERHALB TOLERANZWERT") + "</td>\n" +
+                                              "\t</tr>";
+                                    }
+                                    if (ProtocolPositionings.CounterWarningZ > 0)
+                                    {
+                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                              HtmlEncode("* Z *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
+                                              "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningZ.ToString() +
+                                              "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("ZIELUNG IM LATTEN-ENDBEREICH " +
+                                              "(OBEN/UNTEN)") + "</td>\n" + "\t</tr>";
+                                    }
+
+                                    // This closes the tbody, table and div that
+                                    // WriteWarningsHeaderToHTML is expected to open. That header
+                                    // call and this line must stay paired.
+                                    tp += "\n</tbody>\n</table><br />\n</div>\n";
+                                    swHtml.Write(tp);
+
+                                    // fuer die neue Berechnung die counters muessen neu intilaisiert werden.
+                                    ProtocolPositionings.InitCounter();
+                                }
+
+                                // Write Table "Streckenabschnitte mit spez. Lattenaufstellung"
+                                List<ProtocolPositionings> listProtPosCorLevelSection = ProtocolPositionings.GetLevelSectionsWithCorr(listProtPos);
+                                if (listProtPosCorLevelSection.Count > 0)
+                                {
+                                    tp = "<div id=\"block_corrLevelingSections\" class=\"nobreak\">\n" + "<p id=\"corrLevelingSections\" class=\"title2\">" +
+                                          HtmlEncode("Streckenabschnitte mit spez. Lattenaufstellung") + "</p>\n";
+                                    swHtml.Write(tp);
+
+                                    tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                          "<thead>\n\t<tr>\n" +
+                                          "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Von") + "</th>\n" +
+                                          "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Nach") + "</th>\n" +
+                                          "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("KM") + "</th>\n" +
+                                          "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Beob.") + "</th>\n" +
+                                          "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Korr. [cm]") + "</th>\n" +
+                                          "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Seite") + "</th>\n" +
+                                          "\t\t<th></th>\n\t</tr>\n</thead>";
+
+                                    tp += _initTableBody;
+                                    foreach (ProtocolPositionings pProt in listProtPosCorLevelSection)
+                                    {
+                                        tp += "\t<tr>\n" +
+                                                "\t\t<td align=\"center\">" + HtmlEncode(pProt.StartPoint) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + HtmlEncode(pProt.EndPoint) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + pProt.Kilometrage.ToString(_numericFormat1Digit) + "</td>\n" +
+                                                "\t\t<td align=\"center\">" + HtmlEncode(pProt.Operator) + "</td>\n" +
+                                                "\t\t<td align=\"center\"><b>" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</b></td>\n" +
+                                                "\t\t<td align=\"center\"><a href=\"#ProtId" + pProt.PageOfProtocol.ToString() + "\">" +
+                                                pProt.PageOfProtocol.ToString() + "</a></td>\n" +
+                                                "\t\t<td></td>\n\t</tr>\n";
+                                    }
+                                    tp += _endTableBody;
+                                    tp += _endTable;
+
+                                    swHtml.Write(tp);
+                                }
+                            }
+                        }
+                        // This check sits inside the else branch but outside the measurement
+                        // block. It therefore also fires for a line the parser handed back through
+                        // ref, and then closes the body and html tags. If the input has no such
+                        // line, the file is written without closing tags.
+                        if (line.Contains("ENDE DER PROTOKOLL-VERARBEITUNG"))
+                        {
+                            tp = "</body>\n</html>";
+                            swHtml.Write(tp);
+                        }
+                    }
+                }
+            }
+            catch (Exception exec)
+            {
+                Output.WriteError(true, exec.Message, exec.StackTrace);
+                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.ERROR, MessageImportance.Essential,
+                                                             MainWindowBase.TranslateTextUI(form, "main_msgFileSaveError").Replace(
+                                                             "{FILE}", protFileHtml), -1));
+                errOccured = true;
+            }
+            finally
+            {
+                if (swPro != null) swPro.Close();
+                if (filePro != null) filePro.Close();
+                if (swHtml != null) swHtml.Close();
+                if (fileHtml != null) fileHtml.Close();
+            }
+            // errors is assigned after the finally block, so it is set on both the success path
+            // and the failure path.
+            errors = warnings.ToArray();
+            return !errOccured;
+        }
+
+        //------------------------------------------------------------------//
+        private void WriteHeaderToHTML(StreamWriter sw, MainForm form)
+        {
+            // If the stylesheet cannot be read, the error is only logged. The page is then written
+            // with an empty style block.
+            string[] lines = null;
+            string file = null;
+            try
+            {
+                // The stylesheet is looked up in a "report" folder under the install directory.
+                // GetInstallDir is expected to end with a separator, since plain concatenation is
+                // used here.
+                file = Transformer.GetInstallDir() + "report" + Path.DirectorySeparatorChar + "dortavel.css";
+                lines = File.ReadAllLines(file);
+            }
+            catch (Exception exec) { Output.WriteError(true, exec.Message, exec.StackTrace); }
+
+            string tp = "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\n<html xmlns=\"http://www.w3.org/1999/xhtml\">\n<!-- dortavel GeoSuite Report 1.0 -->\n" +
+                        "<head>\n\t<title>dortavel LNAUS</title>\n\t<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\" />\n" +
+                        "\t<meta http-equiv=\"X-UA-Compatible\" content=\"IE=11\" >\n\t<style type=\"text/css\">\n";
+            // The CSS is embedded line by line, so the report shows its styles without the
+            // stylesheet file being present.
+            if (lines != null) { for (int i = 0; i < lines.Length; i++) { tp += "\t\t" + lines[i] + "\n"; } }
+            // This uses file, which is set before the read is attempted, so the script path is
+            // still built when only the read fails. The src is an absolute local path, so the
+            // sorting script works only on a machine that has that directory.
+            tp += "\t</style>\n<script type=\"text/javascript\" src=\"" + Path.Combine(Path.GetDirectoryName(file), "TableSort.js") + "\"></script>\n</head>\n\n<body>\n";
+
+            string appName = null;
+            // objAttrs is read but not used; the product name comes from the literal on the next
+            // line.
+            object[] objAttrs = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(
+                                                                typeof(System.Reflection.AssemblyProductAttribute), false);
+            appName = "dortavel LNAUS (GeoSuite)";
+            System.Reflection.Assembly verApp = System.Reflection.Assembly.GetEntryAssembly();
+            // Only the major and minor numbers of the entry assembly's version are shown.
+            // GetEntryAssembly returns null when the code is hosted from unmanaged code.
+            string appVersion = verApp.GetName().Version.Major.ToString() + "." + verApp.GetName().Version.Minor.ToString();
+            // The lower-case two-letter code of the UI language is passed for both language
+            // parameters. An empty result falls back to a translated default name.
+            string customer = HtmlEncode(Transformer.GetCustomerCompanyName(form.GetLanguage().TwoLetterISOLanguageName.ToLower(), form.GetLanguage().TwoLetterISOLanguageName.ToLower()));
+            if (customer == "") { customer = MainWindowBase.TranslateTextUI(form, "html_dortavel"); }
+
+            string location = Transformer.GetCustomerCompanyLocation(form.GetLanguage().TwoLetterISOLanguageName.ToLower(), form.GetLanguage().TwoLetterISOLanguageName.ToLower());
+            // A separator is added only to a non-empty location, so that no dangling comma appears
+            // before the date.
+            if (location != "") { location = location + ", "; }
+            tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                  "\t<tr>\n\t\t<td width=\"50%\" align=\"left\">" + appName + " " + appVersion + "</td>\n" +
+                  "\t\t<td width=\"50%\" align=\"right\">" + location + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "</td>\n" +
+                  "\t</tr>\n" +
+                  "\t<tr>\n\t\t<td align=\"left\">" + customer + "</td>\n" +
+                  "\t\t<td align=\"right\">" + Environment.UserName + "</td>\n" +
+                  "\t</tr>\n</table><br />\n";
+            sw.Write(tp);
+        }
+        //------------------------------------------------------------------//
+        private void WriteTitleToHTML(string line, StreamWriter sw, MainForm form)
+        {   // Titelzeile im PRO-File gefunden!
+            string tp = "<div id=\"block_param\">\n<p id=\"param\" class=\"title2\">" + MainWindowBase.TranslateTextUI(form, "html_title") + "</p>\n" +
+                        "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n";
+            // The title line from the protocol is inserted with TrimEnd only, not HtmlEncode,
+            // which removes the padding added at 44.
+            tp += "\t<tr>\n\t\t<td width=\"40%\">" + line.TrimEnd() + "</td>\n\t</tr>\n";
+            // _endTable closes both the table and the div "block_param" opened above.
+            tp += _endTable;
+            sw.Write(tp);
+        }
+
+
+        //------------------------------------------------------------------//
+    }
+}
