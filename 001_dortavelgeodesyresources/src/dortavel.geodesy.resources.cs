@@ -35,8 +35,8 @@ namespace dortavel.geodesy.resources {
 		/// </example>
 		/// </summary>
 		/// <param name="resName">The token of the resource to load.</param>
-		/// <returns>A System.Object that represents the resource stream.</returns>
-		public static object getEmbeddedResource(string resName) {
+		/// <returns>A System.IO.Stream that represents the resource stream.</returns>
+		public static Stream getEmbeddedResource(string resName) {
 			Assembly asm = Assembly;
 
 			// Resources are named using a fully qualified name.

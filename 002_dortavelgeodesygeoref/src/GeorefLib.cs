@@ -636,7 +636,7 @@ namespace dortavel.geodesy.georef
                         // height frame.
                         case "FINELTRA(LV03-LV95)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02);
@@ -645,39 +645,39 @@ namespace dortavel.geodesy.georef
                         case "FINELTRA(LV95-LV03)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02);
                             break;
 
                         case "CHGEO2004(LHN95-ELL)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,
-                                dortavel.geodesy.reframe.Reframe.AltimetricFrame.ELL);
+                                dortavel.geodesy.reframe.Reframe.AltimetricFrame.Ellipsoid);
                             break;
 
                         case "CHGEO2004(ELL-LHN95)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
-                                dortavel.geodesy.reframe.Reframe.AltimetricFrame.ELL,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
+                                dortavel.geodesy.reframe.Reframe.AltimetricFrame.Ellipsoid,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95);
                             break;
 
                         case "HTRANS(LN02-LHN95)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95);
                             break;
 
                         case "HTRANS(LHN95-LN02)":
                             rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
-                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
+                                dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02);
                             break;

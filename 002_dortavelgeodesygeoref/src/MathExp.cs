@@ -1,5 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
+using info.lundin.math;
 
 using Microsoft.CSharp;
 using System.Reflection;
@@ -50,7 +51,7 @@ namespace dortavel.geodesy.georef
 
             // "Math." is stripped before lowercasing because the match is case-sensitive, so the
             // parser receives bare lowercase function names.
-            return parser.Parse(expression.Replace("Math.", "").ToLower(), h1);
+            return parser.Parse(expression.Replace("Math.", "").ToLower());
         }
 
         private static void evalGetUtmZone(ref string exp){

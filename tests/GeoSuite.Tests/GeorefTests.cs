@@ -1,0 +1,51 @@
+using System.Collections;
+using dortavel.geodesy.georef;
+using dortavel.geodesy.georef.Projections;
+using dortavel.geodesy.georef.Projections.Mercator;
+using dortavel.geodesy.reframe;
+using Xunit;
+
+namespace GeoSuite.Tests
+{
+    public class GeorefTests
+    {
+        [Fact]
+        public void MathExpEvaluatesZoneExpressions()
+        {
+            Assert.Equal(7.0, MathExp.Evaluate("2*3+1"), 9);
+            Assert.Equal(46.9524055555, MathExp.Evaluate("46+57/60+8.66/3600"), 8);
+        }
+
+        [Fact]
+        public void SwissObliqueMercatorRoundTrip()
+        {
+            var bessel = new Ellipsoid("Bessel 1841", 6377397.155, 6356078.962822);
+            var zones = new ArrayList { new Zone(1, "46+57/60+8.66/3600", "7+26/60+22.5/3600", "600000", "200000", 1.0) };
+            var proj = new ObliqueRosenmund("Swiss", "ObliqueRosenmund", new DefaultZone("1", "1"), zones);
+            int zone = 1;
+            double y = 0, x = 0, lambda = 0, phi = 0;
+            // Bern's old observatory is the projection's origin
+            Assert.True(proj.GeographicToProjected((7 + 26 / 60.0 + 22.5 / 3600) * System.Math.PI / 180, (46 + 57 / 60.0 + 8.66 / 3600) * System.Math.PI / 180, bessel, ref zone, ref y, ref x));
+            Assert.Equal(600000.0, y, 3);
+            Assert.Equal(200000.0, x, 3);
+            Assert.True(proj.ProjectedToGeographic(700000, 250000, bessel, ref zone, ref lambda, ref phi));
+            Assert.True(proj.GeographicToProjected(lambda, phi, bessel, ref zone, ref y, ref x));
+            Assert.Equal(700000.0, y, 3);
+            Assert.Equal(250000.0, x, 3);
+        }
+
+        [Fact]
+        public void GpsrefLv95ToEtrf93AndBack()
+        {
+            var rf = new Reframe();
+            double e = 2600000, n = 1200000, h = 500;
+            rf.ComputeGpsref(ref e, ref n, ref h, Reframe.ProjectionChange.LV95ToETRF93Geographic);
+            Assert.InRange(e, 7.43, 7.45);
+            Assert.InRange(n, 46.94, 46.96);
+            rf.ComputeGpsref(ref e, ref n, ref h, Reframe.ProjectionChange.ETRF93GeographicToLV95);
+            Assert.Equal(2600000.0, e, 2);
+            Assert.Equal(1200000.0, n, 2);
+            Assert.Equal(500.0, h, 2);
+        }
+    }
+}
