@@ -155,7 +155,7 @@ namespace SourceGrid
         {
             get
             {
-                int row = IndexAt(Start(Grid.FixedRows) + Grid.VScrollBar.Value);
+                int row = IndexAt(Start(Grid.FixedRows) + Grid.ScrollY);
                 return row < 0 ? (int?)null : row;
             }
         }

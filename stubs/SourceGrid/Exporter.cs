@@ -117,6 +117,8 @@ namespace SourceGrid.Exporter
             w.Flush();
         }
 
+        private static string Html(Color c) { return ColorTranslator.ToHtml(Color.FromArgb(c.R, c.G, c.B)); }
+
         private static void WriteCell(StreamWriter w, GridVirtual grid, Cells.ICell cell, int row, int column)
         {
             int span = 0;
@@ -124,8 +126,8 @@ namespace SourceGrid.Exporter
             var view = cell.View;
             bool header = view is Cells.Views.HeaderBase;
             var style = new StringBuilder();
-            style.Append("background-color:").Append(ColorTranslator.ToHtml(view.BackColor)).Append(";");
-            style.Append("color:").Append(ColorTranslator.ToHtml(view.ForeColor)).Append(";");
+            style.Append("background-color:").Append(Html(view.BackColor)).Append(";");
+            style.Append("color:").Append(Html(view.ForeColor)).Append(";");
             string align = view.TextAlignment.ToString();
             style.Append("text-align:").Append(align.EndsWith("Left") ? "left" : align.EndsWith("Right") ? "right" : "center").Append(";");
             if (view.Font != null && view.Font.Bold) style.Append("font-weight:bold;");

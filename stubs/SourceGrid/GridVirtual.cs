@@ -142,10 +142,37 @@ namespace SourceGrid
             }
         }
 
-        public void CustomScrollLineDown() { ScrollBy(_vScroll, Math.Max(1, _vScroll.SmallChange)); }
-        public void CustomScrollLineUp() { ScrollBy(_vScroll, -Math.Max(1, _vScroll.SmallChange)); }
-        public void CustomScrollPageDown() { ScrollBy(_vScroll, _vScroll.LargeChange); }
-        public void CustomScrollPageUp() { ScrollBy(_vScroll, -_vScroll.LargeChange); }
+        /// <summary>Scrolls down to the start of the next shown row.</summary>
+        public void CustomScrollLineDown()
+        {
+            int row = Rows.IndexAt(FixedHeight + ScrollY);
+            do row++; while (row >= 0 && row < RowsCount && Rows[row].DisplaySize == 0);
+            if (row > 0 && row < RowsCount) ScrollBy(_vScroll, Rows.Start(row) - FixedHeight - _vScroll.Value);
+        }
+
+        /// <summary>Scrolls up to the start of the previous shown row.</summary>
+        public void CustomScrollLineUp()
+        {
+            int row = Rows.IndexAt(FixedHeight + ScrollY);
+            if (row < 0) row = RowsCount;
+            do row--; while (row >= _fixedRows && Rows[row].DisplaySize == 0);
+            if (row >= _fixedRows) ScrollBy(_vScroll, Rows.Start(row) - FixedHeight - _vScroll.Value);
+        }
+
+        /// <summary>
+        /// The vertical scroll offset used for drawing: the scroll bar's value moved back to the start of
+        /// its row, so no row is cut at the top (except at the end of the scroll range).
+        /// </summary>
+        internal int ScrollY
+        {
+            get
+            {
+                int v = _vScroll.Value;
+                if (v <= 0 || v >= _vScroll.Maximum - _vScroll.LargeChange + 1) return v;
+                int row = Rows.IndexAt(FixedHeight + v);
+                return row < 0 ? v : Rows.Start(row) - FixedHeight;
+            }
+        }
 
         private static void ScrollBy(ScrollBar bar, int delta)
         {
@@ -240,7 +267,8 @@ namespace SourceGrid
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (_vScroll.Visible) ScrollBy(_vScroll, -e.Delta / 120 * 3 * Math.Max(1, _vScroll.SmallChange));
+            for (int i = 0; _vScroll.Visible && i < Math.Abs(e.Delta) / 40; i++)
+                if (e.Delta < 0) CustomScrollLineDown(); else CustomScrollLineUp();
         }
 
         /// <summary>The rectangle of the cell (with its span) in client coordinates, as scrolled now.</summary>
@@ -250,7 +278,7 @@ namespace SourceGrid
             int endRow = p.Row + (cell == null ? 1 : cell.RowSpan) - 1, endCol = p.Column + (cell == null ? 1 : cell.ColumnSpan) - 1;
             var area = CellsArea;
             int x = area.Left + Columns.Start(p.Column) - (p.Column >= _fixedColumns ? _hScroll.Value : 0);
-            int y = area.Top + Rows.Start(p.Row) - (p.Row >= _fixedRows ? _vScroll.Value : 0);
+            int y = area.Top + Rows.Start(p.Row) - (p.Row >= _fixedRows ? ScrollY : 0);
             return new Rectangle(x, y, Columns.End(Math.Min(endCol, ColumnsCount - 1)) - Columns.Start(p.Column), Rows.End(Math.Min(endRow, RowsCount - 1)) - Rows.Start(p.Row));
         }
 
@@ -260,7 +288,7 @@ namespace SourceGrid
             var area = CellsArea;
             if (!area.Contains(point)) return Position.Empty;
             int px = point.X - area.Left, py = point.Y - area.Top;
-            int row = Rows.IndexAt(py < FixedHeight ? py : py + _vScroll.Value);
+            int row = Rows.IndexAt(py < FixedHeight ? py : py + ScrollY);
             int col = Columns.IndexAt(px < FixedWidth ? px : px + _hScroll.Value);
             if (row < 0 || col < 0) return Position.Empty;
             return SpanOwner(new Position(row, col));
@@ -292,8 +320,15 @@ namespace SourceGrid
             if (p.Row >= _fixedRows && _vScroll.Visible)
             {
                 int top = Rows.Start(p.Row) - FixedHeight, bottom = Rows.End(p.Row) - FixedHeight, view = area.Height - FixedHeight;
-                if (top < _vScroll.Value) _vScroll.Value = Math.Max(0, top);
-                else if (bottom > _vScroll.Value + view) _vScroll.Value = Math.Min(_vScroll.Maximum, Math.Max(0, bottom - view));
+                if (top < ScrollY) _vScroll.Value = Math.Max(0, top);
+                else if (bottom > ScrollY + view)
+                {
+                    // The first row whose start lets the cell's bottom show.
+                    int first = Rows.IndexAt(bottom - view + FixedHeight);
+                    int value = first < 0 ? bottom - view : Rows.Start(first) - FixedHeight;
+                    if (value < bottom - view) value = Rows.End(first) - FixedHeight;
+                    _vScroll.Value = Math.Min(Math.Max(0, _vScroll.Maximum - _vScroll.LargeChange + 1), Math.Max(0, value));
+                }
             }
             if (p.Column >= _fixedColumns && _hScroll.Visible)
             {
@@ -371,7 +406,7 @@ namespace SourceGrid
             var state = g.Save();
             g.SetClip(zone);
             var area = CellsArea;
-            int sy = row0 >= _fixedRows ? _vScroll.Value : 0, sx = col0 >= _fixedColumns ? _hScroll.Value : 0;
+            int sy = row0 >= _fixedRows ? ScrollY : 0, sx = col0 >= _fixedColumns ? _hScroll.Value : 0;
             int firstRow = Math.Max(row0, Rows.IndexAt(zone.Top - area.Top + sy)), firstCol = Math.Max(col0, Columns.IndexAt(zone.Left - area.Left + sx));
             if (firstRow < 0 || firstCol < 0) { g.Restore(state); return; }
             var painted = new HashSet<Position>();
