@@ -152,10 +152,13 @@ namespace SourceGrid.Selection
             return true;
         }
 
-        /// <summary>Focuses the first cell below the fixed rows and right of the fixed columns.</summary>
+        /// <summary>Focuses the first cell below the fixed rows and right of the fixed columns that takes the focus.</summary>
         public bool FocusFirstCell(bool resetSelection)
         {
-            return Focus(new Position(Grid.FixedRows, Grid.FixedColumns), resetSelection);
+            for (int r = Grid.FixedRows; r < Grid.RowsCount; r++)
+                for (int c = Grid.FixedColumns; c < Grid.ColumnsCount; c++)
+                    if (Grid.GetCell(new Position(r, c)) != null && Focus(new Position(r, c), resetSelection)) return true;
+            return false;
         }
 
         public bool FocusRow(int row) { return Focus(new Position(row, Math.Max(0, Grid.FixedColumns)), true); }
