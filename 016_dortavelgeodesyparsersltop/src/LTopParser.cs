@@ -18,6 +18,11 @@ namespace dortavel.geodesy.parsers.ltop {
 
         public ArrayList Lines = new ArrayList();
 
+        /// <summary>
+        /// Record layout written by SaveFile; LevelType0 is the plain layout of the Line records.
+        /// </summary>
+        public enum FileTypes { LevelType0 }
+
         public LTopParser() {
         }
 
@@ -459,6 +464,10 @@ namespace dortavel.geodesy.parsers.ltop {
         public int SaveFile(string filename, int decPlaces) {
             this.fileName = filename;
             return SaveFile(decPlaces);
+        }
+
+        public int SaveFile(string filename, FileTypes fileType) {
+            return SaveFile(filename, 4);
         }
 
         public string GetTitle() {

@@ -1,0 +1,92 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using dortavel.geodesy.parsers.ltop;
+using Xunit;
+
+namespace GeoSuite.Tests
+{
+    public class LtopTests
+    {
+        static string Tmp(string name) { return Path.Combine(Path.GetTempPath(), "ltop_" + name); }
+
+        static double[] Coords(string file)
+        {
+            var p = new LTopParser();
+            Assert.Equal(0, p.ParseFile(file));
+            double x = 0, y = 0, z = 0; bool only2d = true;
+            Assert.True(((LTopLine)p.Lines[0]).GetCoordinates(ref x, ref y, ref z, ref only2d));
+            return new[] { x, y, z };
+        }
+
+        [Fact]
+        public void CoordinatesToMeasuresAndBackToEachGeographicType()
+        {
+            // $$PK record: name, type, date, order, map (32 columns), E and N (12 each), source, height
+            File.WriteAllText(Tmp("a.pk"), "$$PKtest\r\n" + "A1".PadRight(32) + "7.5".PadLeft(12) + "46.25".PadLeft(12) + "    " + "500.0".PadLeft(10) + "\r\n");
+            var koo = new LTopParser();
+            Assert.Equal(0, koo.ParseFile(Tmp("a.pk")));
+            Assert.Equal(0, koo.ToMeasuresFile("$$ME_EE", Tmp("a.mes"), 6));
+            var mes = new LTopParser();
+            Assert.Equal(0, mes.ParseFile(Tmp("a.mes")));
+            Assert.Equal(new[] { "LineME_ST", "LineME_EE", "LineME_NN", "LineME_HH" }, ((IList)mes.Lines).Cast<object>().Select(l => l.GetType().Name));
+
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EM", Tmp("a.em")));
+            Assert.Contains("7.3000000000", File.ReadAllText(Tmp("a.em")));    // 7 deg 30 min
+            Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("a.em")), new DoubleTolerance());
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EN", Tmp("a.en")));
+            Assert.Equal(new[] { 7.5 / 0.9, 46.25 / 0.9, 500 }, Coords(Tmp("a.en")), new DoubleTolerance());
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EL", Tmp("a.el")));
+            Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("a.el")), new DoubleTolerance());
+
+            // back from gons: the measures of an $$EN file are degrees again
+            var en = new LTopParser();
+            en.ParseFile(Tmp("a.en"));
+            en.SetFileType("$$EN");
+            Assert.Equal(0, en.ToMeasuresFile("$$ME_EE", Tmp("b.mes"), 6));
+            Assert.Contains("EEA1", File.ReadAllText(Tmp("b.mes")));
+            Assert.Contains("7.500000", File.ReadAllText(Tmp("b.mes")));
+        }
+
+        [Fact]
+        public void ProjectedMeasuresToPeAndSaveWithDecimals()
+        {
+            File.WriteAllText(Tmp("c.pk"), "$$PKtest\r\n" + "B2".PadRight(32) + "2600000.1234".PadLeft(12) + "1200000.5".PadLeft(12) + "\r\n");
+            var koo = new LTopParser();
+            Assert.Equal(0, koo.ParseFile(Tmp("c.pk")));
+            Assert.Equal(0, koo.ToMeasuresFile("$$ME_YY", Tmp("c.mes"), 4));
+            var mes = new LTopParser();
+            Assert.Equal(0, mes.ParseFile(Tmp("c.mes")));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$PE", Tmp("c.pe"), 2));
+            Assert.StartsWith("$$PE", File.ReadAllText(Tmp("c.pe")));
+            Assert.Equal(new[] { 2600000.12, 1200000.5, 0 }, Coords(Tmp("c.pe")), new DoubleTolerance());
+        }
+
+        [Fact]
+        public void MeasuresBuiltInCodeAreSavedAsTheFileEditorExportDoes()
+        {
+            var file = new LTopParser();
+            file.SetFileType("$$ME");
+            file.SetTitle("pctri");
+            var st = new LineME_ST();
+            st.SetPointAttributes("S1", "");
+            st.SetInstrumentHeight(1.5);
+            var ri = new LineME_RI();
+            ri.SetPointAttributes("T1", "");
+            ri.SetMeasure(123.4567);
+            file.Lines.Add(st);
+            file.Lines.Add(ri);
+            Assert.Equal(0, file.SaveFile(Tmp("d.mes"), LTopParser.FileTypes.LevelType0));
+            var back = new LTopParser();
+            Assert.Equal(0, back.ParseFile(Tmp("d.mes")));
+            Assert.Equal("pctri", back.GetTitle().Trim());
+            Assert.Equal(123.4567, (double)((LTopLine)back.Lines[1]).GetMeasure(), 6);
+        }
+
+        class DoubleTolerance : System.Collections.Generic.IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b) { return System.Math.Abs(a - b) < 1e-6; }
+            public int GetHashCode(double d) { return 0; }
+        }
+    }
+}
