@@ -196,15 +196,12 @@ namespace dortavel.geodesy.parsers.geopackage
 						{
 							while (reader.Read())
 							{
+								var schema = reader.GetSchemaTable();
 								for (int i = 0; i < reader.FieldCount; i++)
 								{
 									var fieldName = reader.GetName(i);
-									string dataType;
-									string collationSequence;
-									bool notNull;
-									bool primaryKey;
-									bool autoIncrement;
-									cmd.Connection._sql.ColumnMetaData(cn.Database, tableName, fieldName, out dataType, out collationSequence, out notNull, out primaryKey, out autoIncrement);
+									string dataType = schema.Rows[i]["DataTypeName"] as string;
+									bool primaryKey = (bool)schema.Rows[i]["IsKey"];
 									if (primaryKey)
 									{
 										retVal = new GpkgPrimaryKey(tableName, fieldName, dataType);
@@ -381,7 +378,6 @@ namespace dortavel.geodesy.parsers.geopackage
 			if (removedTriggers != null && removedTriggers.Length > 0)
 				CreateTriggers(removedTriggers, cn);
 			wkbWriter = null;
-			cmd.ClearCommands();
 			cmd.Dispose();
 			cn.Close();
 			cn.Dispose();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Transactions;
 
 namespace dortavel.geodesy.parsers.geopackage
 {
