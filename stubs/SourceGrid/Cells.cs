@@ -58,7 +58,6 @@ namespace SourceGrid.Cells
         GridVirtual Grid { get; }
         int Row { get; }
         int Column { get; }
-        int RowSpan { get; set; }
         int ColumnSpan { get; set; }
         Range Range { get; }
         string ToolTipText { get; set; }
@@ -75,11 +74,10 @@ namespace SourceGrid.Cells
     {
         private object _value;
         private Views.IView _view;
-        private int _rowSpan = 1, _columnSpan = 1;
+        private int _columnSpan = 1;
 
         public Cell() : this(null) { }
         public Cell(object value) : this(value, (Editors.EditorBase)null) { }
-        public Cell(object value, Type valueType) : this(value, Editors.EditorBase.Create(valueType)) { }
 
         public Cell(object value, Editors.EditorBase editor)
         {
@@ -104,9 +102,8 @@ namespace SourceGrid.Cells
             set { _view = value; Invalidate(); }
         }
 
-        public Range Range { get { return Grid == null ? Range.Empty : new Range(Row, Column, Row + _rowSpan - 1, Column + _columnSpan - 1); } }
+        public Range Range { get { return Grid == null ? Range.Empty : new Range(Row, Column, Row, Column + _columnSpan - 1); } }
 
-        public int RowSpan { get { return _rowSpan; } set { _rowSpan = Math.Max(1, value); Invalidate(); } }
         public int ColumnSpan { get { return _columnSpan; } set { _columnSpan = Math.Max(1, value); Invalidate(); } }
 
         /// <summary>The value; a change on a cell of a grid raises OnValueChanged on its controllers.</summary>
@@ -174,7 +171,6 @@ namespace SourceGrid.Cells
 
         public bool AutomaticSortEnabled { get; set; }
         public SortStatus SortStatus { get; set; }
-        public System.Collections.IComparer SortComparer { get; set; }
 
         /// <summary>Sorts the rows below the fixed rows by this column, toggling the direction.</summary>
         private class SortableHeader : ControllerBase
@@ -189,7 +185,7 @@ namespace SourceGrid.Cells
                 if (grid.RowsCount <= grid.FixedRows) return;
                 bool asc = header.SortStatus.Style != DevAge.Drawing.HeaderSortStyle.Ascending;
                 grid.SortRangeRows(new Range(grid.FixedRows, 0, grid.RowsCount - 1, grid.ColumnsCount - 1), sender.Position.Column, asc,
-                    header.SortComparer ?? new MultiColumnsComparer());
+                    new MultiColumnsComparer());
                 for (int c = 0; c < grid.ColumnsCount; c++)
                 {
                     var other = grid.GetCell(new Position(sender.Position.Row, c)) as ColumnHeader;
@@ -204,8 +200,6 @@ namespace SourceGrid.Cells
     /// <summary>A row header: header look, not focusable.</summary>
     public class RowHeader : Cell
     {
-        public RowHeader() : this(null) { }
-
         public RowHeader(object value) : base(value)
         {
             View = Views.RowHeader.Default;
@@ -287,8 +281,6 @@ namespace SourceGrid.Cells.Models
         public ModelContainer(ModelContainer other) { _models.AddRange(other._models); }
 
         public void AddModel(IModel model) { if (!_models.Contains(model)) _models.Add(model); }
-        public void RemoveModel(IModel model) { _models.Remove(model); }
-        public IModel FindModel(Type modelType) { return _models.Find(m => modelType.IsInstanceOfType(m)); }
     }
 
     /// <summary>Marks a cell whose value is a check state (bool).</summary>

@@ -62,15 +62,6 @@ namespace SourceGrid.Cells.Controllers
 
         public void AddController(IController controller) { if (controller != null && !_controllers.Contains(controller)) _controllers.Add(controller); }
         public void RemoveController(IController controller) { _controllers.Remove(controller); }
-        public bool Contains(IController controller) { return _controllers.Contains(controller); }
-        public int Count { get { return _controllers.Count; } }
-
-        public T FindController<T>() where T : class, IController
-        {
-            foreach (IController c in _controllers) if (c is T) return (T)c;
-            return null;
-        }
-
         /// <summary>Calls the action on each controller (on a copy, so a controller may change the list).</summary>
         internal void Raise(Action<IController> action)
         {
@@ -81,8 +72,6 @@ namespace SourceGrid.Cells.Controllers
     /// <summary>Shows the cell's ToolTipText while the mouse is over the cell.</summary>
     public class ToolTipText : ControllerBase
     {
-        public static readonly ToolTipText Default = new ToolTipText();
-
         public override void OnMouseEnter(CellContext sender, EventArgs e)
         {
             if (sender.Cell != null && !string.IsNullOrEmpty(sender.Cell.ToolTipText)) sender.Grid.ShowToolTip(sender.Cell.ToolTipText);
@@ -91,19 +80,12 @@ namespace SourceGrid.Cells.Controllers
         public override void OnMouseLeave(CellContext sender, EventArgs e) { sender.Grid.ShowToolTip(null); }
     }
 
-    /// <summary>Raises Executed when the cell is clicked (or Enter/Space is pressed on it).</summary>
+    /// <summary>Raises Executed (sender: the CellContext) when the cell is clicked.</summary>
     public class Button : ControllerBase
     {
         public event EventHandler Executed;
 
-        public override void OnClick(CellContext sender, EventArgs e) { OnExecuted(sender); }
-
-        public override void OnKeyDown(CellContext sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Space) OnExecuted(sender);
-        }
-
-        private void OnExecuted(CellContext sender)
+        public override void OnClick(CellContext sender, EventArgs e)
         {
             if (Executed != null) Executed(sender, EventArgs.Empty);
         }

@@ -30,8 +30,8 @@ namespace DevAge.Drawing
 
 namespace DevAge.Drawing.VisualElements
 {
-    /// <summary>The look of a header: raised (normal) or pressed.</summary>
-    public enum ControlDrawStyle { Normal, Hot, Pressed, Disabled }
+    /// <summary>The callers import this namespace without using a type from it.</summary>
+    internal static class NamespaceMarker { }
 }
 
 namespace DevAge.ComponentModel
@@ -52,10 +52,10 @@ namespace DevAge.ComponentModel.Converter
     /// <summary>Converts numbers to and from text, with an optional .NET number format.</summary>
     public class NumberTypeConverter : TypeConverter
     {
-        public NumberTypeConverter(Type numberType) { NumberType = numberType; }
-        public NumberTypeConverter(Type numberType, string format) : this(numberType) { Format = format; }
+        private readonly Type _numberType;
 
-        public Type NumberType { get; private set; }
+        public NumberTypeConverter(Type numberType) { _numberType = numberType; }
+
         public string Format { get; set; }
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType); }
@@ -68,9 +68,9 @@ namespace DevAge.ComponentModel.Converter
                 string s = ((string)value).Trim();
                 if (s.Length == 0) return null;
                 double d = double.Parse(s, NumberStyles.Any, culture ?? CultureInfo.CurrentCulture);
-                return Convert.ChangeType(d, NumberType, CultureInfo.InvariantCulture);
+                return Convert.ChangeType(d, _numberType, CultureInfo.InvariantCulture);
             }
-            return Convert.ChangeType(value, NumberType, culture ?? CultureInfo.CurrentCulture);
+            return Convert.ChangeType(value, _numberType, culture ?? CultureInfo.CurrentCulture);
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
@@ -88,7 +88,6 @@ namespace DevAge.ComponentModel.Converter
     /// <summary>Converts dates to and from text with a .NET date format.</summary>
     public class DateTimeTypeConverter : TypeConverter
     {
-        public DateTimeTypeConverter() { }
         public DateTimeTypeConverter(string format) { Format = format; }
 
         public string Format { get; set; }
@@ -121,18 +120,11 @@ namespace DevAge.ComponentModel.Converter
 
 namespace DevAge.ComponentModel.Validator
 {
-    public interface IValidator
-    {
-        object ObjectToValue(object obj);
-        bool IsValidObject(object obj);
-        string ValueToString(object value);
-    }
-
     /// <summary>
     /// Turns objects (typed text, pasted values) into values of ValueType and checks them against
     /// null, minimum, maximum and the standard values.
     /// </summary>
-    public class ValidatorBase : IValidator
+    public class ValidatorBase
     {
         public ValidatorBase(Type valueType) { ValueType = valueType; AllowNull = true; AllowStringConversion = true; }
 
@@ -143,12 +135,10 @@ namespace DevAge.ComponentModel.Validator
         public object MaximumValue { get; set; }
         public ICollection StandardValues { get; set; }
         public bool StandardValuesExclusive { get; set; }
-        public CultureInfo CultureInfo { get; set; }
 
         public event ConvertingObjectEventHandler ConvertingObjectToValue;
-        public event ConvertingObjectEventHandler ConvertingValueToDisplayString;
 
-        protected CultureInfo Culture { get { return CultureInfo ?? CultureInfo.CurrentCulture; } }
+        protected static CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }
 
         /// <summary>The value of ValueType that obj stands for; throws when obj cannot be converted.</summary>
         public virtual object ObjectToValue(object obj)
@@ -190,20 +180,12 @@ namespace DevAge.ComponentModel.Validator
         public virtual string ValueToString(object value)
         {
             if (value == null) return "";
+            if (value is DateTime && ((DateTime)value).TimeOfDay == TimeSpan.Zero) return ((DateTime)value).ToString("d", Culture);
             var f = value as IFormattable;
             return f != null ? f.ToString(null, Culture) : value.ToString();
         }
 
-        public virtual string ValueToDisplayString(object value)
-        {
-            var args = new ConvertingObjectEventArgs(value, typeof(string));
-            if (ConvertingValueToDisplayString != null)
-            {
-                ConvertingValueToDisplayString(this, args);
-                if (args.Value is string) return (string)args.Value;
-            }
-            return ValueToString(args.Value);
-        }
+        public virtual string ValueToDisplayString(object value) { return ValueToString(value); }
 
         /// <summary>True when the value is null (and null is allowed) or a value of ValueType within the limits.</summary>
         public virtual bool IsValidValue(object value)

@@ -30,7 +30,6 @@ namespace SourceGrid
         }
 
         public AutoSizeMode AutoSizeMode { get; set; }
-        public object Tag { get; set; }
 
         private void Changed() { if (Owner != null) Owner.OnLayoutChanged(); }
     }
@@ -159,8 +158,6 @@ namespace SourceGrid
                 return row < 0 ? (int?)null : row;
             }
         }
-
-        public void AutoSizeRow(int row) { Grid.AutoSizeCells(new Range(row, 0, row, Grid.ColumnsCount - 1)); }
     }
 
     public class ColumnInfoCollection : DimensionCollection
@@ -175,7 +172,5 @@ namespace SourceGrid
 
         public int GetAbsoluteLeft(int column) { return Start(column); }
         public int GetAbsoluteRight(int column) { return End(column); }
-
-        public void AutoSizeColumn(int column) { Grid.AutoSizeCells(new Range(0, column, Grid.RowsCount - 1, column)); }
     }
 }

@@ -27,16 +27,6 @@ namespace SourceGrid.Cells.Editors
 
         public bool IsEditing { get { return EditCellContext.Grid != null; } }
 
-        /// <summary>The editor that suits a value type: check box, date picker, numeric or plain text box.</summary>
-        internal static EditorBase Create(Type valueType)
-        {
-            if (valueType == null) return null;
-            if (valueType == typeof(bool)) return new EditorBase(valueType);
-            if (valueType == typeof(DateTime)) return new DateTimePicker();
-            if (valueType.IsPrimitive || valueType == typeof(decimal)) return new TextBoxNumeric(valueType);
-            return new TextBox(valueType);
-        }
-
         /// <summary>Shows the editing control over the cell with the cell's value (or the typed key).</summary>
         internal bool BeginEdit(CellContext context, char? firstKey)
         {
@@ -217,8 +207,6 @@ namespace SourceGrid.Cells.Editors
     /// <summary>Chooses among StandardValues; with exclusive set only those are valid.</summary>
     public class ComboBox : EditorControlBase
     {
-        public ComboBox(Type valueType) : this(valueType, null, false) { }
-
         public ComboBox(Type valueType, ICollection standardValues, bool standardValuesExclusive) : base(valueType)
         {
             StandardValues = standardValues;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace SourceGrid
 {
-    public enum CutMode { None, CopyAll, CutAll }
+    public enum CutMode { None, CopyAll }
 
     /// <summary>A block of cell values: SourceValues[row, column] over SourceRange.</summary>
     public class RangeData
@@ -73,7 +73,7 @@ namespace SourceGrid
 namespace SourceGrid.Exporter
 {
     [Flags]
-    public enum ExportHTMLMode { None = 0, BaseHtml = 1, GridAllBorder = 2, GridExportAllView = 4, Default = BaseHtml | GridAllBorder | GridExportAllView }
+    public enum ExportHTMLMode { None = 0, BaseHtml = 1, GridAllBorder = 2, GridExportAllView = 4 }
 
     /// <summary>Writes a grid as an HTML table: one row per shown row, spans, colours, alignment and fonts.</summary>
     public class HTML

@@ -43,7 +43,7 @@ namespace SourceGrid
             return _cells[position.Row][position.Column];
         }
 
-        public new ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
+        public ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
 
         /// <summary>Sets the number of rows and columns, keeping the cells that remain inside.</summary>
         public void Redim(int rows, int columns)

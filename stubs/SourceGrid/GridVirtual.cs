@@ -28,7 +28,7 @@ namespace SourceGrid
         private readonly ToolTip _toolTip = new ToolTip();
         private int _fixedRows, _fixedColumns;
         private int _lastVScroll, _lastHScroll;
-        private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty;
+        private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty, _anchor = Position.Empty;
         private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth;
         private bool _layoutPending;
         private Cells.Editors.EditorBase _editor;
@@ -47,7 +47,6 @@ namespace SourceGrid
             Controller = new ControllerContainer();
             EnableEdit = true;
             EnableSort = true;
-            ClipboardMode = ClipboardMode.Copy;
             EditingPosition = Position.Empty;
             _vScroll.Visible = _hScroll.Visible = false;
             _vScroll.ValueChanged += (s, e) => OnScroll(true);
@@ -84,7 +83,6 @@ namespace SourceGrid
         }
 
         public event ScrollPositionChangedEventHandler VScrollPositionChanged;
-        public event ScrollPositionChangedEventHandler HScrollPositionChanged;
 
         public int RowsCount { get { return Rows.Count; } set { Rows.SetCount(value); } }
         public int ColumnsCount { get { return Columns.Count; } set { Columns.SetCount(value); } }
@@ -93,7 +91,6 @@ namespace SourceGrid
         public int FixedColumns { get { return _fixedColumns; } set { _fixedColumns = Math.Max(0, value); OnLayoutChanged(); } }
 
         public abstract ICell GetCell(Position position);
-        public ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
 
         /// <summary>Sorts the rows of the range by the cells of keyColumn, compared with cellComparer.</summary>
         public abstract void SortRangeRows(Range range, int keyColumn, bool ascending, IComparer cellComparer);
@@ -260,8 +257,7 @@ namespace SourceGrid
             Invalidate();
             int old = vertical ? _lastVScroll : _lastHScroll, now = vertical ? _vScroll.Value : _hScroll.Value;
             if (vertical) _lastVScroll = now; else _lastHScroll = now;
-            var handler = vertical ? VScrollPositionChanged : HScrollPositionChanged;
-            if (handler != null && old != now) handler(this, new ScrollPositionChangedEventArgs(now, old));
+            if (vertical && VScrollPositionChanged != null && old != now) VScrollPositionChanged(this, new ScrollPositionChangedEventArgs(now, old));
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -275,11 +271,11 @@ namespace SourceGrid
         public Rectangle GetCellRectangle(Position p)
         {
             var cell = GetCell(p);
-            int endRow = p.Row + (cell == null ? 1 : cell.RowSpan) - 1, endCol = p.Column + (cell == null ? 1 : cell.ColumnSpan) - 1;
+            int endCol = p.Column + (cell == null ? 1 : cell.ColumnSpan) - 1;
             var area = CellsArea;
             int x = area.Left + Columns.Start(p.Column) - (p.Column >= _fixedColumns ? _hScroll.Value : 0);
             int y = area.Top + Rows.Start(p.Row) - (p.Row >= _fixedRows ? ScrollY : 0);
-            return new Rectangle(x, y, Columns.End(Math.Min(endCol, ColumnsCount - 1)) - Columns.Start(p.Column), Rows.End(Math.Min(endRow, RowsCount - 1)) - Rows.Start(p.Row));
+            return new Rectangle(x, y, Columns.End(Math.Min(endCol, ColumnsCount - 1)) - Columns.Start(p.Column), Rows.End(p.Row) - Rows.Start(p.Row));
         }
 
         /// <summary>The cell at the client point (the cell that spans over it), or Position.Empty.</summary>
@@ -294,20 +290,15 @@ namespace SourceGrid
             return SpanOwner(new Position(row, col));
         }
 
-        /// <summary>The position of the cell covering p: p itself or a cell to its left or above whose span reaches it.</summary>
+        /// <summary>The position of the cell covering p: p itself or the cell to its left whose span reaches it.</summary>
         internal Position SpanOwner(Position p)
         {
             if (GetCell(p) != null) return p;
-            for (int r = p.Row; r >= 0 && r > p.Row - 20; r--)
-                for (int c = p.Column; c >= 0 && c > p.Column - 50; c--)
-                {
-                    var cell = GetCell(new Position(r, c));
-                    if (cell != null && (r != p.Row || c != p.Column))
-                    {
-                        if (r + cell.RowSpan > p.Row && c + cell.ColumnSpan > p.Column) return new Position(r, c);
-                        if (r == p.Row) break;
-                    }
-                }
+            for (int c = p.Column - 1; c >= 0; c--)
+            {
+                var cell = GetCell(new Position(p.Row, c));
+                if (cell != null) return c + cell.ColumnSpan > p.Column ? new Position(p.Row, c) : p;
+            }
             return p;
         }
 
@@ -370,8 +361,6 @@ namespace SourceGrid
                 }
             }
         }
-
-        public void AutoSizeCells() { AutoSizeCells(new Range(0, 0, RowsCount - 1, ColumnsCount - 1)); }
 
         #endregion
 
@@ -517,17 +506,19 @@ namespace SourceGrid
             RaiseCellEvent(context, c => c.OnMouseDown(context, e));
             if (e.Button != MouseButtons.Left) return;
             bool shift = (ModifierKeys & Keys.Shift) != 0, ctrl = (ModifierKeys & Keys.Control) != 0;
-            if (shift && !Selection.ActivePosition.IsEmpty() && Selection.EnableMultiSelection)
+            if (shift && !Selection.ActivePosition.IsEmpty())
             {
                 Selection.ResetSelection(true);
-                Selection.SelectRange(new Range(Selection.ActivePosition, p), true);
+                Selection.SelectBetween(Anchor, p);
+                return;
             }
-            else if (ctrl && Selection.EnableMultiSelection)
+            if (ctrl)
             {
                 bool wasSelected = Selection.IsSelectedCell(p);
                 if (Selection.Focus(p, false)) Selection.SelectCell(p, !wasSelected);
             }
             else Selection.Focus(p, true);
+            _anchor = p;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -553,10 +544,10 @@ namespace SourceGrid
             RaiseCellEvent(context, c => c.OnMouseMove(context, e));
             // Dragging with the left button selects the cells from the active one to the one under the mouse.
             if (e.Button == MouseButtons.Left && !_mouseDownCell.IsEmpty() && _mouseDownCell == Selection.ActivePosition && p != _mouseDownCell
-                && Selection.EnableMultiSelection && EditingPosition.IsEmpty())
+                && EditingPosition.IsEmpty())
             {
                 Selection.ResetSelection(true);
-                Selection.SelectRange(new Range(_mouseDownCell, p), true);
+                Selection.SelectBetween(_mouseDownCell, p);
             }
         }
 
@@ -590,9 +581,13 @@ namespace SourceGrid
         {
             base.OnMouseDoubleClick(e);
             Position p = PositionAtPoint(e.Location);
-            if (p.IsEmpty() || ColumnBorderAt(e.Location) >= 0) return;
+            int border = ColumnBorderAt(e.Location);
+            // On a column border the double click goes to the header of the column left of it.
+            if (border >= 0 && !p.IsEmpty()) p = SpanOwner(new Position(p.Row, border));
+            if (p.IsEmpty()) return;
             var context = new CellContext(this, p);
             RaiseCellEvent(context, c => c.OnDoubleClick(context, e));
+            if (border >= 0) return;
             var cell = GetCell(p);
             if (e.Button == MouseButtons.Left && cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.DoubleClick) != 0)
                 StartEdit(p, null);
@@ -713,12 +708,19 @@ namespace SourceGrid
                 moved++;
             }
             if (target == start) return;
-            if (extend && Selection.EnableMultiSelection)
+            if (extend)
             {
-                Position anchor = start;
-                if (Selection.Focus(target, false)) { Selection.ResetSelection(true); Selection.SelectRange(new Range(anchor, target), true); }
+                Position anchor = Anchor;
+                if (Selection.Focus(target, false)) { Selection.ResetSelection(true); Selection.SelectBetween(anchor, target); }
+                _anchor = anchor;
             }
-            else Selection.Focus(target, true);
+            else if (Selection.Focus(target, true)) _anchor = target;
+        }
+
+        /// <summary>Where a Shift selection starts: the cell last chosen without Shift, else the active cell.</summary>
+        private Position Anchor
+        {
+            get { return _anchor.IsEmpty() || _anchor.Row >= RowsCount || _anchor.Column >= ColumnsCount ? Selection.ActivePosition : _anchor; }
         }
 
         #endregion

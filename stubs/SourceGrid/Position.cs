@@ -118,8 +118,6 @@ namespace SourceGrid
             _ranges.Add(range);
         }
 
-        public void Add(RangeRegion region) { foreach (Range r in region.ToList()) Add(r); }
-
         public void Remove(Range range)
         {
             if (range.IsEmpty()) return;
@@ -133,7 +131,6 @@ namespace SourceGrid
         public int Count { get { return _ranges.Count; } }
         public bool Contains(Position p) { return _ranges.Any(r => r.Contains(p)); }
         public bool IntersectsWith(Range range) { return _ranges.Any(r => r.IntersectsWith(range)); }
-        public bool ContainsRow(int row) { return _ranges.Any(r => row >= r.Start.Row && row <= r.End.Row); }
         public bool ContainsColumn(int col) { return _ranges.Any(r => col >= r.Start.Column && col <= r.End.Column); }
 
         public PositionCollection GetCellsPositions()
@@ -162,9 +159,9 @@ namespace SourceGrid
     public enum GridSelectionMode { Cell, Row, Column }
 
     [Flags]
-    public enum ClipboardMode { None = 0, Copy = 1, Cut = 2, Paste = 4, Delete = 8, All = Copy | Cut | Paste | Delete }
+    public enum ClipboardMode { None = 0, Copy = 1, Cut = 2, Paste = 4, Delete = 8 }
 
-    public enum CellOptimizeMode { Default, ForRows, ForColumns }
+    public enum CellOptimizeMode { Default, ForRows }
 
     [Flags]
     public enum AutoSizeMode { None = 0, EnableAutoSize = 1, EnableStretch = 2, Default = EnableAutoSize | EnableStretch }
@@ -197,10 +194,8 @@ namespace SourceGrid
     /// <summary>The sort indicator of a column header.</summary>
     public struct SortStatus
     {
-        public SortStatus(DevAge.Drawing.HeaderSortStyle style) : this(style, null) { }
-        public SortStatus(DevAge.Drawing.HeaderSortStyle style, IComparer comparer) { Style = style; Comparer = comparer; }
-        public DevAge.Drawing.HeaderSortStyle Style { get; set; }
-        public IComparer Comparer { get; set; }
+        public SortStatus(DevAge.Drawing.HeaderSortStyle style) { Style = style; }
+        public DevAge.Drawing.HeaderSortStyle Style { get; private set; }
     }
 
     /// <summary>

@@ -9,17 +9,8 @@ namespace SourceGrid.Selection
 {
     public interface IGridSelection
     {
-        Position ActivePosition { get; }
-        event RangeRegionChangedEventHandler SelectionChanged;
         RangeRegion GetSelectionRegion();
-        void SelectCell(Position position, bool select);
         void SelectRange(Range range, bool select);
-        void SelectRow(int row, bool select);
-        void SelectColumn(int column, bool select);
-        void ResetSelection(bool mantainFocus);
-        bool Focus(Position position, bool resetSelection);
-        bool IsSelectedCell(Position position);
-        bool IsEmpty();
     }
 
     /// <summary>
@@ -35,13 +26,11 @@ namespace SourceGrid.Selection
         {
             Grid = grid;
             FocusStyle = FocusStyle.FocusBorder;
-            EnableMultiSelection = true;
             BackColor = Color.FromArgb(80, SystemColors.Highlight);
         }
 
         public GridVirtual Grid { get; private set; }
         public FocusStyle FocusStyle { get; set; }
-        public bool EnableMultiSelection { get; set; }
         public Color BackColor { get; set; }
 
         public event RangeRegionChangedEventHandler SelectionChanged;
@@ -51,7 +40,6 @@ namespace SourceGrid.Selection
         public RangeRegion GetSelectionRegion() { return new RangeRegion(_region); }
 
         public bool IsSelectedCell(Position position) { return _region.Contains(position); }
-        public bool IsSelectedRow(int row) { return _region.ContainsRow(row); }
         public bool IsEmpty() { return _region.IsEmpty(); }
 
         /// <summary>The range a click on the cell selects, by the grid's selection mode.</summary>
@@ -71,6 +59,14 @@ namespace SourceGrid.Selection
             SelectRange(ModeRange(position), select);
         }
 
+        /// <summary>Selects the cells from a to b (whole rows or columns in those modes).</summary>
+        internal void SelectBetween(Position a, Position b)
+        {
+            Range ra = ModeRange(a), rb = ModeRange(b);
+            SelectRange(new Range(Math.Min(ra.Start.Row, rb.Start.Row), Math.Min(ra.Start.Column, rb.Start.Column),
+                Math.Max(ra.End.Row, rb.End.Row), Math.Max(ra.End.Column, rb.End.Column)), true);
+        }
+
         public void SelectRow(int row, bool select) { SelectRange(new Range(row, 0, row, Grid.ColumnsCount - 1), select); }
         public void SelectColumn(int column, bool select) { SelectRange(new Range(0, column, Grid.RowsCount - 1, column), select); }
 
@@ -81,7 +77,6 @@ namespace SourceGrid.Selection
             if (range.IsEmpty()) return;
             if (select)
             {
-                if (!EnableMultiSelection) _region.Clear();
                 _region.Add(range);
                 Changed(new RangeRegion(range), null);
             }
@@ -103,8 +98,6 @@ namespace SourceGrid.Selection
                 Focus(Position.Empty, false);
             Changed(null, removed);
         }
-
-        public void SelectAll() { SelectRange(new Range(0, 0, Grid.RowsCount - 1, Grid.ColumnsCount - 1), true); }
 
         /// <summary>
         /// Makes the cell the active one (Position.Empty: none). False when the edit cannot end,
@@ -160,8 +153,6 @@ namespace SourceGrid.Selection
                     if (Grid.GetCell(new Position(r, c)) != null && Focus(new Position(r, c), resetSelection)) return true;
             return false;
         }
-
-        public bool FocusRow(int row) { return Focus(new Position(row, Math.Max(0, Grid.FixedColumns)), true); }
 
         /// <summary>Corrects the active cell and selection after rows or columns were inserted or removed.</summary>
         internal void OnStructureChanged(bool rows, int index, int count)
