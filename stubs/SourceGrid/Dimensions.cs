@@ -20,8 +20,11 @@ namespace SourceGrid
             set { if (_size != value) { _size = Math.Max(0, value); Changed(); } }
         }
 
+        /// <summary>Pixels added by stretching to the grid's width.</summary>
+        internal int Stretch;
+
         /// <summary>The size drawn: 0 when hidden.</summary>
-        internal int DisplaySize { get { return _visible ? _size : 0; } }
+        internal int DisplaySize { get { return _visible ? _size + Stretch : 0; } }
 
         public bool Visible
         {
@@ -100,6 +103,15 @@ namespace SourceGrid
         {
             _starts = null;
             Grid.OnLayoutChanged();
+        }
+
+        /// <summary>Shares extra pixels among the items that allow stretching (none when extra is 0).</summary>
+        internal void SetStretch(int extra)
+        {
+            var stretch = _items.FindAll(i => i.Visible && (i.AutoSizeMode & AutoSizeMode.EnableStretch) != 0);
+            foreach (DimensionInfo i in _items) i.Stretch = 0;
+            for (int k = 0; k < stretch.Count && extra > 0; k++) stretch[k].Stretch = extra / stretch.Count + (k < extra % stretch.Count ? 1 : 0);
+            _starts = null;
         }
 
         /// <summary>The pixel where each row (column) starts, unscrolled; the last entry is the total size.</summary>

@@ -208,7 +208,8 @@ namespace SourceGrid
         {
             _layoutPending = false;
             var area = Rectangle.Inflate(ClientRectangle, -Border, -Border);
-            if (AutoStretchColumnsToFitWidth) StretchColumns(area.Width - (Rows.TotalSize > area.Height ? _vScroll.Width : 0));
+            Columns.SetStretch(0);
+            if (AutoStretchColumnsToFitWidth) Columns.SetStretch(area.Width - (Rows.TotalSize > area.Height ? _vScroll.Width : 0) - Columns.TotalSize);
             bool needV = Rows.TotalSize > area.Height;
             bool needH = Columns.TotalSize > area.Width - (needV ? _vScroll.Width : 0);
             if (needH && !needV) needV = Rows.TotalSize > area.Height - _hScroll.Height;
@@ -233,16 +234,6 @@ namespace SourceGrid
             }
             else if (bar.Value != 0) bar.Value = 0;
             bar.Visible = visible;
-        }
-
-        private void StretchColumns(int width)
-        {
-            var stretch = Enumerable.Range(0, ColumnsCount).Where(c => Columns[c].Visible && (Columns[c].AutoSizeMode & AutoSizeMode.EnableStretch) != 0).ToList();
-            int extra = width - Columns.TotalSize;
-            if (stretch.Count == 0 || extra <= 0) return;
-            for (int i = 0; i < stretch.Count; i++)
-                Columns[stretch[i]].Width += extra / stretch.Count + (i < extra % stretch.Count ? 1 : 0);
-            _layoutPending = false;
         }
 
         protected override void OnLayout(LayoutEventArgs levent)
@@ -484,8 +475,8 @@ namespace SourceGrid
 
         internal void ShowToolTip(string text)
         {
+            _toolTip.SetToolTip(this, text ?? "");
             if (string.IsNullOrEmpty(text)) _toolTip.Hide(this);
-            else _toolTip.SetToolTip(this, text);
         }
 
         #endregion
