@@ -62,6 +62,7 @@ namespace SourceGrid.Cells
         Range Range { get; }
         string ToolTipText { get; set; }
         object Tag { get; set; }
+        System.Drawing.Image Image { get; set; }
         void AddController(IController controller);
         void RemoveController(IController controller);
         ICell Copy();
@@ -95,6 +96,7 @@ namespace SourceGrid.Cells
         public ControllerContainer Controller { get; private set; }
         public string ToolTipText { get; set; }
         public object Tag { get; set; }
+        public System.Drawing.Image Image { get; set; }
 
         public Views.IView View
         {

@@ -62,6 +62,14 @@ namespace SourceGrid.Cells.Views
 
         protected virtual void DrawContent(CellContext context, Graphics g, Rectangle r)
         {
+            Image image = context.Cell == null ? null : context.Cell.Image;
+            if (image != null)
+            {
+                int w = Math.Min(image.Width, r.Height), h = Math.Min(image.Height, r.Height), i = (int)ImageAlignment;
+                int x = i % 3 == 0 ? r.Left : i % 3 == 1 ? r.Left + (r.Width - w) / 2 : r.Right - w;
+                g.DrawImage(image, new Rectangle(x, r.Top + (r.Height - h) / 2, w, h));
+                if (i % 3 == 0) { r.X += w + 2; r.Width -= w + 2; }
+            }
             DrawText(context, g, r, context.DisplayText);
         }
 
@@ -178,25 +186,8 @@ namespace SourceGrid.Cells.Views
         }
     }
 
-    /// <summary>Draws the cell's value when it is an image (or a list of images, side by side).</summary>
+    /// <summary>A cell view for cells that show their Image (placed by ImageAlignment).</summary>
     public class MultiImages : Cell
     {
-        protected override void DrawContent(CellContext context, Graphics g, Rectangle r)
-        {
-            object v = context.Value;
-            var images = v as System.Collections.IEnumerable;
-            if (v is Image) images = new[] { v };
-            if (images == null || v is string) { base.DrawContent(context, g, r); return; }
-            int x = r.Left;
-            foreach (object o in images)
-            {
-                var img = o as Image;
-                if (img == null) continue;
-                int w = Math.Min(img.Width, r.Height), h = Math.Min(img.Height, r.Height);
-                int left = ImageAlignment == ContentAlignment.MiddleCenter ? r.Left + (r.Width - w) / 2 : x;
-                g.DrawImage(img, new Rectangle(left, r.Top + (r.Height - h) / 2, w, h));
-                x += w + 2;
-            }
-        }
     }
 }
