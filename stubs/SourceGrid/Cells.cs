@@ -186,7 +186,7 @@ namespace SourceGrid.Cells
                 if (header == null || !header.AutomaticSortEnabled || !grid.EnableSort || grid.Cursor != System.Windows.Forms.Cursors.Default) return;
                 if (grid.RowsCount <= grid.FixedRows) return;
                 bool asc = header.SortStatus.Style != DevAge.Drawing.HeaderSortStyle.Ascending;
-                grid.SortRangeRows(new Range(grid.FixedRows, 0, grid.RowsCount - 1, grid.ColumnsCount - 1), sender.Position.Column, asc,
+                grid.SortRangeRows(new Range(grid.FixedRows, grid.FixedColumns, grid.RowsCount - 1, grid.ColumnsCount - 1), sender.Position.Column, asc,
                     new MultiColumnsComparer());
                 for (int c = 0; c < grid.ColumnsCount; c++)
                 {
