@@ -11,7 +11,6 @@ namespace SourceGrid.Cells.Controllers
     {
         void OnMouseDown(CellContext sender, MouseEventArgs e);
         void OnMouseUp(CellContext sender, MouseEventArgs e);
-        void OnMouseMove(CellContext sender, MouseEventArgs e);
         void OnMouseEnter(CellContext sender, EventArgs e);
         void OnMouseLeave(CellContext sender, EventArgs e);
         void OnClick(CellContext sender, EventArgs e);
@@ -34,7 +33,6 @@ namespace SourceGrid.Cells.Controllers
     {
         public virtual void OnMouseDown(CellContext sender, MouseEventArgs e) { }
         public virtual void OnMouseUp(CellContext sender, MouseEventArgs e) { }
-        public virtual void OnMouseMove(CellContext sender, MouseEventArgs e) { }
         public virtual void OnMouseEnter(CellContext sender, EventArgs e) { }
         public virtual void OnMouseLeave(CellContext sender, EventArgs e) { }
         public virtual void OnClick(CellContext sender, EventArgs e) { }

@@ -28,12 +28,10 @@ namespace SourceGrid.Cells.Editors
         public bool IsEditing { get { return EditCellContext.Grid != null; } }
 
         /// <summary>Shows the editing control over the cell with the cell's value (or the typed key).</summary>
-        internal bool BeginEdit(CellContext context, char? firstKey)
+        internal void BeginEdit(CellContext context, char? firstKey)
         {
-            if (!HasControl) return false;
             EditCellContext = context;
             ShowControl(context, firstKey);
-            return true;
         }
 
         /// <summary>Ends the editing; unless cancelled, converts and checks the edited object and writes it to the cell.</summary>
@@ -57,7 +55,6 @@ namespace SourceGrid.Cells.Editors
             return true;
         }
 
-        internal virtual bool HasControl { get { return false; } }
         internal virtual void ShowControl(CellContext context, char? firstKey) { }
         internal virtual void HideControl() { }
         internal virtual bool ControlValidates() { return true; }
@@ -94,8 +91,6 @@ namespace SourceGrid.Cells.Editors
 
         /// <summary>Shows the value in the control.</summary>
         protected abstract void SetEditValue(object value);
-
-        internal override bool HasControl { get { return true; } }
 
         internal override void ShowControl(CellContext context, char? firstKey)
         {

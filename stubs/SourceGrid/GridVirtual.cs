@@ -29,7 +29,7 @@ namespace SourceGrid
         private int _fixedRows, _fixedColumns;
         private int _lastVScroll, _lastHScroll;
         private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty, _anchor = Position.Empty;
-        private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth;
+        private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth, _downClicks;
         private bool _layoutPending;
         private Cells.Editors.EditorBase _editor;
         private BorderStyle _borderStyle;
@@ -126,7 +126,6 @@ namespace SourceGrid
         #region Layout and scrolling
 
         public System.Windows.Forms.VScrollBar VScrollBar { get { return _vScroll; } }
-        public System.Windows.Forms.HScrollBar HScrollBar { get { return _hScroll; } }
 
         /// <summary>The scroll offset in pixels (x right, y down).</summary>
         public Point CustomScrollPosition
@@ -443,7 +442,7 @@ namespace SourceGrid
         internal bool StartEdit(Position p, char? firstKey)
         {
             var cell = p.IsEmpty() ? null : GetCell(p);
-            if (cell == null || cell.Editor == null || !cell.Editor.EnableEdit || !EnableEdit) return false;
+            if (cell == null || !(cell.Editor is Cells.Editors.EditorControlBase) || !cell.Editor.EnableEdit || !EnableEdit) return false;
             if (EditingPosition == p) return true;
             if (!EndEdit(false)) return false;
             if (Selection.ActivePosition != p && !Selection.Focus(p, false)) return false;
@@ -454,7 +453,7 @@ namespace SourceGrid
             ShowCell(p, false);
             EditingPosition = p;
             _editor = cell.Editor;
-            if (!_editor.BeginEdit(context, firstKey)) { EditingPosition = Position.Empty; _editor = null; return false; }
+            _editor.BeginEdit(context, firstKey);
             RaiseCellEvent(context, c => c.OnEditStarted(context, EventArgs.Empty));
             return true;
         }
@@ -490,6 +489,7 @@ namespace SourceGrid
             if (_resizeColumn >= 0) { _resizeStartX = e.X; _resizeStartWidth = Columns[_resizeColumn].Width; return; }
             Position p = PositionAtPoint(e.Location);
             _mouseDownCell = p;
+            _downClicks = e.Clicks;
             if (!ContainsFocus) Focus();
             if (p.IsEmpty()) return;
             if (EditingPosition != p && !EndEdit(false)) return;
@@ -520,22 +520,18 @@ namespace SourceGrid
                 Columns[_resizeColumn].Width = Math.Max(Columns[_resizeColumn].MinimalWidth, _resizeStartWidth + e.X - _resizeStartX);
                 return;
             }
-            Cursor = ColumnBorderAt(e.Location) >= 0 ? Cursors.VSplit : Cursors.Default;
+            Cursor want = ColumnBorderAt(e.Location) >= 0 ? Cursors.VSplit : Cursors.Default;
+            if (Cursor != want) Cursor = want;
             Position p = PositionAtPoint(e.Location);
-            if (p != _mouseCell)
-            {
-                var left = new CellContext(this, _mouseCell);
-                if (!_mouseCell.IsEmpty() && _mouseCell.Row < RowsCount && _mouseCell.Column < ColumnsCount) RaiseCellEvent(left, c => c.OnMouseLeave(left, EventArgs.Empty));
-                _mouseCell = p;
-                var entered = new CellContext(this, p);
-                if (!p.IsEmpty()) RaiseCellEvent(entered, c => c.OnMouseEnter(entered, EventArgs.Empty));
-            }
+            if (p == _mouseCell) return;
+            var left = new CellContext(this, _mouseCell);
+            if (!_mouseCell.IsEmpty() && _mouseCell.Row < RowsCount && _mouseCell.Column < ColumnsCount) RaiseCellEvent(left, c => c.OnMouseLeave(left, EventArgs.Empty));
+            _mouseCell = p;
             if (p.IsEmpty()) return;
-            var context = new CellContext(this, p);
-            RaiseCellEvent(context, c => c.OnMouseMove(context, e));
+            var entered = new CellContext(this, p);
+            RaiseCellEvent(entered, c => c.OnMouseEnter(entered, EventArgs.Empty));
             // Dragging with the left button selects the cells from the active one to the one under the mouse.
-            if (e.Button == MouseButtons.Left && !_mouseDownCell.IsEmpty() && _mouseDownCell == Selection.ActivePosition && p != _mouseDownCell
-                && EditingPosition.IsEmpty())
+            if (e.Button == MouseButtons.Left && !_mouseDownCell.IsEmpty() && _mouseDownCell == Selection.ActivePosition && EditingPosition.IsEmpty())
             {
                 Selection.ResetSelection(true);
                 Selection.SelectBetween(_mouseDownCell, p);
@@ -561,7 +557,8 @@ namespace SourceGrid
             if (p.IsEmpty()) return;
             var context = new CellContext(this, p);
             RaiseCellEvent(context, c => c.OnMouseUp(context, e));
-            if (p != _mouseDownCell) return;
+            // The second click of a double click is reported as the double click only.
+            if (p != _mouseDownCell || _downClicks > 1) return;
             RaiseCellEvent(context, c => c.OnClick(context, e));
             var cell = GetCell(p);
             if (e.Button == MouseButtons.Left && ModifierKeys == Keys.None && cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.SingleClick) != 0)
