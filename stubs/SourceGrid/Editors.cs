@@ -22,44 +22,10 @@ namespace SourceGrid.Cells.Editors
         public bool EnableEdit { get; set; }
         public EditableMode EditableMode { get; set; }
 
-        /// <summary>The cell being edited (Position Empty when not editing).</summary>
-        public CellContext EditCellContext { get; private set; }
+        /// <summary>The cell being edited (no grid when not editing).</summary>
+        internal CellContext EditCellContext { get; set; }
 
         public bool IsEditing { get { return EditCellContext.Grid != null; } }
-
-        /// <summary>Shows the editing control over the cell with the cell's value (or the typed key).</summary>
-        internal void BeginEdit(CellContext context, char? firstKey)
-        {
-            EditCellContext = context;
-            ShowControl(context, firstKey);
-        }
-
-        /// <summary>Ends the editing; unless cancelled, converts and checks the edited object and writes it to the cell.</summary>
-        internal bool FinishEdit(bool cancel)
-        {
-            CellContext context = EditCellContext;
-            if (context.Grid == null) return true;
-            if (!cancel)
-            {
-                if (!ControlValidates()) return false;
-                if (EditedValueChanged())
-                {
-                    object value;
-                    if (!IsValidObject(GetEditedValue(), out value)) return false;
-                    EditCellContext = new CellContext();
-                    if (context.Cell != null) context.Cell.Value = value;
-                }
-            }
-            EditCellContext = new CellContext();
-            HideControl();
-            return true;
-        }
-
-        internal virtual void ShowControl(CellContext context, char? firstKey) { }
-        internal virtual void HideControl() { }
-        internal virtual bool ControlValidates() { return true; }
-        internal virtual bool EditedValueChanged() { return false; }
-        internal virtual object GetEditedValue() { return EditCellContext.Value; }
     }
 
     /// <summary>An editor that edits through a Windows Forms control placed over the cell.</summary>
@@ -92,13 +58,18 @@ namespace SourceGrid.Cells.Editors
         /// <summary>Shows the value in the control.</summary>
         protected abstract void SetEditValue(object value);
 
-        internal override void ShowControl(CellContext context, char? firstKey)
+        /// <summary>The object the control holds (converted and checked when the edit ends).</summary>
+        protected virtual object GetEditedValue() { return Control.Text; }
+
+        /// <summary>Shows the control over the cell with the cell's value (or the key that started the edit).</summary>
+        internal void BeginEdit(CellContext context, char? firstKey)
         {
+            EditCellContext = context;
             Control c = Control;
             GridVirtual grid = context.Grid;
             if (c.Parent != grid) grid.Controls.Add(c);
             c.Bounds = grid.GetCellRectangle(context.Position);
-            c.Font = (context.Cell.View.Font ?? grid.Font);
+            c.Font = context.Cell.View.Font ?? grid.Font;
             SetEditValue(context.Value);
             _startText = c.Text;
             c.Visible = true;
@@ -113,31 +84,37 @@ namespace SourceGrid.Cells.Editors
             else if (tb != null) tb.SelectAll();
         }
 
-        internal override void HideControl()
+        /// <summary>
+        /// Ends the editing. Unless cancelled, the control's Validating handlers run and a changed text is
+        /// converted, checked and written to the cell; false (still editing) when any of that fails.
+        /// </summary>
+        internal bool FinishEdit(bool cancel)
         {
-            if (_control == null) return;
+            CellContext context = EditCellContext;
+            if (context.Grid == null) return true;
+            if (!cancel)
+            {
+                var args = new CancelEventArgs();
+                typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Control, new object[] { args });
+                if (args.Cancel) return false;
+                if (Control.Text != _startText)
+                {
+                    object value;
+                    if (!IsValidObject(GetEditedValue(), out value)) return false;
+                    EditCellContext = new CellContext();
+                    context.Cell.Value = value;
+                }
+            }
+            EditCellContext = new CellContext();
             _finishing = true;
             try
             {
-                bool hadFocus = _control.ContainsFocus;
-                GridVirtual grid = _control.Parent as GridVirtual;
-                if (hadFocus && grid != null) grid.Focus();
+                if (_control.ContainsFocus) context.Grid.Focus();
                 _control.Visible = false;
             }
             finally { _finishing = false; }
+            return true;
         }
-
-        /// <summary>Runs the Validating handlers attached to the control.</summary>
-        internal override bool ControlValidates()
-        {
-            var args = new CancelEventArgs();
-            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Control, new object[] { args });
-            return !args.Cancel;
-        }
-
-        internal override bool EditedValueChanged() { return Control.Text != _startText; }
-
-        internal override object GetEditedValue() { return Control.Text; }
 
         private void Control_KeyDown(object sender, KeyEventArgs e)
         {
@@ -151,7 +128,6 @@ namespace SourceGrid.Cells.Editors
                 e.Handled = true;
                 e.SuppressKeyPress = true;
                 if (grid.EndEdit(false)) grid.MoveFocus(e.KeyCode == Keys.Tab ? (e.Shift ? Keys.Left : Keys.Right) : Keys.Down);
-                else System.Media.SystemSounds.Beep.Play();
             }
             else if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && Control is System.Windows.Forms.TextBox)
             {
@@ -224,7 +200,7 @@ namespace SourceGrid.Cells.Editors
             c.Value = value;
         }
 
-        internal override object GetEditedValue() { return Control.Value; }
+        protected override object GetEditedValue() { return Control.Value; }
     }
 
     /// <summary>Edits a date with a date picker.</summary>
@@ -238,7 +214,7 @@ namespace SourceGrid.Cells.Editors
 
         protected override void SetEditValue(object value) { Control.Value = value is DateTime ? (DateTime)value : DateTime.Today; }
 
-        internal override object GetEditedValue() { return Control.Value; }
+        protected override object GetEditedValue() { return Control.Value; }
     }
 
     /// <summary>Edits a time of day with an up-down date picker in the given format.</summary>
@@ -273,6 +249,6 @@ namespace SourceGrid.Cells.Editors
             Control.Value = Math.Max(Control.Minimum, Math.Min(Control.Maximum, d));
         }
 
-        internal override object GetEditedValue() { return Convert.ChangeType(Control.Value, ValueType); }
+        protected override object GetEditedValue() { return Convert.ChangeType(Control.Value, ValueType); }
     }
 }

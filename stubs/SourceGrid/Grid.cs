@@ -20,7 +20,7 @@ namespace SourceGrid
                 ICell old = _cells[row][column];
                 if (old == value) return;
                 if (Selection.ActivePosition == new Position(row, column) && EditingPosition == Selection.ActivePosition) EndEdit(true);
-                if (old != null) old.UnBindToGrid();
+                if (old != null && old.Grid == this && old.Row == row && old.Column == column) old.UnBindToGrid();
                 if (value != null)
                 {
                     if (value.Grid != null && value.Grid != this) value = value.Copy();

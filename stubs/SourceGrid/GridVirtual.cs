@@ -31,7 +31,7 @@ namespace SourceGrid
         private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty, _anchor = Position.Empty;
         private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth, _downClicks;
         private bool _layoutPending;
-        private Cells.Editors.EditorBase _editor;
+        private Cells.Editors.EditorControlBase _editor;
         private BorderStyle _borderStyle;
 
         protected GridVirtual()
@@ -96,9 +96,9 @@ namespace SourceGrid
         public abstract void SortRangeRows(Range range, int keyColumn, bool ascending, IComparer cellComparer);
 
         protected internal virtual void OnRowsInserted(int index, int count) { Selection.OnStructureChanged(true, index, count); }
-        protected internal virtual void OnRowsRemoved(int index, int count) { Selection.OnStructureChanged(true, index + count, -count); }
+        protected internal virtual void OnRowsRemoved(int index, int count) { Selection.OnStructureChanged(true, index, -count); }
         protected internal virtual void OnColumnsInserted(int index, int count) { Selection.OnStructureChanged(false, index, count); }
-        protected internal virtual void OnColumnsRemoved(int index, int count) { Selection.OnStructureChanged(false, index + count, -count); }
+        protected internal virtual void OnColumnsRemoved(int index, int count) { Selection.OnStructureChanged(false, index, -count); }
 
         /// <summary>True while the layout of the grid is suspended (SuspendLayout).</summary>
         public bool IsSuspended()
@@ -452,7 +452,7 @@ namespace SourceGrid
             if (cancel.Cancel) return false;
             ShowCell(p, false);
             EditingPosition = p;
-            _editor = cell.Editor;
+            _editor = (Cells.Editors.EditorControlBase)cell.Editor;
             _editor.BeginEdit(context, firstKey);
             RaiseCellEvent(context, c => c.OnEditStarted(context, EventArgs.Empty));
             return true;

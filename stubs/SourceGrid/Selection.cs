@@ -154,7 +154,10 @@ namespace SourceGrid.Selection
             return false;
         }
 
-        /// <summary>Corrects the active cell and selection after rows or columns were inserted or removed.</summary>
+        /// <summary>
+        /// Corrects the active cell and clears the selection after count rows (columns) were inserted at
+        /// index, or -count removed from index.
+        /// </summary>
         internal void OnStructureChanged(bool rows, int index, int count)
         {
             int pos = rows ? _active.Row : _active.Column;
