@@ -633,14 +633,8 @@ namespace SourceGrid
                 case Keys.F2:
                     if (cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.F2Key) != 0) e.Handled = StartEdit(p, null);
                     break;
-                case Keys.Delete:
-                    if ((ClipboardMode & ClipboardMode.Delete) != 0) { ClearSelectedValues(); e.Handled = true; }
-                    break;
-                case Keys.C: case Keys.Insert:
+                case Keys.C:
                     if (e.Control && (ClipboardMode & ClipboardMode.Copy) != 0) { RangeData.ClipboardSetData(this, SelectedRange()); e.Handled = true; }
-                    break;
-                case Keys.X:
-                    if (e.Control && (ClipboardMode & ClipboardMode.Cut) != 0) { RangeData.ClipboardSetData(this, SelectedRange()); ClearSelectedValues(); e.Handled = true; }
                     break;
                 case Keys.V:
                     if (e.Control && (ClipboardMode & ClipboardMode.Paste) != 0) { PasteClipboard(); e.Handled = true; }
@@ -721,15 +715,6 @@ namespace SourceGrid
             if (region.IsEmpty()) return new Range(Selection.ActivePosition);
             int[] rows = region.GetRowsIndex(), cols = region.GetColumnsIndex();
             return new Range(rows.First(), cols.First(), rows.Last(), cols.Last());
-        }
-
-        private void ClearSelectedValues()
-        {
-            foreach (Position p in Selection.GetSelectionRegion().GetCellsPositions())
-            {
-                var cell = GetCell(p);
-                if (cell != null && cell.Editor != null && cell.Editor.EnableEdit && cell.Editor.AllowNull && EnableEdit) cell.Value = null;
-            }
         }
 
         /// <summary>Writes the clipboard's text table into the cells from the active cell (or over the selection).</summary>

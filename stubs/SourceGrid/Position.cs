@@ -159,7 +159,7 @@ namespace SourceGrid
     public enum GridSelectionMode { Cell, Row, Column }
 
     [Flags]
-    public enum ClipboardMode { None = 0, Copy = 1, Cut = 2, Paste = 4, Delete = 8 }
+    public enum ClipboardMode { None = 0, Copy = 1, Paste = 4 }
 
     public enum CellOptimizeMode { Default, ForRows }
 
