@@ -2639,8 +2639,8 @@ namespace dortavel.geodesy.fileeditor
                                     = new geosuite.transformer.reframe.ReframeTransformer(
                                         new geosuite.transformer.reframe.ReframeSettings()
                                         {
-                                            InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.CH1903,
-                                            OutputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.CH1903plus
+                                            InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV03_M,
+                                            OutputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV95
                                         });
                                 Point pt2 = null;
                                 ((Transformer)reframeTransformer).Execute(new Point(x, y, z), 0, true, out pt2);
@@ -2673,11 +2673,11 @@ namespace dortavel.geodesy.fileeditor
                                 // ellipsoidal types as GaussKruegerGon, and both are output in
                                 // CH1903plus.
                                 if (fileLine.Type.ContentType == FileLineType.LineContentType.CoordEN)
-                                    rs.InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.TraverseGon;
+                                    rs.InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.ETRF93_G;
                                 else
-                                    rs.InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.GaussKruegerGon;
+                                    rs.InputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.ETRF93_D;
                                 
-                                rs.OutputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.CH1903plus;
+                                rs.OutputPlaFrame = geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV95;
                                 geosuite.transformer.reframe.ReframeTransformer reframeTransformer = new geosuite.transformer.reframe.ReframeTransformer(rs);
 
                                 Point pt2 = null;

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Design;
@@ -22,6 +22,7 @@ using SourceGrid.Cells.Editors.Validation;
 using DevAge.ComponentModel.Validator;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.drawing;
+using ExpressionParser = info.lundin.math.ExpressionParser;
 
 namespace dortavel.geodesy.fileeditor
 {
@@ -74,7 +75,7 @@ namespace dortavel.geodesy.fileeditor
 				ParameterExpression pe = System.Linq.Expressions.Expression.Parameter(typeof(FileLine), "FileLine");
 				// The parameter name "FileLine" must match the prefix written into the rewritten
 				// clause, or parsing fails on an unknown identifier.
-				Delegate queryDelegate = System.Linq.Dynamic.DynamicExpression.ParseLambda(new ParameterExpression[] { pe }, null, whereStatement).Compile();
+				Delegate queryDelegate = DynamicExpressionParser.ParseLambda(new ParameterExpression[] { pe }, null, whereStatement).Compile();
 
 				for (int i=0; i<_fileMan.Lines.Count; i++)
 				{
@@ -155,7 +156,7 @@ namespace dortavel.geodesy.fileeditor
 					}
 
 					ParameterExpression peq = System.Linq.Expressions.Expression.Parameter(typeof(FileLine), "FileLine");
-					System.Linq.Expressions.LambdaExpression lambda = System.Linq.Dynamic.DynamicExpression.ParseLambda(new ParameterExpression[] { peq }, null, updEqn[1]);
+					System.Linq.Expressions.LambdaExpression lambda = DynamicExpressionParser.ParseLambda(new ParameterExpression[] { peq }, null, updEqn[1]);
 					queryDelegates.Add(lambda.Compile());
 				}
 

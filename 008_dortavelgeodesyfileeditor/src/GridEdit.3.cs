@@ -22,7 +22,6 @@ using System.Text.RegularExpressions;
 using DevAge.ComponentModel.Validator;
 using dortavel.geodesy.fileeditor.formats;
 
-using dortavel.geodesy.ExceptionHandling;
 using System.Runtime.InteropServices;
 using DevAge.ComponentModel;
 

@@ -152,15 +152,15 @@ namespace dortavel.geodesy.fileeditor
                                     switch (line.Type.ContentType)
                                     {
                                         case FileLineType.LineContentType.Coord3D:
-                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.XYZ; break;
+                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93; break;
                                         case FileLineType.LineContentType.CoordED:
-                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_ED; break;
+                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D; break;
                                         case FileLineType.LineContentType.CoordEM:
-                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EM; break;
+                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM; break;
                                         case FileLineType.LineContentType.CoordEL:
-                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EL; break;
+                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS; break;
                                         case FileLineType.LineContentType.CoordEN:
-                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EN; break;
+                                            settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G; break;
                                         case FileLineType.LineContentType.CoordPK:
                                         // CoordPK and all other content types have no fixed frame,
                                         // so the frame is detected from the coordinate values of
@@ -171,7 +171,7 @@ namespace dortavel.geodesy.fileeditor
 
                                     // KML needs geographic coordinates, so every input frame is
                                     // transformed to ETRF93_ED.
-                                    settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_ED;
+                                    settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D;
                                     ReframeTransformer tr = new ReframeTransformer(settings);
                                     Point ptOut = null;
 
@@ -261,8 +261,7 @@ namespace dortavel.geodesy.fileeditor
                                                         dsc = LangResx.GetString("kml_msgId", culture);
                                                     }
                                                     //LV03-Koordinaten
-                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_E_N ||
-                                                       settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_E_N_H_LN02)
+                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                                                     {
 
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
@@ -279,9 +278,7 @@ namespace dortavel.geodesy.fileeditor
                                                         }
                                                     }
                                                     //LV95-Koordinaten
-                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV95_E_N ||
-                                                            settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.kLV95_E_N_H ||
-                                                            settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.tLV95_E_N_H)
+                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                                                     {
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {
@@ -298,7 +295,7 @@ namespace dortavel.geodesy.fileeditor
 
                                                     }
                                                     //XYZ-Koordinaten
-                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.XYZ)
+                                                    else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.ETRF93)
                                                     {
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {

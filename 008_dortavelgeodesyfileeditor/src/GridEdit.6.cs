@@ -327,22 +327,22 @@ namespace dortavel.geodesy.fileeditor
                                         s.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84;
                                         break;
                                     case FileLineType.LineContentType.CoordED:
-                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
+                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D;
                                         break;
                                     case FileLineType.LineContentType.CoordEM:
-                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.BG1903;
+                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM;
                                         break;
                                     case FileLineType.LineContentType.CoordEL:
-                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.BG1903a;
+                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS;
                                         break;
                                     case FileLineType.LineContentType.CoordEN:
-                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.BG1985;
+                                        s.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G;
                                         break;
                                     default:
                                         s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(p.E, p.N);
                                         break;
                                 }
-                                s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+                                s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
 
                                 ReframeTransformer rt = new ReframeTransformer(s);
                                 Point localPt = null;
@@ -559,10 +559,10 @@ namespace dortavel.geodesy.fileeditor
                             // Only these two units set an input frame. For any other planimetric
                             // unit, the ReframeSettings default is used.
                             if (geo.Unit == Unit.CH1903)
-                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
+                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                             else if (geo.Unit == Unit.CH1903P)
-                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.BG1985;
-                            s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
+                            s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                             ReframeTransformer rt = new ReframeTransformer(s);
                             Point local = null;
                             rt.Execute(new Point(coord[0],coord[1],coord[2]),0,true,out local);
@@ -571,7 +571,7 @@ namespace dortavel.geodesy.fileeditor
                             // transform but then dropped.
                             return new double[] {local.E, local.N};
                         case CoordinatesType.Geographic:
-                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03 });
+                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M });
                             Point lg = null;
                             rtg.Execute(new Point(coord[0],coord[1],coord[2]),0,true, out lg);
                             return new double[]{lg.E, lg.N};

@@ -16,7 +16,6 @@ using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.drawing;
 using SourceGrid.Cells.Models;
 using SourceGrid.Cells.Controllers;
-using dortavel.geodesy.fileeditor.coordDisp;
 using Point = System.Drawing.Point;
 using SourceGrid.Utils;
 

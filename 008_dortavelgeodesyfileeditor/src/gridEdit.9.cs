@@ -10,7 +10,7 @@ using SourceGrid.Cells;
 using dortavel.geodesy.reframe;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor.formats;
-using dortavel.geodesy.gaussBoaga;
+using Point = System.Drawing.Point;
 
 using System.Collections;
 
@@ -20,19 +20,6 @@ namespace dortavel.geodesy.fileeditor
 {
     public partial class GridEdit : UserControl
     {
-        #region delegates & events
-        public delegate void ProgressingEventHandler(object sender, ProgressEventArgs e);
-        public delegate void RowInsertedEventHandler(object sender, GridRowEventArgs e);
-        public delegate void RowRemovedEventHandler(object sender, GridRowEventArgs e);
-        public delegate void CellValueChangedEventHandler(object sender, GridCellEventArgs e);
-        public delegate void CellEditStartedEventHandler(object sender, GridCellEventArgs e);
-        public delegate void CellEditEndedEventHandler(object sender, GridCellEventArgs e);
-        public delegate void CellFocusChangedEventHandler(object sender, GridCellEventArgs e);
-        public delegate void SelectionChangedEventHandler(object sender, SelectionEventArgs e);
-        public delegate void VerticalScrollEventHandler(object sender, ScrollEventArgs e);
-        #endregion delegates & events
-
-
         #region custom editors & models
 
         #region custom editors (overwriting some existing editors)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using dortavel.geodesy.geosuite.converter;
 using dortavel.geodesy.fileeditor.formats;
 
 namespace dortavel.geodesy.fileeditor.SpecialParsers

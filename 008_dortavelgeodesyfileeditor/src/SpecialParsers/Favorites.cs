@@ -9,7 +9,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
 
     using NetOffice.ExcelApi;
     using NetOffice.ExcelApi.Enums;
-    using GridEdit;
+    using static dortavel.geodesy.fileeditor.GridEdit;
 
     using dortavel.geodesy.geosuite.transformer;
 

@@ -7,7 +7,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
     using System.Text;
     using System.Web;
 
-    using GridEdit;
+    using static dortavel.geodesy.fileeditor.GridEdit;
 
     using dortavel.geodesy.fileeditor.formats;
     using dortavel.geodesy.geosuite.transformer;
@@ -426,8 +426,8 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                     {
                                         // International Projection
                                         var settings = new ReframeSettings();
-                                        settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.International;
-                                        settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Lv03;
+                                        settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D;
+                                        settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                                         var transformer = new ReframeTransformer(settings);
                                         Point pCH;
                                         transformer.Execute(p1, 0, true, out pCH);
@@ -441,7 +441,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                             }
                                         }
 
-                                        settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Lv95;
+                                        settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
                                         var transformer2 = new ReframeTransformer(settings);
                                         Point pCHhid;
                                         transformer2.Execute(p1, 0, true, out pCHhid);

@@ -8,7 +8,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
     using System.Text;
     using System.Xml;
 
-    using GridEdit;
+    using static dortavel.geodesy.fileeditor.GridEdit;
 
     using dortavel.geodesy.fileeditor.formats;
     using dortavel.geodesy.geosuite.transformer;
