@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml;
 
 namespace dortavel.geodesy.fileeditor.formats
@@ -101,7 +102,8 @@ namespace dortavel.geodesy.fileeditor.formats
             string extension = Path.GetExtension(filename);
             foreach (FileFormatSummary summary in _summaries)
             {
-                if (Array.Exists(summary.Extensions, ext => string.Compare(ext, extension, true) == 0)
+                // An extension may hold '?' wildcards, as in the file dialog's filter: ".??o".
+                if (Array.Exists(summary.Extensions, ext => ext != "" && Regex.IsMatch(extension, "^" + Regex.Escape(ext).Replace("\\?", ".") + "$", RegexOptions.IgnoreCase))
                     && (mode == DetectionMode.MatchExtension || IsReadable(filename, summary.Name)))
                 {
                     formatName = summary.Name;
