@@ -26,6 +26,14 @@ namespace dortavel.geodesy.geosuite {
 		}
 
 		/// <summary>
+		/// constructor with the texts of the two buttons
+		/// </summary>
+		public InputBox(string okText, string cancelText) : this() {
+			btnOk.Text = okText;
+			btnCancel.Text = cancelText;
+		}
+
+		/// <summary>
 		/// Dialogergebnis
 		/// </summary>
 		public DialogResult Result {
@@ -67,7 +75,7 @@ namespace dortavel.geodesy.geosuite {
 		/// <summary>
 		/// Einblenden des Dialogs
 		/// </summary>
-		public DialogResult ShowDialog(string text, string title, string defaultValue, bool emptyAllowed, bool password) {
+		public DialogResult ShowDialog(string text, string title, string defaultValue = "", bool emptyAllowed = false, bool password = false) {
 			Text = title;
 			lblInput.Text = text;
 			txtInput.Text = defaultValue;
@@ -141,8 +149,13 @@ namespace dortavel.geodesy.geosuite {
 		/// Fenster laden
 		/// </summary>
 		private void InputBox_Load(object sender, System.EventArgs e) {
-			MainForm.UpdateUI(this);
+			UpdateUI();
 		}
+
+		/// <summary>
+		/// Translates the texts through the main program (InputBox.UpdateUI.cs, built with it).
+		/// </summary>
+		partial void UpdateUI();
 
 	}
 

@@ -27,7 +27,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <summary>
         /// Specifies extraction dimensionality.
         /// </summary>
-        private Dimension _dimension = Dimension.SpatialCoords;
+        private Dimension _dimension = Dimension.PositionAndHeight_3D;
 
         /// <summary>
         /// Gets execution dimension
@@ -112,35 +112,35 @@ namespace dortavel.geodesy.geosuite.transformer
                 // point when planar coordinates are requested.
                 switch (pointObj.GetDimension())
                 {
-                    case Dimension.H:
+                    case Dimension.Height_1D:
                         switch (_dimension)
                         {
-                            case Dimension.H:
-                            case Dimension.SpatialCoords:
+                            case Dimension.Height_1D:
+                            case Dimension.PositionAndHeight_3D:
                                 // A height-only source gets empty E and N slots, so it can be
                                 // extracted for spatial requests without inventing planar values.
                                 extractedPoint = new Point(objectName, objectId, new Object[] { null, null, pointObj.H });/*natural oredering is X,Y,Z*/
                                 break;
                         }
                         break;
-                    case Dimension.PlanarCoords:
+                    case Dimension.Position_2D:
                         switch (_dimension)
                         {
-                            case Dimension.PlanarCoords:
-                            case Dimension.SpatialCoords:
+                            case Dimension.Position_2D:
+                            case Dimension.PositionAndHeight_3D:
                                 extractedPoint = new Point(objectName, objectId, new Object[] { pointObj.E, pointObj.N, null });/*natural oredering is X,Y,Z*/
                                 break;
                         }
                         break;
-                    case Dimension.SpatialCoords:
+                    case Dimension.PositionAndHeight_3D:
                         switch (_dimension)
                         {
-                            case Dimension.PlanarCoords:
+                            case Dimension.Position_2D:
                                 // When a spatial point is reduced to planar, H is set to zero
                                 // instead of null, unlike the height-only case.
                                 extractedPoint = new Point(objectName, objectId, new Object[] { pointObj.E, pointObj.N, 0d });/*natural oredering is X,Y,Z*/
                                 break;
-                            case Dimension.SpatialCoords:
+                            case Dimension.PositionAndHeight_3D:
                                 extractedPoint = new Point(objectName, objectId, new Object[] { pointObj.E, pointObj.N, pointObj.H });
                                 break;
                         }                                

@@ -94,7 +94,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
                     switch(pointObj.GetDimension())
                     {
-                        case Dimension.H:
+                        case Dimension.Height_1D:
                             // A missing bound on a tested axis rejects the point instead of
                             // leaving that axis open; bounds must be boxed Double, as other
                             // numeric types fail the cast.
@@ -104,7 +104,7 @@ namespace dortavel.geodesy.geosuite.transformer
                                 (pointObj.H <= ((Double)(filterCoords[5]))))
                                     return true;  
                             break;                          
-                        case Dimension.PlanarCoords:
+                        case Dimension.Position_2D:
                             if (filterCoords[0] != null && 
                                 filterCoords[3] != null &&
                                 filterCoords[1] != null && 
@@ -117,7 +117,7 @@ namespace dortavel.geodesy.geosuite.transformer
                                 )
                                     return true;  
                             break;                            
-                        case Dimension.SpatialCoords:
+                        case Dimension.PositionAndHeight_3D:
                             if (filterCoords[0] != null && 
                                 filterCoords[3] != null &&
                                 filterCoords[1] != null && 

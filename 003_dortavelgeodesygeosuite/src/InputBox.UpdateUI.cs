@@ -1,0 +1,11 @@
+namespace dortavel.geodesy.geosuite {
+
+	public partial class InputBox {
+
+		partial void UpdateUI() {
+			MainForm.UpdateUI(this);
+		}
+
+	}
+
+}
