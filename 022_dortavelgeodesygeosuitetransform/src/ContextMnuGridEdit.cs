@@ -12,7 +12,7 @@ using System.Text;
 using DevAge.ComponentModel.Converter;
 using DevAge.Drawing;
 using System.ComponentModel;
-using dortavel.geodesy.geosuite.transformer.TransformerError;
+using static dortavel.geodesy.geosuite.transformer.TransformerError;
 using System.Linq;
 
 namespace dortavel.geodesy.geosuite.transformer
@@ -53,6 +53,16 @@ namespace dortavel.geodesy.geosuite.transformer
 
         public ContextMenuStrip GetContextMnu() { return _ctxtMnuGrid; }
         public void SetAdapter(CtxtMnuGridAdapter adapter) { _adapter = adapter; }
+
+        /// <summary>
+        /// The grid an event comes from: the sender itself, or the grid of the selection that sent it.
+        /// </summary>
+        public static GridBase GetGridObject(object sender)
+        {
+            if (sender is SelectionBase)
+                return (GridBase)((SelectionBase)sender).Grid;
+            return (GridBase)sender;
+        }
 
         public void Selection_SelectionChanged(object sender, RangeRegionChangedEventArgs e)
         {

@@ -178,7 +178,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <param name="grid">The datagrid</param>
         /// <param name="columnToSearch">The column index/indices to search the identifier in (if more should be checked).</param>
         /// <param name="component">Gets the component control (a SourceGrid textBox cell or a comboBox editor type cell).</param>
-        void FindElementInGrid<T>(SourceGrid.GridBase grid, int[] columnToSearch, ref T component);
+        void FindElementInGrid<T>(GridBase grid, int[] columnToSearch, ref T component);
 
         /// <summary>
         /// Checks the inputs or favorites types.

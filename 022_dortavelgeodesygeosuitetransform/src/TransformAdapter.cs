@@ -992,7 +992,7 @@ namespace dortavel.geodesy.geosuite.transformer
             // Project checks outside batch mode need at least one checked file. If more than one
             // is checked, the user is asked to merge them into a new file. The flow returns true
             // only after a merge succeeds.
-            if (checkType == MainWindowBase.CheckFormInputsType.PROJECT && !this.GetBatchMode() && window.lvFiles.CheckedItems.Count == 0)
+            if (checkType == MainWindowBase.CheckFormInputsType.Execution && !this.GetBatchMode() && window.lvFiles.CheckedItems.Count == 0)
             {
                 // A files group 16 pixels high or less counts as collapsed and is expanded, so the
                 // user can see which files the message refers to.
@@ -1008,7 +1008,7 @@ namespace dortavel.geodesy.geosuite.transformer
                 );
                 return false;
             }
-            else if (checkType == MainWindowBase.CheckFormInputsType.PROJECT && !this.GetBatchMode() && window.lvFiles.CheckedItems.Count > 1)
+            else if (checkType == MainWindowBase.CheckFormInputsType.Execution && !this.GetBatchMode() && window.lvFiles.CheckedItems.Count > 1)
             {
                 if (window.grpFiles.Height <= 16)
                     this.picBtnFiles_Click(this, null);
