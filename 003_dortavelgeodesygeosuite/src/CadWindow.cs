@@ -167,11 +167,11 @@ namespace dortavel.geodesy.geosuite
                 DockPane pane;
                 if (container.IsFloat)
                 {
-                    pane = base.DockPanel.DockPaneFactory.CreateDockPane(base.DockHandler.Content, (FloatWindow)container, true);
+                    pane = base.DockPanel.Theme.Extender.DockPaneFactory.CreateDockPane(base.DockHandler.Content, (FloatWindow)container, true);
                 }
                 else
                 {
-                    pane = base.DockPanel.DockPaneFactory.CreateDockPane(base.DockHandler.Content, container.DockState, true);
+                    pane = base.DockPanel.Theme.Extender.DockPaneFactory.CreateDockPane(base.DockHandler.Content, container.DockState, true);
                 }
                 pane.DockTo(container, previousPane, alignment, proportion);
                 return pane;

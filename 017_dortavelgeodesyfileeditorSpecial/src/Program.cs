@@ -46,10 +46,11 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     // The converter fills the "page" and "topage" spans on each page, giving "Page
                     // 2 / 5".
                     htmlToPdf.PageFooterHtml = (head).Replace("{CONTENT}", "<div align=\"center\">Page <span class=\"page\"></span> / <span class=\"topage\"></span></div>");
+                    // Type "1" converts the HTML file named by input, any other type the HTML text given as input.
                     if (type.Equals("1"))
-                        htmlToPdf.GeneratePdf(input, "", output);
-                    else
                         htmlToPdf.GeneratePdfFromFile(input, "", output);
+                    else
+                        htmlToPdf.GeneratePdf(input, "", output);
                 }
                 catch (Exception) { }
             }
