@@ -535,7 +535,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// </summary>
         public static void CtxtMnuGridClear_Click(object sender, EventArgs e)
         {
-            Grid grid = GetGrid(sender);
+            Grid grid = GetGridObject(sender);
 
             grid.SuspendLayout();
 

@@ -352,7 +352,7 @@ namespace dortavel.geodesy.geosuite.transformer
         {
             Output.WriteInfo(_debug, "call ctxtMnuPointsCheckAll_Click(object sender, EventArgs e)");
 
-            SourceGrid.Grid grid = ContextMnuGridEdit.GetGrid(sender);
+            SourceGrid.Grid grid = ContextMnuGridEdit.GetGridObject(sender);
             Form paramWindow     = _adapter.GetParamWindow();
 
             // Each checkbox is inverted, not set to one common value. Example: 3 active and 2
@@ -391,7 +391,7 @@ namespace dortavel.geodesy.geosuite.transformer
         {
             Output.WriteInfo(_debug, "call ctxtMnuPointsCheck_Click(object sender, EventArgs e)");
 
-            SourceGrid.Grid grid = ContextMnuGridEdit.GetGrid(sender);
+            SourceGrid.Grid grid = ContextMnuGridEdit.GetGridObject(sender);
 
             grid.SuspendLayout();
 

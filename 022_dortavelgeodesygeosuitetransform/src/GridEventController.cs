@@ -239,7 +239,7 @@ namespace dortavel.geodesy.geosuite.transformer
             /// X holds the row and Y holds the column, not screen coordinates; 0,0 means no cell
             /// has been recorded yet, because row 0 is the header row.
             /// </summary>
-            private Point _previousPosition = new Point(0, 0);
+            private System.Drawing.Point _previousPosition = new System.Drawing.Point(0, 0);
 
             /// <summary>
             /// Set only when the left button goes down on a checkbox cell, and never cleared, so
