@@ -414,7 +414,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// </summary>
 		public static void ConvertHtmlDocToPdf(string htmlFile, string pdfFile, bool waitForExit, string[] header)
 		{
-			string args = "0 \"" + htmlFile + "\" \"" + pdfFile + "\"";
+			string args = "1 \"" + htmlFile + "\" \"" + pdfFile + "\"";
 			if (header != null && header.Length == 3)
 				args += " \"" + header[0] + "\" \"" + header[1] + "\" \"" + header[2] + "\"";
 			ProcessStartInfo info = new ProcessStartInfo(GetInstallDir() + "bin" + Path.DirectorySeparatorChar + "HtmlToPdf.exe", args);
