@@ -84,7 +84,7 @@ namespace BrightIdeasSoftware
 
         public object SelectedObject
         {
-            get { return SelectedIndices.Count > 0 ? GetModelObject(SelectedIndices[0]) : null; }
+            get { return GetModelObject(SelectedIndex); }
         }
 
         public IList SelectedObjects
@@ -94,7 +94,7 @@ namespace BrightIdeasSoftware
 
         public int SelectedIndex
         {
-            get { return SelectedIndices.Count > 0 ? SelectedIndices[0] : -1; }
+            get { return SelectedIndices.Cast<int>().DefaultIfEmpty(-1).First(); }
         }
 
         public object GetModelObject(int index)

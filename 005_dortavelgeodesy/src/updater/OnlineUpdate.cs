@@ -336,6 +336,8 @@ namespace dortavel.geodesy.updater
                                 if (textReader.Name == "lastupdate" & isInLastUpdate)
                                 {
                                     isInLastUpdate = false;
+                                    // Closing the reader frees the server connection for the next check.
+                                    textReader.Close();
                                     return true;
                                 }
                                 else if (textReader.Name == "news" & isInNews)
