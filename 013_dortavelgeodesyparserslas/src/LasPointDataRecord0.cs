@@ -19,6 +19,10 @@ namespace dortavel.geodesy.parsers.las
         internal sbyte scanAngleRank;
         internal byte userData;
         internal UInt16 pointSourceId;
+        /// <summary>
+        /// Bytes of the record beyond those its layout reads (extra bytes); LasFile keeps them.
+        /// </summary>
+        internal byte[] extraBytes;
 
         internal static LasPointDataRecord0 Parse(ref BinaryReader br)
         {

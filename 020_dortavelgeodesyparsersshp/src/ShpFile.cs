@@ -61,6 +61,16 @@ namespace dortavel.geodesy.parsers.shp
             }
         }
 
+        /// <summary>
+        /// The header as read; WriteFile writes it back, bounds included.
+        /// </summary>
+        public ShpHeader Header { get { return shpHeader; } set { shpHeader = value; } }
+
+        /// <summary>
+        /// The records (ShpRecord) read by ParseFile, in file order.
+        /// </summary>
+        public ArrayList Records { get { return ShpRecords; } }
+
         public ShpFile(string shpFile)
         {
             this.shpFile = shpFile;

@@ -3,7 +3,6 @@ namespace dortavel.geodesy.parsers.shp
     using System;
     using System.Collections;
     using System.IO;
-    using dortavel.geodesy.geosuite.basis;
     using dortavel.geodesy.geosuite.transformer;
 
     /// <summary>

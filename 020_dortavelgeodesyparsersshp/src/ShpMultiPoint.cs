@@ -2,7 +2,6 @@ namespace dortavel.geodesy.parsers.shp
 {
     using System.Collections;
     using System.IO;
-    using dortavel.geodesy.geosuite.basis;
     using dortavel.geodesy.geosuite.transformer;
 
     /// <summary>

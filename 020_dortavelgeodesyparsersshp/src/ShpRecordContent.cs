@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.IO;
 using dortavel.geodesy.geosuite.transformer;
 
@@ -123,6 +125,39 @@ namespace dortavel.geodesy.parsers.shp
                 return true;
 
             return false;
+        }
+
+        /// <summary>
+        /// Writes a polygon record as KML: a clockwise ring (or the first one) opens a polygon as
+        /// its outer boundary, a counter-clockwise ring is a hole of the polygon before it.
+        /// </summary>
+        protected void WritePolygonKML(ref StreamWriter sw, int id, string name, string description, ArrayList parts, ArrayList points)
+        {
+            sw.Write("  <Placemark id=\"" + id.ToString() + "\">\r\n");
+            if (name != null) sw.Write("    <name>" + System.Security.SecurityElement.Escape(name) + "</name>\r\n");
+            if (description != null) sw.Write("    <description><![CDATA[" + description.Replace("]]>", "]]]]><![CDATA[>") + "]]></description>\r\n");
+            if (parts.Count > 1) sw.Write("    <MultiGeometry>\r\n");
+            for (int p = 0; p < parts.Count; p++)
+            {
+                int start = (int)parts[p];
+                int end = p + 1 < parts.Count ? (int)parts[p + 1] : points.Count;
+                Point[] ring = (Point[])points.GetRange(start, end - start).ToArray(typeof(Point));
+                bool outer = p == 0 || IsClockwisePolygon(ring);
+                if (outer)
+                {
+                    if (p > 0) sw.Write("    </Polygon>\r\n");
+                    sw.Write("    <Polygon>\r\n");
+                    sw.Write("      <altitudeMode>" + (Array.Exists(ring, pt => pt.z != 0) ? "absolute" : "clampToGround") + "</altitudeMode>\r\n");
+                }
+                string boundary = outer ? "outerBoundaryIs" : "innerBoundaryIs";
+                sw.Write("      <" + boundary + "><LinearRing><coordinates>\r\n");
+                foreach (Point pt in ring)
+                    sw.Write(pt.x.ToString("0.000000") + "," + pt.y.ToString("0.000000") + "," + pt.z.ToString("0.000000") + "\r\n");
+                sw.Write("      </coordinates></LinearRing></" + boundary + ">\r\n");
+            }
+            if (parts.Count > 0) sw.Write("    </Polygon>\r\n");
+            if (parts.Count > 1) sw.Write("    </MultiGeometry>\r\n");
+            sw.Write("  </Placemark>\r\n");
         }
 
         public virtual int ParseRecordContent(ref BinaryReader br, int contentLength)
