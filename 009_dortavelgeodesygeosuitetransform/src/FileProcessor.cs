@@ -563,12 +563,12 @@ namespace dortavel.geodesy.geosuite.transformer
             catch (FileNotFoundException ex)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileAccessError, ex.Message, this._outputfile, WarningMessage.MessageSource.Parser, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, ex.Message, this._outputfile, MessageSource.Processing, this._descr));
             }
             catch (Exception ex)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileFormatError, ex.Message, this._outputfile, WarningMessage.MessageSource.Parser, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileFormatError, ex.Message, this._outputfile, MessageSource.Processing, this._descr));
             }
         }
 
@@ -637,12 +637,12 @@ namespace dortavel.geodesy.geosuite.transformer
             catch (FileNotFoundException ex)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileAccessError, ex.Message, this._outputfile, WarningMessage.MessageSource.Parser, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, ex.Message, this._outputfile, MessageSource.Processing, this._descr));
             }
             catch (Exception ex)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileFormatError, ex.Message, this._outputfile, WarningMessage.MessageSource.Parser, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileFormatError, ex.Message, this._outputfile, MessageSource.Processing, this._descr));
             }
         }
 
@@ -837,7 +837,7 @@ namespace dortavel.geodesy.geosuite.transformer
                             catch (Exception)
                             {
                                 if (!this._silentMode)
-                                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileAccessError, LangResx.GetString("proc_msgFileAccessError", LangCulture), this._inputfile, WarningMessage.MessageSource.Parser, this._descr));
+                                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, LangResx.GetString("proc_msgFileAccessError", LangCulture), this._inputfile, MessageSource.Processing, this._descr));
                             }
                         }
                     }
@@ -857,15 +857,15 @@ namespace dortavel.geodesy.geosuite.transformer
                 }
                 catch (OutOfMemoryException)
                 {
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.OutOfMemory, LangResx.GetString("proc_msgOutOfMemoryWarnings", LangCulture), this._outputfile, WarningMessage.MessageSource.Parser));
+                    this._procMessages.Add(new WarningMessage(MessageType.OutOfMemory, LangResx.GetString("proc_msgOutOfMemoryWarnings", LangCulture), this._outputfile, MessageSource.Processing));
                 }
                 catch (IOException)
                 {
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileAccessError, LangResx.GetString("proc_msgFileAccessError", LangCulture).Replace("{FILE}", this._inputfile), this._inputfile, WarningMessage.MessageSource.Parser));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, LangResx.GetString("proc_msgFileAccessError", LangCulture).Replace("{FILE}", this._inputfile), this._inputfile, MessageSource.Processing));
                 }
                 catch (Exception)
                 {
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileFormatError, LangResx.GetString("proc_msgFileFormatError", LangCulture).Replace("{FILE}", this._inputfile), this._inputfile, WarningMessage.MessageSource.Parser));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileFormatError, LangResx.GetString("proc_msgFileFormatError", LangCulture).Replace("{FILE}", this._inputfile), this._inputfile, MessageSource.Processing));
                 }
 
                 // Protokolldatei schliessen
@@ -960,15 +960,15 @@ namespace dortavel.geodesy.geosuite.transformer
             {
                 switch (this._procMessages[i].Importance)
                 {
-                    case WarningMessage.MessageImportance.Info:
+                    case MessageImportance.Information:
                         infoCount++;
                         break;
 
-                    case WarningMessage.MessageImportance.Warning:
+                    case MessageImportance.Warning:
                         warnCount++;
                         break;
 
-                    case WarningMessage.MessageImportance.Error:
+                    case MessageImportance.Error:
                         errCount++;
                         break;
                 }
@@ -993,7 +993,7 @@ namespace dortavel.geodesy.geosuite.transformer
             catch (Exception)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(WarningMessage.MessageType.FileAccessError, LangResx.GetString("proc_msgFileWritingError", LangCulture), this._logfile, WarningMessage.MessageSource.Logfile, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, LangResx.GetString("proc_msgFileWritingError", LangCulture), this._logfile, MessageSource.Save, this._descr));
 
                 // The failed-open path closes whatever streams are still held before giving up.
                 CloseLogFile();
@@ -1364,7 +1364,7 @@ namespace dortavel.geodesy.geosuite.transformer
                                 else
                                 {
                                     // Festpunkt ermitteln, kein COG
-                                    if ((par.TransformationMode == RasterTransformationSettings.RasterTransformationMode.UpperLeft) || (par.MosaicCenter == null))
+                                    if ((par.TransformationMode == RasterTransformationSettings.RasterTransformationMode.Single) || (par.MosaicCenter == null))
                                     {
                                         // aktive Transformierte berücksichtigen? ist eigentlich immer ok
                                         if ((rd.GetWidth() == 0) || (rd.GetHeight() == 0))
@@ -1568,15 +1568,15 @@ namespace dortavel.geodesy.geosuite.transformer
 
                     switch (this._procMessages[i].Importance)
                     {
-                        case WarningMessage.MessageImportance.Info:
+                        case MessageImportance.Information:
                             infoCount++;
                             break;
 
-                        case WarningMessage.MessageImportance.Warning:
+                        case MessageImportance.Warning:
                             warnCount++;
                             break;
 
-                        case WarningMessage.MessageImportance.Error:
+                        case MessageImportance.Error:
                             errCount++;
                             break;
                     }

@@ -61,5 +61,15 @@ namespace dortavel.geodesy.geosuite.transformer
 		{
 			return Regex.Replace(value.ToString(), "(?<=[a-z])(?=[A-Z])", " ");
 		}
+
+		/// <summary>
+		/// Numbered entry of a processing log: "3:" padded to indent, importance and type, the message,
+		/// and the object (line) number when there is one.
+		/// </summary>
+		public string ToString(int indent, int number, CultureInfo culture)
+		{
+			return (number + ":").PadRight(indent) + ToString(_importance, culture) + ", " + ToString(_type, culture) + ": " + _message
+				+ (_fileObjectId >= 0 ? " (" + (_fileObjectId + 1) + ")" : "");
+		}
 	}
 }

@@ -31,12 +31,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             int refSysId = transformer.GetOutputReferenceSystemId(out outputUnit);
             if (refSysId == -1)
             {
-                OnWarning(new WarningMessage(MessageType.Error, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
+                OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
                 return;
             }
             else if (refSysId == 4258 && outputUnit != "°")
             {
-                OnWarning(new WarningMessage(MessageType.Error, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), MessageImportance.Medium));
+                OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), MessageImportance.Warning));
             }
 
             LasFile lasFile = new LasFile(_filename);
@@ -109,7 +109,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                     else if (_currentObjectId == maxObjectsProcessed)
                     {
-                        OnWarning(new WarningMessage(MessageType.Information, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Reading, null, MessageImportance.Medium, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Open, null, MessageImportance.Warning, _currentObjectId));
                     }
                     // Every record is held in memory until the output header is known. Memory
                     // therefore grows with the point count.
@@ -315,8 +315,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // get the point
                     Point p = lasPointDataRecords[n].GetCoordinates();
 
-                    // convert to scaled coordinates of the new header
-                    p = new Point((p.E - lasFileHeader.xOffset) / lasFileHeader.xScaleFactor, (p.N - lasFileHeader.yOffset) / lasFileHeader.yScaleFactor, (p.H - lasFileHeader.zOffset) / lasFileHeader.zScaleFactor);
+                    // make real metric coordinates (input header)
+                    p = new Point(p.E * xScale + xOffset, p.N * yScale + yOffset, p.H * zScale + zOffset);
 
                     if (differencesfile != null)
                     {
@@ -326,8 +326,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         differencesfileStreamWriter.WriteLine(index.ToString() + ";" + p.E.ToString() + ";" + p.N.ToString() + ";" + p.H.ToString() + ";" + (pointsOut[index].E - p.E).ToString() + ";" + (pointsOut[index].N - p.N).ToString() + ";" + (pointsOut[index].H - p.H).ToString());
                     }
 
-                    // write new coordinates
-                    p = pointsOut[index];
+                    // write new coordinates, scaled to the new header
+                    p = new Point((pointsOut[index].E - lasFileHeader.xOffset) / lasFileHeader.xScaleFactor, (pointsOut[index].N - lasFileHeader.yOffset) / lasFileHeader.yScaleFactor, (pointsOut[index].H - lasFileHeader.zOffset) / lasFileHeader.zScaleFactor);
 
                     // index advances only for transformed points, so it stays aligned with
                     // pointsOut, which holds only those points.
@@ -391,14 +391,14 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
             for (int i = 0; i < points.Length; i++)
             {
-                if (points[i].GetDimension() == Dimension._2d || points[i].GetDimension() == Dimension._3d)
+                if (points[i].GetDimension() == Dimension.Position_2D || points[i].GetDimension() == Dimension.PositionAndHeight_3D)
                 {
                     if (points[i].E < minX) minX = points[i].E;
                     if (points[i].E > maxX) maxX = points[i].E;
                     if (points[i].N < minY) minY = points[i].N;
                     if (points[i].N > maxY) maxY = points[i].N;
                 }
-                if (points[i].GetDimension() == Dimension._3d || points[i].GetDimension() == Dimension._1d)
+                if (points[i].GetDimension() == Dimension.PositionAndHeight_3D || points[i].GetDimension() == Dimension.Height_1D)
                 {
                     if (points[i].H < minZ) minZ = points[i].H;
                     if (points[i].H > maxZ) maxZ = points[i].H;
@@ -429,12 +429,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 int refSysId = transformer.GetOutputReferenceSystemId(out outputUnit);
                 if (refSysId == -1)
                 {
-                    OnWarning(new WarningMessage(MessageType.Error, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
+                    OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
                     return;
                 }
                 else if (refSysId == 4258 && outputUnit != "°" && !sent)
                 {
-                    OnWarning(new WarningMessage(MessageType.Error, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), MessageImportance.Medium));
+                    OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), MessageImportance.Warning));
                     sent = true;
                 }
             }
@@ -653,7 +653,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                     else if (_currentObjectId == maxObjectsProcessed)
                     {
-                        OnWarning(new WarningMessage(MessageType.Information, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Reading, null, MessageImportance.Medium, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Open, null, MessageImportance.Warning, _currentObjectId));
                     }
                     lasFileOut.WritePointDataRecord(lasPointDataRecord);
                     ++_currentObjectId;
@@ -757,7 +757,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                     else if (_currentObjectId == maxObjectsProcessed)
                     {
-                        OnWarning(new WarningMessage(MessageType.Information, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Reading, null, MessageImportance.Medium, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Open, null, MessageImportance.Warning, _currentObjectId));
                     }
                     ++_currentObjectId;
                     int percent = Convert.ToInt32((_currentObjectId / (double)lasFileHeader.NumberOfPointRecords) * 100);

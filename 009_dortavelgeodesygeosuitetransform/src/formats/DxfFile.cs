@@ -53,7 +53,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             int outputReferenceSystemId = transformer.GetOutputReferenceSystemId(out outputReferenceSystemUnits);
             if (outputReferenceSystemId == -1)
             {
-                OnWarning(new WarningMessage(MessageType.NonDefinedReferenceSystem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Resource, null, MessageImportance.Essential, -1));
+                OnWarning(new WarningMessage(MessageType.PlanimetryReferenceFrameMissing, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Error, -1));
                 return;
             }
             // 4258 is checked as an id that needs degree units. For any other unit a warning is
@@ -61,7 +61,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             if (outputReferenceSystemId == 4258 && outputReferenceSystemUnits != "°")
             {
                 // no message if units is °
-                OnWarning(new WarningMessage(MessageType.NonDefinedReferenceSystem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Resource, null, MessageImportance.Warning, -1));
+                OnWarning(new WarningMessage(MessageType.PlanimetryReferenceFrameMissing, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));
             }
             
             FileStream inStream = null;
@@ -275,7 +275,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                 expLines.Add(procPt.E.ToString(_numFormat));
                                                 expLines.Add(code[1]);
                                                 expLines.Add(procPt.N.ToString(_numFormat));
-                                                if ((procPt.GetDimension() == Dimension.Point3D) && (code.Length == 3))
+                                                if ((procPt.GetDimension() == Dimension.PositionAndHeight_3D) && (code.Length == 3))
                                                 {
                                                     expLines.Add(code[2]);
                                                     expLines.Add(procPt.H.ToString(_numFormat));
@@ -366,7 +366,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     //check hndle/data mismatch
                     if (section.CompareTo("AcDbModelerGeometry") == 0 && hndle.CompareTo(previousHndle) != 0)
                     {
-                        OnWarning(new WarningMessage(MessageType.ProprietaryUnsupportedData, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
+                        OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
                         previousHndle = hndle;
                     }
                 }
@@ -518,12 +518,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                     }
                                     else
                                     {
-                                        OnWarning(new WarningMessage(MessageType.DxfPointError, null, null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 3));
+                                        OnWarning(new WarningMessage(MessageType.ValueNotAllowed, null, null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 3));
                                     }
                                 }
                                 else
                                 {
-                                    OnWarning(new WarningMessage(MessageType.DxfPointError, null, null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1));
+                                    OnWarning(new WarningMessage(MessageType.ValueNotAllowed, null, null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1));
                                 }
                             }
                             else
@@ -538,7 +538,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         {
                             if (_currentObjectId == maxObjectsProcessed)
                             {
-                                OnWarning(new WarningMessage(MessageType.ReachedEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Resource, null, MessageImportance.Warning, currentByte));
+                                OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, currentByte));
                             }
 
                             blocks.Add(stLine);
@@ -646,7 +646,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     if (expLines[pointId - 3].Trim().CompareTo("38") == 0) //thickness unsupported
                     {
                         writer.WriteLine(expLines[pointId - 3]);
-                        if (procPointsOut[i].GetDimension() == Dimension.Point3D)
+                        if (procPointsOut[i].GetDimension() == Dimension.PositionAndHeight_3D)
                         {
                             writer.WriteLine(procPointsOut[i].H);
                             procPointsOut[i] = new Point(procPointsOut[i].Id, procPointsOut[i].E, procPointsOut[i].N);
@@ -666,7 +666,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     writer.WriteLine(procPointsOut[i].N);
                     writeLine += 3;
 
-                    if (procPointsOut[i].GetDimension() == Dimension.Point3D)
+                    if (procPointsOut[i].GetDimension() == Dimension.PositionAndHeight_3D)
                     {
                         string cd = expLines[writeLine].Trim();
                         // A Z value is written only when the next code is 30–39 or 230–239,
@@ -786,7 +786,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 int outputReferenceSystemId = t.GetOutputReferenceSystemId(out outputReferenceSystemUnits);
                 if (outputReferenceSystemId == -1)
                 {
-                    OnWarning(new WarningMessage(MessageType.NonDefinedReferenceSystem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Resource, null, MessageImportance.Essential, -1));
+                    OnWarning(new WarningMessage(MessageType.PlanimetryReferenceFrameMissing, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Error, -1));
                     return;
                 }
                 // difflog here only keeps the degree-unit warning from being raised more than once
@@ -794,7 +794,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 if (outputReferenceSystemId == 4258 && outputReferenceSystemUnits != "°" && !difflog)
                 {
                     // no message if units is °
-                    OnWarning(new WarningMessage(MessageType.NonDefinedReferenceSystem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Resource, null, MessageImportance.Warning, -1));
+                    OnWarning(new WarningMessage(MessageType.PlanimetryReferenceFrameMissing, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));
                     difflog = true;
                 }
             }
@@ -1010,7 +1010,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                 writer.WriteLine(procPoint.E.ToString(_numFormat));
                                                 writer.WriteLine(code[1]);
                                                 writer.WriteLine(procPoint.N.ToString(_numFormat));
-                                                if ((procPoint.GetDimension() == Dimension.Point3D) && (code.Length == 3))
+                                                if ((procPoint.GetDimension() == Dimension.PositionAndHeight_3D) && (code.Length == 3))
                                                 {
                                                     writer.WriteLine(code[2]);
                                                     writer.WriteLine(procPoint.H.ToString(_numFormat));
@@ -1096,7 +1096,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     //check hndle/data mismatch
                     if (section.CompareTo("AcDbModelerGeometry") == 0 && hndle.CompareTo(previousHndle) != 0)
                     {
-                        OnWarning(new WarningMessage(MessageType.ProprietaryUnsupportedData, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
+                        OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
                         previousHndle = hndle;
                     }
                 }
@@ -1234,12 +1234,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                     }
                                     else
                                     {
-                                        OnWarning(new WarningMessage(MessageType.DxfPointError, null, null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 3));
+                                        OnWarning(new WarningMessage(MessageType.ValueNotAllowed, null, null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 3));
                                     }
                                 }
                                 else
                                 {
-                                    OnWarning(new WarningMessage(MessageType.DxfPointError, null, null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1));
+                                    OnWarning(new WarningMessage(MessageType.ValueNotAllowed, null, null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1));
                                 }
                             }
                             else
@@ -1254,7 +1254,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         {
                             if (_currentObjectId == maxObjectsProcessed)
                             {
-                                OnWarning(new WarningMessage(MessageType.ReachedEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Resource, null, MessageImportance.Warning, currentByte));
+                                OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, currentByte));
                             }
 
                             blocks.Add(stLine);
@@ -1496,7 +1496,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     //check hndle/data mismatch
                     if (section.CompareTo("AcDbModelerGeometry") == 0 && hndle.CompareTo(previousHndle) != 0)
                     {
-                        OnWarning(new WarningMessage(MessageType.ProprietaryUnsupportedData, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Resource, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
+                        OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgDxfProprietaryDataError", FileProcessor.LangCulture), null, MessageSource.Processing, "Handle '" + hndle + "'", MessageImportance.Warning, currentByte - 1)); //A3DSOLIDS
                         previousHndle = hndle;
                     }
                 }
@@ -1647,7 +1647,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         }
                         else if (_currentObjectId == maxObjectsProcessed)
                         {
-                            OnWarning(new WarningMessage(MessageType.ReachedEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Resource, null, MessageImportance.Warning, currentByte));
+                            OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, currentByte));
                         }
                     }
                 }

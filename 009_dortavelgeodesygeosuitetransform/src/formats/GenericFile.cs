@@ -115,7 +115,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         /// </summary>
         /// <param name="percent">Prozent der fertiggestellten Bearbeitung</param>
         /// <param name="estimatedRemainingSeconds">geschätzte Anzahl verbleibender Sekunden</param>
-        protected virtual void OnProgressing(int percent, long estimatedRemainingSeconds)
+        protected virtual void OnProgressing(int percent, long estimatedRemainingSeconds = -1)
         {
             // Progress is reported only for a negative percent, a jump of more than 5 points, the
             // values 1 or 100, or at least 1000 points since the last report, so a long file does
@@ -379,7 +379,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             // Transformer warnings are passed into this file's warning list with the source set to
             // Processor; the enum casts assume that the numeric values match.
             OnWarning(new WarningMessage((MessageType)e.WarningType, e.Message, e.ExternalReference,
-                MessageSource.Processor, e.SourceDetail, (MessageImportance)e.WarningImportance, e.FileObjectId, e.FileObjectIds));
+                MessageSource.Processing, e.SourceDetail, (MessageImportance)e.WarningImportance, e.FileObjectId, e.FileObjectIds));
         }
 
         /// <summary>

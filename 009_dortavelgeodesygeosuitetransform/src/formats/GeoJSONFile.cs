@@ -1,8 +1,4 @@
 using System.IO;
-using dortavel.geodesy.parsers.json;
-using dortavel.geodesy.transform;
-using dortavel.geodesy.transform.geoformats;
-using dortavel.geodesy.transform.m;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
 {

@@ -64,15 +64,15 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       // before touching the output file.
       if (eperget == -1)
       {
-        OnWarning(new WarningMessage(MessageType.OutputFileError, 
+        OnWarning(new WarningMessage(MessageType.FileAccessError, 
           FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture),
-          null, MessageSource.FileProcessor, null, MessageImportance.Low, -1));
+          null, MessageSource.Processing, null, MessageImportance.Information, -1));
         return;
       }
       else if (eperget == 4258 && unit != "°")
-        OnWarning(new WarningMessage(MessageType.OutputFileError, 
+        OnWarning(new WarningMessage(MessageType.FileAccessError, 
           FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), 
-          null, MessageSource.FileProcessor, null, MessageImportance.Medium, -1));
+          null, MessageSource.Processing, null, MessageImportance.Warning, -1));
       try
       {
         // This overload does not overwrite, so an existing output file makes the copy throw and
@@ -81,9 +81,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       }
       catch (Exception)
       {
-        OnWarning(new WarningMessage(MessageType.FileCannotBeWritten, 
+        OnWarning(new WarningMessage(MessageType.FileAccessError, 
           FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), 
-          _filename, MessageSource.TransformerFile, null, MessageImportance.Low, -1));
+          _filename, MessageSource.Processing, null, MessageImportance.Information, -1));
         return;
       }
       // The differences writer stays null when no differences file is requested or when opening it
@@ -163,16 +163,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                   }
                   else
-                    OnWarning(new WarningMessage(MessageType.FormatToFormatConversionError, null, null, MessageSource.FileProcessor,
-                          null, MessageImportance.Medium, numFeature - 1));
+                    OnWarning(new WarningMessage(MessageType.FileFormatError, null, null, MessageSource.Processing,
+                          null, MessageImportance.Warning, numFeature - 1));
                   _currentObjectId++;
                 }
               }
               else if (_currentObjectId == maxObjectsProcessed)
               {
-                OnWarning(new WarningMessage(MessageType.ProcessingMaxObject,
+                OnWarning(new WarningMessage(MessageType.SoftwareLimitation,
                   FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                  null, MessageSource.FileProcessor, null, MessageImportance.Medium, _currentObjectId));
+                  null, MessageSource.Processing, null, MessageImportance.Warning, _currentObjectId));
                 _currentObjectId++;
               }
               else
@@ -235,7 +235,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                       dortavel.geodesy.parsers.geopackage.Geometry.Coordinate c = null;
                       // The result's dimension decides whether Z is written, so 2D input stays 2D
                       // unless the transformer returns height.
-                      if (dummy[prevRes + j].GetDimension() == Dimension.XYZ)
+                      if (dummy[prevRes + j].GetDimension() == Dimension.PositionAndHeight_3D)
                       {
                         c = new dortavel.geodesy.parsers.geopackage.Geometry.Coordinate(dummy[prevRes + j].E, dummy[prevRes + j].N, dummy[prevRes + j].H);
                       }
@@ -256,9 +256,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
                 else if (_currentObjectId == maxObjectsProcessed)
                 {
-                  OnWarning(new WarningMessage(MessageType.ProcessingMaxObject,
+                  OnWarning(new WarningMessage(MessageType.SoftwareLimitation,
                     FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                    null, MessageSource.FileProcessor, null, MessageImportance.Medium, _currentObjectId));
+                    null, MessageSource.Processing, null, MessageImportance.Warning, _currentObjectId));
                   _currentObjectId++;
                 }
                 else
@@ -343,16 +343,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         int eperget = transformer.GetOutputReferenceSystemId(out unit);
         if (eperget == -1)
         {
-          OnWarning(new WarningMessage(MessageType.OutputFileError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", 
-            FileProcessor.LangCulture), null, MessageSource.FileProcessor, null, MessageImportance.Low, -1));
+          OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", 
+            FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Information, -1));
           // A single transformer without an output reference system stops the whole run before the
           // copy.
           return;
         }
         else if (eperget == 4258 && unit != "°" && !hasMessageDegrees)
         {
-          OnWarning(new WarningMessage(MessageType.OutputFileError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", 
-            FileProcessor.LangCulture), null, MessageSource.FileProcessor, null, MessageImportance.Medium, -1));
+          OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", 
+            FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));
           hasMessageDegrees = true;
         }
       }
@@ -363,7 +363,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       }
       catch (Exception)
       {
-        OnWarning(new WarningMessage(MessageType.FileCannotBeWritten, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename, MessageSource.TransformerFile, null, MessageImportance.Low, -1));
+        OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename, MessageSource.Processing, null, MessageImportance.Information, -1));
         return;
       }
       FileStream diff = null;
@@ -427,7 +427,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                       // Incremented before the differences line, so that line's number is
                       // one-based.
                       _procPoints++;
-                      if (p.GetDimension() == Dimension.XYZ)
+                      if (p.GetDimension() == Dimension.PositionAndHeight_3D)
                       {
                         c = new dortavel.geodesy.parsers.geopackage.Geometry.Coordinate(p.E, p.N, p.H);
                       }
@@ -443,16 +443,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                       geometryValues[j].SetCoordinates(coordinatesNew.ToArray());
                   }
                   else
-                    OnWarning(new WarningMessage(MessageType.FormatToFormatConversionError, null, null, MessageSource.FileProcessor,
-                          null, MessageImportance.Medium, numFeature - 1));
+                    OnWarning(new WarningMessage(MessageType.FileFormatError, null, null, MessageSource.Processing,
+                          null, MessageImportance.Warning, numFeature - 1));
                   _currentObjectId++;
                 }
               }
               else if (_currentObjectId == maxObjectsProcessed)
               {
-                OnWarning(new WarningMessage(MessageType.ProcessingMaxObject,
+                OnWarning(new WarningMessage(MessageType.SoftwareLimitation,
                   FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                  null, MessageSource.FileProcessor, null, MessageImportance.Medium, _currentObjectId));
+                  null, MessageSource.Processing, null, MessageImportance.Warning, _currentObjectId));
                 _currentObjectId++;
               }
               else
@@ -564,16 +564,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                   }
                   else
-                    OnWarning(new WarningMessage(MessageType.FormatToFormatConversionError, null, null, MessageSource.FileProcessor,
-                          null, MessageImportance.Medium, numFeature - 1));
+                    OnWarning(new WarningMessage(MessageType.FileFormatError, null, null, MessageSource.Processing,
+                          null, MessageImportance.Warning, numFeature - 1));
                   _currentObjectId++;
                 }
               }
               else if (_currentObjectId == maxObjectsProcessed)
               {
-                OnWarning(new WarningMessage(MessageType.ProcessingMaxObject,
+                OnWarning(new WarningMessage(MessageType.SoftwareLimitation,
                   FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                  null, MessageSource.FileProcessor, null, MessageImportance.Medium, _currentObjectId));
+                  null, MessageSource.Processing, null, MessageImportance.Warning, _currentObjectId));
                 _currentObjectId++;
               }
               else

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using dortavel.TransApp.Classes;
-using dortavel.geodesy.geosuite.geodataprocessor;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
 {
@@ -110,7 +108,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // are skipped without another message.
                     if (_currentObjectId == maxObjectsProcessed) {
                         // Indicate the warning message into the log window
-                        OnWarning(new WarningMessage(MessageType.TransformerEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.BatchProcessing, null, MessageImportance.High, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                     }
                 }
                 pointentities++;
@@ -334,7 +332,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 else {
                     if (_currentObjectId == maxObjectsProcessed) {
                         // Indicate the warning message into the log window
-                        OnWarning(new WarningMessage(MessageType.TransformerEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.BatchProcessing, null, MessageImportance.High, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                     }
                 }
 
@@ -453,7 +451,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 else {
                     if (_currentObjectId == maxObjectsProcessed) {
                         // Indicate the warning message into the log window
-                        OnWarning(new WarningMessage(MessageType.TransformerEvaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.BatchProcessing, null, MessageImportance.High, _currentObjectId));
+                        OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                     }
                 }
                 

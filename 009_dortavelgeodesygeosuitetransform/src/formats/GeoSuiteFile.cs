@@ -6,7 +6,6 @@ using System.Threading;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.fileeditor.SpecialParsers;
-using dortavel.geodesy.lasfile.GeosoftGridding;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
 {
@@ -115,9 +114,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 percentRead = Convert.ToInt32((double)fileman.ReadAndParseLine(ref reader, _currentObjectId) * progressPercentFactor / 3.0);
 
                 foreach (ContentCheck.CheckResult checkResult in CheckValues(ref fileman, _currentObjectId, checkRules))
-                    OnWarning(new WarningMessage(MessageType.InputMetadataNotFoundWarning, checkResult.CheckMessage + " " +
+                    OnWarning(new WarningMessage(MessageType.MetadataMissing, checkResult.CheckMessage + " " +
                         FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformer.ToString()),
-                        _filename, MessageSource.Processor, null, MessageImportance.Low, _currentObjectId));
+                        _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId));
 
                 Geometry geometry = fileman.GetGeometry(_currentObjectId);
 
@@ -130,8 +129,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         // This test is always false inside the enclosing _procPoints <
                         // maxObjectsProcessed block, so the warning is never raised.
                         if (_procPoints == maxObjectsProcessed)
-                            OnWarning(new WarningMessage(MessageType.GeodExeRuleCheckingWarning, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processor, null,
-                                MessageImportance.Low, _currentObjectId));
+                            OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null,
+                                MessageImportance.Information, _currentObjectId));
                         // Points are only registered with the transformer here; the results come
                         // back together from the batch Execute below.
                         Point[] points = geometry.GetPoints();
@@ -214,7 +213,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 // Points without a dimension were not given a transformed result
                                 // and are left as they are; only dimensioned points use up an
                                 // index in transPoints.
-                                if (points[k].GetDimension() != dortavel.geodesy.fileeditor.GeometryObject.Dimension.None)
+                                if (points[k].GetDimension() != Dimension.Undefined)
                                 {
                                     if (differencesfile != null)
                                     {
@@ -352,14 +351,14 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // file empty.
                     if (refSysId == -1 && refSysUnit != "m")
                     {
-                        OnWarning(new WarningMessage(MessageType.InputMetadataConsistencyError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processor, null, MessageImportance.Undefined, -1));
+                        OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Error, -1));
                         return;
                     }
                     // 4258 is the EPSG code for ETRS89 geographic coordinates; the degrees warning
                     // is given at most once, even with several transformers.
                     if (refSysId == 4258 && refSysUnit != "°" && !warnAboutDegrees)
                     {
-                        OnWarning(new WarningMessage(MessageType.InputMetadataConsistencyError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processor, null, MessageImportance.Low, -1));
+                        OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Information, -1));
                         warnAboutDegrees = true;
                     }
                 }
@@ -375,9 +374,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 percentRead = Convert.ToInt32((double)fileman.ReadAndParseLine(ref reader, _currentObjectId) * progressPercentFactor);
 
                 foreach (ContentCheck.CheckResult checkResult in CheckValues(ref fileman, _currentObjectId, checkRules))
-                    OnWarning(new WarningMessage(MessageType.InputMetadataNotFoundWarning, checkResult.CheckMessage + " " +
+                    OnWarning(new WarningMessage(MessageType.MetadataMissing, checkResult.CheckMessage + " " +
                         FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformers[0].ToString()),
-                        _filename, MessageSource.Processor, null, MessageImportance.Low, _currentObjectId));
+                        _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId));
 
                 Geometry geometry = fileman.GetGeometry(_currentObjectId);
 
@@ -386,8 +385,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     if (_procPoints < maxObjectsProcessed)
                     {
                         if (_procPoints == maxObjectsProcessed)
-                            OnWarning(new WarningMessage(MessageType.GeodExeRuleCheckingWarning, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processor, null,
-                                MessageImportance.Low, _currentObjectId));
+                            OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null,
+                                MessageImportance.Information, _currentObjectId));
 
                         // die Transformation(en) durchführen
                         Point[] points = geometry.GetPoints();
@@ -549,11 +548,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         if (_procPoints < maxObjectsTransformed)
                         {
                             if (_procPoints == maxObjectsTransformed)
-                                OnWarning(new WarningMessage(MessageType.GeodExeRuleCheckingWarning, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsTransformed.ToString()), null, MessageSource.Processor, null,
-                                    MessageImportance.Low, _currentObjectId));
+                                OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsTransformed.ToString()), null, MessageSource.Processing, null,
+                                    MessageImportance.Information, _currentObjectId));
                             // Every extractor gets the name field; a null attribute would throw
                             // when ToString is called.
-                            object attrib = fileman.GetAttribute(_currentObjectId, KeyAttribute.Namefield, false);
+                            object attrib = fileman.GetAttribute(_currentObjectId, KeyAttribute.Ident, false);
 
                             // die Transformation(en) durchführen
                             Point[] points = geometry.GetPoints();

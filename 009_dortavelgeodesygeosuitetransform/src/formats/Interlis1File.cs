@@ -127,14 +127,14 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 			int systemId = transformer.GetOutputReferenceSystemId(out name);
 			if (systemId == -1)
 			{
-				OnWarning(new WarningMessage(MessageType.TransformerMessage, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.DataProcessor, null));
+				OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null));
 				return;
 			}
 			// 4258 is an output in geographic coordinates; unless the unit name is "°" the user is
 			// warned about the output unit.
 			if (systemId == 4258 && name != "°")
 			{
-				OnWarning(new WarningMessage(MessageType.TransformerMessage, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.DataProcessor, null, MessageImportance.Alert));
+				OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning));
 			}
 
 			// Keeps the input model name unless a rule supplies an output model name below.
@@ -174,7 +174,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				{
 					if (_iliModelFile == "")
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.DataProcessor, null));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.Processing, null));
 						return;
 					}
 					_lastIliModel = new ILI1File();
@@ -182,7 +182,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				}
 				catch (IOException)
 				{
-					OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_iliModelFile)), _filename, MessageSource.File, null, MessageImportance.Alert));
+					OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_iliModelFile)), _filename, MessageSource.Processing, null, MessageImportance.Warning));
 					return;
 				}
 			}
@@ -231,11 +231,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				if (errorString != null)
 				{
 					errorString = errorString.Replace("{NAME}", ex.InnerException.Message);
-					OnWarning(new WarningMessage(MessageType.ParsingError, errorString, _filename, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.FileContentError, errorString, _filename, MessageSource.Processing, null));
 				}
 				else
 				{
-					OnWarning(new WarningMessage(MessageType.Unknown, ex.Message, _filename, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.Unknown, ex.Message, _filename, MessageSource.Processing, null));
 				}
 				return;
 			}
@@ -265,7 +265,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					// point and the loop ends.
 					if (i == points.Length - 1 && flagMessage)
 					{
-						OnWarning(new WarningMessage(MessageType.EvaluationLimit, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.DataProcessor, null, MessageImportance.Alert, i));
+						OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.Processing, null, MessageImportance.Warning, i));
 						break;
 					}
 				}
@@ -365,7 +365,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					}
 					catch (Exception)
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_outputIliModelFile)), _filename, MessageSource.File, null, MessageImportance.Alert));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_outputIliModelFile)), _filename, MessageSource.Processing, null, MessageImportance.Warning));
 						_outputIliModelFile = null;
 					}
 				}
@@ -426,7 +426,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 			// iterate  through points
 			for (int i = 0; i < points.Length; i++)
 			{
-				if (points[i].GetDimension() == Dimension.Dim_2 || points[i].GetDimension() == Dimension.Dim_3)
+				if (points[i].GetDimension() == Dimension.Position_2D || points[i].GetDimension() == Dimension.PositionAndHeight_3D)
 				{
 					if (points[i].E < e1)
 					{
@@ -445,7 +445,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 						n2 = points[i].N;
 					}
 				}
-				if (points[i].GetDimension() == Dimension.Dim_3 || points[i].GetDimension() == Dimension.Dim_1)
+				if (points[i].GetDimension() == Dimension.PositionAndHeight_3D || points[i].GetDimension() == Dimension.Height_1D)
 				{
 					if (points[i].H < h1)
 					{
@@ -506,12 +506,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				int systemId = transformer.GetOutputReferenceSystemId(out name);
 				if (systemId == -1)
 				{
-					OnWarning(new WarningMessage(MessageType.TransformerMessage, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null));
 					return;
 				}
 				if (systemId == 4258 && name != "°" && !warningGiven)
 				{
-					OnWarning(new WarningMessage(MessageType.TransformerMessage, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.DataProcessor, null, MessageImportance.Alert));
+					OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning));
 					warningGiven = true;
 				}
 
@@ -572,7 +572,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				{
 					if (_iliModelFile == "")
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.DataProcessor, null));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.Processing, null));
 						return;
 					}
 					_lastIliModel = new ILI1File();
@@ -580,7 +580,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				}
 				catch (IOException)
 				{
-					OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_iliModelFile)), _iliModelFile, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_iliModelFile)), _iliModelFile, MessageSource.Processing, null));
 					return;
 				}
 				catch (Exception ex)
@@ -589,11 +589,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					// inner exception.
 					if (ex.Message.StartsWith("msg"))
 					{
-						OnWarning(new WarningMessage(MessageType.ParsingError, FileProcessor.LangResx.GetString("proc_" + ex.Message, FileProcessor.LangCulture).Replace("{NAME}", ex.InnerException.Message), _iliModelFile, MessageSource.DataProcessor, null));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_" + ex.Message, FileProcessor.LangCulture).Replace("{NAME}", ex.InnerException.Message), _iliModelFile, MessageSource.Processing, null));
 					}
 					else
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, ex.Message, _iliModelFile, MessageSource.DataProcessor, null));
+						OnWarning(new WarningMessage(MessageType.FileContentError, ex.Message, _iliModelFile, MessageSource.Processing, null));
 					}
 					return;
 				}
@@ -638,11 +638,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				if (errorString != null)
 				{
 					errorString = errorString.Replace("{NAME}", ex.InnerException.Message);
-					OnWarning(new WarningMessage(MessageType.ParsingError, errorString, _filename, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.FileContentError, errorString, _filename, MessageSource.Processing, null));
 				}
 				else
 				{
-					OnWarning(new WarningMessage(MessageType.Unknown, ex.Message, _filename, MessageSource.DataProcessor, null));
+					OnWarning(new WarningMessage(MessageType.Unknown, ex.Message, _filename, MessageSource.Processing, null));
 				}
 				// close streams
 				try
@@ -698,7 +698,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					_procPoints++;
 					if (i == points.Length - 1 && flagMessage)
 					{
-						OnWarning(new WarningMessage(MessageType.EvaluationLimit, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.DataProcessor, null, MessageImportance.Alert, i));
+						OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.Processing, null, MessageImportance.Warning, i));
 						break;
 					}
 				}
@@ -778,7 +778,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 			}
 			catch (Exception)
 			{
-				OnWarning(new WarningMessage(MessageType.ParsingError, FileProcessor.LangResx.GetString("proc_msgFileFormatError", FileProcessor.LangCulture).Replace("{FILE}", _filename), _filename, MessageSource.File, null, MessageImportance.Alert));
+				OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgFileFormatError", FileProcessor.LangCulture).Replace("{FILE}", _filename), _filename, MessageSource.Processing, null, MessageImportance.Warning));
 			}
 			// compute new ili file
 			if (_generateOutputIli)
@@ -801,7 +801,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					}
 					catch (Exception)
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_outputIliModelFile)), _filename, MessageSource.File, null, MessageImportance.Alert));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliFileError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_outputIliModelFile)), _filename, MessageSource.Processing, null, MessageImportance.Warning));
 						_outputIliModelFile = null;
 					}
 				}
@@ -846,7 +846,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				{
 					if (_iliModelFile == "")
 					{
-						OnWarning(new WarningMessage(MessageType.ObjectProcessing, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.DataProcessor, null));
+						OnWarning(new WarningMessage(MessageType.FileContentError, FileProcessor.LangResx.GetString("proc_msgInterlisIliRuleError", FileProcessor.LangCulture).Replace("{NAME}", _itfModelName), _filename, MessageSource.Processing, null));
 						return;
 					}
 					_lastIliModel = new ILI1File();
@@ -901,7 +901,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 					_procPoints++;
 					if (i == points.Length - 1 && flagMessage)
 					{
-						OnWarning(new WarningMessage(MessageType.EvaluationLimit, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.DataProcessor, null, MessageImportance.Alert, i));
+						OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), _filename, MessageSource.Processing, null, MessageImportance.Warning, i));
 						break;
 					}
 				}

@@ -4,13 +4,13 @@ using System.IO;
 using System.Text;
 using dortavel.geodesy.parsers.geopackage;
 using dortavel.geodesy.parsers.geopackage.Geometry;
-using dortavel.geodesy.parsers.geopackage.columns;
 using System.Diagnostics;
 using System.Threading;
-using Geometry = dortavel.geodesy.parsers.geopackage.Geometry;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
 {
+    using Geometry = dortavel.geodesy.parsers.geopackage.Geometry;
+
     /// <summary>
     /// Interlis2File - represents a INTERLIS file that may contain one or many transformable geometries
     /// and attributes.
@@ -38,8 +38,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             int outRefId = transformer.GetOutputReferenceSystemId(out unit);
             if (outRefId == -1)
             {
-                OnWarning(new WarningMessage(MessageType.WARNING, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null,
-                    MessageSource.FILEPROCESSOR, null, MessageImportance.MANDATORY, -1));
+                OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null,
+                    MessageSource.Processing, null, MessageImportance.Error, -1));
                 return;
             }
             else
@@ -48,8 +48,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // warning. Processing still goes on.
                 if ((outRefId == 4258) && (unit != "°"))
                 {
-                    OnWarning(new WarningMessage(MessageType.WARNING, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null,
-                        MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, -1));
+                    OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null,
+                        MessageSource.Processing, null, MessageImportance.Error, -1));
                 }
             }
 
@@ -63,8 +63,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             }
             catch (Exception)
             {
-                OnWarning(new WarningMessage(MessageType.WRITE_ERROR, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename,
-                    MessageSource.FILE, null, MessageImportance.MANDATORY, -1));
+                OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename,
+                    MessageSource.Processing, null, MessageImportance.Error, -1));
                 return;
             }
 
@@ -157,16 +157,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                     {
                                         // objCtr counts tables, not objects, so this index is one
                                         // less than the current table number.
-                                        OnWarning(new WarningMessage(MessageType.READ_ERROR, null, null,
-                                            MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, objCtr - 1));
+                                        OnWarning(new WarningMessage(MessageType.FileAccessError, null, null,
+                                            MessageSource.Processing, null, MessageImportance.Error, objCtr - 1));
                                     }
                                 }
                             }
                             else if (_currentObjectId == maxObjectsProcessed)
                             {
-                                OnWarning(new WarningMessage(MessageType.SUCCESS,
+                                OnWarning(new WarningMessage(MessageType.OperationSuccessfull,
                                     FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                                    null, MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, _currentObjectId));
+                                    null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                             }
                             _currentObjectId++;
 
@@ -248,7 +248,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                             // same order as the first pass and reads the same
                                             // NumPoints for each geometry that the first pass fed
                                             // to the transformer.
-                                            if (outpoints_dummy[(int)oCount + _p].GetDimension() == Dimension.THREED)
+                                            if (outpoints_dummy[(int)oCount + _p].GetDimension() == Dimension.PositionAndHeight_3D)
                                             {
                                                 tc = new Coordinate(outpoints_dummy[(int)oCount + _p].E, outpoints_dummy[(int)oCount + _p].N, outpoints_dummy[(int)oCount + _p].H);
                                             }
@@ -283,9 +283,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 }
                                 else if (_currentObjectId == maxObjectsProcessed)
                                 {
-                                    OnWarning(new WarningMessage(MessageType.SUCCESS,
+                                    OnWarning(new WarningMessage(MessageType.OperationSuccessfull,
                                         FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                                        null, MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, _currentObjectId));
+                                        null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                                 }
                                 _currentObjectId++;
 
@@ -372,8 +372,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 int outRefId = _transformer.GetOutputReferenceSystemId(out unit);
                 if (outRefId == -1)
                 {
-                    OnWarning(new WarningMessage(MessageType.WARNING, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null,
-                        MessageSource.FILEPROCESSOR, null, MessageImportance.MANDATORY, -1));
+                    OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null,
+                        MessageSource.Processing, null, MessageImportance.Error, -1));
                     return;
                 }
                 else
@@ -382,8 +382,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // -1 from any transformer stops everything, even when earlier ones were valid.
                     if ((outRefId == 4258) && (unit != "°") && !info_already_flagged)
                     {
-                        OnWarning(new WarningMessage(MessageType.WARNING, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null,
-                            MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, -1));
+                        OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null,
+                            MessageSource.Processing, null, MessageImportance.Error, -1));
                         info_already_flagged = true;
                     }
                 }
@@ -394,8 +394,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             float minimum_java_version_required = (float)1.6;
             if (Transformer.FindJavaVersion() < minimum_java_version_required)
             {
-                OnWarning(new WarningMessage(MessageType.CAN_NOT_OPEN, FileProcessor.LangResx.GetString("proc_msgJavaError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{VERSION}", minimum_java_version_required.ToString()), _filename,
-                    MessageSource.FILEPROCESSOR, null, MessageImportance.MANDATORY, -1));
+                OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgJavaError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{VERSION}", minimum_java_version_required.ToString()), _filename,
+                    MessageSource.Processing, null, MessageImportance.Error, -1));
                 return;
             }
             else
@@ -434,8 +434,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // a preceding CRLF.
                 if ((javaTool.ExitCode != 0) || (errorMessage.ToLower().Contains("\r\nerror: ")))
                 {
-                    OnWarning(new WarningMessage(MessageType.FATAL, FileProcessor.LangResx.GetString("proc_msgInterlisToolError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{NAME}", "ili2gpkg").Replace("{FILE}", "GeoPackage"),
-                        _filename, MessageSource.EXTERNAL, null, MessageImportance.MANDATORY, -1));
+                    OnWarning(new WarningMessage(MessageType.CalculationNotPossible, FileProcessor.LangResx.GetString("proc_msgInterlisToolError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{NAME}", "ili2gpkg").Replace("{FILE}", "GeoPackage"),
+                        _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
                     String[] messages = errorMessage.Split('\n');
                     for (int m = 0; m < messages.Length; m++)
                     {
@@ -443,8 +443,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         {
                             // Strips the seven characters of the "error: " prefix and any trailing
                             // CR left over from the split on LF.
-                            OnWarning(new WarningMessage(MessageType.FATAL, "ili2gpkg error: " + messages[m].Substring(7).TrimEnd('\r'),
-                                _filename, MessageSource.FILEPROCESSOR, null, MessageImportance.MANDATORY, -1));
+                            OnWarning(new WarningMessage(MessageType.CalculationNotPossible, "ili2gpkg error: " + messages[m].Substring(7).TrimEnd('\r'),
+                                _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
                         }
                     }
                     return;
@@ -538,7 +538,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                     }
                                                     _procPoints++;
                                                     Coordinate tc = null;
-                                                    if (outP.GetDimension() == Dimension.THREED)
+                                                    if (outP.GetDimension() == Dimension.PositionAndHeight_3D)
                                                     {
                                                         tc = new Coordinate(outP.E, outP.N, outP.H);
                                                     }
@@ -566,16 +566,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                             }
                                             else
                                             {
-                                                OnWarning(new WarningMessage(MessageType.READ_ERROR, null, null,
-                                                    MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, objCtr - 1));
+                                                OnWarning(new WarningMessage(MessageType.FileAccessError, null, null,
+                                                    MessageSource.Processing, null, MessageImportance.Error, objCtr - 1));
                                             }
                                         }
                                     }
                                     else if (_currentObjectId == maxObjectsProcessed)
                                     {
-                                        OnWarning(new WarningMessage(MessageType.SUCCESS,
+                                        OnWarning(new WarningMessage(MessageType.OperationSuccessfull,
                                             FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                                            null, MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, _currentObjectId));
+                                            null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                                     }
                                     _currentObjectId++;
 
@@ -651,8 +651,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     javaTool.WaitForExit();
                     if (javaTool.ExitCode != 0)
                     {
-                        OnWarning(new WarningMessage(MessageType.FATAL, FileProcessor.LangResx.GetString("proc_msgInterlisToolError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{NAME}", "ili2gpkg").Replace("{FILE}", "INTERLIS2"),
-                            _filename, MessageSource.INTERLIS2, null, MessageImportance.MANDATORY, -1));
+                        OnWarning(new WarningMessage(MessageType.CalculationNotPossible, FileProcessor.LangResx.GetString("proc_msgInterlisToolError", FileProcessor.LangCulture).Replace("\\n", "\n").Replace("{NAME}", "ili2gpkg").Replace("{FILE}", "INTERLIS2"),
+                            _filename, MessageSource.Import, null, MessageImportance.Error, -1));
                         // Returning here skips closing the differences file and deleting the temp
                         // GeoPackage.
                         return;
@@ -750,16 +750,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                     }
                                     else
                                     {
-                                        OnWarning(new WarningMessage(MessageType.READ_ERROR, null, null,
-                                            MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, objCtr - 1));
+                                        OnWarning(new WarningMessage(MessageType.FileAccessError, null, null,
+                                            MessageSource.Processing, null, MessageImportance.Error, objCtr - 1));
                                     }
                                 }
                             }
                             else if (_currentObjectId == maxObjectsProcessed)
                             {
-                                OnWarning(new WarningMessage(MessageType.SUCCESS,
+                                OnWarning(new WarningMessage(MessageType.OperationSuccessfull,
                                     FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()),
-                                    null, MessageSource.FILEPROCESSOR, null, MessageImportance.HIGH, _currentObjectId));
+                                    null, MessageSource.Processing, null, MessageImportance.Error, _currentObjectId));
                             }
                             _currentObjectId++;
 

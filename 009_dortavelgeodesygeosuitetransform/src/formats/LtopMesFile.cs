@@ -5,20 +5,8 @@ using System.Globalization;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 
-using ch.dortavel.dortavel.geodesy.transformer;
-using dortavel.geodesy.srs;
-using dortavel.geodesy.geom;
-using ch.dortavel.dortavel.geodesy.geosuite.transformer;
-using geoSuitePAD = ch.dortavel.dortavel.geodesy.geosuite.padder;
-using dortavel.geodesy.fileprocessor;
-using dortavel.geodesy.dataextractor;
-using dortavel.geodesy.interlis1file;
-using dortavel.geodesy.lasfile;
-using dortavel.geodesy.shapefile;
-using dortavel.geodesy.opengis.geopackage;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
-using dortavel.geodesy.fileeditor.sourceabstractions;
 using dortavel.geodesy.geosuite.transformer.formats;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
@@ -130,7 +118,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
                 foreach (ContentCheck.CheckResult checkResult in CheckValues(ref fileMan, _currentObjectId + ltopLinesNENU.Count, checkRule))
                 {
-                    OnWarning(new WarningMessage(MessageType.ValueCheck, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformer.ToString()), _filename, MessageSource.FileProcessor, null, MessageImportance.Low, _currentObjectId + ltopLinesNENU.Count));
+                    OnWarning(new WarningMessage(MessageType.ValueNotAllowed, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformer.ToString()), _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId + ltopLinesNENU.Count));
                 }
                 // _currentObjectId + ltopLinesNENU.Count is the object id of the line just parsed.
                 // Ids of the group already collected come before it.
@@ -266,7 +254,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                             // This warning cannot fire, because the condition above requires
                             // _procPoints < maxObjectsProcessed.
                             if (_procPoints == maxObjectsProcessed)
-                                OnWarning(new WarningMessage(MessageType.Evaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.FileProcessor, null, MessageImportance.Low, _currentObjectId));
+                                OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId));
                             Point p = null;
                             double z = 0.0;
                             // If the height is missing or does not parse, a 2D point is built
@@ -406,7 +394,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // that reaches maxObjectsProcessed, no later point is updated.
                     if (_procPoints < maxObjectsProcessed)
                     {
-                        if (pIn.GetDimension() != Dimension.Scalars)
+                        if (pIn.GetDimension() != Dimension.Undefined)
                         {
                             if (differencesfile != null)
                             {
@@ -534,7 +522,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
                 foreach (ContentCheck.CheckResult checkResult in CheckValues(ref fileMan, _currentObjectId + ltopLinesNENU.Count, checkRule))
                 {
-                    OnWarning(new WarningMessage(MessageType.ValueCheck, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformers[0].ToString()), _filename, MessageSource.FileProcessor, null, MessageImportance.Low, _currentObjectId + ltopLinesNENU.Count));
+                    OnWarning(new WarningMessage(MessageType.ValueNotAllowed, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformers[0].ToString()), _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId + ltopLinesNENU.Count));
                 }
                 string txtLine = fileMan.GetLineType(_currentObjectId + ltopLinesNENU.Count);
                 if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0)
@@ -652,7 +640,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                             // This warning cannot fire, because the condition above requires
                             // _procPoints < maxObjectsProcessed.
                             if (_procPoints == maxObjectsProcessed)
-                                OnWarning(new WarningMessage(MessageType.Evaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.FileProcessor, null, MessageImportance.Low, _currentObjectId));
+                                OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId));
                             Point p = null;
                             double z = 0.0;
                             if (ltopF3H != null && double.TryParse(ltopF3H.ToString(), out z))
@@ -934,7 +922,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 // This warning cannot fire, because the condition above requires
                                 // _procPoints < maxObjectsProcessed.
                                 if (_procPoints == maxObjectsProcessed)
-                                    OnWarning(new WarningMessage(MessageType.Evaluation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.FileProcessor, null, MessageImportance.Low, _currentObjectId));
+                                    OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId));
                                 Point p = null;
                                 double z = 0.0;
                                 if (ltopF3H != null && double.TryParse(ltopF3H.ToString(), out z))

@@ -1444,7 +1444,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
           if (GetWidth() == 0 || GetHeight() == 0)
           {
             fixPoint = new Point(GetXUpperLeft(), GetYUpperLeft());
-            OnWarning(new WarningMessage(MessageType.Warning, FileProcessor.LangResx.GetString("proc_msgImageSizeUnknown", FileProcessor.LangCulture), null, MessageSource.RasterImage, null, MessageImportance.Medium, -1));
+            OnWarning(new WarningMessage(MessageType.ValueMissing, FileProcessor.LangResx.GetString("proc_msgImageSizeUnknown", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));
           }
           else
           {
@@ -1507,7 +1507,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       }
       else
       {
-        OnWarning(new WarningMessage(MessageType.TransformationFail, FileProcessor.LangResx.GetString("proc_msgRasterTransformerError", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.RasterImage, null, MessageImportance.High, -1));
+        OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgRasterTransformerError", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Error, -1));
         return;
       }
     }
@@ -1565,7 +1565,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
           if (GetWidth() == 0 || GetHeight() == 0)
           {
             fixPoint = new Point(GetXUpperLeft(), GetYUpperLeft());
-            OnWarning(new WarningMessage(MessageType.Warning, FileProcessor.LangResx.GetString("proc_msgImageSizeUnknown", FileProcessor.LangCulture), null, MessageSource.RasterImage, null, MessageImportance.Medium, -1));
+            OnWarning(new WarningMessage(MessageType.ValueMissing, FileProcessor.LangResx.GetString("proc_msgImageSizeUnknown", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));
           }
           else
           {
@@ -1619,7 +1619,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       }
       else
       {
-        OnWarning(new WarningMessage(MessageType.TransformationFail, FileProcessor.LangResx.GetString("proc_msgRasterTransformerError", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.RasterImage, null, MessageImportance.High, -1));
+        OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgRasterTransformerError", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Error, -1));
         return;
       }
       OnProgressing(100, 0);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Schema;
 using System.IO;
-using dortavel.geodesy.gsb;
 
 namespace dortavel.geodesy.geosuite.transformer.formats
 {
@@ -31,12 +30,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             int outputSrsId = transformer.GetOutputReferenceSystemId(out outputUnit);
             if (outputSrsId == -1)
             {
-                OnWarning(new WarningMessage(MessageType.TransformationError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
+                OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
                 return;
             }
             if(outputSrsId == 4258 && outputUnit != "°") 
             {
-                OnWarning(new WarningMessage(MessageType.TransformationError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Transformer, null, MessageImportance.Medium));
+                OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning));
             }
             FileStream fs = null;
             FileStream outstream = null;
@@ -102,12 +101,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         } catch (System.Exception) {
                             // A line whose columns fail to parse raises only a warning. The line
                             // is still kept in stringtable and is copied out unchanged.
-                            OnWarning(new WarningMessage(MessageType.Warning, null, null, MessageSource.Transformer, null, MessageImportance.Medium, line - 1));
+                            OnWarning(new WarningMessage(MessageType.FileContentError, null, null, MessageSource.Processing, null, MessageImportance.Warning, line - 1));
                         }
                     }
                 }
                 else if (_currentObjectId == maxObjectsProcessed) {
-                    OnWarning(new WarningMessage(MessageType.TransformationHint, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Transformer, null, MessageImportance.Medium, line));
+                    OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, line));
                 }
                 _currentObjectId++;
                 // The first phase covers 0..50% of the progress scale, scaled by
@@ -165,7 +164,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // column 71. With "0.000", E 2600000 becomes " 2600000.000", which is 11
                     // characters.
                     string newstr = stringtable[line].Substring(0, 30) + warnings[i].E.ToString(_numFormat).PadLeft(11, ' ') + "!" + warnings[i].N.ToString(_numFormat).PadLeft(11, ' ') + stringtable[line].Substring(53, 10);
-                    if (warnings[i].GetDimension() == Dimension.DIM25D)
+                    if (warnings[i].GetDimension() == Dimension.PositionAndHeight_3D)
                     {
                         newstr += warnings[i].H.ToString(_numFormat).PadLeft(8, ' ');
                     }
@@ -276,12 +275,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // several transformers.
                 if (outputSrsId == -1)
                 {
-                    OnWarning(new WarningMessage(MessageType.TransformationError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
+                    OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture)));
                     return;
                 }
                 else if (outputSrsId == 4258 && outputUnit != "°" && !warningPrinted)
                 {
-                    OnWarning(new WarningMessage(MessageType.TransformationError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Transformer, null, MessageImportance.Medium));
+                    OnWarning(new WarningMessage(MessageType.CalculationProblem, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning));
                     warningPrinted = true;
                 }
             }
@@ -382,13 +381,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         }
                         catch (System.Exception)
                         {
-                            OnWarning(new WarningMessage(MessageType.Warning, null, null, MessageSource.Transformer, null, MessageImportance.Medium, line-1));
+                            OnWarning(new WarningMessage(MessageType.FileContentError, null, null, MessageSource.Processing, null, MessageImportance.Warning, line-1));
                         }
                     }
                 }
                 else if (_currentObjectId == maxObjectsProcessed)
                 {
-                    OnWarning(new WarningMessage(MessageType.TransformationHint, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Transformer, null, MessageImportance.Medium, line));
+                    OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, line));
                 }
                 _currentObjectId++;
                 // point is non-null only when parsing and transforming both succeeded. Lines that
@@ -396,7 +395,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 if (point != null)
                 {
                     string newstr = temp.Substring(0, 30) + point.E.ToString(_numFormat).PadLeft(11, ' ') + "!" + point.N.ToString(_numFormat).PadLeft(11, ' ') + temp.Substring(53, 10);
-                    if (point.GetDimension() == Dimension.DIM25D)
+                    if (point.GetDimension() == Dimension.PositionAndHeight_3D)
                     {
                         newstr += point.H.ToString(_numFormat).PadLeft(8, ' ');
                     }
@@ -528,7 +527,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
                 else if (_currentObjectId == maxObjectsProcessed)
                 {
-                    OnWarning(new WarningMessage(MessageType.TransformationHint, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Transformer, null, MessageImportance.Medium, line));
+                    OnWarning(new WarningMessage(MessageType.SoftwareLimitation, FileProcessor.LangResx.GetString("proc_msgEvaluation", FileProcessor.LangCulture).Replace("{NUMBER}", maxObjectsProcessed.ToString()), null, MessageSource.Processing, null, MessageImportance.Warning, line));
                 }
                 _currentObjectId++;
                 int prog = Convert.ToInt32(Math.Floor(100.0 * sr.BaseStream.Position / sr.BaseStream.Length));
