@@ -9,7 +9,7 @@ using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer.transint;
 using dortavel.geodesy.transint.transformation;
-using dortavel.geodesy.transint.transintLib;
+using static dortavel.geodesy.transint.transintLib;
 
 /// <summary>
 /// Implementation of Grid transformer derived from Transformer
@@ -120,7 +120,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
         /// <param name="defaultSetingsFromMetadata">If true then data in given settings will be substituted by default values in metadata</param>
         /// <param name="openParametersWindow">Bring up automatically the parameters dialog window after </param>
         /// <returns></returns>
-        public override DialogResult ShowEmbeddedDialog(string langId, TransformerSettings settings, string[] availableCoordFiles, string[] availableMeasFiles, string[] preselectedFiles, Transformer.LtopMetadata[] availableFilesMetadata, bool defaultSetingsFromMetadata, bool openParametersWindow) {
+        public override DialogResult ShowEmbeddedDialog(string langId, TransformerSettings settings, string[] availableCoordFiles, string[] availableMeasFiles, string[] preselectedFiles, LtopMetadata[] availableFilesMetadata, bool defaultSetingsFromMetadata, bool openParametersWindow) {
             if (_form == null) {
                 // The form is created once and reused. The batch flag takes effect only at
                 // creation, so a form first opened here stays non-batch if ShowBatchDialog is
@@ -329,7 +329,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
     /// </summary>
     [Serializable]
     public class GridSettings : TransformerSettings {
-        private Dimension _dimension = Dimension._2D;
+        private Dimension _dimension = Dimension.Position_2D;
 
         private string _name;
         private string _description;

@@ -299,8 +299,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 		{
 			try {
 				// Output files
-				string outLv03 = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
-				string outLv95 = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+				string outLv03 = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
+				string outLv95 = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 				FineltraDataset.Triangle[] triangles = this._fineltraDataset.GetTriangles();
 
 				// Output to file
@@ -830,8 +830,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
         /// <returns>File names of all created files, NULL if an error occurs</returns>
 		private string[] ExportTinToShapefile(string filename, bool lv03, bool lv95)
 		{
-			string pathLv03 = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
-			string pathLv95 = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+			string pathLv03 = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
+			string pathLv95 = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 
 			// Write spatial index
 			List<string> spatialTsp = new List<string>();
@@ -905,7 +905,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 					if (((system == 0) && (lv03 == true)) || ((system == 1) && (lv95 == true))) {
 
 						// File for triangles
-						string outFilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+						string outFilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 						if (system == 0) {
 							outFilename += "_" + MainForm.LangResx.GetString("expo_msgLv03", MainForm.LangCulture).ToLower() + "_"
 								+ MainForm.LangResx.GetString("expo_msgTriangle", MainForm.LangCulture).ToLower() + ".shp";
@@ -973,7 +973,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 
 						// File for triangle points
-						outFilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+						outFilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 						if (system == 0) {
 							outFilename += "_" + MainForm.LangResx.GetString("expo_msgLv03", MainForm.LangCulture).ToLower() + "_"
 								+ MainForm.LangResx.GetString("expo_msgTsp", MainForm.LangCulture).ToLower() + ".shp";
@@ -1037,7 +1037,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 				for (int system = 0; system < 2; system++) {
 					if (((system == 0) && (lv03 == true)) || ((system == 1) && (lv95 == true))) {
 						// File for triangles
-						string outFilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+						string outFilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 						if (system == 0) {
 							outFilename += "_" + MainForm.LangResx.GetString("expo_msgLv03", MainForm.LangCulture).ToLower() + "_"
 								+ MainForm.LangResx.GetString("expo_msgTriangle", MainForm.LangCulture).ToLower() + ".dbf";
@@ -1063,7 +1063,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 
 						// File for triangle points
-						outFilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+						outFilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 						if (system == 0) {
 							outFilename += "_" + MainForm.LangResx.GetString("expo_msgLv03", MainForm.LangCulture).ToLower() + "_"
 								+ MainForm.LangResx.GetString("expo_msgTsp", MainForm.LangCulture).ToLower() + ".dbf";
@@ -1113,7 +1113,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 				this._fineltraDataset.GetSpatialIndex(out x0, out y0, out cellCountX, out cellCountY, out cellSize);
 
 				// Create shp file
-				string newfilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + "_spatial_index.shp";
+				string newfilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename) + "_spatial_index.shp";
 				ShapeLib.ShapeType shpType = ShapeLib.ShapeType.Polygon;
 				IntPtr shpHandle = ShapeLib.SHPCreate(newfilename, shpType);
 				if (shpHandle.Equals(IntPtr.Zero) == true) {
@@ -1169,7 +1169,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 				int cellCountX, cellCountY;
 				FineltraDataset.SpatialIndex[,] spatialIndex = this._fineltraDataset.GetSpatialIndex(out x0, out y0, out cellCountX, out cellCountY, out cellSize);
 				// Create new shapefile
-				IntPtr dbfHandle = ShapeLib.DBFCreate(Path.GetDirectoryName(filename) + "\\" +
+				IntPtr dbfHandle = ShapeLib.DBFCreate(Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar +
 					Path.GetFileNameWithoutExtension(filename) + "_spatial_index.dbf");
 				if (dbfHandle.Equals(IntPtr.Zero) == true) {
 					return false;
@@ -1226,7 +1226,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 			for (int system = 0; system < 2; system++) {
 				if (((system == 0) && (lv03 == true)) || ((system == 1) && (lv95 == true))) {
 					// Output file
-					string outFilename = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename);
+					string outFilename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename);
 					if (system == 0) {
 						outFilename += "_" + MainForm.LangResx.GetString("expo_msgLv03", MainForm.LangCulture).ToLower() + "_test.koo";
 					}

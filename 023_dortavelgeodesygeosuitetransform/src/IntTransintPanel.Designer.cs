@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using dortavel.geodesy.geosuite.transformer.transintlib;
+using dortavel.geodesy.transint;
 
 namespace dortavel.geodesy.geosuite.transformer.transint
 {

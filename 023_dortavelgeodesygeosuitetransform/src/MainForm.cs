@@ -7,7 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using dortavel.geodesy.transformation.transint;
+using dortavel.geodesy.transint.transformation;
 using dortavel.geodesy.geosuite.transformer.transint.Properties;
 using CommonSettings = dortavel.geodesy.geosuite.transformer.Properties.Settings;
 

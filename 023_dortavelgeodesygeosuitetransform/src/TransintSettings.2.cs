@@ -13,9 +13,14 @@ namespace dortavel.geodesy.geosuite.transformer.transint
     {
         #region Variables
 
+        /// <summary>
+        /// Interpolation methods, in the order of the method list and of TransintInterpolation.Method.
+        /// </summary>
+        internal const int TI_TRANSINT = 0, TI_SHEPARD = 1, TI_GRIDINT = 2, TI_FINELTRA = 3;
+
         private bool _writeReport = true;
         private string _datasetName;
-        private Dimension _dimension = Dimension.Planimetry;
+        private Dimension _dimension = Dimension.Position_2D;
         private TransintTransformation _transformation;
         private TransintInterpolation _interpolation;
         private double _inputMeanError;

@@ -388,10 +388,10 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             // passed through unchanged.
                             switch (pointObj.GetDimension())
                             {
-                                case Dimension.Height:
+                                case Dimension.Height_1D:
                                     outPointObj = new Point(pointObj.Id, pointObj.H);
                                     break;
-                                case Dimension.Planimetry:
+                                case Dimension.Position_2D:
                                     outPointObj = new Point(pointObj.Id, x, y);
                                     break;
                                 default:
