@@ -294,7 +294,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
                     // If transint produced no points, no grid file is written and the temporary
                     // input file is left in place.
                     if (!ignoreWarningEvents) OnExecutionWarning(new Transformer.TransformerWarningEventArgs(
-                        this, null, MessageType.InternalError, MessageImportance.Critical,
+                        this, null, MessageType.CalculationProblem, MessageImportance.Error,
                         MainForm.LangResx.GetString("grid_msgInternalError", MainForm.LangCulture), -1));
                     return;
                 }
@@ -379,6 +379,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
             set { _cellSize = value; }
             get { return _cellSize; }
         }
+        public override Type GetTransformerType() { return typeof(GridTransformer); }
         internal int InterpolationFunction {
             set { _intFunc = value; }
             get { return _intFunc; }

@@ -12,6 +12,7 @@ using dortavel.geodesy.transint.transformation;
 using dortavel.geodesy.transint.util;
 
 namespace dortavel.geodesy.geosuite.transformer.transint {
+  using Point = System.Drawing.Point;
   /// <summary>
   /// Borderless, captionless form that is hosted as a settings panel. Picking or typing a path
   /// reloads the dataset's details and rebuilds the choices for direction and epoch.

@@ -12,6 +12,7 @@ using dortavel.geodesy.transint.transformation;
 using dortavel.geodesy.transint.util;
 
 namespace dortavel.geodesy.geosuite.transformer.transint {
+  using Point = System.Drawing.Point;
   /// <summary>
   /// Borderless panel for choosing an interpolation grid file. It shows the grid's name, cell size
   /// and extents, and fixes the interpolation function when the grid defines one.

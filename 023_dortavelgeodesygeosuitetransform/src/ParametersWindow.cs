@@ -1405,7 +1405,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 		{
 			SourceGrid.Grid gridParams = this.gridSupportPts;
 			gridParams.SuspendLayout();
-			gridParams.CustomScrollPosition = new Point(0, 0);
+			gridParams.CustomScrollPosition = new System.Drawing.Point(0, 0);
 			gridParams.ResetText();
 			gridParams.Redim(1, 1);
 			gridParams.SelectionMode = SourceGrid.GridSelectionMode.Cell;
@@ -1569,7 +1569,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 		private void btnSupportPts_Click(object sender, System.EventArgs e)
 		{
-			ctxtMnuSuppPts.Show(this.btnSupportPts, new Point(0, this.btnSupportPts.Height));
+			ctxtMnuSuppPts.Show(this.btnSupportPts, new System.Drawing.Point(0, this.btnSupportPts.Height));
 		}
 
 		private void btnLocalPts_Click(object sender, EventArgs e)

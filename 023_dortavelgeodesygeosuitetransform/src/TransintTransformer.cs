@@ -327,7 +327,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                         {
                             if (!ignoreWarningEvents)
                             {
-                                OnExecutionWarning(new TransformerWarningEventArgs(this, e.Message, MessageType.ErrorBlockingInput, MessageImportance.Essential, MainForm.LangResx.GetString("main_msgInputError", MainForm.LangCulture), -1));
+                                OnExecutionWarning(new TransformerWarningEventArgs(this, e.Message, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("main_msgInputError", MainForm.LangCulture), -1));
                             }
                         }
                     }
@@ -340,7 +340,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 {
                     if (!ignoreWarningEvents)
                     {
-                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.WarningMissingGeometry, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
+                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.GeometryMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
                     }
                     // A point without geometry is passed through as a copy so that the output
                     // still holds one point per input.
@@ -373,11 +373,11 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                                         // The "+#,##0.0" format puts a plus sign before negative
                                         // numbers as well, producing "+-". Replacing that pair
                                         // leaves a single minus, so -3.25 becomes "-3.3".
-                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfGrid, MessageImportance.Normal, MainForm.LangResx.GetString("intg_msgOutsideGridShift", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")).Replace("{dE}", deltas[0].ToString("+#,##0.0").Replace("+-", "-")).Replace("{dN}", deltas[1].ToString("+#,##0.0").Replace("+-", "-")), objectId));
+                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Warning, MainForm.LangResx.GetString("intg_msgOutsideGridShift", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")).Replace("{dE}", deltas[0].ToString("+#,##0.0").Replace("+-", "-")).Replace("{dN}", deltas[1].ToString("+#,##0.0").Replace("+-", "-")), objectId));
                                     }
                                     else if (TransintSettings.Interpolation.Method.CompareTo("3") == 0 && !ignoreWarningEvents)
                                     {
-                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfGrid, MessageImportance.Normal, MainForm.LangResx.GetString("intf_msgOutsideFineltraShift", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")).Replace("{dE}", deltas[0].ToString("+#,##0.0").Replace("+-", "-")).Replace("{dN}", deltas[1].ToString("+#,##0.0").Replace("+-", "-")), objectId));
+                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Warning, MainForm.LangResx.GetString("intf_msgOutsideFineltraShift", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")).Replace("{dE}", deltas[0].ToString("+#,##0.0").Replace("+-", "-")).Replace("{dN}", deltas[1].ToString("+#,##0.0").Replace("+-", "-")), objectId));
                                     }
                                 }
                                 catch (Exception) { }
@@ -409,11 +409,11 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             }
                             if (TransintSettings.Interpolation.Method.CompareTo("2") == 0 && !ignoreWarningEvents)
                             {
-                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorCalculationPoint, MessageImportance.Normal, MainForm.LangResx.GetString("intg_msgOutsideGridError", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")), objectId));
+                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationProblem, MessageImportance.Warning, MainForm.LangResx.GetString("intg_msgOutsideGridError", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")), objectId));
                             }
                             else if (TransintSettings.Interpolation.Method.CompareTo("3") == 0 && !ignoreWarningEvents)
                             {
-                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorCalculationPoint, MessageImportance.Normal, MainForm.LangResx.GetString("intf_msgOutsideFineltraError", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")), objectId));
+                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationProblem, MessageImportance.Warning, MainForm.LangResx.GetString("intf_msgOutsideFineltraError", MainForm.LangCulture).Replace("{NAME}", id).Replace("{E}", pointObj.E.ToString("#,##0.0")).Replace("{N}", pointObj.N.ToString("#,##0.0")), objectId));
                             }
                         }
                         catch (Exception)
@@ -421,7 +421,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             outPointObj = pointObj.Copy();
                             if (!ignoreWarningEvents)
                             {
-                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorBlockingInput, MessageImportance.Essential, MainForm.LangResx.GetString("main_msgInputError", MainForm.LangCulture), -1));
+                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("main_msgInputError", MainForm.LangCulture), -1));
                             }
                         }
                     }
@@ -447,7 +447,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 {
                     if (!ignoreWarningEvents)
                     {
-                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.WarningMissingGeometry, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
+                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.GeometryMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
                     }
                 }
                 else
@@ -498,11 +498,11 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 // library reports its own failure through the exit code.
                 if (!File.Exists(TransintSettings.InputSupportPointsFile) && !ignoreWarningEvents)
                 {
-                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorBlockingInput, MessageImportance.Essential, MainForm.LangResx.GetString("para_msgSupportPtsFileNotFound").Replace("{SYSTEM}", MainForm.LangResx.GetString("para_lblLocalPts").TrimEnd(new char[] { ':' })).Replace("{FILE}", TransintSettings.InputSupportPointsFile), -1));
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("para_msgSupportPtsFileNotFound").Replace("{SYSTEM}", MainForm.LangResx.GetString("para_lblLocalPts").TrimEnd(new char[] { ':' })).Replace("{FILE}", TransintSettings.InputSupportPointsFile), -1));
                 }
                 if (!File.Exists(TransintSettings.OutputSupportPointsFile) && !ignoreWarningEvents)
                 {
-                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorBlockingInput, MessageImportance.Essential, MainForm.LangResx.GetString("para_msgSupportPtsFileNotFound").Replace("{SYSTEM}", MainForm.LangResx.GetString("para_lblGlobalPts").TrimEnd(new char[] { ':' })).Replace("{FILE}", TransintSettings.OutputSupportPointsFile), -1));
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("para_msgSupportPtsFileNotFound").Replace("{SYSTEM}", MainForm.LangResx.GetString("para_lblGlobalPts").TrimEnd(new char[] { ':' })).Replace("{FILE}", TransintSettings.OutputSupportPointsFile), -1));
                 }
             }
 
@@ -539,7 +539,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                     {
                         // Each warning row holds the object id at index 0 and the message text at
                         // index 1.
-                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorCalculationPoint, MessageImportance.Normal, (string)warnings[i][1], (int)warnings[i][0]));
+                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationProblem, MessageImportance.Warning, (string)warnings[i][1], (int)warnings[i][0]));
                     }
                 }
             }
@@ -547,7 +547,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
             {
                 if (!ignoreWarningEvents)
                 {
-                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorBlockingInput, MessageImportance.Essential, errorMsg, -1));
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, errorMsg, -1));
                 }
             }
         }
