@@ -1511,12 +1511,9 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 		private void UpdateSupportPointsCount()
 		{
-			// Control.IsLayoutSuspended is not public, so it is read by reflection. While the
-			// grid's layout is suspended, no count is made at all. The bulk loaders call this
-			// again after ResumeLayout.
-			bool isUpdating = (bool)
-				typeof(Control).GetProperty("IsLayoutSuspended",
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gridSupportPts, null);
+			// While the grid's layout is suspended, no count is made at all. The bulk loaders call
+			// this again after ResumeLayout.
+			bool isUpdating = gridSupportPts.IsSuspended();
 			if (!isUpdating)
 			{
 				// The new thread immediately marshals back through Invoke. The count itself
