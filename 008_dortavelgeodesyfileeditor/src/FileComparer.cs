@@ -90,7 +90,7 @@ namespace dortavel.geodesy.fileeditor
 
             // if formats are different
             if (_file1.Format.Name.CompareTo(_file2.Format.Name) != 0)
-                _warnings.Add(new WarningMessage(MessageType.WrongInputFile, 
+                _warnings.Add(new WarningMessage(MessageType.FileFormatError, 
                     GridEdit.LangResx.GetString("filecmp_msgFormatDifferent", _language)
                     .Replace("{FILE1}", _file1.Path)
                     .Replace("{FILE2}", _file2.Path),
@@ -116,10 +116,10 @@ namespace dortavel.geodesy.fileeditor
                     // Fixed header rows and measure files legitimately have no single-point
                     // geometry, so they are skipped without a warning.
                     if (i >= _file1.Format.FixedRows && _file1.Format.FileType != FileType.Measures)
-                        _warnings.Add(new WarningMessage(MessageType.GetGeometryFailed,
+                        _warnings.Add(new WarningMessage(MessageType.GeometryMissing,
                             GridEdit.LangResx.GetString("filecmp_msgGeometryMissing", _language)
                             .Replace("{FILE}", _file1.Path),
-                            outputWindowName, MessageSource.CoordinatesComparator, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Important, id: i));
+                            outputWindowName, MessageSource.Processing, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Warning, id: i));
                     continue;
                 }
                 // ENU: no identifier => line content = key
@@ -132,10 +132,10 @@ namespace dortavel.geodesy.fileeditor
                 }
                 else if (pts[0].Id == null) // no identifier, impossible to compare
                 {
-                    _warnings.Add(new WarningMessage(MessageType.GetGeometryFailed,
+                    _warnings.Add(new WarningMessage(MessageType.GeometryMissing,
                             GridEdit.LangResx.GetString("filecmp_msgIdentMissing", _language)
                             .Replace("{FILE}", _file1.Path),
-                            outputWindowName, MessageSource.CoordinatesComparator, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Important, id: i));
+                            outputWindowName, MessageSource.Processing, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Warning, id: i));
                     continue;
                 }
 
@@ -177,10 +177,10 @@ namespace dortavel.geodesy.fileeditor
                 if (pts == null || pts.Length != 1)
                 {
                     if (i >= _file2.Format.FixedRows && _file2.Format.FileType != FileType.Measures)
-                        _warnings.Add(new WarningMessage(MessageType.GetGeometryFailed,
+                        _warnings.Add(new WarningMessage(MessageType.GeometryMissing,
                             GridEdit.LangResx.GetString("filecmp_msgGeometryMissing", _language)
                             .Replace("{FILE}", _file2.Path),
-                            outputWindowName, MessageSource.CoordinatesComparator, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Important, id: i));
+                            outputWindowName, MessageSource.Processing, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Warning, id: i));
                     continue;
                 }
                 // ENU: no identifier => line content = key
@@ -192,10 +192,10 @@ namespace dortavel.geodesy.fileeditor
                 }
                 else if (pts[0].Id == null) // no identifier, impossible to compare
                 {
-                    _warnings.Add(new WarningMessage(MessageType.GetGeometryFailed,
+                    _warnings.Add(new WarningMessage(MessageType.GeometryMissing,
                             GridEdit.LangResx.GetString("filecmp_msgIdentMissing", _language)
                             .Replace("{FILE}", _file2.Path),
-                            outputWindowName, MessageSource.CoordinatesComparator, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Important, id: i));
+                            outputWindowName, MessageSource.Processing, GridEdit.LangResx.GetString("filecmp_msgComparison", _language), importance: MessageImportance.Warning, id: i));
                     continue;
                 }
 
@@ -249,14 +249,14 @@ namespace dortavel.geodesy.fileeditor
                 //not existing in the second file (the target file) => do not update, user information
                 else
                 {
-                    _warnings.Add(new WarningMessage(MessageType.PointNotCommon,
+                    _warnings.Add(new WarningMessage(MessageType.PointNotFound,
                         GridEdit.LangResx.GetString("filecmp_msgPointNotCommon", _language)
                         .Replace("{FILE}", _file1.Path)
                         .Replace("{NAME}", name.ToString().TrimEnd()),
                         outputWindowName,
-                        MessageSource.CoordinatesComparator,
+                        MessageSource.Processing,
                         GridEdit.LangResx.GetString("filecmp_msgComparison", _language),
-                        importance: MessageImportance.Important, id: fileLine));
+                        importance: MessageImportance.Warning, id: fileLine));
                 }
 
                 if (ptg1 != null && ptg2 != null && name != null)
@@ -272,8 +272,8 @@ namespace dortavel.geodesy.fileeditor
 
                         // E and EH both carry planimetry, so E/N are filled only when both points
                         // have it. Heights are handled separately below under the same rule.
-                        if ((pt1.GetDimension() == Dimension.E || pt1.GetDimension() == Dimension.EH)
-                            && (pt2.GetDimension() == Dimension.E || pt2.GetDimension() == Dimension.EH))
+                        if ((pt1.GetDimension() == Dimension.Position_2D || pt1.GetDimension() == Dimension.PositionAndHeight_3D)
+                            && (pt2.GetDimension() == Dimension.Position_2D || pt2.GetDimension() == Dimension.PositionAndHeight_3D))
                         {
                             if (_file1.Format.FileType == FileType.Coordinates || _file1.Format.FileType == FileType.Measures)
                             {
@@ -295,8 +295,8 @@ namespace dortavel.geodesy.fileeditor
                             }
                         }
 
-                        if ((pt1.GetDimension() == Dimension.H || pt1.GetDimension() == Dimension.EH)
-                            && (pt2.GetDimension() == Dimension.H || pt2.GetDimension() == Dimension.EH))
+                        if ((pt1.GetDimension() == Dimension.Height_1D || pt1.GetDimension() == Dimension.PositionAndHeight_3D)
+                            && (pt2.GetDimension() == Dimension.Height_1D || pt2.GetDimension() == Dimension.PositionAndHeight_3D))
                         {
                             if (_file1.Format.FileType == FileType.Coordinates || _file1.Format.FileType == FileType.Measures)
                             {
@@ -330,14 +330,14 @@ namespace dortavel.geodesy.fileeditor
                 // the point stored in geom2hash is not existing in geom1
                 if (!geom1Hash.ContainsKey(i))
                 {
-                    _warnings.Add(new WarningMessage(MessageType.PointNotCommon,
+                    _warnings.Add(new WarningMessage(MessageType.PointNotFound,
                         GridEdit.LangResx.GetString("filecmp_msgPointNotCommon", _language)
                         .Replace("{FILE}", _file2.Path)
                         .Replace("{NAME}", Convert.ToString(i).TrimEnd()),
                         outputWindowName,
-                        MessageSource.CoordinatesComparator,
+                        MessageSource.Processing,
                         GridEdit.LangResx.GetString("filecmp_msgComparison", _language),
-                        importance: MessageImportance.Important, id: key));
+                        importance: MessageImportance.Warning, id: key));
                 }
             }
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Globalization;
 
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
 
 
@@ -56,9 +57,9 @@ namespace dortavel.geodesy.fileeditor
                         ok = ImportLeicaGsiMes();
                     break;
                 default:
-                    _warningsList.Add(new WarningMessage(MessageType.UnsupportedFormat, 
+                    _warningsList.Add(new WarningMessage(MessageType.FileFormatError, 
                         GridEdit.LangResx.GetString("filecmp_msgUnsupportedFormat", _grid.Culture),
-                        _filename, MessageSource.FileEditor, null));
+                        _filename, MessageSource.Open, null));
                     ok = false;
                     break;
             }
@@ -280,9 +281,9 @@ namespace dortavel.geodesy.fileeditor
                                                         }
                                                         catch (Exception)
                                                         {
-                                                            _warningsList.Add(new WarningMessage(MessageType.ImportValueError,
+                                                            _warningsList.Add(new WarningMessage(MessageType.ValueNotAllowed,
                                                                 GridEdit.LangResx.GetString("grid_msgImportTypeError", _grid.Culture).Replace("{NAME}", lineAttr.Description),
-                                                                _grid.FileManager.Path, MessageSource.FileEditor,
+                                                                _grid.FileManager.Path, MessageSource.Open,
                                                                 GridEdit.LangResx.GetString("exce_msgReadSource", _grid.Culture).Replace("{FILE}", excel.FileName).Replace("{SHEET}", excel.CurrentWorksheet),
                                                                 MessageImportance.Warning, _grid.FileManager.Lines.Count));
                                                         }
@@ -309,9 +310,9 @@ namespace dortavel.geodesy.fileeditor
                                                 }
                                             }
                                             else
-                                                _warningsList.Add(new WarningMessage(MessageType.ImportLineTypeError,
+                                                _warningsList.Add(new WarningMessage(MessageType.FileContentError,
                                                     GridEdit.LangResx.GetString("exce_msgLineTypeNotFound", _grid.Culture).Replace("{NAME}", fileType).Replace("{FORMAT}", _grid.FileFormat.Name),
-                                                    _grid.FileManager.Path, MessageSource.FileEditor,
+                                                    _grid.FileManager.Path, MessageSource.Open,
                                                     GridEdit.LangResx.GetString("exce_msgReadSource", _grid.Culture).Replace("{FILE}", _filename).Replace("{SHEET}", tmpSheet),
                                                     MessageImportance.Warning, _grid.FileManager.Lines.Count));
                                         }
@@ -441,10 +442,10 @@ namespace dortavel.geodesy.fileeditor
                                     GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsAll", _grid.Culture),
                                     GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsTarget", _grid.Culture),
                                     GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsStation", _grid.Culture)},
-                            new string[] { "ALL", "TARGET", "STATION" }, Properties.Settings.Default.LastGsiKooImportCoord) != DialogResult.OK)
+                            new string[] { "ALL", "TARGET", "STATION" }, Properties.Settings.Default.LastGsiKooImportCoord, false) != DialogResult.OK)
                     {
-                        _warningsList.Add(new WarningMessage(MessageType.Aborted, GridEdit.LangResx.GetString("fileimp_msgCancel", _grid.Culture),
-                                    _grid.FileManager.Path, MessageSource.FileEditor, GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture), MessageImportance.Info));
+                        _warningsList.Add(new WarningMessage(MessageType.OperationCancelled, GridEdit.LangResx.GetString("fileimp_msgCancel", _grid.Culture),
+                                    _grid.FileManager.Path, MessageSource.Open, GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture), MessageImportance.Information));
                         return false;
                     }
 
@@ -658,8 +659,8 @@ namespace dortavel.geodesy.fileeditor
                             }
                             else
                             {
-                                _warningsList.Add(new WarningMessage(MessageType.FileTypeMissing, GridEdit.LangResx.GetString("fileimp_msgInputLineContentError", _grid.Culture),
-                                    _grid.FileManager.Path, MessageSource.FileEditor,
+                                _warningsList.Add(new WarningMessage(MessageType.FileFormatError, GridEdit.LangResx.GetString("fileimp_msgInputLineContentError", _grid.Culture),
+                                    _grid.FileManager.Path, MessageSource.Open,
                                     GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture) + " (" + GridEdit.LangResx.GetString("warn_msgLine", _grid.Culture) + " " + lineNumber.ToString() + ")",
                                     MessageImportance.Warning, _grid.FileManager.Lines.Count));
                             }
@@ -946,8 +947,8 @@ namespace dortavel.geodesy.fileeditor
                             case "32.":
                                 gpsObservations.Add("DB", ParseGsiNumValue(tmpLineStart.Substring(6, 1 + dataBlocks),
                                     tmpLineStart.Substring(5, 1)));
-                                _warningsList.Add(new WarningMessage(MessageType.GsiIncompatibleWarning, GridEdit.LangResx.GetString("fileimp_msgWarningGsi32", _grid.Culture),
-                                    _grid.FileManager.Path, MessageSource.FileEditor,
+                                _warningsList.Add(new WarningMessage(MessageType.FileFormatError, GridEdit.LangResx.GetString("fileimp_msgWarningGsi32", _grid.Culture),
+                                    _grid.FileManager.Path, MessageSource.Open,
                                     GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture) + " (" + GridEdit.LangResx.GetString("warn_msgLine", _grid.Culture) + " " + lineFrom.ToString() + ")",
                                     MessageImportance.Warning, _grid.FileManager.Lines.Count));
                                 break;
@@ -1125,10 +1126,10 @@ namespace dortavel.geodesy.fileeditor
                                             new string[] { GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsLY", _grid.Culture),
                                                     GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsYY", _grid.Culture), 
                                                     GridEdit.LangResx.GetString("inpu_msgGsiImportCoordsIgnore", _grid.Culture)}, 
-                                            new string[] { "LY", "YY", "IGNORE" }, Properties.Settings.Default.LastGsiMesImportCoord) != DialogResult.OK)
+                                            new string[] { "LY", "YY", "IGNORE" }, Properties.Settings.Default.LastGsiMesImportCoord, false) != DialogResult.OK)
                                     {
-                                        _warningsList.Add(new WarningMessage(MessageType.Aborted, GridEdit.LangResx.GetString("fileimp_msgAbort", _grid.Culture),
-                                                    _grid.FileManager.Path, MessageSource.FileEditor, GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture), MessageImportance.Info));
+                                        _warningsList.Add(new WarningMessage(MessageType.OperationCancelled, GridEdit.LangResx.GetString("fileimp_msgAbort", _grid.Culture),
+                                                    _grid.FileManager.Path, MessageSource.Open, GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture), MessageImportance.Information));
                                         // Cancelling returns early. The layout stays suspended and
                                         // the reader is not closed, and lines already inserted
                                         // remain in the grid.
@@ -1431,8 +1432,8 @@ namespace dortavel.geodesy.fileeditor
                             // A record that produced no line at all is reported with its record
                             // number, lineFrom.
                             if (!lineWritten)
-                                _warningsList.Add(new WarningMessage(MessageType.FileTypeMissing, GridEdit.LangResx.GetString("fileimp_msgInputLineContentError", _grid.Culture),
-                                    _grid.FileManager.Path, MessageSource.FileEditor,
+                                _warningsList.Add(new WarningMessage(MessageType.FileFormatError, GridEdit.LangResx.GetString("fileimp_msgInputLineContentError", _grid.Culture),
+                                    _grid.FileManager.Path, MessageSource.Open,
                                     GridEdit.LangResx.GetString("fileimp_msgFormatGsi", _grid.Culture) + " (" + GridEdit.LangResx.GetString("warn_msgLine", _grid.Culture) + " " + lineFrom.ToString() + ")",
                                     MessageImportance.Warning, _grid.FileManager.Lines.Count));
 

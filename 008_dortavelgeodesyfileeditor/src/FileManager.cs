@@ -2060,28 +2060,28 @@ namespace dortavel.geodesy.fileeditor
             {
                 //+++++ 1 +++++ get line for coordinates!
                 case FileLineType.LineContentType.Coord3D:
-                    c = CoordinatesType.Meter3D;
+                    c = CoordinatesType.Geocentric;
                     u = Unit.Meter;
                     break;
                 case FileLineType.LineContentType.CoordED:
-                    c = CoordinatesType.Ellipsoidal;
+                    c = CoordinatesType.Geographic;
                     u = Unit.Gon;
                     break;
                 case FileLineType.LineContentType.CoordEL:
-                    c = CoordinatesType.Ellipsoidal;
+                    c = CoordinatesType.Geographic;
                     u = Unit.Gon;
                     break;
                 case FileLineType.LineContentType.CoordEM:
-                    c = CoordinatesType.Ellipsoidal;
+                    c = CoordinatesType.Geographic;
                     u = Unit.Gon;
                     break;
                 case FileLineType.LineContentType.CoordEN:
-                    c = CoordinatesType.Ellipsoidal;
+                    c = CoordinatesType.Geographic;
                     u = Unit.Degree;
                     break;
                 case FileLineType.LineContentType.CoordPK:
                 case FileLineType.LineContentType.CoordPE:
-                    c = CoordinatesType.Meter2D;
+                    c = CoordinatesType.Projected;
                     u = Unit.Meter;
                     break;
 
@@ -2100,7 +2100,7 @@ namespace dortavel.geodesy.fileeditor
                                 object lineIdAttr = fileLine.GetAttributeByName("LineId");
                                 if (lineIdAttr != null && lineIdAttr.ToString().ToUpperInvariant().CompareTo("LY") == 0)
                                 {
-                                    c = CoordinatesType.Meter2D;
+                                    c = CoordinatesType.Projected;
                                     u = Unit.Meter;
 
                                     object valueY = fileLine.GetAttributeByName("Measure");
@@ -2126,7 +2126,7 @@ namespace dortavel.geodesy.fileeditor
                                 object lineIdAttr = fileLine.GetAttributeByName("LineId");
                                 if (lineIdAttr != null && lineIdAttr.ToString().ToUpperInvariant().CompareTo("YY") == 0)
                                 {
-                                    c = CoordinatesType.Meter2D;
+                                    c = CoordinatesType.Projected;
                                     u = Unit.Meter;
 
                                     object valueY = fileLine.GetAttributeByName("Measure");
@@ -2144,7 +2144,7 @@ namespace dortavel.geodesy.fileeditor
                                 }
                                 else if (lineIdAttr != null && lineIdAttr.ToString().ToUpperInvariant().CompareTo("EE") == 0)
                                 {
-                                    c = CoordinatesType.Ellipsoidal;
+                                    c = CoordinatesType.Geographic;
                                     u = Unit.Gon;
 
                                     object valueY = fileLine.GetAttributeByName("Measure");
@@ -2461,7 +2461,7 @@ namespace dortavel.geodesy.fileeditor
 
                     // A 2D or 3D point sets E and N, and otherwise they are cleared. A 1D or 3D
                     // point sets H, and otherwise it is cleared.
-                    if (dim == Dimension.TwoD || dim == Dimension.ThreeD)
+                    if (dim == Dimension.Position_2D || dim == Dimension.PositionAndHeight_3D)
                     {
                         theLine.SetAttributeByKey(KeyAttribute.CoordE_X_Lon, vals[0]);
                         theLine.SetAttributeByKey(KeyAttribute.CoordN_Y_Lat, vals[1]);
@@ -2471,7 +2471,7 @@ namespace dortavel.geodesy.fileeditor
                         theLine.SetAttributeByKey(KeyAttribute.CoordE_X_Lon, null);
                         theLine.SetAttributeByKey(KeyAttribute.CoordN_Y_Lat, null);
                     }
-                    if (dim == Dimension.OneD || dim == Dimension.ThreeD)
+                    if (dim == Dimension.Height_1D || dim == Dimension.PositionAndHeight_3D)
                     {
                         theLine.SetAttributeByKey(KeyAttribute.CoordH_Z, vals[2]);
                     }
@@ -2508,12 +2508,12 @@ namespace dortavel.geodesy.fileeditor
                                     // partial set is left unchanged.
                                     if (obsLine != null && obsLineIdX > -1)
                                     {
-                                        if (dim == Dimension.TwoD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Position_2D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             this.SetAttribute(obsLineIdY, "Measure", vals[0]);
                                             this.SetAttribute(obsLineIdX, "Measure", vals[1]);
                                         }
-                                        if (dim == Dimension.OneD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Height_1D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             FileLine obsLineH = GetFollowingLine(lineId + 2, "GnssObservation", new string[] { "comment" }, new string[] { "LineId" }, new string[] { "LH" }, out obsLineIdH);
                                             if (obsLineH != null && obsLineIdH > -1)
@@ -2539,12 +2539,12 @@ namespace dortavel.geodesy.fileeditor
                                     FileLine obsLine = GetFollowingLine(lineId + 1, "TerrestrialObservation", new string[] { "comment" }, new string[] { "LineId" }, new string[] { "XX" }, out obsLineIdX);
                                     if (obsLine != null && obsLineIdX > -1)
                                     {
-                                        if (dim == Dimension.TwoD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Position_2D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             this.SetAttribute(obsLineIdY, "Measure", vals[0]);
                                             this.SetAttribute(obsLineIdX, "Measure", vals[1]);
                                         }
-                                        if (dim == Dimension.OneD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Height_1D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             FileLine obsLineH = GetFollowingLine(lineId + 2, "TerrestrialObservation", new string[] { "comment" }, new string[] { "LineId" }, new string[] { "HH" }, out obsLineIdH);
                                             if (obsLineH != null && obsLineIdH > -1)
@@ -2566,12 +2566,12 @@ namespace dortavel.geodesy.fileeditor
                                     FileLine obsLine = GetFollowingLine(lineId + 1, "TerrestrialObservation", new string[] { "comment" }, new string[] { "LineId" }, new string[] { "NN" }, out obsLineIdX);
                                     if (obsLine != null && obsLineIdX > -1)
                                     {
-                                        if (dim == Dimension.TwoD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Position_2D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             this.SetAttribute(obsLineIdY, "Measure", vals[0]);
                                             this.SetAttribute(obsLineIdX, "Measure", vals[1]);
                                         }
-                                        if (dim == Dimension.OneD || dim == Dimension.ThreeD)
+                                        if (dim == Dimension.Height_1D || dim == Dimension.PositionAndHeight_3D)
                                         {
                                             FileLine obsLineH = GetFollowingLine(lineId + 2, "TerrestrialObservation", new string[] { "comment" }, new string[] { "LineId" }, new string[] { "HH" }, out obsLineIdH);
                                             if (obsLineH != null && obsLineIdH > -1)

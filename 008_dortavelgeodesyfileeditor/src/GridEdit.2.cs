@@ -30,6 +30,11 @@ namespace dortavel.geodesy.fileeditor
 	public partial class GridEdit : UserControl
 	{
 		/// <summary>
+		/// The rewritten clauses call ToString() on the attribute values, which are typed object.
+		/// </summary>
+		private static readonly ParsingConfig _queryConfig = new ParsingConfig() { AllowEqualsAndToStringMethodsOnObject = true };
+
+		/// <summary>
 		/// Select grid rows given WHERE condition.
 		/// </summary>
 		/// <param name="fileLineTypeDescription">a file line type description</param>
@@ -75,7 +80,7 @@ namespace dortavel.geodesy.fileeditor
 				ParameterExpression pe = System.Linq.Expressions.Expression.Parameter(typeof(FileLine), "FileLine");
 				// The parameter name "FileLine" must match the prefix written into the rewritten
 				// clause, or parsing fails on an unknown identifier.
-				Delegate queryDelegate = DynamicExpressionParser.ParseLambda(new ParameterExpression[] { pe }, null, whereStatement).Compile();
+				Delegate queryDelegate = DynamicExpressionParser.ParseLambda(_queryConfig, new ParameterExpression[] { pe }, null, whereStatement).Compile();
 
 				for (int i=0; i<_fileMan.Lines.Count; i++)
 				{
@@ -156,7 +161,7 @@ namespace dortavel.geodesy.fileeditor
 					}
 
 					ParameterExpression peq = System.Linq.Expressions.Expression.Parameter(typeof(FileLine), "FileLine");
-					System.Linq.Expressions.LambdaExpression lambda = DynamicExpressionParser.ParseLambda(new ParameterExpression[] { peq }, null, updEqn[1]);
+					System.Linq.Expressions.LambdaExpression lambda = DynamicExpressionParser.ParseLambda(_queryConfig, new ParameterExpression[] { peq }, null, updEqn[1]);
 					queryDelegates.Add(lambda.Compile());
 				}
 

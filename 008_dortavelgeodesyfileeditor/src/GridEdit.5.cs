@@ -12,6 +12,7 @@ using SourceGrid;
 using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Controllers;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using SourceGrid.Cells;
 using SourceGrid.Exporter;
 using dortavel.geodesy.fileeditor.SpecialParsers;

@@ -552,16 +552,14 @@ namespace dortavel.geodesy.fileeditor
                 {
                     switch (geo.CoordinatesType)
                     {
-                        case CoordinatesType.Local:
+                        case CoordinatesType.Geocentric:
                             return coord;
-                        case CoordinatesType.Planimetric:
+                        case CoordinatesType.Projected:
                             ReframeSettings s = new ReframeSettings();
-                            // Only these two units set an input frame. For any other planimetric
-                            // unit, the ReframeSettings default is used.
-                            if (geo.Unit == Unit.CH1903)
-                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
-                            else if (geo.Unit == Unit.CH1903P)
-                                s.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
+                            // Projected coordinates in metres are LV03 or LV95, told apart by their
+                            // values; any other unit keeps the ReframeSettings default.
+                            if (geo.Unit == Unit.Meter)
+                                s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(coord[0], coord[1]);
                             s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                             ReframeTransformer rt = new ReframeTransformer(s);
                             Point local = null;

@@ -10,6 +10,7 @@ using SourceGrid.Conditions;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using System.Resources;
 using System.Windows.Forms.VisualStyles;
 

@@ -19,6 +19,7 @@ using System.Text.RegularExpressions;
 
 using dortavel.geodesy.fileeditor.Properties;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
 
 namespace dortavel.geodesy.fileeditor

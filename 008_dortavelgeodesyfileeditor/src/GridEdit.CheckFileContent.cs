@@ -34,7 +34,7 @@ namespace dortavel.geodesy.fileeditor
 						// second time as missing name, planimetry or altimetry.
 						sourceEmptyLines = coords.Where(c => c.Name == null && c.TypeOrEpoch == null && c.EastLonX == null && c.NorthLatY == null && c.HeightZ == null && c.RefSysCode == null && c.EllipsoidCode == null).Select(c => c.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceEmptyLines.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("coor_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceEmptyLines[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("coor_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEmptyLines[i]));
 						}
 					}
 					catch (Exception) {}
@@ -47,7 +47,7 @@ namespace dortavel.geodesy.fileeditor
 							// Empty lines were already reported above, so only lines with some
 							// content get a missing-name warning.
 							if (!sourceEmptyLines.Contains(sourceMissingNames[i])) {
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("coor_msgNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceMissingNames[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("coor_msgNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceMissingNames[i]));
 							}
 						}
 					}
@@ -62,7 +62,7 @@ namespace dortavel.geodesy.fileeditor
 							sourceMissingPlaniElem = coords.Where(c => c.EastLonX == null && c.NorthLatY == null).Select(c => c.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceMissingPlaniElem.Length; i++) {
 								if (!sourceEmptyLines.Contains(sourceMissingPlaniElem[i])) {
-									messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("coor_msgPlanimetryMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceMissingPlaniElem[i]));
+									messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("coor_msgPlanimetryMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceMissingPlaniElem[i]));
 								}
 							}
 						}
@@ -76,7 +76,7 @@ namespace dortavel.geodesy.fileeditor
 							sourceMissingAltiElem = coords.Where(c => c.HeightZ == null).Select(c => c.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceMissingAltiElem.Length; i++) {
 								if (!sourceEmptyLines.Contains(sourceMissingAltiElem[i])) {
-									messages.Add(new WarningMessage(MessageType.MissingAltiElem, _langResx.GetString("coor_msgAltimetryMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceMissingAltiElem[i]));
+									messages.Add(new WarningMessage(MessageType.AltimetryMissing, _langResx.GetString("coor_msgAltimetryMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceMissingAltiElem[i]));
 								}
 							}
 						}
@@ -104,7 +104,7 @@ namespace dortavel.geodesy.fileeditor
 							// Split on "\r" always yields two parts because every key contains one
 							// separator, so name[1] is safe; an empty second part means no type
 							// and only the quoted name is shown.
-							messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("coor_msgDuplicateError", _culture).Replace("{NAME}", (name[1].CompareTo("") == 0 ? "\"" + name[0] + "\"" : "\"" + name[0] + "\" (\"" + name[1] + "\")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Normal, sourceLines[0], sourceLines));
+							messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("coor_msgDuplicateError", _culture).Replace("{NAME}", (name[1].CompareTo("") == 0 ? "\"" + name[0] + "\"" : "\"" + name[0] + "\" (\"" + name[1] + "\")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Warning, sourceLines[0], sourceLines));
 						}
 					}
 					catch (Exception) {}
@@ -135,7 +135,7 @@ namespace dortavel.geodesy.fileeditor
 						// comment.
 						sourceEpochEmptyLines = epochDefs.Where(c => c.Name == null && c.Comment == null).Select(c => c.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceEpochEmptyLines.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceEpochEmptyLines[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEpochEmptyLines[i]));
 						}
 					}
 					catch (Exception) {}
@@ -146,7 +146,7 @@ namespace dortavel.geodesy.fileeditor
 						sourceEpochMissingNames = epochDefs.Where(c => c.Name == null || c.Name.ToString() == "").Select(c => c.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceEpochMissingNames.Length; i++) {
 							if (!sourceEpochEmptyLines.Contains(sourceEpochMissingNames[i])) {
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEpochNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceEpochMissingNames[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEpochNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEpochMissingNames[i]));
 							}
 						}
 					}
@@ -166,7 +166,7 @@ namespace dortavel.geodesy.fileeditor
 							}
 							
 							lines = lines.TrimEnd(' ', ',');
-							messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgEpochDuplicateError", _culture).Replace("{NAME}", name).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Normal, sourceLines[0], sourceLines));
+							messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgEpochDuplicateError", _culture).Replace("{NAME}", name).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Warning, sourceLines[0], sourceLines));
 						}
 					}
 					catch (Exception) {}
@@ -180,7 +180,7 @@ namespace dortavel.geodesy.fileeditor
 						//Control of empty lines
 						sourceGnssEmptyLines = gnssSessions.Where(m => m.Name == null && m.Epoch == null && m.Comment == null && m.StdDev == null).Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceGnssEmptyLines.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceGnssEmptyLines[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssEmptyLines[i]));
 						}
 					}
 					catch (Exception) {}
@@ -192,7 +192,7 @@ namespace dortavel.geodesy.fileeditor
 						// definition; measures can still hang off such a session.
 						sourceGnssMissingDef = gnssSessions.Where(m => (m.Name != null && m.Name.CompareTo("\r$$MISSING") == 0) && m.Epoch == null && m.Comment == null && m.StdDev == null).Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceGnssMissingDef.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.MissingDef, _langResx.GetString("meas_msgSessionMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceGnssMissingDef[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgSessionMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssMissingDef[i]));
 						}
 					}
 					catch (Exception) {}
@@ -206,7 +206,7 @@ namespace dortavel.geodesy.fileeditor
 						sourceGnssMissingNames = gnssSessions.Where(m => m.Name == null || (m.Name.ToString() == "" && (m.Epoch != null && m.Comment != null && m.StdDev != null))).Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceGnssMissingNames.Length; i++) {
 							if (!sourceGnssEmptyLines.Contains(sourceGnssMissingNames[i])) {								
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgSessionNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceGnssMissingNames[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgSessionNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssMissingNames[i]));
 							}
 						}
 					}
@@ -220,10 +220,10 @@ namespace dortavel.geodesy.fileeditor
 						if (gnssSessions[s].Name != null && gnssSessions[s].Name.CompareTo("\r$$MISSING") != 0) { sessionName = gnssSessions[s].Name.ToString(); }
 
 						if (gnssMeasures.Count == 0) {
-							messages.Add(new WarningMessage(MessageType.NoMeasures, _langResx.GetString("meas_msgGnssNoMeasure", _culture).Replace("{NAME}", sessionName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, gnssSessions[s].SourceFileLine));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgGnssNoMeasure", _culture).Replace("{NAME}", sessionName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
 						}
 						else if (gnssMeasures.Count > 500) {
-							messages.Add(new WarningMessage(MessageType.TooManyMeasures, _langResx.GetString("meas_msgGnssTooManyMeasures", _culture).Replace("{NAME}", sessionName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, gnssSessions[s].SourceFileLine));
+							messages.Add(new WarningMessage(MessageType.ValueOutOfBounds, _langResx.GetString("meas_msgGnssTooManyMeasures", _culture).Replace("{NAME}", sessionName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
 						}
 
 						//Control of empty lines
@@ -231,7 +231,7 @@ namespace dortavel.geodesy.fileeditor
 						try {
 							sourceEmptyLinesGnssMeas = gnssMeasures.Where(m => m.PointName == null && m.PointType == null && m.ObsType == null && m.CoordValue == null && m.StdDev == null).Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceEmptyLinesGnssMeas.Length; i++) {
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceEmptyLinesGnssMeas[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEmptyLinesGnssMeas[i]));
 							}
 						}
 						catch (Exception) {}
@@ -241,7 +241,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceGnssMissingNameM = gnssMeasures.Where(m => m.PointName == null || m.PointName.ToString() == "").Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceGnssMissingNameM.Length; i++) {
 								if (!sourceEmptyLinesGnssMeas.Contains(sourceGnssMissingNameM[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgPointNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceGnssMissingNameM[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgPointNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssMissingNameM[i]));
 								}
 							}
 						}
@@ -252,7 +252,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceGnssMissingObsType = gnssMeasures.Where(m => m.ObsType == null || m.ObsType.ToString() == "").Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceGnssMissingObsType.Length; i++) {
 								if (!sourceEmptyLinesGnssMeas.Contains(sourceGnssMissingObsType[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgGnssObsTypeMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceGnssMissingObsType[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgGnssObsTypeMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssMissingObsType[i]));
 								}
 							}
 						}
@@ -263,7 +263,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceGnssMissingObs = gnssMeasures.Where(m => m.CoordValue == null).Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceGnssMissingObs.Length; i++) {
 								if (!sourceEmptyLinesGnssMeas.Contains(sourceGnssMissingObs[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgGnssObsMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceGnssMissingObs[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgGnssObsMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceGnssMissingObs[i]));
 								}
 							}
 						}
@@ -286,7 +286,7 @@ namespace dortavel.geodesy.fileeditor
 								lines = lines.TrimEnd(' ', ',');
 								// Duplicated GNSS measures are rated Important, above the Normal
 								// rating of duplicated coordinates.
-								messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgGnssDuplicateError", _culture).Replace("{TYPE}", duplicate.Key.ObsType.ToString()).Replace("{NAME}", (name[1].CompareTo("") == 0 ? name[0] : name[0] + " (" + name[1] + ")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Important, sourceLines[0], sourceLines));
+								messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgGnssDuplicateError", _culture).Replace("{TYPE}", duplicate.Key.ObsType.ToString()).Replace("{NAME}", (name[1].CompareTo("") == 0 ? name[0] : name[0] + " (" + name[1] + ")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Warning, sourceLines[0], sourceLines));
 							}
 						}
 						catch (Exception) {}
@@ -311,7 +311,7 @@ namespace dortavel.geodesy.fileeditor
 									nrLy = (int)typeLyFound[0][1];
 								}
 								else {
-									messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LY"), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
+									messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LY"), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
 								}
 							}
 							catch (Exception) {}
@@ -324,7 +324,7 @@ namespace dortavel.geodesy.fileeditor
 									nrLx = (int)typeLxFound[0][1];
 								}
 								else {
-									messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LX"), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
+									messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LX"), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
 								}
 							}
 							catch (Exception) {}
@@ -348,7 +348,7 @@ namespace dortavel.geodesy.fileeditor
 										sourceFileLines = sourceFileLines.TrimEnd(' ', ',');
 										// The warning is anchored at the session line, while every
 										// line of the point is attached to it.
-										messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("meas_msgGnssDiffNumberLyLx", _culture).Replace("{NAME}", (name[1].CompareTo("") == 0 ? "\"" + name[0] + "\"" : "\"" + name[0] + "\" (\"" + name[1] + "\")")).Replace("{NB_LY}", lyLxMismatch[i].NrLy.ToString()).Replace("{NB_LX}", lyLxMismatch[i].NrLx.ToString()), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + sourceFileLines, MessageImportance.Warning, gnssSessions[s].SourceFileLine, sourceLines));
+										messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("meas_msgGnssDiffNumberLyLx", _culture).Replace("{NAME}", (name[1].CompareTo("") == 0 ? "\"" + name[0] + "\"" : "\"" + name[0] + "\" (\"" + name[1] + "\")")).Replace("{NB_LY}", lyLxMismatch[i].NrLy.ToString()).Replace("{NB_LX}", lyLxMismatch[i].NrLx.ToString()), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + sourceFileLines, MessageImportance.Warning, gnssSessions[s].SourceFileLine, sourceLines));
 									}
 								}
 								catch (Exception) { }
@@ -364,7 +364,7 @@ namespace dortavel.geodesy.fileeditor
 								int nrLh = (int)typeLhFound[0][1];
 							}
 							else {
-								messages.Add(new WarningMessage(MessageType.MissingAltiElem, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LH"), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
+								messages.Add(new WarningMessage(MessageType.AltimetryMissing, _langResx.GetString("meas_msgGnssNoMeasureOfType", _culture).Replace("{NAME}", sessionName.TrimEnd()).Replace("{TYPE}", "LH"), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, gnssSessions[s].SourceFileLine));
 							}
 						}
 						
@@ -379,7 +379,7 @@ namespace dortavel.geodesy.fileeditor
 						// A station line is empty only when every station field is null.
 						sourceEmptyLinesStation = terrStation.Where(m => m.PointName == null && m.PointType == null && m.Weather == null && m.GenStdDevDirections == null && m.GenGroup == null && m.InstrHeight == null && m.FieldComputer == null && m.OperatorDate == null && m.CenteringErr == null).Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceEmptyLinesStation.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceEmptyLinesStation[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEmptyLinesStation[i]));
 						}
 					}
 					catch (Exception) {}
@@ -390,7 +390,7 @@ namespace dortavel.geodesy.fileeditor
 						// must be null for this warning.
 						int[] sourceStMissingDef = terrStation.Where(m => (m.PointName != null && m.PointName.CompareTo("\r$$MISSING") == 0) && m.PointType == null && m.Weather == null && m.GenStdDevDirections == null && m.GenGroup == null && m.InstrHeight == null && m.FieldComputer == null && m.OperatorDate == null && m.CenteringErr == null).Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceStMissingDef.Length; i++) {
-							messages.Add(new WarningMessage(MessageType.MissingDef, _langResx.GetString("meas_msgStationMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceStMissingDef[i]));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgStationMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceStMissingDef[i]));
 						}
 					}
 					catch (Exception) {}
@@ -400,7 +400,7 @@ namespace dortavel.geodesy.fileeditor
 						int[] sourceStMissingNames = terrStation.Where(m => m.PointName == null || m.PointName.ToString() == "").Select(m => m.SourceFileLine).ToArray();
 						for (int i = 0; i < sourceStMissingNames.Length; i++) {
 							if (!sourceEmptyLinesStation.Contains(sourceStMissingNames[i])) {
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgStationNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceStMissingNames[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgStationNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceStMissingNames[i]));
 							}
 						}
 					}
@@ -418,10 +418,10 @@ namespace dortavel.geodesy.fileeditor
 						if (terrStation[s].PointType != null && terrStation[s].PointType.ToString() != "") { stationName = stationName + " (" + terrStation[s].PointType.ToString() + ")"; }
 
 						if (terrMeasures.Count == 0) {
-							messages.Add(new WarningMessage(MessageType.NoMeasures, _langResx.GetString("meas_msgTerrNoMeasure", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, terrStation[s].SourceFileLine));
+							messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrNoMeasure", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 						}
 						else if (terrMeasures.Count > 500) {
-							messages.Add(new WarningMessage(MessageType.TooManyMeasures, _langResx.GetString("meas_msgTerrTooManyMeasures", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, terrStation[s].SourceFileLine));
+							messages.Add(new WarningMessage(MessageType.ValueOutOfBounds, _langResx.GetString("meas_msgTerrTooManyMeasures", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 						}
 						
 						//Control of empty lines
@@ -429,7 +429,7 @@ namespace dortavel.geodesy.fileeditor
 						try {
 							sourceEmptyLinesTerrMeas = terrMeasures.Where(m => m.ObsType == null && m.TargetName == null && m.TargetType == null && m.MeasValue == null && m.StdDev == null && m.Group == null && m.InstrHeight == null && m.TargetHeight == null && m.CenteringErr == null).Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceEmptyLinesTerrMeas.Length; i++) {
-								messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, sourceEmptyLinesTerrMeas[i]));
+								messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgEmptyLineError", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceEmptyLinesTerrMeas[i]));
 							}
 						}
 						catch (Exception) {}
@@ -439,7 +439,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceTerrMissingNames = terrMeasures.Where(m => m.TargetName == null || m.TargetName.ToString() == "").Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceTerrMissingNames.Length; i++) {
 								if (!sourceEmptyLinesTerrMeas.Contains(sourceTerrMissingNames[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgPointNameMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceTerrMissingNames[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgPointNameMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceTerrMissingNames[i]));
 								}
 							}
 						}
@@ -450,7 +450,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceTerrMissingObsType = terrMeasures.Where(m => m.ObsType == null || m.ObsType == "").Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceTerrMissingObsType.Length; i++) {
 								if (!sourceEmptyLinesTerrMeas.Contains(sourceTerrMissingObsType[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgTerrObsTypeMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceTerrMissingObsType[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrObsTypeMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceTerrMissingObsType[i]));
 								}
 							}
 						}
@@ -461,7 +461,7 @@ namespace dortavel.geodesy.fileeditor
 							int[] sourceTerrMissingObs = terrMeasures.Where(m => m.MeasValue == null).Select(m => m.SourceFileLine).ToArray();
 							for (int i = 0; i < sourceTerrMissingObs.Length; i++) {
 								if (!sourceEmptyLinesTerrMeas.Contains(sourceTerrMissingObs[i])) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgTerrObsMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceTerrMissingObs[i]));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrObsMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceTerrMissingObs[i]));
 								}
 							}
 						}
@@ -479,7 +479,7 @@ namespace dortavel.geodesy.fileeditor
 								}
 
 								lines = lines.TrimEnd(' ', ',');
-								messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgTerrDuplicateError", _culture).Replace("{TYPE}", duplicate.Key.ObsType.ToString()).Replace("{NAME}", (name[1].CompareTo("") == 0 ? name[0] : name[0] + " (" + name[1] + ")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Important, sourceLines[0], sourceLines));
+								messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgTerrDuplicateError", _culture).Replace("{TYPE}", duplicate.Key.ObsType.ToString()).Replace("{NAME}", (name[1].CompareTo("") == 0 ? name[0] : name[0] + " (" + name[1] + ")")).Replace("{LINES}", lines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + lines, MessageImportance.Warning, sourceLines[0], sourceLines));
 							}
 						}
 						catch (Exception) {}
@@ -525,7 +525,7 @@ namespace dortavel.geodesy.fileeditor
 								}
 								
 								if (nrDh == 0) {
-									messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("meas_msgTerrNoMeasurePlanimetry", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
+									messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("meas_msgTerrNoMeasurePlanimetry", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 								}
 							}
 							
@@ -567,7 +567,7 @@ namespace dortavel.geodesy.fileeditor
 							if (nrAlti + nrAlti2 + nrAlti3 == 0) {
 								// This warning is raised for missing altimetry but keeps the type
 								// MissingPlaniElem.
-								messages.Add(new WarningMessage(MessageType.MissingPlaniElem, _langResx.GetString("meas_msgTerrNoMeasureAltimetry", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
+								messages.Add(new WarningMessage(MessageType.PlanimetryMissing, _langResx.GetString("meas_msgTerrNoMeasureAltimetry", _culture).Replace("{NAME}", stationName.TrimEnd()), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 							}
 							
 							
@@ -582,7 +582,7 @@ namespace dortavel.geodesy.fileeditor
 									int[] sourceMissingHiAltiObs = terrMeasures.Where(m => (m.ObsType != null && (m.ObsType.CompareTo("DS") == 0 || m.ObsType.CompareTo("DW") == 0 || m.ObsType.CompareTo("HW") == 0 || m.ObsType.CompareTo("ZD") == 0 || m.ObsType.CompareTo("HA") == 0)) && m.InstrHeight == null).Select(m => m.SourceFileLine).ToArray();
 									for (int i = 0; i < sourceMissingHiAltiObs.Length; i++) {
 										if (!sourceEmptyLinesTerrMeas.Contains(sourceMissingHiAltiObs[i])) {
-											messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgTerrHiMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceMissingHiAltiObs[i]));
+											messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrHiMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceMissingHiAltiObs[i]));
 										}
 									}
 								}
@@ -593,7 +593,7 @@ namespace dortavel.geodesy.fileeditor
 								int[] sourceMissingHsAltiObs = terrMeasures.Where(m => (m.ObsType != null && (m.ObsType.CompareTo("DS") == 0 || m.ObsType.CompareTo("DW") == 0 || m.ObsType.CompareTo("HW") == 0 || m.ObsType.CompareTo("ZD") == 0 || m.ObsType.CompareTo("HA") == 0)) && m.TargetHeight == null).Select(m => m.SourceFileLine).ToArray();
 								for (int i = 0; i < sourceMissingHsAltiObs.Length; i++) {
 									if (!sourceEmptyLinesTerrMeas.Contains(sourceMissingHsAltiObs[i])) {
-										messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgTerrHsMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Normal, sourceMissingHsAltiObs[i]));
+										messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrHsMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceMissingHsAltiObs[i]));
 									}
 								}
 							}
@@ -622,7 +622,7 @@ namespace dortavel.geodesy.fileeditor
 									
 									sourceValues = sourceValues.TrimEnd(' ', ',');
 									sourceFileLines = sourceFileLines.TrimEnd(' ', ',');
-									messages.Add(new WarningMessage(MessageType.DiffInstrHeightInStation, _langResx.GetString("meas_msgTerrDiffHiInStation", _culture).Replace("{VALUES}", sourceValues).Replace("{LINES}", sourceFileLines), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + sourceFileLines, MessageImportance.Important, sourceLines.ToArray()[0], sourceLines.ToArray()));
+									messages.Add(new WarningMessage(MessageType.ValuesConflict, _langResx.GetString("meas_msgTerrDiffHiInStation", _culture).Replace("{VALUES}", sourceValues).Replace("{LINES}", sourceFileLines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + sourceFileLines, MessageImportance.Warning, sourceLines.ToArray()[0], sourceLines.ToArray()));
 								}
 								else if (DifferentHiInStation.Length == 1 && terrStation[s].InstrHeight != null) {
 									// A single common measure height is compared with the station
@@ -641,11 +641,11 @@ namespace dortavel.geodesy.fileeditor
 										sfl = (terrStation[s].SourceFileLine + 1).ToString() + ", " + sfl.TrimEnd(' ', ',');
 										sourceLines.Insert(0, terrStation[s].SourceFileLine);
 										
-										messages.Add(new WarningMessage(MessageType.DiffInstrHeightInStation, _langResx.GetString("meas_msgTerrDiffHiStationTarget", _culture).Replace("{HI_ST}", ((double)terrStation[s].InstrHeight).ToString("0.0000")).Replace("{HI_PT}", ((double)DifferentHiInStation[0].Key).ToString("0.0000")), _fileMan.Path, MessageSource.Gui, _langResx.GetString("warn_msgLines", _culture) + " " + sfl, MessageImportance.Important, sourceLines.ToArray()[0], sourceLines.ToArray()));
+										messages.Add(new WarningMessage(MessageType.ValuesConflict, _langResx.GetString("meas_msgTerrDiffHiStationTarget", _culture).Replace("{HI_ST}", ((double)terrStation[s].InstrHeight).ToString("0.0000")).Replace("{HI_PT}", ((double)DifferentHiInStation[0].Key).ToString("0.0000")), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + sfl, MessageImportance.Warning, sourceLines.ToArray()[0], sourceLines.ToArray()));
 									}
 								}
 								else if (DifferentHiInStation.Length == 0 && terrStation[s].InstrHeight == null && (nrAlti + nrAlti2) > 0) {
-									messages.Add(new WarningMessage(MessageType.EmptyLine, _langResx.GetString("meas_msgTerrHiMissing", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Important, terrStation[s].SourceFileLine));
+									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrHiMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 								}
 							}
 							catch (Exception) {}
@@ -656,7 +656,7 @@ namespace dortavel.geodesy.fileeditor
 					}
 					//Control of fictive directions
 					if (sourceAziFictiveFound.Count > 1) {
-						messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgTerrTooManyFictiveAzi", _culture), _fileMan.Path, MessageSource.Gui, null, MessageImportance.Important, sourceAziFictiveFound[0], sourceAziFictiveFound.ToArray()));
+						messages.Add(new WarningMessage(MessageType.Duplicate, _langResx.GetString("meas_msgTerrTooManyFictiveAzi", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, sourceAziFictiveFound[0], sourceAziFictiveFound.ToArray()));
 					}
 					sourceEmptyLinesStation = null;
 				}

@@ -9,6 +9,7 @@ using System.Text;
 using System.Globalization;
 using System.IO;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
 
 namespace dortavel.geodesy.fileeditor.SpecialParsers

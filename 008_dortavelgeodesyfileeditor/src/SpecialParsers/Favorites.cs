@@ -576,11 +576,11 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     }
                     catch (Exception)
                     {
-                        w.Add(new WarningMessage(MessageType.error,
+                        w.Add(new WarningMessage(MessageType.ValueNotAllowed,
                             LangResx.GetString("exce_msgReadValueError", culture).Replace("{NAME}", currentPos),
-                            null, MessageSource.import,
+                            null, MessageSource.Import,
                             LangResx.GetString("exce_msgReadSource", culture)
-                            .Replace("{FILE}", FileName).Replace("{SHEET}", _worksheet.Name), MessageImportance.second, -1));
+                            .Replace("{FILE}", FileName).Replace("{SHEET}", _worksheet.Name), MessageImportance.Warning, -1));
                     }
                 }
                 // Rows where every selected cell is null are left out of the result.

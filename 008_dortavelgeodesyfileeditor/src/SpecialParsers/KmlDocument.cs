@@ -340,7 +340,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                         Point p1;
                         // The height is carried over only for 2D+3D points; otherwise the point is
                         // built from E and N alone.
-                        if (points[0].GetDimension().Equals(Dimension.Dim2D_3D))
+                        if (points[0].GetDimension().Equals(Dimension.PositionAndHeight_3D))
                         {
                             p1 = new Point(l.GetAttributeByKey(KeyAttribute.Ident, false), points[0].E, points[0].N, points[0].H);
                         }
@@ -435,7 +435,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                         {
                                             atts.Add(new[] { LangResx.GetString("kml_msgYLv03", language), pCH.E.ToString("#,0.00", nHid) });
                                             atts.Add(new[] { LangResx.GetString("kml_msgXLv03", language), pCH.N.ToString("#,0.00", nHid) });
-                                            if (p1.GetDimension().Equals(Dimension.Dim2D_3D))
+                                            if (p1.GetDimension().Equals(Dimension.PositionAndHeight_3D))
                                             {
                                                 atts.Add(new[] { LangResx.GetString("kml_msgHLv03", language), pCH.H.ToString("#,0.00", nHid) });
                                             }
@@ -449,7 +449,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                         {
                                             atts.Add(new[] { LangResx.GetString("kml_msgE", language), pCHhid.E.ToString("#,0.00", nHid) });
                                             atts.Add(new[] { LangResx.GetString("kml_msgN", language), pCHhid.N.ToString("#,0.00", nHid) });
-                                            if (p1.GetDimension().Equals(Dimension.Dim2D_3D))
+                                            if (p1.GetDimension().Equals(Dimension.PositionAndHeight_3D))
                                             {
                                                 atts.Add(new[] { LangResx.GetString("kml_msgH", language), pCHhid.H.ToString("#,0.00", nHid) });
                                             }
@@ -465,7 +465,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                     // The height row uses the Lv03 height label but holds the
                                     // untransformed height, and only when the transformation
                                     // failed.
-                                    if (!oldSys && p1.GetDimension().Equals(Dimension.Dim2D_3D))
+                                    if (!oldSys && p1.GetDimension().Equals(Dimension.PositionAndHeight_3D))
                                     {
                                         atts.Add(new[] { LangResx.GetString("kml_msgHLv03", language), p1.H.ToString("#,0.00", nHid) });
                                     }

@@ -91,8 +91,8 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 }
                 catch (Exception ex)
                 {
-                    messages.Add(new WarningMessage(MessageType.Error, LangResx.GetString("pcni_msgExportError", _culture).Replace("{LINE}", ex.Message),
-                        null, MessageSource.CurrentFileFormat, null, MessageImportance.High, i));
+                    messages.Add(new WarningMessage(MessageType.FileContentError, LangResx.GetString("pcni_msgExportError", _culture).Replace("{LINE}", ex.Message),
+                        null, MessageSource.Open, null, MessageImportance.Error, i));
                     // The marker written here is the section number thrown by the converter, such
                     // as "21". This keeps the failed record visible in the output.
                     streamWriter.Write(" " + ex.Message + " \n");

@@ -106,10 +106,10 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 								break;
 						}
 					} catch (Exception pError) {
-						warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.Warning, 
+						warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.FileContentError, 
 							GridEdit.LangResx.GetString("pctr_msgExportError", _culture).Replace("{LINE}", pError.Message), 
-							null, geosuite.transformer.MessageSource.Specific, 
-                            null, geosuite.transformer.MessageImportance.Low, index));
+							null, geosuite.transformer.MessageSource.Processing, 
+                            null, geosuite.transformer.MessageImportance.Information, index));
 						LineComment newLine = new LineComment();
 						newLine.SetComment(pError.Message + " " + line.GetAttributeByName("name"));
 						// The converters throw an exception whose message is the section code of
@@ -460,10 +460,10 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 							targetsNode.AppendChild(targetNode);
 						}
 					} catch (Exception pError) {
-						warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.Warning,
+						warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.FileContentError,
 							GridEdit.LangResx.GetString("pctr_msgExportSeqError", _culture).Replace("{LINE}", pError.Message),
-							null,geosuite.transformer.MessageSource.Specific, 
-							null, geosuite.transformer.MessageImportance.Low, i));
+							null,geosuite.transformer.MessageSource.Processing, 
+							null, geosuite.transformer.MessageImportance.Information, i));
 					}
 					i++;
 				}
@@ -471,10 +471,10 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 				// high-importance Error warning with index -1.
 				xmldoc.Save(filename);
 			} catch (Exception) {
-				warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.Error,
+				warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.FileContentError,
 							GridEdit.LangResx.GetString("fileman_msgFileWritingError", _culture).Replace("{FILE}", filename),
-							null, geosuite.transformer.MessageSource.Specific,
-							null, geosuite.transformer.MessageImportance.High, -1));
+							null, geosuite.transformer.MessageSource.Processing,
+							null, geosuite.transformer.MessageImportance.Error, -1));
 			}
 			warnings = warningMessages.ToArray();
 		}
@@ -596,10 +596,10 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 							break;
 					}
 				} catch (Exception pError) {
-					warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.Warning,
+					warningMessages.Add(new geosuite.transformer.WarningMessage(geosuite.transformer.MessageType.FileContentError,
 						GridEdit.LangResx.GetString("pctr_msgExportError", _culture).Replace("{LINE}", pError.Message),
-						null, geosuite.transformer.MessageSource.Specific,
-						null, geosuite.transformer.MessageImportance.Low, index));
+						null, geosuite.transformer.MessageSource.Processing,
+						null, geosuite.transformer.MessageImportance.Information, index));
 					LineComment newLine = new LineComment();
 					newLine.SetComment(pError.Message + " " + line.GetAttributeByName("name"));
 					switch (pError.Message) {
