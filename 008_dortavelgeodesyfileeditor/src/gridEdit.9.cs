@@ -11,6 +11,7 @@ using dortavel.geodesy.reframe;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor.formats;
 using Point = System.Drawing.Point;
+using Cell = SourceGrid.Cells.Cell;
 
 using System.Collections;
 
