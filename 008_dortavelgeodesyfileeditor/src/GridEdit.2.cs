@@ -677,14 +677,12 @@ namespace dortavel.geodesy.fileeditor
 		internal static double EvaluateMathExpression(string expression)
 		{
 			var ep = new ExpressionParser();
-			Hashtable ht = new Hashtable();
-
 			// A leading "=" is optional, as in spreadsheet formulas; "Math." prefixes are removed
 			// and the text lower-cased before parsing.
 			if (expression.StartsWith("="))
 				expression = expression.Substring(1, expression.Length - 1);
 
-			return ep.Parse(expression.Replace("Math.", "").ToLower(), ht);
+			return ep.Parse(expression.Replace("Math.", "").ToLower());
 		}
 
 		#region update column

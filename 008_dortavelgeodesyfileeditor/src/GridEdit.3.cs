@@ -57,7 +57,7 @@ namespace dortavel.geodesy.fileeditor
 						colorGradient[2], //Brush color
 						Color.Transparent, //Background color
 						LayerStyle.GetDefaultFontStyle(typeof(DrawVector)),  //FontStyle
-						new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.TsdNumber, LayerStyle.DataUnit.SEC_METER), //content of labels
+						new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.VectorLength2D, LayerStyle.DataUnit.mm), //content of labels
 						1  //scale factor rescaling
 					), false, dortavel.geodesy.drawing.Properties.Settings.Default.AutoShowLabels == 1 ? true : false);
 					// Vectors are drawn enlarged a hundredfold so that small differences remain
@@ -81,7 +81,7 @@ namespace dortavel.geodesy.fileeditor
 						colorGradient[1], //Brush color
 						Color.Transparent, //Background color
 						LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),  //FontStyle
-						new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.PointNumber), //content of labels
+						new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident), //content of labels
 						1  //scale factor rescaling
 					), false, dortavel.geodesy.drawing.Properties.Settings.Default.AutoShowLabels == 1 ? true : false);
 				}

@@ -13,6 +13,7 @@ using dortavel.geodesy.drawing;
 using System.Globalization;
 using System.Resources;
 using ColumnHeader = SourceGrid.Cells.ColumnHeader;
+using Point = System.Drawing.Point;
 
 namespace dortavel.geodesy.fileeditor
 {
@@ -754,7 +755,7 @@ namespace dortavel.geodesy.fileeditor
                 // The last line of a section with a header above and nothing after it, or followed
                 // by a main type line in the every new type mode, takes its header with it.
                 if ((grid[gridRow - 1, 0].GetType() == typeof(ColumnHeader)) 
-                    && ((fileRow == _fileMan.Lines.Count) || ((gridRow + 1 < grid.RowsCount) && (_fileMan.Lines[fileRow + 1].Type.MainType && (_fileFmt.ColumnHeadersMode == ColumnHeadersMode.OnEveryNewType)))))
+                    && ((fileRow == _fileMan.Lines.Count) || ((gridRow + 1 < grid.RowsCount) && (_fileMan.Lines[fileRow + 1].Type.MainType && (_fileFmt.ColumnHeadersMode == ColumnHeadersMode.OnEveryChange)))))
                 {
                     if (gridRow > grid.FixedRows)
                     {

@@ -187,7 +187,7 @@ namespace dortavel.geodesy.fileeditor
                                     
 
                                     // ID-Attribut
-                                    string ident = line.GetAttributeByKey(KeyAttribute.Ident, false);
+                                    string ident = Convert.ToString(line.GetAttributeByKey(KeyAttribute.Ident, false));
                                     // Rebuilds the point with the line's Ident and only the
                                     // transformed E and N, so the placemark carries the point name
                                     // and no height.

@@ -21,6 +21,7 @@ using dortavel.geodesy.fileeditor.Properties;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
+using ColumnHeader = SourceGrid.Cells.ColumnHeader;
 
 namespace dortavel.geodesy.fileeditor
 {

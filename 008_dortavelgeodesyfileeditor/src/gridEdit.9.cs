@@ -12,6 +12,8 @@ using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor.formats;
 using Point = System.Drawing.Point;
 using Cell = SourceGrid.Cells.Cell;
+using ColumnHeader = SourceGrid.Cells.ColumnHeader;
+using RowHeader = SourceGrid.Cells.RowHeader;
 
 using System.Collections;
 

@@ -11,6 +11,7 @@ using System.IO;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
+using Point = System.Drawing.Point;
 
 namespace dortavel.geodesy.fileeditor.SpecialParsers
 {

@@ -152,7 +152,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 				} catch {
 					// Any save failure is reported as a file-writing exception with an empty
 					// message, and the original exception is discarded.
-					throw new geodesy.geosuite.parsers.FileWritingException("", GeoParser.Errors.FileWriting);
+					throw new FileWritingException("", 0);
 				}
 			} else {
 				frm.Dispose();
@@ -628,7 +628,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 			try {
 				ltopFile.SaveFile(filename, geodesy.parsers.ltop.LTopParser.FileTypes.LevelType0);
 			} catch {
-				throw new geodesy.geosuite.parsers.FileWritingException("", GeoParser.Errors.FileWriting);
+				throw new FileWritingException("", 0);
 			}
 			warnings = warningMessages.ToArray();
 		}
