@@ -19,7 +19,9 @@ using System.Text.RegularExpressions;
 
 using dortavel.geodesy.fileeditor.Properties;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
+using ColumnHeader = SourceGrid.Cells.ColumnHeader;
 
 namespace dortavel.geodesy.fileeditor
 {
