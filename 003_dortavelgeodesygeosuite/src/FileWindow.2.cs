@@ -20,16 +20,8 @@ using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.transint;
 using dortavel.geodesy.geosuite.transformer.lnaus;
 using dortavel.geodesy.geosuite.transformer.reframe;
-using dortavel.geodesy.geosuite.transformer.ntv2;
 using dortavel.geodesy.geosuite.transformer.ltop;
-using dortavel.geodesy.geosuite.transformer.twostep;
-using dortavel.geodesy.geosuite.transformer.ltopfile;
-using dortavel.geodesy.geosuite.grid;
-using dortavel.geodesy.geosuite.instancemanager;
-using dortavel.geodesy.geosuite.fileeditor;
 using dortavel.geodesy.fileeditor;
-using Transformation=dortavel.geodesy.geosuite.transformer.reframe.Transformation;
-using FileReader=dortavel.geodesy.geosuite.topometric.FileReader;
 using System.Diagnostics.Eventing;
 
 namespace dortavel.geodesy.geosuite

@@ -49,7 +49,7 @@ namespace dortavel.geodesy.geosuite
                     {
                         if (backupFile != null)
                         {
-                            _parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.fileBackupOk,
+                            _parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileSaved,
                                 Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFile), this.ToString(),
                                 MessageSource.Export, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.medium));
                         }

@@ -26,7 +26,7 @@ namespace dortavel.geodesy.geosuite
         /// back as lastFound so the next call continues after it. Null means nothing was found, and
         /// any browser error also returns null.
         /// </summary>
-        internal object Find(string textString, GridEdit.FindInMode findIn, String lineTypeDescr, bool matchCase, bool matchWord, bool useRegExp, Boolean reverse, Object lastFound)
+        internal object Find(string textString, FindInMode findIn, String lineTypeDescr, bool matchCase, bool matchWord, bool useRegExp, Boolean reverse, Object lastFound)
         {
             if (this.gridEdit1.Visible)
             {

@@ -6,7 +6,6 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Management;
 using System.Text;
-using dortavel.geodesy.parsers.fmi;
 using dortavel.geodesy.parsers.ili;
 using System.Windows.Forms;
 using dortavel.geodesy.geosuite.transformer;
@@ -16,7 +15,7 @@ using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.geosuite.Properties;
 using WeifenLuo.WinFormsUI.Docking;
 using dortavel.geodesy.magnetic;
-using dortavel.geodesy.topometric;
+using dortavel.geodesy.geosuite.topometric;
 
 namespace dortavel.geodesy.geosuite {
     public partial class MainForm : Form {

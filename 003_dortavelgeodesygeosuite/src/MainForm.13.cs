@@ -7,24 +7,18 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
 using dortavel.geodesy.parsers;
-using dortavel.geodesy.parsers.lno;
 using dortavel.geodesy.parsers.ltop;
 
 using dortavel.geodesy.reframe;
 
 using dortavel.geodesy.geosuite.transformer;
-using dortavel.geodesy.geosuite.windows;
 
-using dortavel.geodesy.reproto;
-using dortavel.geodesy.reproto.lntrans;
-using dortavel.geodesy.reproto.ltopobsdef;
 
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.SpecialParsers;
 
-using dortavel.geodesy.geosuite.updater;
 
-using dortavel.geodesy.topometric;
+using dortavel.geodesy.geosuite.topometric;
 
 #endregion
 

@@ -18,23 +18,6 @@ namespace dortavel.geodesy.geosuite
     {
 
 
-        #region Fields
-
-        private ProjectWindow _projectWindow;
-        private WarningWindow _warnWindow;
-        #endregion
-
-        #region Properties
-
-        internal ProjectWindow ProjectWindow
-        {
-            get
-            {
-                return _projectWindow;
-            }
-        }
-        #endregion
-
         #region Constructors
 
         #endregion

@@ -16,19 +16,10 @@ using dortavel.geodesy.geosuite.transformer.transint;
 using Settings = dortavel.geodesy.geosuite.Properties.Settings;
 using dortavel.geodesy.geosuite.transformer.ltop;
 using dortavel.geodesy.geosuite.transformer.reframe;
-using dortavel.geodesy.geosuite.transformer.interlis1;
-using dortavel.geodesy.geosuite.transformer.magnetic;
-using dortavel.geodesy.geosuite.transformer.netadj;
-using dortavel.geodesy.geosuite.updater;
-using dortavel.geodesy.geosuite.transformer.topometric;
+using dortavel.geodesy.geosuite.topometric;
 using dortavel.geodesy.geosuite.transformer.lnaus;
-using dortavel.geodesy.controls;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
-using dortavel.geodesy.geosuite.transformer.apply;
-using dortavel.geodesy.geosuite.transformer.prism;
-using dortavel.geodesy.geosuite.transformer.diffpoints;
-using dortavel.geodesy.geosuite.transformer.levnet;
 using dortavel.geodesy.parsers.ltop;
 
 namespace dortavel.geodesy.geosuite
@@ -50,7 +41,7 @@ namespace dortavel.geodesy.geosuite
 			// the UI thread, before any processor is attached or started on a worker thread.
 			IntPtr handler = resWindow.Handle;
 			if (transObj.ToString().CompareTo("TRANSINT") == 0)
-				((TransIntTransformer)transObj).ForcePostProcessing();
+				((TransintTransformer)transObj).ForcePostProcessing();
 			else if (transObj.ToString().CompareTo("LTOP") == 0)
 			{
 				LtopTransformer ltop = (LtopTransformer)transObj;

@@ -1,6 +1,6 @@
 namespace dortavel.geodesy.geosuite
 {
-    using dortavel.geodesy.transint;
+    using dortavel.geodesy.geosuite.transformer.transint;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -10,15 +10,12 @@ namespace dortavel.geodesy.geosuite
     using System.IO;
     using System.Threading;
     using System.Windows.Forms;
-    using dortavel.geodesy.geosuite.common;
-    using dortavel.geodesy.geosuite.formatter;
     using dortavel.geodesy.geosuite.transformer;
     using dortavel.geodesy.drawing;
     using System.Management;
-    using dortavel.geodesy.instancemanager;
     using dortavel.geodesy.updater;
     using WeifenLuo.WinFormsUI.Docking;
-    using dortavel.geodesy.topometric;
+    using dortavel.geodesy.geosuite.topometric;
 
         /// <summary>
     /// GeoSuite main form (MDI parent)

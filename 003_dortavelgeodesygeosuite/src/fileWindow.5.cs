@@ -11,15 +11,12 @@ using System.Runtime.Remoting;
 
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
-using dortavel.geodesy.fileprocessor;
 
-using dortavel.geodesy.instanceManager;
 
 using dortavel.geodesy.geosuite.Properties;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.ltop;
 using dortavel.geodesy.geosuite.transformer.lnaus;
-using dortavel.geodesy.ltopfile;
 using System.Linq.Expressions;
 
 

@@ -1,0 +1,7 @@
+using System.Reflection;
+
+// The build number counts the days since 2000-01-01 (Program.GetBuildVersion, GetBuildDate): "*" lets the
+// compiler set it at each build.
+[assembly: AssemblyTitle("GeoSuite")]
+[assembly: AssemblyProduct("GeoSuite")]
+[assembly: AssemblyVersion("1.0.*")]
