@@ -9,6 +9,7 @@ using dortavel.geodesy.georef;
 using dortavel.geodesy.georef.Projections;
 using dortavel.geodesy.georef.Projections.Mercator;
 using dortavel.geodesy.geosuite.transformer.reframe;
+using CommonSettings = dortavel.geodesy.geosuite.transformer.Properties.Settings;
 
 namespace dortavel.geodesy.geosuite.transformer.reframe
 {
@@ -423,19 +424,19 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 
 			#region body
 			// refuse transformation of empty points
-			if (pointObj.GetDimension() == Dimension.Empty)
+			if (pointObj.GetDimension() == Dimension.Undefined)
 			{
 				if (!ignoreWarningEvents)
 				{
-					base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorExecutionRefused, MessageImportance.High, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
+					base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.GeometryMissing, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
 				}
 			}
 			else
 			{
 				// issue warning if z coordinate hasn't been passed
-				if (this.ReframeSettings.TransformAltimetry && pointObj.GetDimension() != Dimension.Point3D && !ignoreWarningEvents)
+				if (this.ReframeSettings.TransformAltimetry && pointObj.GetDimension() != Dimension.PositionAndHeight_3D && !ignoreWarningEvents)
 				{
-					base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.MissingCoordinateZ, MessageImportance.High, MainForm.LangResx.GetString("exec_msgAltimetryMissing", MainForm.LangCulture), objectId));
+					base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.AltimetryMissing, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgAltimetryMissing", MainForm.LangCulture), objectId));
 				}
 
 				// Reframe is not thread-safe: We must be sure to have only one execution thread at a time
@@ -459,7 +460,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 							// transformation is still attempted with it.
 							if (!ignoreWarningEvents)
 							{
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InputSystemMissing, MessageImportance.Normal, MainForm.LangResx.GetString("main_msgInputPlaUnknown", MainForm.LangCulture), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.PlanimetryReferenceFrameMissing, MessageImportance.Warning, MainForm.LangResx.GetString("main_msgInputPlaUnknown", MainForm.LangCulture), objectId));
 							}
 						}
 					}
@@ -483,7 +484,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 							// ignoreWarningEvents is not wished => generate error
 							if (!ignoreWarningEvents)
 							{
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorPreTransformationAborted, MessageImportance.Normal, MainForm.LangResx.GetString("main_msgInputAltError", MainForm.LangCulture), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Warning, MainForm.LangResx.GetString("main_msgInputAltError", MainForm.LangCulture), objectId));
 							}
 
 							// exit execution
@@ -539,12 +540,12 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 								// some of the coordinates were NaN?
 								if (Double.IsNaN(outCoordinates[0]) || Double.IsNaN(outCoordinates[1]) || Double.IsNaN(outCoordinates[2]))
 								{
-									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorMissingCoordinates, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
+									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.GeometryMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
 								}
 								else
 								{
 									// GEOREF failed otherwise
-									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.MissingGridFile, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
+									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InternalResourceMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
 								}
 
 							}
@@ -562,7 +563,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 					{
 						if (!ignoreWarningEvents)
 						{
-							base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorPreTransformationAborted, MessageImportance.Normal, MainForm.LangResx.GetString("main_msgInputAltError", MainForm.LangCulture), objectId));
+							base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Warning, MainForm.LangResx.GetString("main_msgInputAltError", MainForm.LangCulture), objectId));
 						}
 						transfError = true;
 					}
@@ -578,7 +579,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 						}
 						try
 						{
-							bool outOfBounds = !_reframeObj.ComputeReframe(ref outCoordinates[0], ref outCoordinates[1], ref outCoordinates[2], inPlaFrame, outPlaFrame, inAltFrame, outAltFrame);
+							bool outOfBounds = !_reframeObj.ComputeReframe(ref outCoordinates[0], ref outCoordinates[1], ref outCoordinates[2], (dortavel.geodesy.reframe.Reframe.PlanimetricFrame)inPlaFrame, (dortavel.geodesy.reframe.Reframe.PlanimetricFrame)outPlaFrame, (dortavel.geodesy.reframe.Reframe.AltimetricFrame)inAltFrame, (dortavel.geodesy.reframe.Reframe.AltimetricFrame)outAltFrame);
 
 							// get altimetric results for calculation of differences
 							if (this.ReframeSettings.InputAltFrame == ReframeSettings.AltimetricFrame.Ellipsoidal || this.ReframeSettings.OutputAltFrame == ReframeSettings.AltimetricFrame.Ellipsoidal)
@@ -588,29 +589,29 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 								switch (this.ReframeSettings.OutputAltFrame)
 								{
 									case ReframeSettings.AltimetricFrame.LHN95: // LHN95
-										z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.LN02_LHN95);
+										z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.ComputeQuoteOnly);
 										nf = " 04R";
 										break;
 									case ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98: // LN98
-										z = chgeo.v98r.CGeoid98.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v98r.CGeoid98.HeightTransformation.LN02_LHN95);
+										z = chgeo.v98r.CGeoid98.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v98r.CGeoid98.HeightTransformation.ComputeQuoteOnly);
 										nf = " 98R";
 										break;
 									case ReframeSettings.AltimetricFrame.Ellipsoidal: // Ellipsoidal
 										if (this.ReframeSettings.InputAltFrame == ReframeSettings.AltimetricFrame.LHN95 || this.ReframeSettings.InputAltFrame == ReframeSettings.AltimetricFrame.None)
 										{
-											z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.LN02_LHN95);
+											z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.ComputeQuoteOnly);
 											nf = " 04R";
 										}
 										else if (this.ReframeSettings.InputAltFrame == ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98)
 										{
-											z = chgeo.v98r.CGeoid98.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v98r.CGeoid98.HeightTransformation.LN02_LHN95);
+											z = chgeo.v98r.CGeoid98.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v98r.CGeoid98.HeightTransformation.ComputeQuoteOnly);
 											nf = " 98R";
 										}
 										break;
 									case ReframeSettings.AltimetricFrame.LN02: // LN02
 										if (this.ReframeSettings.InputAltFrame == ReframeSettings.AltimetricFrame.Ellipsoidal)
 										{
-											z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.LN02_LHN95);
+											z = chgeo.v04r.CGeoid.ComputeGeoid(ref outCoordinates[2], outCoordinates[0], outCoordinates[1], chgeo.v04r.CGeoid.HeightTransformation.ComputeQuoteOnly);
 											nf = " 04R";
 										}
 										break;
@@ -633,7 +634,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 								{
 									sign = "-";
 								}
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfBounds, MessageImportance.High, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsChenyx06", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")).Replace("{SIGN}", sign), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsChenyx06", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")).Replace("{SIGN}", sign), objectId));
 							}
 						}
 						catch (ArgumentOutOfRangeException aorEx)
@@ -649,8 +650,8 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 
 								if (!ignoreWarningEvents)
 								{
-									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfBounds, MessageImportance.High, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsChenyx06", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")).Replace("{SIGN}", sign), objectId));
-									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfBounds, MessageImportance.High, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
+									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsChenyx06", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")).Replace("{SIGN}", sign), objectId));
+									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
 								}
 
 							}
@@ -658,7 +659,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 							{
 								if (!ignoreWarningEvents)
 								{
-									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfBounds, MessageImportance.High, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
+									base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
 								}
 							}
 						}
@@ -667,14 +668,14 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 							// this isnt really that exceptional as it occurs most of the time when a point is only passing by the border
 							if (!ignoreWarningEvents)
 							{
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InformationOutOfBounds, MessageImportance.High, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ValueOutOfBounds, MessageImportance.Error, MainForm.LangResx.GetString("exec_msgValueOutOfBoundsHeight", MainForm.LangCulture).Replace("{COORD}", pointObj.E.ToString("#,##0.000") + "/" + pointObj.N.ToString("#,##0.000")), objectId));
 							}
 						}
 						catch (Exception)
 						{
 							if (!ignoreWarningEvents)
 							{
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.MissingGridFile, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InternalResourceMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
 							}
 						}
 					}
@@ -702,7 +703,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 								retVal = _georefObj.ComputeGEORef(ref outCoordinates[0], ref outCoordinates[1], ref outCoordinates[2], _lv95Trans, "PE", _etrs89Trans, "3D");
 								// Rectangular XYZ output always has three coordinates, so the
 								// point is marked 3D even if the input was 2D.
-								outPointObj.SetDimension(Dimension.Point3D);
+								outPointObj.SetDimension(Dimension.PositionAndHeight_3D);
 								break;
 							case ReframeSettings.PlanimetricFrame.ETRF93_D: // ETRF93 geographic
 							case ReframeSettings.PlanimetricFrame.ETRF93_DM: // ETRF93 geographic
@@ -714,7 +715,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 								break;
 							case ReframeSettings.PlanimetricFrame.WGS84: // WGS84 rectangular XYZ
 								retVal = _georefObj.ComputeGEORef(ref outCoordinates[0], ref outCoordinates[1], ref outCoordinates[2], _lv95Trans, "PE", _wgs84Trans, "3D");
-								outPointObj.SetDimension(Dimension.Point3D);
+								outPointObj.SetDimension(Dimension.PositionAndHeight_3D);
 								break;
 							case ReframeSettings.PlanimetricFrame.WGS84_D: // WGS84 rectangular geographic
 								retVal = _georefObj.ComputeGEORef(ref outCoordinates[0], ref outCoordinates[1], ref outCoordinates[2], _lv95Trans, "PE", _wgs84Trans, "ED");
@@ -725,12 +726,12 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 							// some of the coordinates were NaN?
 							if (Double.IsNaN(outCoordinates[0]) || Double.IsNaN(outCoordinates[1]) || Double.IsNaN(outCoordinates[2]))
 							{
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.ErrorMissingCoordinates, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.GeometryMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgGeometryMissing", MainForm.LangCulture), objectId));
 							}
 							else
 							{
 								// GEOREF failed otherwise
-								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.MissingGridFile, MessageImportance.Normal, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
+								base.OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.InternalResourceMissing, MessageImportance.Warning, MainForm.LangResx.GetString("exec_msgInternalResourceMissing", MainForm.LangCulture), objectId));
 							}
 
 						}
@@ -747,7 +748,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 				// don't transform altimetry - set it to input
 				if (!this.ReframeSettings.TransformAltimetry)
 				{
-					if (outPointObj.GetDimension() == Dimension.Point2D5D || outPointObj.GetDimension() == Dimension.Point3D)
+					if (outPointObj.GetDimension() == Dimension.PositionAndHeight_3D)
 					{
 						if (this.ReframeSettings.InputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93 && this.ReframeSettings.OutputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93)
 						{
@@ -822,33 +823,33 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 			string bearingDecimals = "0";
 
 			// coordinates in meters
-			if (Properties.Settings.Default.ReportDecimalsCoord > 0)
+			if (CommonSettings.Default.ReportDecimalsCoord > 0)
 			{
-				planimetricDecimals += "." + new String('0', Properties.Settings.Default.ReportDecimalsCoord);
+				planimetricDecimals += "." + new String('0', CommonSettings.Default.ReportDecimalsCoord);
 			}
 
 			// measurements in meters
-			if (Properties.Settings.Default.ReportDecimalsMeasM > 0)
+			if (CommonSettings.Default.ReportDecimalsMeasM > 0)
 			{
-				heightDecimals += "." + new String('0', Properties.Settings.Default.ReportDecimalsMeasM);
+				heightDecimals += "." + new String('0', CommonSettings.Default.ReportDecimalsMeasM);
 			}
 
 			// measurements in centigons
-			if (Properties.Settings.Default.ReportDecimalsMeasG > 0)
+			if (CommonSettings.Default.ReportDecimalsMeasG > 0)
 			{
-				hectometricDecimals += "." + new String('0', Properties.Settings.Default.ReportDecimalsMeasG);
+				hectometricDecimals += "." + new String('0', CommonSettings.Default.ReportDecimalsMeasG);
 			}
 
 			// differences in millimeters
-			if (Properties.Settings.Default.ReportDecimalsDiffMm > 0)
+			if (CommonSettings.Default.ReportDecimalsDiffMm > 0)
 			{
-				diffDecimals += "." + new String('0', Properties.Settings.Default.ReportDecimalsDiffMm);
+				diffDecimals += "." + new String('0', CommonSettings.Default.ReportDecimalsDiffMm);
 			}
 
 			// differences in decimilligons
-			if (Properties.Settings.Default.ReportDecimalsDiffCc > 0)
+			if (CommonSettings.Default.ReportDecimalsDiffCc > 0)
 			{
-				bearingDecimals += "." + new String('0', Properties.Settings.Default.ReportDecimalsDiffCc);
+				bearingDecimals += "." + new String('0', CommonSettings.Default.ReportDecimalsDiffCc);
 			}
 
 			// colWidth is the wider of the coordinate and difference formats.
@@ -878,7 +879,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 				"\t</tr>\n";
 
 			// reframe steps with additional transformations ("08-01" instead of "08")
-			string[] steps = dortavel.geodesy.reframe.Reframe.GetReframeCalculationSteps(this.ReframeSettings.InputPlaFrame, this.ReframeSettings.OutputPlaFrame, dortavel.geodesy.reframe.Reframe.AltimetricFrame.None, dortavel.geodesy.reframe.Reframe.AltimetricFrame.None);
+			string[] steps = dortavel.geodesy.reframe.Reframe.GetReframeCalculationSteps((dortavel.geodesy.reframe.Reframe.PlanimetricFrame)this.ReframeSettings.InputPlaFrame, (dortavel.geodesy.reframe.Reframe.PlanimetricFrame)this.ReframeSettings.OutputPlaFrame, dortavel.geodesy.reframe.Reframe.AltimetricFrame.None, dortavel.geodesy.reframe.Reframe.AltimetricFrame.None);
 			// With no steps the dataset row is never opened, and the table is closed directly.
 			for (int c = 0; c < steps.Length; c++)
 			{

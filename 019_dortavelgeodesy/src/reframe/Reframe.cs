@@ -42,7 +42,7 @@ namespace dortavel.geodesy.reframe {
 		/// <summary>
 		/// altimetric frame enum
 		/// </summary>
-		public enum AltimetricFrame{LN02, LHN95, Ellipsoid, CHGeo98}
+		public enum AltimetricFrame{LN02, LHN95, Ellipsoid, CHGeo98, None}
 
 
 		/// <summary>
