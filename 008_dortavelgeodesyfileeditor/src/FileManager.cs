@@ -1106,7 +1106,7 @@ namespace dortavel.geodesy.fileeditor
         /// <returns>the percentage of progress (just in order to be implemented in external applications)</returns>
         public int ReadAndParseLine(ref StreamReader sr, int lineId)
         {
-            FileLine currFileLine = ParseLine(ReadLine(ref sr), lineId);
+            FileLine currFileLine = ParseLine(ReadLine(ref sr), lineId + 1);
             // The list is padded with nulls so that lineId can be assigned even when lines are
             // parsed out of order.
             if (_lines.Count < (lineId + 1))

@@ -24,7 +24,7 @@ namespace GeoSuite.Tests
             return ms.ToArray();
         }
 
-        static string CreateGeoPackage(string name, bool gp10)
+        internal static string CreateGeoPackage(string name, bool gp10)
         {
             string file = Path.Combine(Path.GetTempPath(), name);
             File.Delete(file);

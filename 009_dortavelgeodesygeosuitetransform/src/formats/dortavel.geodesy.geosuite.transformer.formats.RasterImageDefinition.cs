@@ -4,7 +4,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
     {
         private string _filename;
         private RasterImage _rasterImageObject;
-        public RasterImageDefinition(string filename, RasterImage rasterImageObject)
+        public RasterImageDefinition(string filename, RasterImage rasterImageObject = null)
         {
             _filename = filename;
             _rasterImageObject = rasterImageObject;
