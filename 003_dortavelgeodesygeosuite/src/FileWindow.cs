@@ -338,7 +338,7 @@ namespace dortavel.geodesy.geosuite {
 				{
 					_template = templateFile;
 
-					FileFormats ff = new FileFormats();
+					fileeditor.formats.FileFormats ff = new fileeditor.formats.FileFormats();
 					ff.ReadFromTemplate(_template, Program.Options.LangCulture);
 					if (formatName != null && ff.GetFormatSummary(formatName) != null)
 					{
@@ -346,7 +346,7 @@ namespace dortavel.geodesy.geosuite {
 					}
 					// Wenn ein explizites Format angegeben wird versuchen wir dieses so zu öffnen
 					// ansonsten versuchen wir das passende Format automatisch zu erkennen
-					if (_format != null || ff.DetectFileFormat(_file, FileFormats.DetectionMode.MatchAll, out _format))
+					if (_format != null || ff.DetectFileFormat(_file, fileeditor.formats.FileFormats.DetectionMode.MatchAll, out _format))
 					{
 						// Versuch ob die Datei im Tabellenformat lesbar ist
 						if (!Output.FileIsBinary(_file))

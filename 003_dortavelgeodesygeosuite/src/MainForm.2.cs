@@ -409,7 +409,7 @@ namespace dortavel.geodesy.geosuite
                 // the others from the dialog.
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
 
                     if (fileFormats.GroupAvailableForNew)
@@ -530,7 +530,7 @@ namespace dortavel.geodesy.geosuite
             {
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
                     if (fileFormats.GroupAvailableForOpen)
                     {
