@@ -12,6 +12,7 @@ using SourceGrid;
 using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Controllers;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite;
 using SourceGrid.Cells;
 using SourceGrid.Exporter;
 using dortavel.geodesy.fileeditor.SpecialParsers;
@@ -186,7 +187,7 @@ namespace dortavel.geodesy.fileeditor
                                     
 
                                     // ID-Attribut
-                                    string ident = line.GetAttributeByKey(KeyAttribute.Ident, false);
+                                    string ident = Convert.ToString(line.GetAttributeByKey(KeyAttribute.Ident, false));
                                     // Rebuilds the point with the line's Ident and only the
                                     // transformed E and N, so the placemark carries the point name
                                     // and no height.

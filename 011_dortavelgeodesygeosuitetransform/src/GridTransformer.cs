@@ -9,7 +9,7 @@ using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer.transint;
 using dortavel.geodesy.transint.transformation;
-using dortavel.geodesy.transint.transintLib;
+using static dortavel.geodesy.transint.transintLib;
 
 /// <summary>
 /// Implementation of Grid transformer derived from Transformer
@@ -120,7 +120,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
         /// <param name="defaultSetingsFromMetadata">If true then data in given settings will be substituted by default values in metadata</param>
         /// <param name="openParametersWindow">Bring up automatically the parameters dialog window after </param>
         /// <returns></returns>
-        public override DialogResult ShowEmbeddedDialog(string langId, TransformerSettings settings, string[] availableCoordFiles, string[] availableMeasFiles, string[] preselectedFiles, Transformer.LtopMetadata[] availableFilesMetadata, bool defaultSetingsFromMetadata, bool openParametersWindow) {
+        public override DialogResult ShowEmbeddedDialog(string langId, TransformerSettings settings, string[] availableCoordFiles, string[] availableMeasFiles, string[] preselectedFiles, LtopMetadata[] availableFilesMetadata, bool defaultSetingsFromMetadata, bool openParametersWindow) {
             if (_form == null) {
                 // The form is created once and reused. The batch flag takes effect only at
                 // creation, so a form first opened here stays non-batch if ShowBatchDialog is
@@ -294,7 +294,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
                     // If transint produced no points, no grid file is written and the temporary
                     // input file is left in place.
                     if (!ignoreWarningEvents) OnExecutionWarning(new Transformer.TransformerWarningEventArgs(
-                        this, null, MessageType.InternalError, MessageImportance.Critical,
+                        this, null, MessageType.CalculationProblem, MessageImportance.Error,
                         MainForm.LangResx.GetString("grid_msgInternalError", MainForm.LangCulture), -1));
                     return;
                 }
@@ -329,7 +329,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
     /// </summary>
     [Serializable]
     public class GridSettings : TransformerSettings {
-        private Dimension _dimension = Dimension._2D;
+        private Dimension _dimension = Dimension.Position_2D;
 
         private string _name;
         private string _description;
@@ -379,6 +379,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
             set { _cellSize = value; }
             get { return _cellSize; }
         }
+        public override Type GetTransformerType() { return typeof(GridTransformer); }
         internal int InterpolationFunction {
             set { _intFunc = value; }
             get { return _intFunc; }

@@ -58,11 +58,11 @@ namespace SourceGrid.Cells
         GridVirtual Grid { get; }
         int Row { get; }
         int Column { get; }
-        int RowSpan { get; set; }
         int ColumnSpan { get; set; }
         Range Range { get; }
         string ToolTipText { get; set; }
         object Tag { get; set; }
+        System.Drawing.Image Image { get; set; }
         void AddController(IController controller);
         void RemoveController(IController controller);
         ICell Copy();
@@ -75,11 +75,10 @@ namespace SourceGrid.Cells
     {
         private object _value;
         private Views.IView _view;
-        private int _rowSpan = 1, _columnSpan = 1;
+        private int _columnSpan = 1;
 
         public Cell() : this(null) { }
         public Cell(object value) : this(value, (Editors.EditorBase)null) { }
-        public Cell(object value, Type valueType) : this(value, Editors.EditorBase.Create(valueType)) { }
 
         public Cell(object value, Editors.EditorBase editor)
         {
@@ -97,6 +96,7 @@ namespace SourceGrid.Cells
         public ControllerContainer Controller { get; private set; }
         public string ToolTipText { get; set; }
         public object Tag { get; set; }
+        public System.Drawing.Image Image { get; set; }
 
         public Views.IView View
         {
@@ -104,9 +104,8 @@ namespace SourceGrid.Cells
             set { _view = value; Invalidate(); }
         }
 
-        public Range Range { get { return Grid == null ? Range.Empty : new Range(Row, Column, Row + _rowSpan - 1, Column + _columnSpan - 1); } }
+        public Range Range { get { return Grid == null ? Range.Empty : new Range(Row, Column, Row, Column + _columnSpan - 1); } }
 
-        public int RowSpan { get { return _rowSpan; } set { _rowSpan = Math.Max(1, value); Invalidate(); } }
         public int ColumnSpan { get { return _columnSpan; } set { _columnSpan = Math.Max(1, value); Invalidate(); } }
 
         /// <summary>The value; a change on a cell of a grid raises OnValueChanged on its controllers.</summary>
@@ -174,7 +173,6 @@ namespace SourceGrid.Cells
 
         public bool AutomaticSortEnabled { get; set; }
         public SortStatus SortStatus { get; set; }
-        public System.Collections.IComparer SortComparer { get; set; }
 
         /// <summary>Sorts the rows below the fixed rows by this column, toggling the direction.</summary>
         private class SortableHeader : ControllerBase
@@ -188,8 +186,8 @@ namespace SourceGrid.Cells
                 if (header == null || !header.AutomaticSortEnabled || !grid.EnableSort || grid.Cursor != System.Windows.Forms.Cursors.Default) return;
                 if (grid.RowsCount <= grid.FixedRows) return;
                 bool asc = header.SortStatus.Style != DevAge.Drawing.HeaderSortStyle.Ascending;
-                grid.SortRangeRows(new Range(grid.FixedRows, 0, grid.RowsCount - 1, grid.ColumnsCount - 1), sender.Position.Column, asc,
-                    header.SortComparer ?? new MultiColumnsComparer());
+                grid.SortRangeRows(new Range(grid.FixedRows, grid.FixedColumns, grid.RowsCount - 1, grid.ColumnsCount - 1), sender.Position.Column, asc,
+                    new MultiColumnsComparer());
                 for (int c = 0; c < grid.ColumnsCount; c++)
                 {
                     var other = grid.GetCell(new Position(sender.Position.Row, c)) as ColumnHeader;
@@ -204,8 +202,6 @@ namespace SourceGrid.Cells
     /// <summary>A row header: header look, not focusable.</summary>
     public class RowHeader : Cell
     {
-        public RowHeader() : this(null) { }
-
         public RowHeader(object value) : base(value)
         {
             View = Views.RowHeader.Default;
@@ -287,8 +283,6 @@ namespace SourceGrid.Cells.Models
         public ModelContainer(ModelContainer other) { _models.AddRange(other._models); }
 
         public void AddModel(IModel model) { if (!_models.Contains(model)) _models.Add(model); }
-        public void RemoveModel(IModel model) { _models.Remove(model); }
-        public IModel FindModel(Type modelType) { return _models.Find(m => modelType.IsInstanceOfType(m)); }
     }
 
     /// <summary>Marks a cell whose value is a check state (bool).</summary>

@@ -20,7 +20,7 @@ namespace SourceGrid
                 ICell old = _cells[row][column];
                 if (old == value) return;
                 if (Selection.ActivePosition == new Position(row, column) && EditingPosition == Selection.ActivePosition) EndEdit(true);
-                if (old != null) old.UnBindToGrid();
+                if (old != null && old.Grid == this && old.Row == row && old.Column == column) old.UnBindToGrid();
                 if (value != null)
                 {
                     if (value.Grid != null && value.Grid != this) value = value.Copy();
@@ -43,7 +43,7 @@ namespace SourceGrid
             return _cells[position.Row][position.Column];
         }
 
-        public new ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
+        public ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
 
         /// <summary>Sets the number of rows and columns, keeping the cells that remain inside.</summary>
         public void Redim(int rows, int columns)

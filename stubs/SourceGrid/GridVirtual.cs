@@ -28,10 +28,10 @@ namespace SourceGrid
         private readonly ToolTip _toolTip = new ToolTip();
         private int _fixedRows, _fixedColumns;
         private int _lastVScroll, _lastHScroll;
-        private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty;
-        private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth;
+        private Position _mouseCell = Position.Empty, _mouseDownCell = Position.Empty, _anchor = Position.Empty;
+        private int _resizeColumn = -1, _resizeStartX, _resizeStartWidth, _downClicks;
         private bool _layoutPending;
-        private Cells.Editors.EditorBase _editor;
+        private Cells.Editors.EditorControlBase _editor;
         private BorderStyle _borderStyle;
 
         protected GridVirtual()
@@ -47,7 +47,6 @@ namespace SourceGrid
             Controller = new ControllerContainer();
             EnableEdit = true;
             EnableSort = true;
-            ClipboardMode = ClipboardMode.Copy;
             EditingPosition = Position.Empty;
             _vScroll.Visible = _hScroll.Visible = false;
             _vScroll.ValueChanged += (s, e) => OnScroll(true);
@@ -84,7 +83,6 @@ namespace SourceGrid
         }
 
         public event ScrollPositionChangedEventHandler VScrollPositionChanged;
-        public event ScrollPositionChangedEventHandler HScrollPositionChanged;
 
         public int RowsCount { get { return Rows.Count; } set { Rows.SetCount(value); } }
         public int ColumnsCount { get { return Columns.Count; } set { Columns.SetCount(value); } }
@@ -93,15 +91,14 @@ namespace SourceGrid
         public int FixedColumns { get { return _fixedColumns; } set { _fixedColumns = Math.Max(0, value); OnLayoutChanged(); } }
 
         public abstract ICell GetCell(Position position);
-        public ICell GetCell(int row, int column) { return GetCell(new Position(row, column)); }
 
         /// <summary>Sorts the rows of the range by the cells of keyColumn, compared with cellComparer.</summary>
         public abstract void SortRangeRows(Range range, int keyColumn, bool ascending, IComparer cellComparer);
 
         protected internal virtual void OnRowsInserted(int index, int count) { Selection.OnStructureChanged(true, index, count); }
-        protected internal virtual void OnRowsRemoved(int index, int count) { Selection.OnStructureChanged(true, index + count, -count); }
+        protected internal virtual void OnRowsRemoved(int index, int count) { Selection.OnStructureChanged(true, index, -count); }
         protected internal virtual void OnColumnsInserted(int index, int count) { Selection.OnStructureChanged(false, index, count); }
-        protected internal virtual void OnColumnsRemoved(int index, int count) { Selection.OnStructureChanged(false, index + count, -count); }
+        protected internal virtual void OnColumnsRemoved(int index, int count) { Selection.OnStructureChanged(false, index, -count); }
 
         /// <summary>True while the layout of the grid is suspended (SuspendLayout).</summary>
         public bool IsSuspended()
@@ -129,7 +126,6 @@ namespace SourceGrid
         #region Layout and scrolling
 
         public System.Windows.Forms.VScrollBar VScrollBar { get { return _vScroll; } }
-        public System.Windows.Forms.HScrollBar HScrollBar { get { return _hScroll; } }
 
         /// <summary>The scroll offset in pixels (x right, y down).</summary>
         public Point CustomScrollPosition
@@ -211,7 +207,8 @@ namespace SourceGrid
         {
             _layoutPending = false;
             var area = Rectangle.Inflate(ClientRectangle, -Border, -Border);
-            if (AutoStretchColumnsToFitWidth) StretchColumns(area.Width - (Rows.TotalSize > area.Height ? _vScroll.Width : 0));
+            Columns.SetStretch(0);
+            if (AutoStretchColumnsToFitWidth) Columns.SetStretch(area.Width - (Rows.TotalSize > area.Height ? _vScroll.Width : 0) - Columns.TotalSize);
             bool needV = Rows.TotalSize > area.Height;
             bool needH = Columns.TotalSize > area.Width - (needV ? _vScroll.Width : 0);
             if (needH && !needV) needV = Rows.TotalSize > area.Height - _hScroll.Height;
@@ -238,16 +235,6 @@ namespace SourceGrid
             bar.Visible = visible;
         }
 
-        private void StretchColumns(int width)
-        {
-            var stretch = Enumerable.Range(0, ColumnsCount).Where(c => Columns[c].Visible && (Columns[c].AutoSizeMode & AutoSizeMode.EnableStretch) != 0).ToList();
-            int extra = width - Columns.TotalSize;
-            if (stretch.Count == 0 || extra <= 0) return;
-            for (int i = 0; i < stretch.Count; i++)
-                Columns[stretch[i]].Width += extra / stretch.Count + (i < extra % stretch.Count ? 1 : 0);
-            _layoutPending = false;
-        }
-
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
@@ -260,8 +247,7 @@ namespace SourceGrid
             Invalidate();
             int old = vertical ? _lastVScroll : _lastHScroll, now = vertical ? _vScroll.Value : _hScroll.Value;
             if (vertical) _lastVScroll = now; else _lastHScroll = now;
-            var handler = vertical ? VScrollPositionChanged : HScrollPositionChanged;
-            if (handler != null && old != now) handler(this, new ScrollPositionChangedEventArgs(now, old));
+            if (vertical && VScrollPositionChanged != null && old != now) VScrollPositionChanged(this, new ScrollPositionChangedEventArgs(now, old));
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -275,11 +261,11 @@ namespace SourceGrid
         public Rectangle GetCellRectangle(Position p)
         {
             var cell = GetCell(p);
-            int endRow = p.Row + (cell == null ? 1 : cell.RowSpan) - 1, endCol = p.Column + (cell == null ? 1 : cell.ColumnSpan) - 1;
+            int endCol = p.Column + (cell == null ? 1 : cell.ColumnSpan) - 1;
             var area = CellsArea;
             int x = area.Left + Columns.Start(p.Column) - (p.Column >= _fixedColumns ? _hScroll.Value : 0);
             int y = area.Top + Rows.Start(p.Row) - (p.Row >= _fixedRows ? ScrollY : 0);
-            return new Rectangle(x, y, Columns.End(Math.Min(endCol, ColumnsCount - 1)) - Columns.Start(p.Column), Rows.End(Math.Min(endRow, RowsCount - 1)) - Rows.Start(p.Row));
+            return new Rectangle(x, y, Columns.End(Math.Min(endCol, ColumnsCount - 1)) - Columns.Start(p.Column), Rows.End(p.Row) - Rows.Start(p.Row));
         }
 
         /// <summary>The cell at the client point (the cell that spans over it), or Position.Empty.</summary>
@@ -294,20 +280,15 @@ namespace SourceGrid
             return SpanOwner(new Position(row, col));
         }
 
-        /// <summary>The position of the cell covering p: p itself or a cell to its left or above whose span reaches it.</summary>
+        /// <summary>The position of the cell covering p: p itself or the cell to its left whose span reaches it.</summary>
         internal Position SpanOwner(Position p)
         {
             if (GetCell(p) != null) return p;
-            for (int r = p.Row; r >= 0 && r > p.Row - 20; r--)
-                for (int c = p.Column; c >= 0 && c > p.Column - 50; c--)
-                {
-                    var cell = GetCell(new Position(r, c));
-                    if (cell != null && (r != p.Row || c != p.Column))
-                    {
-                        if (r + cell.RowSpan > p.Row && c + cell.ColumnSpan > p.Column) return new Position(r, c);
-                        if (r == p.Row) break;
-                    }
-                }
+            for (int c = p.Column - 1; c >= 0; c--)
+            {
+                var cell = GetCell(new Position(p.Row, c));
+                if (cell != null) return c + cell.ColumnSpan > p.Column ? new Position(p.Row, c) : p;
+            }
             return p;
         }
 
@@ -370,8 +351,6 @@ namespace SourceGrid
                 }
             }
         }
-
-        public void AutoSizeCells() { AutoSizeCells(new Range(0, 0, RowsCount - 1, ColumnsCount - 1)); }
 
         #endregion
 
@@ -463,7 +442,7 @@ namespace SourceGrid
         internal bool StartEdit(Position p, char? firstKey)
         {
             var cell = p.IsEmpty() ? null : GetCell(p);
-            if (cell == null || cell.Editor == null || !cell.Editor.EnableEdit || !EnableEdit) return false;
+            if (cell == null || !(cell.Editor is Cells.Editors.EditorControlBase) || !cell.Editor.EnableEdit || !EnableEdit) return false;
             if (EditingPosition == p) return true;
             if (!EndEdit(false)) return false;
             if (Selection.ActivePosition != p && !Selection.Focus(p, false)) return false;
@@ -473,8 +452,8 @@ namespace SourceGrid
             if (cancel.Cancel) return false;
             ShowCell(p, false);
             EditingPosition = p;
-            _editor = cell.Editor;
-            if (!_editor.BeginEdit(context, firstKey)) { EditingPosition = Position.Empty; _editor = null; return false; }
+            _editor = (Cells.Editors.EditorControlBase)cell.Editor;
+            _editor.BeginEdit(context, firstKey);
             RaiseCellEvent(context, c => c.OnEditStarted(context, EventArgs.Empty));
             return true;
         }
@@ -495,8 +474,8 @@ namespace SourceGrid
 
         internal void ShowToolTip(string text)
         {
+            _toolTip.SetToolTip(this, text ?? "");
             if (string.IsNullOrEmpty(text)) _toolTip.Hide(this);
-            else _toolTip.SetToolTip(this, text);
         }
 
         #endregion
@@ -510,6 +489,7 @@ namespace SourceGrid
             if (_resizeColumn >= 0) { _resizeStartX = e.X; _resizeStartWidth = Columns[_resizeColumn].Width; return; }
             Position p = PositionAtPoint(e.Location);
             _mouseDownCell = p;
+            _downClicks = e.Clicks;
             if (!ContainsFocus) Focus();
             if (p.IsEmpty()) return;
             if (EditingPosition != p && !EndEdit(false)) return;
@@ -517,17 +497,19 @@ namespace SourceGrid
             RaiseCellEvent(context, c => c.OnMouseDown(context, e));
             if (e.Button != MouseButtons.Left) return;
             bool shift = (ModifierKeys & Keys.Shift) != 0, ctrl = (ModifierKeys & Keys.Control) != 0;
-            if (shift && !Selection.ActivePosition.IsEmpty() && Selection.EnableMultiSelection)
+            if (shift && !Selection.ActivePosition.IsEmpty())
             {
                 Selection.ResetSelection(true);
-                Selection.SelectRange(new Range(Selection.ActivePosition, p), true);
+                Selection.SelectBetween(Anchor, p);
+                return;
             }
-            else if (ctrl && Selection.EnableMultiSelection)
+            if (ctrl)
             {
                 bool wasSelected = Selection.IsSelectedCell(p);
                 if (Selection.Focus(p, false)) Selection.SelectCell(p, !wasSelected);
             }
             else Selection.Focus(p, true);
+            _anchor = p;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -538,25 +520,21 @@ namespace SourceGrid
                 Columns[_resizeColumn].Width = Math.Max(Columns[_resizeColumn].MinimalWidth, _resizeStartWidth + e.X - _resizeStartX);
                 return;
             }
-            Cursor = ColumnBorderAt(e.Location) >= 0 ? Cursors.VSplit : Cursors.Default;
+            Cursor want = ColumnBorderAt(e.Location) >= 0 ? Cursors.VSplit : Cursors.Default;
+            if (Cursor != want) Cursor = want;
             Position p = PositionAtPoint(e.Location);
-            if (p != _mouseCell)
-            {
-                var left = new CellContext(this, _mouseCell);
-                if (!_mouseCell.IsEmpty() && _mouseCell.Row < RowsCount && _mouseCell.Column < ColumnsCount) RaiseCellEvent(left, c => c.OnMouseLeave(left, EventArgs.Empty));
-                _mouseCell = p;
-                var entered = new CellContext(this, p);
-                if (!p.IsEmpty()) RaiseCellEvent(entered, c => c.OnMouseEnter(entered, EventArgs.Empty));
-            }
+            if (p == _mouseCell) return;
+            var left = new CellContext(this, _mouseCell);
+            if (!_mouseCell.IsEmpty() && _mouseCell.Row < RowsCount && _mouseCell.Column < ColumnsCount) RaiseCellEvent(left, c => c.OnMouseLeave(left, EventArgs.Empty));
+            _mouseCell = p;
             if (p.IsEmpty()) return;
-            var context = new CellContext(this, p);
-            RaiseCellEvent(context, c => c.OnMouseMove(context, e));
+            var entered = new CellContext(this, p);
+            RaiseCellEvent(entered, c => c.OnMouseEnter(entered, EventArgs.Empty));
             // Dragging with the left button selects the cells from the active one to the one under the mouse.
-            if (e.Button == MouseButtons.Left && !_mouseDownCell.IsEmpty() && _mouseDownCell == Selection.ActivePosition && p != _mouseDownCell
-                && Selection.EnableMultiSelection && EditingPosition.IsEmpty())
+            if (e.Button == MouseButtons.Left && !_mouseDownCell.IsEmpty() && _mouseDownCell == Selection.ActivePosition && EditingPosition.IsEmpty())
             {
                 Selection.ResetSelection(true);
-                Selection.SelectRange(new Range(_mouseDownCell, p), true);
+                Selection.SelectBetween(_mouseDownCell, p);
             }
         }
 
@@ -579,7 +557,8 @@ namespace SourceGrid
             if (p.IsEmpty()) return;
             var context = new CellContext(this, p);
             RaiseCellEvent(context, c => c.OnMouseUp(context, e));
-            if (p != _mouseDownCell) return;
+            // The second click of a double click is reported as the double click only.
+            if (p != _mouseDownCell || _downClicks > 1) return;
             RaiseCellEvent(context, c => c.OnClick(context, e));
             var cell = GetCell(p);
             if (e.Button == MouseButtons.Left && ModifierKeys == Keys.None && cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.SingleClick) != 0)
@@ -590,9 +569,13 @@ namespace SourceGrid
         {
             base.OnMouseDoubleClick(e);
             Position p = PositionAtPoint(e.Location);
-            if (p.IsEmpty() || ColumnBorderAt(e.Location) >= 0) return;
+            int border = ColumnBorderAt(e.Location);
+            // On a column border the double click goes to the header of the column left of it.
+            if (border >= 0 && !p.IsEmpty()) p = SpanOwner(new Position(p.Row, border));
+            if (p.IsEmpty()) return;
             var context = new CellContext(this, p);
             RaiseCellEvent(context, c => c.OnDoubleClick(context, e));
+            if (border >= 0) return;
             var cell = GetCell(p);
             if (e.Button == MouseButtons.Left && cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.DoubleClick) != 0)
                 StartEdit(p, null);
@@ -650,14 +633,8 @@ namespace SourceGrid
                 case Keys.F2:
                     if (cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.F2Key) != 0) e.Handled = StartEdit(p, null);
                     break;
-                case Keys.Delete:
-                    if ((ClipboardMode & ClipboardMode.Delete) != 0) { ClearSelectedValues(); e.Handled = true; }
-                    break;
-                case Keys.C: case Keys.Insert:
+                case Keys.C:
                     if (e.Control && (ClipboardMode & ClipboardMode.Copy) != 0) { RangeData.ClipboardSetData(this, SelectedRange()); e.Handled = true; }
-                    break;
-                case Keys.X:
-                    if (e.Control && (ClipboardMode & ClipboardMode.Cut) != 0) { RangeData.ClipboardSetData(this, SelectedRange()); ClearSelectedValues(); e.Handled = true; }
                     break;
                 case Keys.V:
                     if (e.Control && (ClipboardMode & ClipboardMode.Paste) != 0) { PasteClipboard(); e.Handled = true; }
@@ -713,12 +690,19 @@ namespace SourceGrid
                 moved++;
             }
             if (target == start) return;
-            if (extend && Selection.EnableMultiSelection)
+            if (extend)
             {
-                Position anchor = start;
-                if (Selection.Focus(target, false)) { Selection.ResetSelection(true); Selection.SelectRange(new Range(anchor, target), true); }
+                Position anchor = Anchor;
+                if (Selection.Focus(target, false)) { Selection.ResetSelection(true); Selection.SelectBetween(anchor, target); }
+                _anchor = anchor;
             }
-            else Selection.Focus(target, true);
+            else if (Selection.Focus(target, true)) _anchor = target;
+        }
+
+        /// <summary>Where a Shift selection starts: the cell last chosen without Shift, else the active cell.</summary>
+        private Position Anchor
+        {
+            get { return _anchor.IsEmpty() || _anchor.Row >= RowsCount || _anchor.Column >= ColumnsCount ? Selection.ActivePosition : _anchor; }
         }
 
         #endregion
@@ -731,15 +715,6 @@ namespace SourceGrid
             if (region.IsEmpty()) return new Range(Selection.ActivePosition);
             int[] rows = region.GetRowsIndex(), cols = region.GetColumnsIndex();
             return new Range(rows.First(), cols.First(), rows.Last(), cols.Last());
-        }
-
-        private void ClearSelectedValues()
-        {
-            foreach (Position p in Selection.GetSelectionRegion().GetCellsPositions())
-            {
-                var cell = GetCell(p);
-                if (cell != null && cell.Editor != null && cell.Editor.EnableEdit && cell.Editor.AllowNull && EnableEdit) cell.Value = null;
-            }
         }
 
         /// <summary>Writes the clipboard's text table into the cells from the active cell (or over the selection).</summary>
