@@ -982,13 +982,13 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 					// index is chosen. Indices 0 and 1 follow the order in ReadDatasets.
 					Application.DoEvents();
 					
-					if (((ReframeSettings) settings.TransformationSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03 &&
+					if (((ReframeSettings) settings.TransformationSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M &&
 						((ReframeSettings) settings.TransformationSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
 					{
 						this.cboTransDataset.SelectedIndex = 0;
 					}
 					else if (((ReframeSettings) settings.TransformationSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV95 &&
-						((ReframeSettings) settings.TransformationSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03)
+						((ReframeSettings) settings.TransformationSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
 					{
 						this.cboTransDataset.SelectedIndex = 1;
 					}
@@ -1329,12 +1329,12 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 		{
 			// Add REFRAME datasets
 			ReframeSettings lv03_lv95 = new ReframeSettings();
-			lv03_lv95.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+			lv03_lv95.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
 			lv03_lv95.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
 			this._reframeSettings.Add(lv03_lv95);  
 			ReframeSettings lv95_lv03 = new ReframeSettings();
 			lv95_lv03.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
-			lv95_lv03.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+			lv95_lv03.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
 			this._reframeSettings.Add(lv95_lv03);  
 
 			// Add TRANSINT datasets
