@@ -279,8 +279,8 @@ namespace dortavel.geodesy.drawing
 			if (filename == null)
 			{
 				System.Windows.Forms.SaveFileDialog saveFileDialog = new SaveFileDialog();
-				saveFileDialog.Title = this._langResx.GetString("draw_msgExportTitle", this._language);
-				saveFileDialog.Filter = this._langResx.GetString("draw_msgExportFilterDxf", this._language) + "|" + this._langResx.GetString("draw_msgExportFilter", this._language);
+				saveFileDialog.Title = Drawing2D._langResx.GetString("draw_msgExportTitle", Drawing2D._language);
+				saveFileDialog.Filter = Drawing2D._langResx.GetString("draw_msgExportFilterDxf", Drawing2D._language) + "|" + Drawing2D._langResx.GetString("draw_msgExportFilter", Drawing2D._language);
 				// FilterIndex is 1-based and is persisted so the dialog reopens on the last format
 				// used.
 				saveFileDialog.FilterIndex = Settings.Default.LastExportFormat;
@@ -327,7 +327,7 @@ namespace dortavel.geodesy.drawing
 				{
 					this.SaveToImagefile(filename);
 				}
-				else if (MessageBox.Show(this, this._langResx.GetString("draw_msgExportFormatError", this._language), this._langResx.GetString("draw_msgExportTitle", this._language), MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) == DialogResult.Retry)
+				else if (MessageBox.Show(this, Drawing2D._langResx.GetString("draw_msgExportFormatError", Drawing2D._language), Drawing2D._langResx.GetString("draw_msgExportTitle", Drawing2D._language), MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) == DialogResult.Retry)
 				{
 					// Retry reopens the save dialog because the name passed in had an unsupported
 					// extension.
@@ -336,7 +336,7 @@ namespace dortavel.geodesy.drawing
 			}
 			catch (Exception)
 			{
-				if (MessageBox.Show(this, this._langResx.GetString("draw_msgExportError", this._language).Replace("{FILE}", filename), this._langResx.GetString("draw_msgExportTitle", this._language), MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
+				if (MessageBox.Show(this, Drawing2D._langResx.GetString("draw_msgExportError", Drawing2D._language).Replace("{FILE}", filename), Drawing2D._langResx.GetString("draw_msgExportTitle", Drawing2D._language), MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Retry)
 				{
 					// Retry uses the same file name, for example after the file has been closed in
 					// another program.
@@ -557,8 +557,12 @@ namespace dortavel.geodesy.drawing
 			double pixelHeight = (xGraphics.PageSize.Height - top - bottom) * ((double)resolution / 25.4);
 			System.Drawing.Size size = new System.Drawing.Size(Convert.ToInt32(pixelWidth), Convert.ToInt32(pixelHeight));
 			Bitmap bitmap = this.PrintView(size, resolution, scale, lowerLeft, upperRight, -1, loadBackground);
-			xGraphics.DrawImage(bitmap, left, top, xGraphics.PageSize.Width - left - right, xGraphics.PageSize.Height - top - bottom);
-			PdfSharp.Drawing.XFont font = new PdfSharp.Drawing.XFont("Arial", 3.0, PdfSharp.Drawing.XFontStyle.Regular);
+			// PDFsharp takes the map image as PNG data.
+			MemoryStream bitmapStream = new MemoryStream();
+			bitmap.Save(bitmapStream, ImageFormat.Png);
+			bitmapStream.Position = 0;
+			xGraphics.DrawImage(PdfSharp.Drawing.XImage.FromStream(bitmapStream), left, top, xGraphics.PageSize.Width - left - right, xGraphics.PageSize.Height - top - bottom);
+			PdfSharp.Drawing.XFont font = new PdfSharp.Drawing.XFont("Arial", 3.0, PdfSharp.Drawing.XFontStyleEx.Regular);
 			PdfSharp.Drawing.XRect rectangle = new PdfSharp.Drawing.XRect(left, 0.5 * top, xGraphics.PageSize.Width - left - right, xGraphics.PageSize.Height - 0.5 * top - 0.5 * bottom - 3.0);
 			string title = "dortavel GeoSuite";
 			PdfSharp.Drawing.XStringFormat xStringFormat = new PdfSharp.Drawing.XStringFormat();
@@ -577,12 +581,12 @@ namespace dortavel.geodesy.drawing
 			{
 				scaleText = Math.Round((double)scale).ToString("#,##0") + ": 1";
 			}
-			xGraphics.DrawString(this._langResx.GetString("draw_txtScale", this._language) + " " + scaleText, font, PdfSharp.Drawing.XBrushes.Black, rectangle, xStringFormat);
-			font = new PdfSharp.Drawing.XFont("Arial", 2.5, PdfSharp.Drawing.XFontStyle.Regular);
+			xGraphics.DrawString(Drawing2D._langResx.GetString("draw_txtScale", Drawing2D._language) + " " + scaleText, font, PdfSharp.Drawing.XBrushes.Black, rectangle, xStringFormat);
+			font = new PdfSharp.Drawing.XFont("Arial", 2.5, PdfSharp.Drawing.XFontStyleEx.Regular);
 			xStringFormat = new PdfSharp.Drawing.XStringFormat();
 			xStringFormat.Alignment = PdfSharp.Drawing.XStringAlignment.Near;
 			xStringFormat.LineAlignment = PdfSharp.Drawing.XLineAlignment.Far;
-			string conditions = this._langResx.GetString("draw_msgPrintConditions", this._language);
+			string conditions = Drawing2D._langResx.GetString("draw_msgPrintConditions", Drawing2D._language);
 			// Labels escape an ampersand as "&&", which must be undone for the PDF text.
 			string backgroundInfo = this.lblBgInfo.Text.Replace("&&", "&");
 			xGraphics.DrawString(conditions, font, PdfSharp.Drawing.XBrushes.Black, rectangle, xStringFormat);
@@ -723,7 +727,7 @@ namespace dortavel.geodesy.drawing
 				}
 				xGraphics.DrawString(label, font, PdfSharp.Drawing.XBrushes.Black, tickX, xGraphics.PageSize.Height - bottom - 2.0 - 1.0, xStringFormat);
 			}
-			font = new PdfSharp.Drawing.XFont("Arial", 2.5, PdfSharp.Drawing.XFontStyle.Italic);
+			font = new PdfSharp.Drawing.XFont("Arial", 2.5, PdfSharp.Drawing.XFontStyleEx.Italic);
 			xStringFormat.Alignment = PdfSharp.Drawing.XStringAlignment.Near;
 			xStringFormat.LineAlignment = PdfSharp.Drawing.XLineAlignment.Far;
 			string coordText = "N: " + upperRight.Y.ToString("#,##0") + " m";

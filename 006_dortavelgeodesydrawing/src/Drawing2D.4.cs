@@ -1,5 +1,4 @@
 using dortavel.geodesy.geosuite.transformer;
-using dortavel.geodesy.io.json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,9 +51,10 @@ namespace dortavel.geodesy.drawing
 				 * Convert real font size (pt) to pixels
 				 */
 				Font f = layer.GetStyle().GetLabelFont();
-				// The label font is rebuilt at a size converted from points through the device
-				// DPI. This keeps text the same real size on screen and on a printer.
-				Font fReal = new Font(f.FontFamily, (float)pixelsToReal(f.Size * g.DpiX, g), f.Style);
+				// The label font is rebuilt at a size converted from points in millimetres (25.4 per
+				// inch), as the world transform maps to pixels. This keeps text the same real size
+				// on screen and on a printer; label boxes below are converted the same way.
+				Font fReal = new Font(f.FontFamily, (float)pixelsToReal(f.Size * 25.4f, g), f.Style);
 
 				/*
 				 * Draw all entities in current layer
@@ -202,8 +202,8 @@ namespace dortavel.geodesy.drawing
 										g.FillRectangle(
 											new SolidBrush(Color.FromArgb(100, halo.R, halo.G, halo.B)),
 											new RectangleF(
-												new PointF((float)pt.X + pointSize/2f, (float)pt.Y - pointSize/2f - (float)this.pixelsToReal(labelheight * g.DpiX, g)), 
-												new SizeF((float)this.pixelsToReal(labelwidth * g.DpiX, g), (float)this.pixelsToReal(labelheight * g.DpiX, g))
+												new PointF((float)pt.X + pointSize/2f, (float)pt.Y - pointSize/2f - (float)this.pixelsToReal(labelheight * 25.4f, g)), 
+												new SizeF((float)this.pixelsToReal(labelwidth * 25.4f, g), (float)this.pixelsToReal(labelheight * 25.4f, g))
 											)
 										);
 									}
@@ -291,9 +291,9 @@ namespace dortavel.geodesy.drawing
 									if (layer.GetStyle().GetLabelHalo() != Color.Transparent) 
 									{
 										float labelwidth = (float)g.MeasureString(label, f).Width;
-										labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+										labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 										float labelheight = (float)g.MeasureString(label, f).Height;
-										labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+										labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 										Color halo = layer.GetStyle().GetLabelHalo();
 										g.FillRectangle(
@@ -356,7 +356,7 @@ namespace dortavel.geodesy.drawing
 
 							// The dash lengths are based on the line's screen length, taken from
 							// untranslated coordinates.
-							float screenDistance = (float)this.GetDistance(screenAnchor.ToPointF(), screenEnd.ToPointF());
+							float screenDistance = (float)GetDistance(screenAnchor.ToPointF(), screenEnd.ToPointF());
 							
 							float segmentDashedLength = screenDistance * 0.6f;
 
@@ -561,9 +561,9 @@ namespace dortavel.geodesy.drawing
 									if (layer.GetStyle().GetLabelHalo() != Color.Transparent) 
 									{
 										float labelwidth = (float)g.MeasureString(label, f).Width;
-										labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+										labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 										float labelheight = (float)g.MeasureString(label, f).Height;
-										labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+										labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 										Color halo = layer.GetStyle().GetLabelHalo();
 										g.FillRectangle(
@@ -635,9 +635,9 @@ namespace dortavel.geodesy.drawing
 									if (layer.GetStyle().GetLabelHalo() != Color.Transparent) 
 									{
 										float labelwidth = (float)g.MeasureString(label, f).Width;
-										labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+										labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 										float labelheight = (float)g.MeasureString(label, f).Height;
-										labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+										labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 										Color halo = layer.GetStyle().GetLabelHalo();
 										g.FillRectangle(
@@ -745,9 +745,9 @@ namespace dortavel.geodesy.drawing
 									if (layer.GetStyle().GetLabelHalo() != Color.Transparent) 
 									{
 										float labelwidth = (float)g.MeasureString(label, f).Width;
-										labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+										labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 										float labelheight = (float)g.MeasureString(label, f).Height;
-										labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+										labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 										Color halo = layer.GetStyle().GetLabelHalo();
 										g.FillRectangle(
@@ -856,9 +856,9 @@ namespace dortavel.geodesy.drawing
 									if (layer.GetStyle().GetLabelHalo() != Color.Transparent) 
 									{
 										float labelwidth = (float)g.MeasureString(label, f).Width;
-										labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+										labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 										float labelheight = (float)g.MeasureString(label, f).Height;
-										labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+										labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 										Color halo = layer.GetStyle().GetLabelHalo();
 										g.FillRectangle(
@@ -949,9 +949,9 @@ namespace dortavel.geodesy.drawing
 								if (label != null) 
 								{
 									float labelwidth = (float)g.MeasureString(label, f).Width;
-									labelwidth = (float)this.pixelsToReal(labelwidth * g.DpiX, g);
+									labelwidth = (float)this.pixelsToReal(labelwidth * 25.4f, g);
 									float labelheight = (float)g.MeasureString(label, f).Height;
-									labelheight = (float)this.pixelsToReal(labelheight * g.DpiX, g);
+									labelheight = (float)this.pixelsToReal(labelheight * 25.4f, g);
 
 									float labelOffsetX = 0;
 									float labelOffsetY = 0;

@@ -51,7 +51,7 @@ namespace dortavel.geodesy.drawing
                                 // The label font size is converted from screen points into world
                                 // units, so the text stays the same size on screen under the world
                                 // transform.
-                                Font f2 = new Font(f1.FontFamily, (float)pixelsToReal(f1.Size * g.DpiX, g), f1.Style);
+                                Font f2 = new Font(f1.FontFamily, (float)pixelsToReal(f1.Size * 25.4f, g), f1.Style);
 
                                 if (style == DrawStyle.Normal)
                                 {
@@ -228,18 +228,18 @@ namespace dortavel.geodesy.drawing
 
         private void SetGraphicsWorld(Graphics g)
         {
-            // The page unit is millimetres and the scale is multiplied by 1000, so one world unit
-            // maps to scale*1000 millimetres on the device. This matches the factors of 0.001 used
-            // in pixelsToReal and realToPixels.
-            g.PageUnit = GraphicsUnit.Millimeter;
-            g.ScaleTransform(scale * 1000, scale * 1000);
+            // The scale is multiplied by 1000, so one world unit maps to scale*1000 millimetres on
+            // the device, given in pixels (Mono's GDI+ places text wrongly with a millimetre page
+            // unit). This matches the factors of 0.001 used in pixelsToReal and realToPixels.
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(scale * 1000 * g.DpiX / 25.4f, scale * 1000 * g.DpiY / 25.4f);
             PointF[] graphicsPoint = new PointF[1];
             graphicsPoint[0].X = picDraw.Width / (scale * 1000) / 2;
             graphicsPoint[0].Y = picDraw.Height / (scale * 1000) / 2;
-            // This converts half the control size into page space to find the centre. The origin
+            // This converts half the control size into millimetres to find the centre. The origin
             // (less the false origin) is then shifted onto that centre, so ptOrigin appears in the
             // middle of the view.
-            g.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, graphicsPoint);
+            graphicsPoint[0] = new PointF(graphicsPoint[0].X * 25.4f / g.DpiX, graphicsPoint[0].Y * 25.4f / g.DpiY);
             graphicsPoint[0].X -= Convert.ToSingle(ptOrigin.X - ptFalseXY.X);
             graphicsPoint[0].Y -= Convert.ToSingle(ptOrigin.Y - ptFalseXY.Y);
             g.TranslateTransform(graphicsPoint[0].X, graphicsPoint[0].Y);
@@ -247,14 +247,14 @@ namespace dortavel.geodesy.drawing
 
         private void SetGraphicsPage(Graphics g, Size drawingSize)
         {
-            g.PageUnit = GraphicsUnit.Millimeter;
-            g.ScaleTransform(scale * 1000, scale * 1000);
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(scale * 1000 * g.DpiX / 25.4f, scale * 1000 * g.DpiY / 25.4f);
             PointF[] graphicsPoint = new PointF[1];
             graphicsPoint[0].X = (float)drawingSize.Width / (scale * 1000) / 2;
             // This works like SetGraphicsWorld, but centres on the supplied drawing size instead
             // of the control size, so it can render off-screen pages.
             graphicsPoint[0].Y = (float)drawingSize.Height / (scale * 1000) / 2;   // collage page dimensions
-            g.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, graphicsPoint);
+            graphicsPoint[0] = new PointF(graphicsPoint[0].X * 25.4f / g.DpiX, graphicsPoint[0].Y * 25.4f / g.DpiY);
             graphicsPoint[0].X -= Convert.ToSingle(ptOrigin.X - ptFalseXY.X);
             graphicsPoint[0].Y -= Convert.ToSingle(ptOrigin.Y - ptFalseXY.Y);
             g.TranslateTransform(graphicsPoint[0].X, graphicsPoint[0].Y);
@@ -298,7 +298,7 @@ namespace dortavel.geodesy.drawing
             using (Graphics g = this.CreateGraphics())
             {
                 SetGraphicsWorld(g);
-                g.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, pts);
+                TransformPoints(g, CoordinateSpace.World, CoordinateSpace.Device, pts);
             }
             
             PointD ptReal = new PointD(pts[0]);
@@ -325,7 +325,7 @@ namespace dortavel.geodesy.drawing
             using (Graphics g = picDraw.CreateGraphics())
             {
                 SetGraphicsWorld(g);
-                g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, pts);
+                TransformPoints(g, CoordinateSpace.Device, CoordinateSpace.World, pts);
             }
             // The +1 offsets each truncated device coordinate by one pixel. Screen-to-real
             // conversion does not undo this, so a round trip can land one pixel off.

@@ -10,14 +10,9 @@ using System.Web.Script.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
-using dortavel.geodesy.gis;
-using dortavel.geodesy.gui;
-using dortavel.geodesy.wms;
-using dortavel.geodesy.wmts;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 using System.ComponentModel;
-using dortavel.geodesy.data;
 
 namespace dortavel.geodesy.drawing
 {
@@ -824,7 +819,9 @@ namespace dortavel.geodesy.drawing
             {
                 nodeFont = new Font(nodeFont, FontStyle.Regular);
             }
-            e.Node.NodeFont = nodeFont;
+            // Setting the font repaints the node, so it is set only when it changes; else each
+            // paint would start the next one.
+            if (!nodeFont.Equals(e.Node.NodeFont)) e.Node.NodeFont = nodeFont;
 
             // Highlight only entire node row
 

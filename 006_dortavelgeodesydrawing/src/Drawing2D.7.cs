@@ -4,6 +4,7 @@ using System.Threading;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using InputBox = dortavel.geodesy.geosuite.InputBox;
 namespace dortavel.geodesy.drawing
 {
   /// <summary>

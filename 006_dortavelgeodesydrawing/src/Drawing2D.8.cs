@@ -8,6 +8,7 @@ using System.IO;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
+using InputBox = dortavel.geodesy.geosuite.InputBox;
 
 namespace dortavel.geodesy.drawing
 {

@@ -29,7 +29,7 @@ namespace dortavel.geodesy.drawing
     {
         #region Properties
 
-        private static System.Resources.ResourceManager _langResx;
+        private static System.Resources.ResourceManager _langResx = Localization.Language.ResourceManager;
         internal static ResourceManager LangResx
         {
             get { return Drawing2D._langResx; }
@@ -87,7 +87,11 @@ namespace dortavel.geodesy.drawing
         private Dictionary<string, WmsLayer> wmsLayers = new Dictionary<string, WmsLayer>();
         private Dictionary<string, LocalFileLayer> fileLayers = new Dictionary<string, LocalFileLayer>();
 
-        internal static string BaseCachePath;
+        /// <summary>
+        /// The folder of the cached tile files, beside the tile cache file "wmts.dat".
+        /// </summary>
+        internal static string BaseCachePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Path.DirectorySeparatorChar +
+                        "dortavel" + Path.DirectorySeparatorChar + "geosuite" + Path.DirectorySeparatorChar + "cache" + Path.DirectorySeparatorChar;
 
         private bool _offlineMode;
         private int[] _offlineLods;

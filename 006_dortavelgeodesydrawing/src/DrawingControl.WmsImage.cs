@@ -34,7 +34,7 @@ namespace dortavel.geodesy.drawing
             if (((lowerLeft.X + upperRight.X) / 2 > 2e6f) && ((lowerLeft.Y + upperRight.Y) / 2 > 1e6f) && ((lowerLeft.X + upperRight.X) / 2 < 3e6f) && ((lowerLeft.Y + upperRight.Y) / 2 < 2e6f))
             {
                 useReframe = true;
-                ReframeTransformer rt = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV03, OutputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV95 });
+                ReframeTransformer rt = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 });
                 Point ptreframe = new Point((lowerLeft.X + upperRight.X) / 2, (lowerLeft.Y + upperRight.Y) / 2);
                 Point output = null;
                 rt.Execute(ptreframe, 0, true, out output);
@@ -117,21 +117,21 @@ namespace dortavel.geodesy.drawing
                                     double curBottom = mapTop - (row + 1) * imgSizeMap;
                                     Point src = new Point(curLeft, curBottom);
                                     ReframeSettings reframeSettings = new ReframeSettings();
-                                    reframeSettings.InputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV03;
+                                    reframeSettings.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                                     switch (qualifyingLayers[dIdx].Srs)
                                     {
                                         case 21780:
-                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.SwissGrid;
+                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C;
                                             break;
                                         case 2056:
-                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV95;
+                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95;
                                             break;
                                         case 4326:
                                         case 4258:
-                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRS89_UTM32;
+                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D;
                                             break;
                                         default:
-                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV03;
+                                            reframeSettings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                                             break;
                                     }
 
@@ -147,10 +147,10 @@ namespace dortavel.geodesy.drawing
                                                 // The UTM result is swapped into a Point so that
                                                 // src.E and src.N come out in the axis order the
                                                 // BBOX string uses for these SRS codes.
-                                                if (reframeSettings.OutputPlaFrame == ReframeSettings.PlanimetricFrame.ETRS89_UTM32) src = new Point(subOutputPt.N, subOutputPt.E);
+                                                if (reframeSettings.OutputPlaFrame == ReframeSettings.PlanimetricFrame.ETRF93_D) src = new Point(subOutputPt.N, subOutputPt.E);
                                                 else src = subOutputPt;
                                             }
-                                            if (reframeSettings.OutputPlaFrame == ReframeSettings.PlanimetricFrame.ETRS89_UTM32)
+                                            if (reframeSettings.OutputPlaFrame == ReframeSettings.PlanimetricFrame.ETRF93_D)
                                             {
                                                 rt.Execute(new Point(curLeft + imgSizeMap, curBottom + imgSizeMap), 0, true, out subOutputPt);
                                                 if (subOutputPt != null)

@@ -30,7 +30,7 @@ namespace dortavel.geodesy.drawing
             if (lowerLeft.X < 900000 && upperRight.X > 420000 && lowerLeft.Y < 350000 && upperRight.Y > 30000)
             {
                 useReframe = false;
-                ReframeTransformer rt = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV03, OutputPlaFrame = ReframeSettings.PlanimetricFrame.CHLV95 });
+                ReframeTransformer rt = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 });
                 Point ptreframe = new Point((lowerLeft.X + upperRight.X) / 2, (lowerLeft.Y + upperRight.Y) / 2);
                 Point output = null;
                 rt.Execute(ptreframe, 0, true, out output);

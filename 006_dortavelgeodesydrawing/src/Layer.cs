@@ -7,9 +7,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using dortavel.geodesy.drawing.formats;
-using dortavel.geodesy.drawing.formats.components;
-using dortavel.geodesy.drawing.formats.structs;
-using PointD = dortavel.geodesy.drawing.formats.components.PointD;
+using PointD = dortavel.geodesy.drawing.PointD;
 using Size = System.Drawing.Size;
 
 namespace dortavel.geodesy.drawing
@@ -425,13 +423,12 @@ namespace dortavel.geodesy.drawing
 							minX = extent.Left + this.translationX;
 						if (extent.Right + this.translationX > maxX)
 							maxX = extent.Right + this.translationX;
-						// Bottom feeds the minimum and Top the maximum. In RectangleF, Bottom is
-						// Top plus Height, so this assumes entity extents are stored with a
-						// negative height or a flipped Y axis.
-						if (extent.Bottom + this.translationY < minY)
-							minY = extent.Bottom + this.translationY;
-						if (extent.Top + this.translationY > maxY)
-							maxY = extent.Top + this.translationY;
+						// Entity extents have a positive height, so Top (= Y) is the lowest
+						// northing and Bottom (Top plus Height) the highest.
+						if (extent.Top + this.translationY < minY)
+							minY = extent.Top + this.translationY;
+						if (extent.Bottom + this.translationY > maxY)
+							maxY = extent.Bottom + this.translationY;
 					}
 				}
 			lowerLeft = new PointD(minX, minY);

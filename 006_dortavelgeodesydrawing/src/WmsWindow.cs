@@ -471,7 +471,7 @@ namespace dortavel.geodesy.drawing
             this.lvLayers.Sorting = SortOrder.Ascending;
             this.lvLayers.TabIndex = 79;
             this.lvLayers.UseCompatibleStateImageBehavior = false;
-            this.lvLayers.View = View.Details;
+            this.lvLayers.View = System.Windows.Forms.View.Details;
             this.lvLayers.ItemChecked += new ItemCheckedEventHandler(this.lvLayers_ItemChecked);
             this.lvLayers.SelectedIndexChanged += new EventHandler(this.lvLayers_SelectedIndexChanged);
             // 

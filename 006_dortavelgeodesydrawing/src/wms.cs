@@ -545,7 +545,7 @@ namespace dortavel.geodesy.drawing
 						new dortavel.geodesy.geosuite.transformer.reframe.ReframeTransformer(new dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings()
 						{
 							InputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV95,
-							OutputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV03
+							OutputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV03_M
 						});
 					dortavel.geodesy.geosuite.transformer.Point pt1 = null, pt2 = null;
 					transformer.Execute(new dortavel.geodesy.geosuite.transformer.Point(bboxLv95.MinX, bboxLv95.MinY), 0, true, out pt1);
@@ -565,8 +565,8 @@ namespace dortavel.geodesy.drawing
 					dortavel.geodesy.geosuite.transformer.reframe.ReframeTransformer transformer =
 						new dortavel.geodesy.geosuite.transformer.reframe.ReframeTransformer(new dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings()
 						{
-							InputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.WGS84_LAT_LON,
-							OutputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV03
+							InputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.WGS84_D,
+							OutputPlaFrame = dortavel.geodesy.geosuite.transformer.reframe.ReframeSettings.PlanimetricFrame.LV03_M
 						});
 					dortavel.geodesy.geosuite.transformer.Point pt1 = null, pt2 = null;
 					// The point is built from the Y value first and then the X value, so MinY and
