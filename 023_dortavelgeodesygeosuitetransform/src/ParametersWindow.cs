@@ -1405,7 +1405,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 		{
 			SourceGrid.Grid gridParams = this.gridSupportPts;
 			gridParams.SuspendLayout();
-			gridParams.CustomScrollPosition = new Point(0, 0);
+			gridParams.CustomScrollPosition = new System.Drawing.Point(0, 0);
 			gridParams.ResetText();
 			gridParams.Redim(1, 1);
 			gridParams.SelectionMode = SourceGrid.GridSelectionMode.Cell;
@@ -1511,12 +1511,9 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 		private void UpdateSupportPointsCount()
 		{
-			// Control.IsLayoutSuspended is not public, so it is read by reflection. While the
-			// grid's layout is suspended, no count is made at all. The bulk loaders call this
-			// again after ResumeLayout.
-			bool isUpdating = (bool)
-				typeof(Control).GetProperty("IsLayoutSuspended",
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gridSupportPts, null);
+			// While the grid's layout is suspended, no count is made at all. The bulk loaders call
+			// this again after ResumeLayout.
+			bool isUpdating = gridSupportPts.IsSuspended();
 			if (!isUpdating)
 			{
 				// The new thread immediately marshals back through Invoke. The count itself
@@ -1569,7 +1566,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 
 		private void btnSupportPts_Click(object sender, System.EventArgs e)
 		{
-			ctxtMnuSuppPts.Show(this.btnSupportPts, new Point(0, this.btnSupportPts.Height));
+			ctxtMnuSuppPts.Show(this.btnSupportPts, new System.Drawing.Point(0, this.btnSupportPts.Height));
 		}
 
 		private void btnLocalPts_Click(object sender, EventArgs e)
