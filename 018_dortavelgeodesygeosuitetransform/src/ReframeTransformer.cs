@@ -49,7 +49,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 				{
 					new Zone(0, "0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0",
 						 "-183" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0" + " + (Math.Abs(ZONE) * 6" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0)",
-						"5" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0E5", "Math.Abs(-1" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0+Math.Sign(ZONE))*5E6", 0.9996)
+						"5" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0E5", "GetUtmFalseNorthing(ZONE)", 0.9996)
 				});
 		/// <summary>
 		/// The origin and false offsets of the Swiss projection are given as culture-formatted

@@ -64,6 +64,17 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void Lv95ToUtm32()
+        {
+            var warnings = new List<MessageType>();
+            object info;
+            Point p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32 }, new Point(2600000, 1200000, 500), warnings, out info);
+            Assert.InRange(p.E, 381000.0, 382000.0);
+            Assert.InRange(p.N, 5200000.0, 5202000.0);
+            Assert.Empty(warnings);
+        }
+
+        [Fact]
         public void DetectPlanimetricFrame()
         {
             Assert.Equal(ReframeSettings.PlanimetricFrame.LV95, ReframeTransformer.DetectPlanimetricFrame(2600000, 1200000));
