@@ -445,9 +445,8 @@ namespace dortavel.geodesy.parsers.geopackage
             // 16 bytes for X,Y; 24 when Z is written as well.
             int coordinateSize = HasValidCoordinateZ(geometry) ? 24 : 16;
             // 5 header + 4 ring count + 4 point count per ring + points. Example, one 2D ring of 5
-            // points: 5 + 8 + 4 + 80 = 97. The +8 beyond the ring counts must match what the
-            // writer actually outputs.
-            return InitCount + 8 + (4 * (geometry.NumInteriorRings + 1)) + (geometry.NumPoints * coordinateSize);
+            // points: 5 + 4 + 4 + 80 = 93, which is what the writer outputs.
+            return InitCount + 4 + (4 * (geometry.NumInteriorRings + 1)) + (geometry.NumPoints * coordinateSize);
         }
 
         protected int SetByteStream(CurvePolygon geometry)
@@ -462,9 +461,9 @@ namespace dortavel.geodesy.parsers.geopackage
         protected int SetByteStream(Polygon geometry)
         {
             int coordinateSize = HasValidCoordinateZ(geometry) ? 24 : 16;
-            // Same formula as Surface. Example, a 2D polygon with one hole, 5 and 4 points: 5 + 8
-            // + 8 + 144 = 165.
-            return InitCount + 8 + (4 * (geometry.NumInteriorRings + 1)) + (geometry.NumPoints * coordinateSize);
+            // Same formula as Surface. Example, a 2D polygon with one hole, 5 and 4 points: 5 + 4
+            // + 8 + 144 = 161.
+            return InitCount + 4 + (4 * (geometry.NumInteriorRings + 1)) + (geometry.NumPoints * coordinateSize);
         }
 
         protected int SetByteStream(LineString geometry)

@@ -77,6 +77,8 @@ namespace GeoSuite.Tests
             {
                 cn.Open();
                 Assert.Equal(1L, new SqliteCommand("SELECT count(*) FROM sqlite_master WHERE type='trigger'", cn).ExecuteScalar());
+                // header 8 bytes + WKB polygon: 5 + ring count 4 + point count 4 + 4 points of 16
+                Assert.Equal(85L, new SqliteCommand("SELECT length(geom) FROM pts WHERE fid = 8", cn).ExecuteScalar());
             }
         }
 
