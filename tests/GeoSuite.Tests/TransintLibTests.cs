@@ -239,5 +239,50 @@ namespace GeoSuite.Tests
                 Directory.Delete(dir, true);
             }
         }
+    
+
+        [Fact]
+        public void GridTransformerWritesTheGridOfATransintDataset()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "transint-gridjob-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // a fixed 2-parameter TRANSINT dataset: every node is shifted by (2000000.5, 1000000.25)
+                var transint = new TransintSettings();
+                transint.Transformation = new TransintSettings.TransintTransformation(true, 2, new double[2], new[] { 2.5, 0 }, true, new[] { 2000000.5, 1000000.25 }, null, null, new double[3], new double[3], false, false);
+                var grid = new dortavel.geodesy.geosuite.transformer.grid.GridSettings();
+                string output = Path.Combine(dir, "shift.gsg");
+                foreach (var value in new Dictionary<string, object> { { "Name", "shift" }, { "Description", "test" }, { "OutputFile", output }, { "OutputFormat", 1 },
+                    { "TransformationSettings", transint }, { "Perimeter", new[] { 600000.0, 200000, 602000, 201000 } }, { "CellSize", 500.0 }, { "InterpolationFunction", 1 } })
+                    grid.GetType().GetProperty(value.Key, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(grid, value.Value);
+
+                var transformer = new dortavel.geodesy.geosuite.transformer.grid.GridTransformer(grid);
+                new TransintTransformer().SetUILanguage("en");
+                Point node;
+                for (int r = 0; r <= 2; r++)
+                    for (int c = 0; c <= 4; c++)
+                        transformer.Execute(new Point(r + "," + c, 600000.0 + c * 500, 200000.0 + r * 500, 0), r * 5 + c, false, out node);
+                Point[] points;
+                transformer.Execute(null, null, null, false, out points);
+
+                var set = new InterpolationGridSet();
+                set.ReadFromBinaryFile(output);
+                Assert.Equal("shift", set.GridName);
+                Assert.Equal(new[] { 602000.0, 201000 }, set.UpperRightCorner);
+                Assert.Equal(InterpolationGridSet.InterpolationFunction.Bilinear, set.InterpolFunction);
+                var dll = new dortavel.geodesy.dll.Transint();
+                dll.CreateGridInterpolation(output, dortavel.geodesy.dll.GridInterpolationFunction.Bilinear);
+                double x = 601234, y = 200567;
+                double[] deltas;
+                dll.InterpolatePoint(ref x, ref y, out deltas);
+                Assert.Equal(2601234.5, x, 6);
+                Assert.Equal(1200567.25, y, 6);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
