@@ -408,7 +408,7 @@ namespace dortavel.geodesy.geosuite
                 // the others from the dialog.
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
 
                     if (fileFormats.GroupAvailableForNew)
@@ -529,7 +529,7 @@ namespace dortavel.geodesy.geosuite
             {
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
                     if (fileFormats.GroupAvailableForOpen)
                     {

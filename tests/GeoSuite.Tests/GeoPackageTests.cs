@@ -24,7 +24,7 @@ namespace GeoSuite.Tests
             return ms.ToArray();
         }
 
-        static string CreateGeoPackage(string name, bool gp10)
+        internal static string CreateGeoPackage(string name, bool gp10)
         {
             string file = Path.Combine(Path.GetTempPath(), name);
             File.Delete(file);
@@ -77,6 +77,8 @@ namespace GeoSuite.Tests
             {
                 cn.Open();
                 Assert.Equal(1L, new SqliteCommand("SELECT count(*) FROM sqlite_master WHERE type='trigger'", cn).ExecuteScalar());
+                // header 8 bytes + WKB polygon: 5 + ring count 4 + point count 4 + 4 points of 16
+                Assert.Equal(85L, new SqliteCommand("SELECT length(geom) FROM pts WHERE fid = 8", cn).ExecuteScalar());
             }
         }
 
