@@ -235,7 +235,7 @@ namespace dortavel.geodesy.geosuite
                                     {
                                         try
                                         {
-                                            splitFiles = ItfMergeSplit.Split(new string[] { filename }, tempDir, ItfMergeSplit.NamingRule.KeepBasename, false);
+                                            splitFiles = ItfMergeSplit.Split(new string[] { filename }, tempDir, ItfMergeSplit.NamingRule.FileNumber, false);
 
                                             for (int i = 0; i < splitFiles.Length; i++)
                                             {
@@ -689,11 +689,11 @@ namespace dortavel.geodesy.geosuite
                                         case "lv03-mi":
                                         case "mn03":
                                         case "mn03-mi":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                                             break;
                                         case "lv03-zi":
                                         case "mn03-ci":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_ZYL_INSTR_CENTER;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C;
                                             break;
                                         case "lv95":
                                         case "mn95":
@@ -701,36 +701,36 @@ namespace dortavel.geodesy.geosuite
                                             break;
                                         case "utm":
                                         case "utm32":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32N;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32;
                                             break;
                                         case "utm31":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31N;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31;
                                             break;
                                         case "etrf93":
                                         case "etrf93-3d":
                                             reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93;
                                             break;
                                         case "etrf93-el":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EL;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS;
                                             break;
                                         case "etrf93-em":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EM;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM;
                                             break;
                                         case "etrf93-ed":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_ED;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D;
                                             break;
                                         case "etrf93-en":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EN;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G;
                                             break;
                                         case "wgs84":
                                         case "wgs84-3d":
                                             reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84;
                                             break;
                                         case "wgs84-ed":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_ED;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D;
                                             break;
                                         case "auto":
-                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.AUTO_DETECT;
+                                            reframe1.InputPlaFrame = ReframeSettings.PlanimetricFrame.AutoDetect;
                                             break;
                                         default:
                                             // Throw exeption in main try block
@@ -742,11 +742,11 @@ namespace dortavel.geodesy.geosuite
                                         case "lv03-mi":
                                         case "mn03":
                                         case "mn03-mi":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                                             break;
                                         case "lv03-zi":
                                         case "mn03-ci":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_ZYL_INSTR_CENTER;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C;
                                             break;
                                         case "lv95":
                                         case "mn95":
@@ -754,33 +754,33 @@ namespace dortavel.geodesy.geosuite
                                             break;
                                         case "utm":
                                         case "utm32":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32N;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32;
                                             break;
                                         case "utm31":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31N;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31;
                                             break;
                                         case "etrf93":
                                         case "etrf93-3d":
                                             reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93;
                                             break;
                                         case "etrf93-el":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EL;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS;
                                             break;
                                         case "etrf93-em":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EM;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM;
                                             break;
                                         case "etrf93-ed":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_ED;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D;
                                             break;
                                         case "etrf93-en":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_EN;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G;
                                             break;
                                         case "wgs84":
                                         case "wgs84-3d":
                                             reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84;
                                             break;
                                         case "wgs84-ed":
-                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_ED;
+                                            reframe1.OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D;
                                             break;
                                         default:
                                             // Throw exeption in main try block
@@ -805,7 +805,7 @@ namespace dortavel.geodesy.geosuite
                                             reframe1.InputAltFrame = ReframeSettings.AltimetricFrame.LHN95;
                                             break;
                                         case "chgeo98":
-                                            reframe1.InputAltFrame = ReframeSettings.AltimetricFrame.CHGEO98;
+                                            reframe1.InputAltFrame = ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98;
                                             break;
                                         case "ellipsoid":
                                         case "bessel":
@@ -814,7 +814,7 @@ namespace dortavel.geodesy.geosuite
                                         // heights.
                                         case "lv95":
                                         case "mn95":
-                                            reframe1.InputAltFrame = ReframeSettings.AltimetricFrame.ELLIPSOID_HEIGHT;
+                                            reframe1.InputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoidal;
                                             break;
                                         default:
                                             // Throw exeption in main try block
@@ -831,14 +831,14 @@ namespace dortavel.geodesy.geosuite
                                             reframe1.OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95;
                                             break;
                                         case "chgeo98":
-                                            reframe1.OutputAltFrame = ReframeSettings.AltimetricFrame.CHGEO98;
+                                            reframe1.OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98;
                                             break;
                                         case "ellipsoid":
                                         case "bessel":
                                         case "grs80":
                                         case "lv95":
                                         case "mn95":
-                                            reframe1.OutputAltFrame = ReframeSettings.AltimetricFrame.ELLIPSOID_HEIGHT;
+                                            reframe1.OutputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoidal;
                                             break;
                                         default:
                                             // Throw exeption in main try block

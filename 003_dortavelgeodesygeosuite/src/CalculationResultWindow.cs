@@ -93,7 +93,7 @@ namespace dortavel.geodesy.geosuite
 			for (int i = 0; i < _fileProcessed.Count; i++)
 			{
 
-				if (_fileProcessed[i].Status == FileProcessor.FileProcessingStatus.None)
+				if (_fileProcessed[i].Status == FileProcessor.FileProcessingStatus.Inactive)
 				{
 					//
 					// Still waiting for a file to be processed
@@ -335,7 +335,7 @@ namespace dortavel.geodesy.geosuite
 						// Shows the first message of Error importance from the report messages and
 						// also uses it as the column tooltip. If there is none the cell stays
 						// empty.
-						WarningMessage[] wMsgs = ((CalculationResult)w).FileProc.FileProcessorObject.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.ReportFile);
+						WarningMessage[] wMsgs = ((CalculationResult)w).FileProc.FileProcessorObject.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All);
 						for(int xx =0; xx < wMsgs.Length; xx++)
 						{
 							if (wMsgs[xx].Importance == MessageImportance.Error)
@@ -656,7 +656,7 @@ namespace dortavel.geodesy.geosuite
 				FileProcessor.FileProcessingEventArgs fileProc = ((CalculationResult)flvResults.SelectedObject).FileProc;
 
 				FileWindow win = this._parent.GetFileWindowByCalculation(
-					fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.MessageLog);
+					fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Log);
 
 				// An existing log window for this calculation is reused. Any failure, such as no
 				// selected row, is ignored.
@@ -679,7 +679,7 @@ namespace dortavel.geodesy.geosuite
 			FileProcessor.FileProcessingEventArgs fileProc = ((CalculationResult)flvResults.SelectedObject).FileProc;
 
 			FileWindow winReport = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Report);
-			FileWindow winProtocol = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Protocol);
+			FileWindow winProtocol = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Report);
 
 			// An open protocol window takes priority. The report window is passed on only when no
 			// protocol window exists; with neither open, nothing happens.

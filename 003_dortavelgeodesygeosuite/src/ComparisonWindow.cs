@@ -167,7 +167,7 @@ namespace dortavel.geodesy.geosuite
                     if (!fileWindow.IsDisposed)
                     {
                         // Only coordinate and fixed-point files are offered for comparison.
-                        if (fileWindow.FileType == FileType.COO || fileWindow.FileType == FileType.FIX)
+                        if (fileWindow.FileType == FileType.Coordinates)
                         {
                             lstFiles.Add(fileWindow.ToString());
                         }
@@ -482,14 +482,14 @@ namespace dortavel.geodesy.geosuite
             if (cboType.SelectedIndex == 0)
             {
                 // Comparison type: coordinates
-                FileType fileType = FileType.UNKNOWN;
+                FileType fileType = FileType.Unknown;
                 bool hasDifferentTypes = false;
                 foreach (ListViewItem lvItem in lvFiles.CheckedItems)
                 {
                     FileWindow fileWindow = _parent.GetFileWindow(lvItem.Name);
                     if (fileWindow != null)
                     {
-                        if (fileType == FileType.UNKNOWN)
+                        if (fileType == FileType.Unknown)
                         {
                             fileType = fileWindow.FileType;
                         }
@@ -500,7 +500,7 @@ namespace dortavel.geodesy.geosuite
 
                         // A wrong type stops the check at once, before the mixed-types message
                         // could be shown.
-                        if (fileWindow.FileType != FileType.COO && fileWindow.FileType != FileType.FIX)
+                        if (fileWindow.FileType != FileType.Coordinates)
                         {
                             // Wrong file type for fixed points file comparison
                             MessageBox.Show(this, Program.LangResx.GetString("comp_msgFileTypeError", Program.Options.LangCulture).Replace("{FILE}", lvItem.Name), Program.LangResx.GetString("comp_msgInputError", Program.Options.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -172,7 +172,7 @@ namespace dortavel.geodesy.geosuite
 
 				lblCalcInfo.Text = Program.LangResx.GetString("file_lblCalcInfo", Program.Options.LangCulture);
 				lblCalcDetails.Text = fileProc.Transformers[0].ToString() + " - " + fileProc.Transformers[0].TransformerSettings.ToString();
-				btnCalcOutput.Visible = (fileType != FileProcessor.OutputFileType.Output);
+				btnCalcOutput.Visible = (fileType != FileProcessor.OutputFileType.Result);
 				btnCalcReport.Visible = (fileType != FileProcessor.OutputFileType.Report && System.IO.File.Exists(fileProc.ReportFile));
 				btnCalcLog.Visible = (fileType != FileProcessor.OutputFileType.Log);
 				btnCalcDifferences.Visible = ((fileType != FileProcessor.OutputFileType.Differences) && fileProc.GenerateDifferencesFile);
@@ -186,7 +186,7 @@ namespace dortavel.geodesy.geosuite
 					}
 				}
 				ToolTipText = GetTabToolTipText();
-				if (fileType == FileProcessor.OutputFileType.Output)
+				if (fileType == FileProcessor.OutputFileType.Result)
 				{
 					_parent.AddProcessingSettingsToCad(fileProc, this);
 				}
@@ -286,7 +286,7 @@ namespace dortavel.geodesy.geosuite
 		/// <param name="exportOnly">If true, save the exported file and don't set the path of this window to the new file and name. If false (= save) set the path of the window to the new file.</param>
 		/// <param name="deleteOldFile">If true and the directory of the new file is the same as the directory of the old file, delete the old file.</param>
 		/// <returns>evaluation returned in true/false</returns>
-		internal bool SaveFile(string filename, bool exportOnly, bool deleteOldFile, bool logOperation, bool showErrorMsg)
+		internal bool SaveFile(string filename, bool exportOnly, bool deleteOldFile = false, bool logOperation = true, bool showErrorMsg = true)
 		{
 			// check if this is a project and the file should be moved to another project directory - not allowed
 			if (_parent.ProjectWindow != null && _parent.ProjectWindow.ProjectFolder != null && mnuCtxtFileSaveAs.Text.CompareTo(Program.LangResx.GetString("main_mnuFileSaveCopyAs", Program.Options.LangCulture)) == 0)
@@ -336,7 +336,7 @@ namespace dortavel.geodesy.geosuite
 				else if (webBrowser1.Visible)
 				{
 					string fileCurrent = null;
-					if (_type == FileType.Report)
+					if (_type == FileType.CalculationProtocol)
 					{
 						string transformInstallLocation = Program.GetInstallDir();
 						string reportDir = "report";
@@ -352,7 +352,7 @@ namespace dortavel.geodesy.geosuite
 							fileCurrent = webBrowser1.Document.Url.LocalPath;
 						}
 					}
-					else if (_type == FileType.LtopReframeLogfile)
+					else if (_type == FileType.CalculationLog)
 					{
 						fileCurrent = _file;
 					}
@@ -368,7 +368,7 @@ namespace dortavel.geodesy.geosuite
 			{
 				if (logOperation)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("log_msgFileWriteDataError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.File, null, MessageImportance.High));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileWriteDataError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Save, null, MessageImportance.Error));
 				}
 				if (showErrorMsg)
 				{
@@ -380,7 +380,7 @@ namespace dortavel.geodesy.geosuite
 			{
 				if (logOperation)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("file_msgFileSaveError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.File, null, MessageImportance.High));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("file_msgFileSaveError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Save, null, MessageImportance.Error));
 				}
 				if (showErrorMsg)
 				{
@@ -513,7 +513,7 @@ namespace dortavel.geodesy.geosuite
 			}
 			// The calculation part is wrapped in parentheses only when a format text comes before
 			// it. Example: "C:\a.txt\r\nText (T - Output)".
-			if (_fileProcOutType != FileProcessor.OutputFileType.None)
+			if (_fileProcOutType != FileProcessor.OutputFileType.Undefined)
 			{
 				if (sslFormat.Text != null && sslFormat.Text != "")
 				{
@@ -592,7 +592,7 @@ namespace dortavel.geodesy.geosuite
 				System.IO.File.Copy(saveAsFilename, backupFilename);
 				if (logOperation)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileBackupOk, Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFilename), saveAsFilename, MessageSource.File, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Medium));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileSaved, Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFilename), saveAsFilename, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Information));
 				}
 			}
 			catch (Exception)
@@ -606,18 +606,18 @@ namespace dortavel.geodesy.geosuite
 					System.IO.File.Copy(saveAsFilename, backupFilenameTmp);
 					if (logOperation)
 					{
-						_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("log_msgFileBackupWarning", Program.Options.LangCulture).
-							Replace("{BAK}", backupFilename).Replace("{TMP)", backupFilenameTmp), saveAsFilename, MessageSource.File, 
-							Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Low));
+						_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileBackupWarning", Program.Options.LangCulture).
+							Replace("{BAK}", backupFilename).Replace("{TMP}", backupFilenameTmp), saveAsFilename, MessageSource.Save, 
+							Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Information));
 					}
 				}
 				catch (Exception)
 				{
 					if (logOperation)
 					{
-						_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("log_msgFileBackupError", Program.Options.LangCulture).
+						_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileBackupError", Program.Options.LangCulture).
 							Replace("{FILE}", saveAsFilename).Replace("{BAK}", backupFilename),
-							saveAsFilename, MessageSource.File, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.High));
+							saveAsFilename, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Error));
 					}					
 					return false;
 				}				
@@ -700,7 +700,7 @@ namespace dortavel.geodesy.geosuite
 			}
 			// A single cancel message means the user aborted the import. The import reports
 			// failure and logs nothing.
-			if (wm.Length == 1 && wm[0].Type == MessageType.ImportFileCanceled)
+			if (wm.Length == 1 && wm[0].Type == MessageType.OperationCancelled)
 			{
 				return false;
 			}
@@ -708,7 +708,7 @@ namespace dortavel.geodesy.geosuite
 			{
 				if (wm.Length == 0)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.TransformOk, Program.LangResx.GetString("log_msgFileImportOk", Program.Options.LangCulture).Replace("{FILE}", filename).Replace("{FORMAT}", formatName.Replace("_", " ")), WindowName, MessageSource.Import, formatName.Replace("_", " "), MessageImportance.Medium));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.OperationSuccessfull, Program.LangResx.GetString("log_msgFileImportOk", Program.Options.LangCulture).Replace("{FILE}", filename).Replace("{FORMAT}", formatName.Replace("_", " ")), WindowName, MessageSource.Import, formatName.Replace("_", " "), MessageImportance.Information));
 				}
 				else
 				{
@@ -796,7 +796,7 @@ namespace dortavel.geodesy.geosuite
 			{
 				if (logOperation)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("log_msgFileWriteDataError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.File, Program.LangResx.GetString("main_msgExportFile", Program.Options.LangCulture), MessageImportance.High));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileWriteDataError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Save, Program.LangResx.GetString("main_msgExportFile", Program.Options.LangCulture), MessageImportance.Error));
 				}
 				MessageBox.Show(Program.LangResx.GetString("file_msgFileSaveError", Program.Options.LangCulture).Replace("{FILE}", filename), Program.LangResx.GetString("main_msgExportFile", Program.Options.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;
@@ -808,7 +808,7 @@ namespace dortavel.geodesy.geosuite
 			{
 				if (wm.Length == 0)
 				{
-					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.TransformOk, Program.LangResx.GetString("log_msgFileExportOk", Program.Options.LangCulture).Replace("{FILE}", filename).Replace("{FORMAT}", formatName.Replace("_", " ")), WindowName, MessageSource.Export, formatName.Replace("_", " "), MessageImportance.Medium));
+					_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.OperationSuccessfull, Program.LangResx.GetString("log_msgFileExportOk", Program.Options.LangCulture).Replace("{FILE}", filename).Replace("{FORMAT}", formatName.Replace("_", " ")), WindowName, MessageSource.Export, formatName.Replace("_", " "), MessageImportance.Information));
 				}
 				else
 				{

@@ -28,7 +28,7 @@ namespace dortavel.geodesy.geosuite
         internal void EditRinexObsDataHeader()
         {
             List<FileWindow> files = new List<FileWindow>();
-            files.AddRange(_parent.GetOpenedFiles(FileType.Transform));
+            files.AddRange(_parent.GetOpenedFiles(FileType.Measures));
             bool editNextFile = false;
             string backupFile = null;
             bool linesNumberChanged = false;
@@ -51,7 +51,7 @@ namespace dortavel.geodesy.geosuite
                         {
                             _parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileSaved,
                                 Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFile), this.ToString(),
-                                MessageSource.Export, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.medium));
+                                MessageSource.Export, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Information));
                         }
                         _parent.HistoryWindow.AddOperation(
                             new HistoryWindow.HistoryOperation(
@@ -304,7 +304,7 @@ namespace dortavel.geodesy.geosuite
 				if (cadControl == null) { SaveFileDisplaySettings(); }
 				gridEdit1.BindToCadView(cadControl, moreSettings);
 				// Processing settings are added to the drawing only for AGN processing output.
-				if (_fileProc != null && _fileProcOutType == FileProcessor.OutputFileType.GeoSuiteAGN)
+				if (_fileProc != null && _fileProcOutType == FileProcessor.OutputFileType.Result)
 				{
 					_parent.AddProcessingSettingsToCad(_fileProc, this);
 				}

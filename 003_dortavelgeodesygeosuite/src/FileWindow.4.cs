@@ -14,6 +14,7 @@ using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer.transint;
 using WeifenLuo.WinFormsUI.Docking;
+using Point = System.Drawing.Point;
 
 namespace dortavel.geodesy.geosuite
 {
@@ -33,11 +34,11 @@ namespace dortavel.geodesy.geosuite
                 Point position;
                 if (!reverse)
                 {
-                    position = this.gridEdit1.Find(textString, (int) findIn, lineTypeDescr, matchCase, matchWord, useRegExp);
+                    position = this.gridEdit1.Find(textString, (int) findIn, lineTypeDescr, matchCase, matchWord, useRegExp, lastFound);
                 }
                 else
                 {
-                    position = this.gridEdit1.FindReverse(textString, (int)findIn, lineTypeDescr, matchCase, matchWord, useRegExp);
+                    position = this.gridEdit1.FindReverse(textString, (int)findIn, lineTypeDescr, matchCase, matchWord, useRegExp, lastFound);
                 }
                 // An empty Point means no match, so the caller gets null instead of a position.
                 if (!position.IsEmpty) return position; else return null;
@@ -376,8 +377,8 @@ namespace dortavel.geodesy.geosuite
                                     // in this method.
                                     ReframeTransformer trafo = new ReframeTransformer(new ReframeSettings
                                                                                       {
-                                                                                          InputPlaFrame = ReframeSettings.PlanimetricFrame.Wgs84LongLat,
-                                                                                          OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_Ln02
+                                                                                          InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D,
+                                                                                          OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M
                                                                                       });
                                     try
                                     {
@@ -551,7 +552,7 @@ namespace dortavel.geodesy.geosuite
                 // counts as HTML and enables copy.
                 if (webBrowser1.Url != null && webBrowser1.Url.AbsoluteUri.IndexOf("/map_kml.html") > -1)
                 {
-                    _type = FileType.Kml;
+                    _type = FileType.KmlDocument;
                     _format = Program.LangResx.GetString("file_msgFormatKml", Program.Options.LangCulture);
                     mnuCtxtHtmlSelectAll.Visible = false;
                     mnuCtxtHtmlCopy.Visible = false;
@@ -565,7 +566,7 @@ namespace dortavel.geodesy.geosuite
                 }
                 else
                 {
-                    _type = FileType.Html;
+                    _type = FileType.HtmlDocument;
                     _format = Program.LangResx.GetString("file_msgFormatHtml", Program.Options.LangCulture);
                     _parent.mnuEditCopy.Enabled = true;
                     mnuCtxtHtmlCopy.Enabled = true;
@@ -631,7 +632,7 @@ namespace dortavel.geodesy.geosuite
                     }
                 }
 
-                _type = FileType.TextFile;
+                _type = FileType.OtherText;
                 _format = null;
             }
         }
@@ -642,14 +643,8 @@ namespace dortavel.geodesy.geosuite
             {
                 return gridEdit1.GetFormatReadonlyMode();
             }
-            else if (_type == FileType.Database ||
-                     _type == FileType.Hyperlink ||
-                     _type == FileType.Ltop ||
-                     _type == FileType.Xls ||
-                     _type == FileType.Pdf ||
-                     _type == FileType.Html ||
-                     _type == FileType.Kml ||
-                     _type == FileType.Binary)
+            else if (_type == FileType.HtmlDocument ||
+                     _type == FileType.KmlDocument)
             {
                 // Returns 2 for types this window cannot edit as text, and 0 for text files. Grid
                 // files use the grid's own mode.
@@ -673,7 +668,7 @@ namespace dortavel.geodesy.geosuite
 
             // The LTOP and LNAUS buttons are shown only when the matching calculation module is
             // available. The exception is the LTOP_DAT execute button, which is always shown.
-            if (_type == FileType.Ltop && _format.CompareTo("LTOP_DAT") == 0)
+            if (_type == FileType.CalculationSettings && _format.CompareTo("LTOP_DAT") == 0)
             {
                 this.tsLtopDat.Visible = true;
                 this.btnLtopDatEdit.Visible = Program.AvailableCalculationModules.Contains("Ltop");
@@ -681,7 +676,7 @@ namespace dortavel.geodesy.geosuite
                 this.mnuCtxtFileEditLtop.Visible = Program.AvailableCalculationModules.Contains("Ltop");
                 this.mnuCtxtFileExecLtop.Visible = true;
             }
-            else if (_type == FileType.Ltop && _format.CompareTo("LNAUS_OPT") == 0)
+            else if (_type == FileType.CalculationSettings && _format.CompareTo("LNAUS_OPT") == 0)
             {
                 Boolean lnausAvailable = Program.AvailableCalculationModules.Contains("Lnaus");
                 this.tsLtopDat.Visible = lnausAvailable;
@@ -690,7 +685,7 @@ namespace dortavel.geodesy.geosuite
                 this.mnuCtxtFileEditLnaus.Visible = lnausAvailable;
                 this.mnuCtxtFileExecLnaus.Visible = lnausAvailable;
             }
-            else if (_type == FileType.Ltop && _format.CompareTo("LNAUS_INS") == 0)
+            else if (_type == FileType.CalculationSettings && _format.CompareTo("LNAUS_INS") == 0)
             {
                 Boolean lnausAvailable = Program.AvailableCalculationModules.Contains("Lnaus");
                 this.tsLtopDat.Visible = lnausAvailable;
@@ -703,7 +698,7 @@ namespace dortavel.geodesy.geosuite
                 this.mnuCtxtFileEditLnaus.Visible = lnausAvailable;
                 this.mnuCtxtFileExecLnaus.Enabled = false;
             }
-            else if (_type == FileType.Laser && _format.CompareTo("LNAUS_INP") == 0)
+            else if (_type == FileType.Measures && _format.CompareTo("LNAUS_INP") == 0)
             {
                 Boolean lnausAvailable = Program.AvailableCalculationModules.Contains("Lnaus");
                 this.tsLtopDat.Visible = lnausAvailable;
@@ -711,7 +706,7 @@ namespace dortavel.geodesy.geosuite
                 this.mnuCtxtFileEditLnaus.Visible = lnausAvailable;
                 this.mnuCtxtFileExecLnaus.Enabled = false;
             }
-            else if (_type == FileType.Laser)
+            else if (_type == FileType.Measures)
             {
                 if (_format.StartsWith("RINEX_3.0") || _format.StartsWith("RINEX_2.XX"))
                 {
@@ -817,8 +812,8 @@ namespace dortavel.geodesy.geosuite
             // they follow the focused cell.
             FileWindow_Activated(sender, e);
 
-            // Only coordinate and Excel grids have a point to show on the map.
-            if (this.FileType == FileType.Coordinates || this.FileType == FileType.Xls)
+            // Only coordinate grids have a point to show on the map.
+            if (this.FileType == FileType.Coordinates)
             {
                 _parent.ShowMap(this.gridEdit1.GetFocusedCoordinates(), Program.LangResx.GetString("mapo_tsInfo_point", Program.Options.LangCulture).Replace("{NAME}", e.RowName.ToString()), true);
             }

@@ -402,7 +402,7 @@ namespace dortavel.geodesy.geosuite {
 				// A format or parse error is not fatal: a warning is logged and the file is
 				// reopened as plain text.
 				SystemSounds.Exclamation.Play();
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.ParsingError, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileContentError, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Open, null, MessageImportance.Error));
 				LoadTextFile();
 			}
 			catch (FileParsingException fEx)
@@ -412,14 +412,14 @@ namespace dortavel.geodesy.geosuite {
 				// The inner exception's message is parsed as an int line number for the warning;
 				// if the inner exception is null or its message is not numeric, this handler
 				// itself throws instead of falling back to text.
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.ParsingError, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.FileOpen, null, MessageImportance.Main, Int32.Parse(fEx.InnerException.Message)));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileContentError, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Open, null, MessageImportance.Error, Int32.Parse(fEx.InnerException.Message)));
 				LoadTextFile();
 			}
 			catch (IOException)
 			{
 				// File could not be opened
 				MessageBox.Show(Program.LangResx.GetString("file_msgFileOpenError", Program.Options.LangCulture).Replace("{FILE}", filename));
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("file_msgFileOpenError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("file_msgFileOpenError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Open, null, MessageImportance.Error));
 				base.Close();
 				return;
 			}
@@ -427,14 +427,14 @@ namespace dortavel.geodesy.geosuite {
 			{
 				// File could not be opened
 				MessageBox.Show(Program.LangResx.GetString("file_msgFileOpenMemoryError", Program.Options.LangCulture).Replace("{FILE}", filename));
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Fatal, Program.LangResx.GetString("file_msgFileOpenMemoryError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.OutOfMemory, Program.LangResx.GetString("file_msgFileOpenMemoryError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Open, null, MessageImportance.Error));
 				base.Close();
 				return;
 			}
 			catch (Exception)
 			{
 				MessageBox.Show(Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename));
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("file_msgFileOpenUnknownError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Open, null, MessageImportance.Error));
 				base.Close();
 				return;
 			}
@@ -606,28 +606,28 @@ namespace dortavel.geodesy.geosuite {
 							if (fileProc != null)
 							{
 								//Make sure calculation is bound with window
-								FileProcessor.OutputFileType fileType = FileProcessor.OutputFileType.None;
+								FileProcessor.OutputFileType fileType = FileProcessor.OutputFileType.Undefined;
 								// Only these four project file types map to a calculation output;
-								// any other type leaves fileType as None and no binding happens.
+								// any other type leaves fileType as Undefined and no binding happens.
 								switch (ft)
 								{
-									case FileType.Observation:
-										fileType = FileProcessor.OutputFileType.Tachy;
+									case FileType.Coordinates:
+										fileType = FileProcessor.OutputFileType.Result;
 										break;
-									case FileType.Input_ADJ_MAT:
-										fileType = FileProcessor.OutputFileType.GamaGsi;
+									case FileType.CalculationProtocol:
+										fileType = FileProcessor.OutputFileType.Report;
 										break;
-									case FileType.Input_ADJ_DEF_STD:
-										fileType = FileProcessor.OutputFileType.GamaStd;
+									case FileType.CalculationLog:
+										fileType = FileProcessor.OutputFileType.Log;
 										break;
-									case FileType.Input_ADJ_POINTS:
-										fileType = FileProcessor.OutputFileType.GamaXml;
+									case FileType.CoordinateDifferences:
+										fileType = FileProcessor.OutputFileType.Differences;
 										break;
 
 									default:
 										break;
 								}
-								if (fileType != FileProcessor.OutputFileType.None)
+								if (fileType != FileProcessor.OutputFileType.Undefined)
 								{
 									BindWithCalculation(ref fileProc, fileType);
 								}
@@ -676,14 +676,14 @@ namespace dortavel.geodesy.geosuite {
             catch (FileFormatParsingException fpEx)
             {
                 SystemSounds.Exclamation.Play();
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.ParsingError, fpEx.Message, Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileContentError, fpEx.Message, Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.Open, null, MessageImportance.Error));
                 LoadTextFile();
             }
             catch (FileParsingException fEx)
             {
                 // Parsing error
                 SystemSounds.Exclamation.Play();
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.ParsingError, fEx.Message, Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileContentError, fEx.Message, Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.Open, null, MessageImportance.Error));
                 LoadTextFile();
             }
 			catch (Exception)
@@ -691,7 +691,7 @@ namespace dortavel.geodesy.geosuite {
                 // A new file failing for any other reason closes the window after reporting the
                 // format and template involved.
                 MessageBox.Show(Program.LangResx.GetString("file_msgFileCreateError", Program.Options.LangCulture).Replace("{FORMAT}", formatName).Replace("{FILE}", templateFile), Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture));
-				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.Error, Program.LangResx.GetString("file_msgFileCreateError", Program.Options.LangCulture).Replace("{FORMAT}", formatName).Replace("{FILE}", templateFile), Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.FileOpen, null, MessageImportance.Main));
+				_parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("file_msgFileCreateError", Program.Options.LangCulture).Replace("{FORMAT}", formatName).Replace("{FILE}", templateFile), Program.LangResx.GetString("main_msgNewFile", Program.Options.LangCulture), MessageSource.Open, null, MessageImportance.Error));
 				base.Close();
 				return;
 			}

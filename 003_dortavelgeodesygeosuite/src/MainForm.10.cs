@@ -371,10 +371,10 @@ namespace dortavel.geodesy.geosuite {
                 // The history is only refreshed when it is shown per window and a different
                 // document became active. _lastActiveDocument must be updated after both checks,
                 // or the second check would always see no change.
-                if (_histWindow.OperationsDisplayMode == BaseWindow.DisplayMode.ByWindow && _lastActiveDocument != dockPanel.ActiveDocument.DockHandler.Form) {
+                if (_histWindow.OperationsDisplayMode == 0 && _lastActiveDocument != dockPanel.ActiveDocument.DockHandler.Form) {
                     _histWindow.RefreshDisplay();
                 }
-                if (_warnWindow.MessagesDisplayMode == BaseWindow.DisplayMode.ByWindow && _lastActiveDocument != dockPanel.ActiveDocument.DockHandler.Form) {
+                if (_warnWindow.MessagesDisplayMode == 0 && _lastActiveDocument != dockPanel.ActiveDocument.DockHandler.Form) {
                     _warnWindow.RefreshDisplay();
                 }
                 _lastActiveDocument = dockPanel.ActiveDocument.DockHandler.Form;
@@ -414,10 +414,10 @@ namespace dortavel.geodesy.geosuite {
             mnuFileImport.Enabled = (wndFile != null && wndFile.IsInGridMode());
             mnuFileExport.Enabled = (wndFile != null && wndFile.IsInGridMode()) || (dockPanel.ActiveDocument != null && dockPanel.ActiveDocument.GetType() == typeof(CadWindow));
             mnuFileCompare.Enabled = GetOpenedGridFiles().Length >= 2;
-            // Only read-only modes that sort before None in the enum allow the read-only toggle.
-            mnuFileReadonly.Enabled = wndFile != null && wndFile.GetFormatReadonlyMode() < FileFormatPropertyMode.None;
-            mnuFilePageSetup.Enabled = (wndFile != null && wndFile.FileType != FileType.Map) || (dockPanel.ActiveDocument != null && dockPanel.ActiveDocument.GetType() == typeof(CadWindow));
-            mnuFilePrintPreview.Enabled = (wndFile != null && wndFile.FileType != FileType.Map);
+            // Only the modes below 2 (locked read-only) allow the read-only toggle.
+            mnuFileReadonly.Enabled = wndFile != null && wndFile.GetFormatReadonlyMode() < 2;
+            mnuFilePageSetup.Enabled = (wndFile != null && wndFile.FileType != FileType.KmlDocument) || (dockPanel.ActiveDocument != null && dockPanel.ActiveDocument.GetType() == typeof(CadWindow));
+            mnuFilePrintPreview.Enabled = (wndFile != null && wndFile.FileType != FileType.KmlDocument);
             mnuFilePrint.Enabled = mnuFilePrintPreview.Enabled ||
                 (dockPanel.ActiveDocument != null && dockPanel.ActiveDocument.GetType() == typeof(CadWindow));
             // For a file that belongs to the open project, Save As is relabelled as saving a copy.
@@ -454,10 +454,10 @@ namespace dortavel.geodesy.geosuite {
 
 
             /*---------------------Edit Menu-------------------------*/
-            mnuEditFind.Enabled = (wndFile != null && wndFile.FileType != FileType.Map);
+            mnuEditFind.Enabled = (wndFile != null && wndFile.FileType != FileType.KmlDocument);
             mnuEditFindFind.Enabled = (wndFile != null);
             mnuEditFindReplace.Enabled = (wndFile != null && !bReadOnly);
-            mnuEditGoto.Enabled = (wndFile != null && wndFile.FileType != FileType.Url && wndFile.FileType != FileType.Map);
+            mnuEditGoto.Enabled = (wndFile != null && wndFile.FileType != FileType.HtmlDocument && wndFile.FileType != FileType.KmlDocument);
             mnuEditColUpdate.Enabled = (wndFile != null && wndFile.IsInGridMode() && !bReadOnly);
             mnuEditQuery.Enabled = (wndFile != null && wndFile.IsInGridMode() && !bReadOnly);
             mnuEditRemoveRowType.Enabled = (wndFile != null && wndFile.IsInGridMode() && !bReadOnly);
@@ -484,7 +484,7 @@ namespace dortavel.geodesy.geosuite {
             mnuWindowCloseAll.Enabled = mnuFileCloseAll.Enabled;
 
             /*--------------------Tools Menu-------------------------*/
-            mnuToolsCheckFileStruct.Enabled = (wndFile != null && (wndFile.FileType == FileType.Interlis1 || wndFile.FileType == FileType.Interlis2));
+            mnuToolsCheckFileStruct.Enabled = (wndFile != null && (wndFile.FileType == FileType.Coordinates || wndFile.FileType == FileType.Measures));
 
             /*---------------------Standard toolbar--------------------*/
             tsStdImport.Enabled = mnuFileImport.Enabled;
@@ -657,7 +657,7 @@ namespace dortavel.geodesy.geosuite {
                             try {
                                 // The parts are written to a "split" subfolder next to each input
                                 // file and named after the class.
-                                string[] files = ItfMergeSplit.Split(new string[] { filename }, Path.Combine(Path.GetDirectoryName(filename), "split"), ItfMergeSplit.NamingRule.ClassName, true);
+                                string[] files = ItfMergeSplit.Split(new string[] { filename }, Path.Combine(Path.GetDirectoryName(filename), "split"), ItfMergeSplit.NamingRule.FileModelTopicTable, true);
                                 results.Add(filename, files);
                                 intSplits += files.Length;
                             } catch (Exception) {

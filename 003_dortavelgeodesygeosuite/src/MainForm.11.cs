@@ -159,7 +159,7 @@ namespace dortavel.geodesy.geosuite
             //
             FileWindow fileWin = GetActiveFileWindow();
             // An already open RINEX observation file is edited in place, and no dialog is shown.
-            if (fileWin != null && fileWin.FileType == FileType.Intermediate && fileWin.Format.StartsWith("RINEX_") && fileWin.Format.EndsWith("_Obs_Data"))
+            if (fileWin != null && fileWin.FileType == FileType.Measures && fileWin.Format.StartsWith("RINEX_") && fileWin.Format.EndsWith("_Obs_Data"))
             {
                 fileWin.EditRinexObsDataHeader();
                 return;
@@ -183,7 +183,7 @@ namespace dortavel.geodesy.geosuite
                 }
                 // The file is opened without showing a window, only to edit its header.
                 fileWin = OpenFileHidden(ofd.FileName);
-                if (fileWin != null && fileWin.FileType == FileType.Intermediate && fileWin.Format.StartsWith("RINEX_") && fileWin.Format.EndsWith("_Obs_Data"))
+                if (fileWin != null && fileWin.FileType == FileType.Measures && fileWin.Format.StartsWith("RINEX_") && fileWin.Format.EndsWith("_Obs_Data"))
                 {
                     string wimestr = null;
                     bool writeonly = false, sampling = false;
@@ -332,7 +332,7 @@ namespace dortavel.geodesy.geosuite
                 //
                 // add files to a new project
                 //
-                while (!CreateProjectForCalculation(transformer))
+                while (!CreateProjectForCalculation(transformer, null))
                 {
                     if (MessageBox.Show(Program.LangResx.GetString("main_msgCreateProjectError", Program.Options.LangCulture).Replace("\\n", "\n"), this.mnuCalcLtop.Text, MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning) == DialogResult.Retry)
                     {
@@ -344,7 +344,7 @@ namespace dortavel.geodesy.geosuite
                 string kooFilename = settings.Datum.CoordinatesFilePath;
                 // Both files are added with the same LTOP template. AddFile can return null, and
                 // the steps below check for that before using either file.
-                project.File measProjFile = _projectWindow.ProjectFolder.AddFile(measFilename, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), FileType.Intermediate, false);
+                project.File measProjFile = _projectWindow.ProjectFolder.AddFile(measFilename, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), FileType.Measures, false);
                 project.File kooProjFile = _projectWindow.ProjectFolder.AddFile(kooFilename, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), FileType.Coordinates, false);
                 _projectWindow.LoadProjectInTreeView();
                 //
@@ -431,7 +431,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     for (int j = 0; j < _projectWindow.ProjectFolder.Files.Count; j++)
                     {
-                        if (_projectWindow.ProjectFolder.Files[j].FileType == FileType.Coordinates || _projectWindow.ProjectFolder.Files[j].FileType == FileType.Intermediate)
+                        if (_projectWindow.ProjectFolder.Files[j].FileType == FileType.Coordinates || _projectWindow.ProjectFolder.Files[j].FileType == FileType.Measures)
                         {
                             filenames.Add(_projectWindow.ProjectFolder.Files[j].Path);
                         }
@@ -445,7 +445,7 @@ namespace dortavel.geodesy.geosuite
                     //
                     // add files to a new project
                     //
-                    while (!CreateProjectForCalculation(transformer))
+                    while (!CreateProjectForCalculation(transformer, null))
                     {
                         if (MessageBox.Show(Program.LangResx.GetString("main_msgCreateProjectError", Program.Options.LangCulture).Replace("\\n", "\n"), this.mnuCalcLtop.Text, MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning) == DialogResult.Retry)
                         {
@@ -481,7 +481,7 @@ namespace dortavel.geodesy.geosuite
                         filenames = new List<string>();
                     }
                 }
-                OpenCalculation(transformer, null, filenames.ToArray());
+                OpenCalculation(transformer, null, filenames.ToArray(), false);
             }
         }
 
@@ -497,7 +497,7 @@ namespace dortavel.geodesy.geosuite
             catch (Exception ex)
             {
                 dortavel.geodesy.geosuite.transformer.Output.WriteWarning(true, ex.Message, ex.StackTrace);
-                OpenCalculation(new LnausTransformer());
+                OpenCalculation(new LnausTransformer(), null, null, false);
                 return;
             }
         }
@@ -650,18 +650,18 @@ namespace dortavel.geodesy.geosuite
                         try
                         {
                             Dictionary<KeyAttribute, Object> dictNewPoint = new Dictionary<KeyAttribute, Object>();
-                            dictNewPoint.Add(KeyAttribute.No, newPoints[i].Id);
+                            dictNewPoint.Add(KeyAttribute.Ident, newPoints[i].Id);
                             Dimension dimension = newPoints[i].GetDimension();
                             // 2D points get E and N, 1D points get H, and 3D points get all three.
                             // Any other dimension keeps only the point number.
-                            if (dimension == Dimension._2D || dimension == Dimension._3D)
+                            if (dimension == Dimension.Position_2D || dimension == Dimension.PositionAndHeight_3D)
                             {
-                                dictNewPoint.Add(KeyAttribute.E, newPoints[i].E);
-                                dictNewPoint.Add(KeyAttribute.N, newPoints[i].N);
+                                dictNewPoint.Add(KeyAttribute.CoordE_X_Lon, newPoints[i].E);
+                                dictNewPoint.Add(KeyAttribute.CoordN_Y_Lat, newPoints[i].N);
                             }
-                            if (dimension == Dimension._1D || dimension == Dimension._3D)
+                            if (dimension == Dimension.Height_1D || dimension == Dimension.PositionAndHeight_3D)
                             {
-                                dictNewPoint.Add(KeyAttribute.H, newPoints[i].H);
+                                dictNewPoint.Add(KeyAttribute.CoordH_Z, newPoints[i].H);
                             }
                             newPointsList.Add(dictNewPoint);
                         }

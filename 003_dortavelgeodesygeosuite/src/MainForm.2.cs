@@ -231,20 +231,9 @@ namespace dortavel.geodesy.geosuite
                                                 for (int ct = ((DockPanel)parentCtrl).Contents.Count - 1; ct >= 0; ct--)
                                                 {
                                                     DockPanel dockPanel = (DockPanel)parentCtrl;
-                                                    // Each docked content is cast to Form and translated
-                                                    // through UpdateUI. Button captions that the
-                                                    // content's DockHandler does not accept are ignored
-                                                    // one content at a time.
+                                                    // Each docked content is cast to Form and translated through UpdateUI
+                                                    // (DockPanelSuite 3.x has no settable captions for the pane buttons).
                                                     UpdateUI((Form)((IDockContent)dockPanel.Contents[ct]));
-                                                    try
-                                                    {
-                                                        dockPanel.Contents[ct].DockHandler.CloseButtonString = Program.LangResx.GetString("main_dockBtnClose", Program.Options.LangCulture);
-                                                        dockPanel.Contents[ct].DockHandler.WindowListButtonString = Program.LangResx.GetString("main_dockBtnWindowList", Program.Options.LangCulture);
-                                                        dockPanel.Contents[ct].DockHandler.AutoHideButtonString = Program.LangResx.GetString("main_dockBtnAutoHide", Program.Options.LangCulture);
-                                                    }
-                                                    catch (Exception ex)
-                                                    {
-                                                    }
                                                 }
                                             }
                                             else

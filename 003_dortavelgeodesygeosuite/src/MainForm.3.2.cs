@@ -263,7 +263,7 @@ namespace dortavel.geodesy.geosuite {
 			if(!_findBox.Visible) {
 				_findBox.Show(this);
 			}
-			_findBox.SetMode(FindMode.Find);
+			_findBox.SetMode(0);
 		}
 		
 		internal void mnuEditFindReplace_Click(object sender, EventArgs e) {
@@ -273,7 +273,7 @@ namespace dortavel.geodesy.geosuite {
 			if(!_findBox.Visible) {
 				_findBox.Show(this);
 			}
-			_findBox.SetMode(FindMode.Replace);
+			_findBox.SetMode(1);
 		}
 
 		internal void mnuEditFindNext_Click(object sender, EventArgs e) {

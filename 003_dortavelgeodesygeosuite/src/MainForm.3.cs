@@ -444,11 +444,11 @@ namespace dortavel.geodesy.geosuite
                     {
                     }
                 }
-                else if (fileWin.FileType == dortavel.geodesy.fileeditor.FileType.Html)
+                else if (fileWin.FileType == dortavel.geodesy.fileeditor.FileType.HtmlDocument)
                 {
                     filter = Program.LangResx.GetString("main_msgOpenFileFilterHtml", Program.Options.LangCulture);
                 }
-                else if (fileWin.FileType == dortavel.geodesy.fileeditor.FileType.Kml)
+                else if (fileWin.FileType == dortavel.geodesy.fileeditor.FileType.KmlDocument)
                 {
                     filter = Program.LangResx.GetString("main_msgExportFilterKml", Program.Options.LangCulture);
                 }

@@ -33,7 +33,7 @@ namespace dortavel.geodesy.geosuite {
 			if(fileEditor != null) {
 				// These two file types use the web-browser page setup instead of the shared page
 				// settings.
-				if(fileEditor.FileType != dortavel.geodesy.fileeditor.FileType.WGSLOG && fileEditor.FileType != dortavel.geodesy.fileeditor.FileType.DAT50_MSR) {
+				if(fileEditor.FileType != dortavel.geodesy.fileeditor.FileType.HtmlDocument && fileEditor.FileType != dortavel.geodesy.fileeditor.FileType.KmlDocument) {
 					try {
 						PageSetupDialogEx psdEx = new PageSetupDialogEx();
 						psdEx.ShowDialog(ref _pageSettings);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using File = System.IO.File;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using dortavel.geodesy.fileeditor;
@@ -46,7 +47,7 @@ namespace dortavel.geodesy.geosuite
 
           // A file that is input to one or more calculations takes this branch; the else branch
           // covers a file that is itself a calculation output, named by calcObjectFiles.
-          if (projType != FileType.NotSet && calcObjectIds.Length > 0)
+          if (projType != FileType.Unknown && calcObjectIds.Length > 0)
           {
             if (MessageBox.Show(Program.LangResx.GetString("main_msgRenameProjInput", Program.Options.LangCulture).Replace("\\n", "\n"), Program.LangResx.GetString("main_msgRenameFile", Program.Options.LangCulture), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
@@ -81,7 +82,7 @@ namespace dortavel.geodesy.geosuite
           {
             // HTML and text outputs are left out, so only data files offer to rename their sibling
             // outputs.
-            if (projType != FileType.NotSet && projType != FileType.Html && projType != FileType.Text &&
+            if (projType != FileType.Unknown && projType != FileType.HtmlDocument && projType != FileType.OtherText &&
                 calcObjectFiles != null && MessageBox.Show(Program.LangResx.GetString("main_msgRenameProjOutput", Program.Options.LangCulture).Replace("\\n", "\n"), Program.LangResx.GetString("main_msgRenameFile", Program.Options.LangCulture), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
               string[] renameErr = new string[0];
@@ -152,7 +153,7 @@ namespace dortavel.geodesy.geosuite
           MessageBox.Show(this, Program.LangResx.GetString("main_msgDeleteFileError", Program.Options.LangCulture).Replace("{FILE}", filename), Program.LangResx.GetString("main_msgRenameFile", Program.Options.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
           // The source label is the menu text with accelerator ampersands and the trailing
           // ellipsis stripped.
-          _warnWindow.AddMessage(new WarningMessage(MessageType.FileErrFile, Program.LangResx.GetString("warn_msgFileDeletionError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.GUI, mnuFileRename.Text.Replace("&", "").TrimEnd(new char[] { '.' }), MessageImportance.Default, -1));
+          _warnWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("warn_msgFileDeletionError", Program.Options.LangCulture).Replace("{FILE}", filename), filename, MessageSource.Input, mnuFileRename.Text.Replace("&", "").TrimEnd(new char[] { '.' }), MessageImportance.Error, -1));
         }
       }
     }
@@ -480,7 +481,7 @@ namespace dortavel.geodesy.geosuite
               // The suffix is taken after the "LTOP_" prefix, e.g. "LTOP_EM" gives ".em" and key
               // "$$EM".
               extension = "." + outFormat.Substring(5, 2).ToLower();
-              _warnWindow.AddMessage(new WarningMessage(MessageType.FileConversion, Program.LangResx.GetString("log_msgFileConversion", Program.Options.LangCulture).Replace("{FILE}", currentFileName).Replace("{FORMAT}", "$$" + outFormat.Substring(5, 2)), currentFileName, MessageSource.FileConverter, "->$$" + outFormat.Substring(5, 2), MessageImportance.Low, -1));
+              _warnWindow.AddMessage(new WarningMessage(MessageType.OperationSuccessfull, Program.LangResx.GetString("log_msgFileConversion", Program.Options.LangCulture).Replace("{FILE}", currentFileName).Replace("{FORMAT}", "$$" + outFormat.Substring(5, 2)), currentFileName, MessageSource.Processing, "->$$" + outFormat.Substring(5, 2), MessageImportance.Information, -1));
               ltopParser.ToCoordinatesFile("$$" + outFormat.Substring(5, 2), outFile);
               break;
           }
@@ -724,12 +725,12 @@ namespace dortavel.geodesy.geosuite
         {
           // File notifications on open output windows are switched off so the rewrite by the
           // calculation does not trigger change prompts; any lookup failure is ignored.
-          FileWindow outputCoordFileWindow = GetFileWindowByCalculation(fileProcObjectId, FileProcessor.OutputFileType.CoordinateFile);
+          FileWindow outputCoordFileWindow = GetFileWindowByCalculation(fileProcObjectId, FileProcessor.OutputFileType.Result);
           if (outputCoordFileWindow != null)
           {
             outputCoordFileWindow.EnableFileNotifications(false);
           }
-          FileWindow outputMeasFileWindow = GetFileWindowByCalculation(fileProcObjectId, FileProcessor.OutputFileType.MeasurementsFile);
+          FileWindow outputMeasFileWindow = GetFileWindowByCalculation(fileProcObjectId, FileProcessor.OutputFileType.Result);
           if (outputMeasFileWindow != null)
           {
             outputMeasFileWindow.EnableFileNotifications(false);

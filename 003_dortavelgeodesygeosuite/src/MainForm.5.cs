@@ -71,7 +71,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     measFiles.Add(openedFile.ToString());
                 }
-                foreach (string projectFile in this.GetProjectFiles(FileType.Meas, option_level))
+                foreach (string projectFile in this.GetProjectFiles(FileType.Measures, option_level))
                 {
                     if(!measFiles.Contains(projectFile))
                     {
@@ -82,11 +82,11 @@ namespace dortavel.geodesy.geosuite
 
             // Open coordinate windows are appended even when cleaning above has already added them
             // to coordFiles.
-            foreach (FileWindow openedFile in GetOpenedFiles(FileType.Stat))
+            foreach (FileWindow openedFile in GetOpenedFiles(FileType.Coordinates))
             {
                 coordFiles.Add(openedFile.ToString());
             }
-            foreach (string projectFile in this.GetProjectFiles(FileType.Stat, option))
+            foreach (string projectFile in this.GetProjectFiles(FileType.Coordinates, option))
             {
                 if (!coordFiles.Contains(projectFile))
                 {

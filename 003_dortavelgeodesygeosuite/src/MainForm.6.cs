@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using File = System.IO.File;
 using System.IO.Pipes;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -20,6 +21,7 @@ using dortavel.geodesy.geosuite.topometric;
 using dortavel.geodesy.geosuite.transformer.lnaus;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
+using SpecialParsers = dortavel.geodesy.fileeditor.SpecialParsers;
 using dortavel.geodesy.parsers.ltop;
 
 namespace dortavel.geodesy.geosuite
@@ -65,22 +67,22 @@ namespace dortavel.geodesy.geosuite
 						//Fixed LV95 coordinates
 						string[] ctrlPts = transSettings.Datum.ControlPointsNames[0].Where(c => !kooPointNames.Contains(c)).ToArray();
 						for (int i = 0; i < ctrlPts.Length; i++)
-							warnings.Add(new WarningMessage(MessageType.ControlPointCoordMissing, Program.LangResx.GetString("main_msgCalcLtopCtrlPtCoordMissing", Program.Options.LangCulture).Replace("{NAME}", ctrlPts[i].TrimEnd()), null, MessageSource.Coordinates));
+							warnings.Add(new WarningMessage(MessageType.PlanimetryMissing, Program.LangResx.GetString("main_msgCalcLtopCtrlPtCoordMissing", Program.Options.LangCulture).Replace("{NAME}", ctrlPts[i].TrimEnd()), null, MessageSource.Input));
 
 						//Fixed LN02 height
 						ctrlPts = transSettings.Datum.ControlPointsNames[1].Where(c => !kooPointNames.Contains(c)).ToArray();
 						for (int i = 0; i < ctrlPts.Length; i++)
-							warnings.Add(new WarningMessage(MessageType.ControlPointRefMissing, Program.LangResx.GetString("main_msgCalcLtopCtrlPtHeightMissing", Program.Options.LangCulture).Replace("{NAME}", ctrlPts[i].TrimEnd()), null, MessageSource.Coordinates));
+							warnings.Add(new WarningMessage(MessageType.AltimetryMissing, Program.LangResx.GetString("main_msgCalcLtopCtrlPtHeightMissing", Program.Options.LangCulture).Replace("{NAME}", ctrlPts[i].TrimEnd()), null, MessageSource.Input));
 
 						//Variable LV95 coordinates
 						string[] varPts = transSettings.Datum.VariablePointsNames[0].Where(c => !kooPointNames.Contains(c)).ToArray();
 						for (int i = 0; i < varPts.Length; i++)
-							warnings.Add(new WarningMessage(MessageType.AdjPointCoordMissing, Program.LangResx.GetString("main_msgCalcLtopVarPtCoordMissing", Program.Options.LangCulture).Replace("{NAME}", varPts[i].TrimEnd()), null, MessageSource.Coordinates));
+							warnings.Add(new WarningMessage(MessageType.PlanimetryMissing, Program.LangResx.GetString("main_msgCalcLtopVarPtCoordMissing", Program.Options.LangCulture).Replace("{NAME}", varPts[i].TrimEnd()), null, MessageSource.Input));
 
 						//Variable LN02 height
 						varPts = transSettings.Datum.VariablePointsNames[1].Where(c => !kooPointNames.Contains(c)).ToArray();
 						for (int i = 0; i < varPts.Length; i++)
-							warnings.Add(new WarningMessage(MessageType.AdjPointRefMissing, Program.LangResx.GetString("main_msgCalcLtopVarPtHeightMissing", Program.Options.LangCulture).Replace("{NAME}", varPts[i].TrimEnd()), null, MessageSource.Coordinates));
+							warnings.Add(new WarningMessage(MessageType.AltimetryMissing, Program.LangResx.GetString("main_msgCalcLtopVarPtHeightMissing", Program.Options.LangCulture).Replace("{NAME}", varPts[i].TrimEnd()), null, MessageSource.Input));
 
 						//Check vertical deviations and geoid quotes
 						if (transSettings.FunctionalModel.ConsiderVerDevGeoidQuotes)
@@ -91,16 +93,16 @@ namespace dortavel.geodesy.geosuite
 							//Vertical deviations
 							var ptsNotOk = kooLines.Where(c => c.GetType() == typeof(LinePK) && !c.GetPLDAttributes(ref eta, ref xi, ref source, ref eta0, ref xi0, ref source0)).Select(c => new object[] { c.GetPointID().TrimEnd().PadRight(10), kooLines.IndexOf(c) }).ToArray();
 							foreach (var pt in ptsNotOk)
-								warnings.Add(new WarningMessage(MessageType.VerticalDeviationMissing, Program.LangResx.GetString("main_msgCalcLtopVertDevMissing", Program.Options.LangCulture).Replace("{NAME}", pt[0].ToString().TrimEnd()), null, MessageSource.Coordinates, null, MessageImportance.Error, (int)pt[1]));
+								warnings.Add(new WarningMessage(MessageType.ValueMissing, Program.LangResx.GetString("main_msgCalcLtopVertDevMissing", Program.Options.LangCulture).Replace("{NAME}", pt[0].ToString().TrimEnd()), null, MessageSource.Input, null, MessageImportance.Error, (int)pt[1]));
 							
 							//Geoid quotes
 							ptsNotOk = kooLines.Where(c => c.GetType() == typeof(LinePK) && (c as LinePK).GetGeoidQuote() == null).Select(c => new object[] { c.GetPointID().TrimEnd().PadRight(10), kooLines.IndexOf(c) }).ToArray();
 							foreach (var pt in ptsNotOk)
-								warnings.Add(new WarningMessage(MessageType.GeoidQuoteMissing, Program.LangResx.GetString("main_msgCalcLtopGeoidQuoteMissing", Program.Options.LangCulture).Replace("{NAME}", pt[0].ToString().TrimEnd()), null, MessageSource.Coordinates, null, MessageImportance.Error, (int)pt[1]));
+								warnings.Add(new WarningMessage(MessageType.ValueMissing, Program.LangResx.GetString("main_msgCalcLtopGeoidQuoteMissing", Program.Options.LangCulture).Replace("{NAME}", pt[0].ToString().TrimEnd()), null, MessageSource.Input, null, MessageImportance.Error, (int)pt[1]));
 						}
 					}
 					else	//Warning a error in the K file
-						warnings.Add(new WarningMessage(MessageType.CoordinateFilesReadError, Program.LangResx.GetString("main_msgConvertKooError", Program.Options.LangCulture), null, MessageSource.Coordinates));
+						warnings.Add(new WarningMessage(MessageType.FileContentError, Program.LangResx.GetString("main_msgConvertKooError", Program.Options.LangCulture), null, MessageSource.Input));
 				}
 				
 				//Get group usage count
@@ -179,7 +181,7 @@ namespace dortavel.geodesy.geosuite
 						if (grou != null && grou.StdDev != 0)	//if stdDev is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
-							warnings.Add(new WarningMessage(MessageType.LtopDirGroupNotDefined, Program.LangResx.GetString("main_msgCalcLtopDirGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dirGroups[i]), null, MessageSource.Parameters, "LTOP", MessageImportance.Warning));
+							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopDirGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dirGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));
 					}
 					for (int i = 0; i < aziGroups.Count; i++)
 					{
@@ -187,7 +189,7 @@ namespace dortavel.geodesy.geosuite
 						if (grou != null && grou.StdDev != 0)   //if stdDev is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
-							warnings.Add(new WarningMessage(MessageType.LtopAziGroupNotDefined, Program.LangResx.GetString("main_msgCalcLtopAziGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", aziGroups[i]), null, MessageSource.Parameters, "LTOP", MessageImportance.Warning));
+							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopAziGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", aziGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));
 					}
 					for (int i = 0; i < dstGroups.Count; i++)
 					{
@@ -197,7 +199,7 @@ namespace dortavel.geodesy.geosuite
 						if (grou != null && (grou.A != 0 || grou.B != 0 || grou.C != 0))	//if A or B or C is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
-							warnings.Add(new WarningMessage(MessageType.LtopDistGroupNotDefined, Program.LangResx.GetString("main_msgCalcLtopDistGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dstGroups[i]), null, MessageSource.Parameters, "LTOP", MessageImportance.Warning));
+							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopDistGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dstGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));
 					}
 				}
 			}
@@ -250,7 +252,7 @@ namespace dortavel.geodesy.geosuite
                                         formt.ReadFromTemplate(fw.Template, fw.Format, Program.Options.LangCulture);
                                         // A format without a header gets the template's extension
                                         // appended to the temporary name.
-                                        if (formt.Header == null || formt.Header.Length == 0)   //Not txt
+                                        if (formt.Header == null || formt.Header.Count == 0)   //Not txt
                                             toPreProcessFilename += formt.Extension;
                                     }
                                     fw.SaveFile(toPreProcessFilename, true);
@@ -350,7 +352,7 @@ namespace dortavel.geodesy.geosuite
 					//List of successive tranformers used for a workflow
 					List<Transformer> chainTransformers = new List<Transformer>() { transObj.Clone() };
 					
-					FileProcessor fileProc = new FileProcessor(transObj.ToString(), toPreProcessFilename, inputFilename, null, outputFilename, transObj.DoOpenResultInEditor(), chainTransformers, logFilename, calcDrawingFilename, calcID, Program.Options.LangCulture);
+					FileProcessor fileProc = new FileProcessor(transObj.ToString(), toPreProcessFilename, inputFilename, null, outputFilename, transObj.DoOpenResultInEditor(), chainTransformers, logFilename, calcDrawingFilename, calcID, Program.Options.LangCulture, false);
 					if (toEditProcessingId != null)
 						fileProc.SetId(toEditProcessingId);
 					fileProc.Progressing += new FileProcessor.ProgressingEventHandler(FileProcessor_Progressing);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using File = System.IO.File;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -219,7 +220,7 @@ namespace dortavel.geodesy.geosuite
                 // warnings.
                 if (fileProc.FormatInfo.FileParser == typeof(GeoSuiteFile) || fileProc.FormatInfo.FileParser == typeof(LtopMesFile))
                 {
-                    if (fileProc.Status == FileProcessor.FileProcessingStatus.Errors || fileProc.Status == FileProcessor.FileProcessingStatus.Warnings)
+                    if (fileProc.Status == FileProcessor.FileProcessingStatus.Error || fileProc.Status == FileProcessor.FileProcessingStatus.Warning)
                     {
                         ProcessingTerminatedCallback processingTerminationCallback = new ProcessingTerminatedCallback(ProcessingTerminated);
                         this.Invoke(processingTerminationCallback, new object[] { fileProc.FileProcessorObject });
@@ -286,14 +287,14 @@ namespace dortavel.geodesy.geosuite
                 ((Control)outputWindow).Enabled = false;
                 _warnWindow.RemoveMessagesByFile(outputWindow.WindowName, false);
                 outputWindow.LoadFile(fileProc.OutputFile, template, format, false, false);
-                _warnWindow.AddMessages(fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.Settings), outputWindow.WindowName);
+                _warnWindow.AddMessages(fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.StandardLinkedResultFile), outputWindow.WindowName);
                 ((Control)outputWindow).Enabled = true;
                 // File watching is turned back on once the window has reloaded its own output.
                 outputWindow.EnableFileNotifications(true);
             }
             else
             {
-                outputWindow = OpenFile(fileProc.OutputFile, template, format, false, false, fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.Settings), true);
+                outputWindow = OpenFile(fileProc.OutputFile, template, format, false, false, fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.StandardLinkedResultFile), true);
             }
 
             if (fileProc.OpenOutputInEditor == false)
@@ -381,7 +382,7 @@ namespace dortavel.geodesy.geosuite
                 fileProc.DifferencesFile = _projectWindow.ProjectFolder.Calculations[_projectWindow.ProjectFolder.Calculations.Count - 1].DifferencesFiles[0];
             }
 
-            FileWindow comparisonWindow = GetFileWindowByCalculation(fileProc.Id, FileProcessor.OutputFileType.Difference);
+            FileWindow comparisonWindow = GetFileWindowByCalculation(fileProc.Id, FileProcessor.OutputFileType.Differences);
             if (comparisonWindow != null)
             {
                 comparisonWindow.LoadFile(fileProc.DifferencesFile, templateInternal, null, false, false);
@@ -394,7 +395,7 @@ namespace dortavel.geodesy.geosuite
 
             if (comparisonWindow != null)
             {
-                comparisonWindow.BindWithCalculation(ref fileProc, FileProcessor.OutputFileType.Difference);
+                comparisonWindow.BindWithCalculation(ref fileProc, FileProcessor.OutputFileType.Differences);
             }
             return comparisonWindow;
         }
@@ -411,7 +412,7 @@ namespace dortavel.geodesy.geosuite
             FileWindow comparisonWindow = null;
             if (fileProc != null)
             {
-                comparisonWindow = GetFileWindowByCalculation(fileProc.Id, FileProcessor.OutputFileType.Difference);
+                comparisonWindow = GetFileWindowByCalculation(fileProc.Id, FileProcessor.OutputFileType.Differences);
             }
 
             // If the calculation has no differences window yet, the comparison's own output window
@@ -434,7 +435,7 @@ namespace dortavel.geodesy.geosuite
 
             if (fileProc != null)
             {
-                comparisonWindow.BindWithCalculation(ref fileProc, fileComp, FileProcessor.OutputFileType.Difference);
+                comparisonWindow.BindWithCalculation(ref fileProc, fileComp, FileProcessor.OutputFileType.Differences);
             }
             else
             {
@@ -522,7 +523,7 @@ namespace dortavel.geodesy.geosuite
 
             ////////// Warnings
 
-            WarningMessage[] messages = fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.Calculation);
+            WarningMessage[] messages = fileProc.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.LinkedSpecificFile);
             if (messages != null && messages.Length > 0)
             {
                 _warnWindow.AddMessages(messages, false, true);

@@ -139,7 +139,7 @@ namespace dortavel.geodesy.geosuite {
 					// LV95Ch1903Plus, so _east and _north always hold that frame.
 					ReframeSettings.PlanimetricFrame pFrame = ReframeTransformer.DetectPlanimetricFrame( east, north );
 					ReframeTransformer reframe = new ReframeTransformer(new ReframeSettings() {
-						InputPlaFrame = pFrame, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95Ch1903Plus
+						InputPlaFrame = pFrame, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95
 					});
 					Point outPoint = null;
 					reframe.Execute(new Point(east, north), 0, true, out outPoint);
@@ -210,7 +210,7 @@ namespace dortavel.geodesy.geosuite {
 				try {
 					ReframeTransformer reframe = new ReframeTransformer(new ReframeSettings() {
 						InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(curE, curN),
-						OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03Ch1903
+						OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M
 					});
 					reframe.Execute(new Point(curE, curN), 0, true, out outPoint);
 					if (outPoint == null) {
@@ -234,9 +234,9 @@ namespace dortavel.geodesy.geosuite {
 				try {
 					ReframeTransformer reframe = new ReframeTransformer(new ReframeSettings() {
 						InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(curE, curN),
-						OutputPlaFrame = ReframeSettings.PlanimetricFrame.UtmEtrs89,
-						InputAltFrame = ReframeSettings.AltimetricFrame.Lhn95,
-						OutputAltFrame = ReframeSettings.AltimetricFrame.Lhn95
+						OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32,
+						InputAltFrame = ReframeSettings.AltimetricFrame.LHN95,
+						OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95
 					});
 					reframe.Execute(new Point(curE, curN), 0, true, out outPoint);
 					if (outPoint == null) {

@@ -135,11 +135,11 @@ namespace dortavel.geodesy.geosuite
             var transMode = RasterTransformationSettings.RasterTransformationMode.Single;
             if (radModeLocalMosaic.Checked)
             {
-                transMode = RasterTransformationSettings.RasterTransformationMode.Local;
+                transMode = RasterTransformationSettings.RasterTransformationMode.LocalMosaic;
             }
             else if (radModeGlobalMosaic.Checked)
             {
-                transMode = RasterTransformationSettings.RasterTransformationMode.Global;
+                transMode = RasterTransformationSettings.RasterTransformationMode.GlobalMosaic;
             }
 
             // selected image
@@ -165,38 +165,38 @@ namespace dortavel.geodesy.geosuite
                     var reframeSettings = (ReframeSettings)_transformer.TransformerSettings;
                     // If the input frame matches but the output frame matches no branch,
                     // _constantShift keeps its value from the last call or the field initialiser.
-                    if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.BeforeRefHEKS03)
+                    if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                     {
-                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.MN03)
+                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                         {
                             // The shift is added to go from the input frame to the output frame,
                             // and each reverse pair is its negation. For example, MN03 E 600,000
                             // becomes MN95 E 2,600,000 with +2,000,000.
                             _constantShift = new[] { 600000.0, 200000.0 };
                         }
-                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.MN95)
+                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                         {
                             _constantShift = new[] { 2600000.0, 1200000.0 };
                         }
                     }
-                    else if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.MN03)
+                    else if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                     {
-                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.BeforeRefHEKS03)
+                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                         {
                             _constantShift = new[] { -600000.0, -200000.0 };
                         }
-                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.MN95)
+                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                         {
                             _constantShift = new[] { 2000000.0, 1000000.0 };
                         }
                     }
-                    else if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.MN95)
+                    else if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                     {
-                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.MN03)
+                        if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                         {
                             _constantShift = new[] { -2000000.0, -1000000.0 };
                         }
-                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.BeforeRefHEKS03)
+                        else if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                         {
                             _constantShift = new[] { -2600000.0, -1200000.0 };
                         }
@@ -344,7 +344,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     // create image object from definition
                     RasterImage rasterImage = imageDef.RasterImageObject ??
-                                              new RasterImage(imageDef.Filename);
+                                              new RasterImage(imageDef.Filename, default(FileFormatInfo), null);
 
                     // parse image only if necessary
                     var parseError = false;
@@ -446,13 +446,13 @@ namespace dortavel.geodesy.geosuite
                         // detect planimetric frame
                         switch (ReframeTransformer.DetectPlanimetricFrame(xtopleft, ytopleft))
                         {
-                            case ReframeSettings.PlanimetricFrame.MN95:
+                            case ReframeSettings.PlanimetricFrame.LV95:
                                 seenImgFrame95 += 1;
                                 break;
-                            case ReframeSettings.PlanimetricFrame.MN03:
+                            case ReframeSettings.PlanimetricFrame.LV03_M:
                                 seenImgFrame03 += 1;
                                 break;
-                            case ReframeSettings.PlanimetricFrame.BeforeRefHEKS03:
+                            case ReframeSettings.PlanimetricFrame.LV03_C:
                                 seenImgFrame63 += 1;
                                 break;
                         }

@@ -180,7 +180,7 @@ namespace dortavel.geodesy.geosuite
                         // URI is reopened as a web page; any other entry goes to OpenFile,
                         // including files that have vanished since the last session.
                         if (!File.Exists(file) && Uri.IsWellFormedUriString(file, UriKind.Absolute))
-                            OpenHtml(file, file, false, true);
+                            OpenHtml(file, file, false, true, null);
                         else
                             OpenFile(file);
                     }
@@ -366,13 +366,13 @@ namespace dortavel.geodesy.geosuite
                 if (form.Filename == null)
                 {
                     // fichier pas encore fonction
-                    if (form.SaveFile(form.TemporaryFilename, true, false, false))
-                        WarningsWindow.AddMessage(new WarningMessage(MessageType.BackupCreationError, Program.LangResx.GetString("log_msgFileBackupError", Program.Options.LangCulture).Replace("{FILE}", form.WindowName).Replace("{BAK}", form.TemporaryFilename + ".bak"), form.WindowName, MessageSource.GeoSuite, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
+                    if (!form.SaveFile(form.TemporaryFilename, true, false, false))
+                        WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileBackupError", Program.Options.LangCulture).Replace("{FILE}", form.WindowName).Replace("{BAK}", form.TemporaryFilename + ".bak"), form.WindowName, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
                     else
-                        WarningsWindow.AddMessage(new WarningMessage(MessageType.BackupCreationOk, Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", form.TemporaryFilename + ".bak"), form.WindowName, MessageSource.GeoSuite, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Low));
+                        WarningsWindow.AddMessage(new WarningMessage(MessageType.FileSaved, Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", form.TemporaryFilename + ".bak"), form.WindowName, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Information));
                     // This message is added for every unsaved file, whatever the backup outcome
                     // above was.
-                    WarningsWindow.AddMessage(new WarningMessage(MessageType.BackupCreationError, Program.LangResx.GetString("log_msgFileBackupFirstSaveNeeded", Program.Options.LangCulture).Replace("{FILE}", form.WindowName), form.WindowName, MessageSource.GeoSuite, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
+                    WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgFileBackupFirstSaveNeeded", Program.Options.LangCulture).Replace("{FILE}", form.WindowName), form.WindowName, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
                 }
                 else SaveFile(form, form.Filename, false, false);
             }
@@ -388,7 +388,7 @@ namespace dortavel.geodesy.geosuite
                     if (_projectWindow.ProjectFolder.Files.Count > 0 || _projectWindow.ProjectFolder.Calculations.Count > 0)
                     {
                         // fichier pas encore fonction
-                        WarningsWindow.AddMessage(new WarningMessage(MessageType.BackupCreationError, Program.LangResx.GetString("log_msgProjectBackupFirstSaveNeeded", Program.Options.LangCulture), null, MessageSource.GeoSuite, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
+                        WarningsWindow.AddMessage(new WarningMessage(MessageType.FileAccessError, Program.LangResx.GetString("log_msgProjectBackupFirstSaveNeeded", Program.Options.LangCulture), null, MessageSource.Save, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture)));
                         WarningsWindow.SetMessagesDisplayMode(1);
                         WarningsWindow.RefreshDisplay();
                         return;

@@ -703,7 +703,7 @@ namespace dortavel.geodesy.geosuite
         
         private void mnuCtxtFileOpenAsPdf_Click(object sender, EventArgs e)
         {
-            if (_type == FileType.Html)
+            if (_type == FileType.HtmlDocument)
             {
                 string pdffile = Path.Combine(Path.GetDirectoryName(_file), Path.GetFileNameWithoutExtension(_file) + ".pdf");
 

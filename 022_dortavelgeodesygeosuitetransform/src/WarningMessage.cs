@@ -50,7 +50,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		public MessageSource Source { get { return _source; } }
 		public string SourceDetail { get { return _sourceDetail; } }
 		public MessageImportance Importance { get { return _importance; } }
-		public int FileObjectId { get { return _fileObjectId; } }
+		public int FileObjectId { get { return _fileObjectId; } set { _fileObjectId = value; } }
 		public int[] FileObjectIds { get { return _fileObjectIds; } }
 
 		/// <summary>

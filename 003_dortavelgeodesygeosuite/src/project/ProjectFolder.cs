@@ -124,7 +124,7 @@ namespace dortavel.geodesy.geosuite.project {
 											string path = null;
 											string originalPath = null;
 											string formatTemplate = null;
-											FileType type = FileType.Undefined;
+											FileType type = FileType.Unknown;
 
 											foreach (XmlNode curNode in fileNode.ChildNodes) {
 												switch (curNode.Name) {
@@ -985,7 +985,7 @@ namespace dortavel.geodesy.geosuite.project {
 		}
 
 		internal FileType GetProjectFileType(string path, out string[] inputCalcIds, out string outputCalcId) {
-			FileType fileType = FileType.Undefined;
+			FileType fileType = FileType.Unknown;
 			List<string> inputCalcIdsList = new List<string>();
 			outputCalcId = null;
 			for (int i = 0; i < this._files.Count; i++) {
@@ -1001,9 +1001,9 @@ namespace dortavel.geodesy.geosuite.project {
 					for (int i = 0; i < this._calculations[c].InputFiles.Length; i++) {
 						if (this._calculations[c].InputFiles[i] != null && this._calculations[c].InputFiles[i] == path) {
 							if (this._calculations[c].Type == "LTOP") {
-								fileType = FileType.LnausInput;
+								fileType = FileType.Measures;
 							} else {
-								fileType = FileType.Input;
+								fileType = FileType.Coordinates;
 							}
 							inputCalcIdsList.Add(this._calculations[c].Id); //can also be the result of another calculation
 							break;
@@ -1013,7 +1013,7 @@ namespace dortavel.geodesy.geosuite.project {
 
 				if (this._calculations[c].LogPath != null) {
 					if (this._calculations[c].LogPath == path) {
-						fileType = FileType.Log;
+						fileType = FileType.CalculationLog;
 						outputCalcId = this._calculations[c].Id;
 						break;
 					}
@@ -1023,7 +1023,7 @@ namespace dortavel.geodesy.geosuite.project {
 					for (int i = 0; i < this._calculations[c].OutputFiles.Length; i++) {
 						if (this._calculations[c].OutputFiles[i] != null) {
 							if (this._calculations[c].OutputFiles[i] == path) {
-								fileType = FileType.Output;
+								fileType = FileType.Coordinates;
 								outputCalcId = this._calculations[c].Id;
 								break;
 							}
@@ -1035,7 +1035,7 @@ namespace dortavel.geodesy.geosuite.project {
 					for (int i = 0; i < this._calculations[c].ReportFiles.Length; i++) {
 						if (this._calculations[c].ReportFiles[i] != null) {
 							if (this._calculations[c].ReportFiles[i] == path) {
-								fileType = FileType.Report;
+								fileType = FileType.CalculationProtocol;
 								outputCalcId = this._calculations[c].Id;
 								break;
 							} else if (Path.GetExtension(path) == ".html" && this._calculations[c].ReportFiles[i] != null && this._calculations[c].Type.Split(',')[0].EndsWith("LnausTransformer")) { //take also other checkreports produced by lnaustransformer
@@ -1048,7 +1048,7 @@ namespace dortavel.geodesy.geosuite.project {
 									break;
 								}
 								if (checktableName == Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path))) {
-									fileType = FileType.Report;
+									fileType = FileType.CalculationProtocol;
 									outputCalcId = this._calculations[c].Id;
 									break;
 								}
@@ -1061,7 +1061,7 @@ namespace dortavel.geodesy.geosuite.project {
 					for (int i = 0; i < this._calculations[c].CalculationDependencies.Count; i++) {
 						if (this._calculations[c].CalculationDependencies[i].Value != null) {
 							if (this._calculations[c].CalculationDependencies[i].Value == path) {
-								fileType = FileType.Dependency;
+								fileType = FileType.CalculationSettings;
 								inputCalcIdsList.Add(this._calculations[c].Id);
 								break;
 							}
@@ -1073,7 +1073,7 @@ namespace dortavel.geodesy.geosuite.project {
 					for (int i = 0; i < this._calculations[c].DifferencesFiles.Length; i++) {
 						if (this._calculations[c].DifferencesFiles[i] != null) {
 							if (this._calculations[c].DifferencesFiles[i] == path) {
-								fileType = FileType.UnprocessedOutput;
+								fileType = FileType.CoordinateDifferences;
 								outputCalcId = this._calculations[c].Id;
 								break;
 							}
