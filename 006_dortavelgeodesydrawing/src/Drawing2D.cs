@@ -88,9 +88,10 @@ namespace dortavel.geodesy.drawing
         private Dictionary<string, LocalFileLayer> fileLayers = new Dictionary<string, LocalFileLayer>();
 
         /// <summary>
-        /// The folder of the cached tile files, beside the tile cache file "wmts.dat".
+        /// The folder of the cached tile files, in the user's local application data (writable on
+        /// every system, which the all-users folder of "wmts.dat" is not on Linux).
         /// </summary>
-        internal static string BaseCachePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Path.DirectorySeparatorChar +
+        internal static string BaseCachePath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Path.DirectorySeparatorChar +
                         "dortavel" + Path.DirectorySeparatorChar + "geosuite" + Path.DirectorySeparatorChar + "cache" + Path.DirectorySeparatorChar;
 
         private bool _offlineMode;

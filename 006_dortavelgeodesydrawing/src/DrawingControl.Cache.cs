@@ -199,7 +199,10 @@ namespace dortavel.geodesy.drawing
             catch (Exception) { }
         }
 
-        private void UpdateBackgroundInfo()
+        /// <summary>
+        /// Shows the sources of the visible raster layers; false when none is visible.
+        /// </summary>
+        private bool UpdateBackgroundInfo()
         {
             string info = "";
             foreach (WmtsLayer wmtsLayer in wmtsLayers.Values)
@@ -215,6 +218,7 @@ namespace dortavel.geodesy.drawing
                 if (info == "" && layer != null && layer.IsVisible()) info = LangResx.GetString("draw_lblBgInfoCopyright", LangCulture);
             }
             lblBgInfo.Text = info.Replace("&", "&&");
+            return info != "";
         }
 
         private void lblBgInfo_Click(object sender, EventArgs e)
@@ -266,12 +270,12 @@ namespace dortavel.geodesy.drawing
         }
 
         /// <summary>
-        /// The tile of a raster, downloaded when it is not cached (except offline). Returns null
-        /// when it cannot be had.
+        /// The tile of a raster, downloaded when it is not cached or, with reload, always (except
+        /// offline). Returns null when it cannot be had.
         /// </summary>
-        private Bitmap DownloadRasterObject(DrawRaster raster, bool useCache)
+        private Bitmap DownloadRasterObject(DrawRaster raster, bool reload)
         {
-            Bitmap tile = useCache ? GetCachedTile(raster) : null;
+            Bitmap tile = reload ? null : GetCachedTile(raster);
             if (tile == null && !_offlineMode)
             {
                 try
@@ -342,6 +346,8 @@ namespace dortavel.geodesy.drawing
                     if (tile != null && rasters != null && rasters.Contains(raster))
                     {
                         images[raster] = WithOpacity(tile, raster.opacity);
+                        // Drawn anew, so the transparent tiles already there are not drawn twice.
+                        picDraw.BackgroundImage = null;
                         SetBackgroundImage();
                     }
                     UpdateDownloadProgress();
@@ -453,11 +459,11 @@ namespace dortavel.geodesy.drawing
             printRasters.AddRange(GetWmsImages(lowerLeft.ToPointF(), upperRight.ToPointF(), printScale, wmsVisible.ToArray(), wmtsVisible.Count == 0 && Properties.Settings.Default.LowestLayerOpaque));
             foreach (DrawRaster raster in printRasters)
             {
-                Bitmap tile = DownloadRasterObject(raster, true);
+                Bitmap tile = DownloadRasterObject(raster, false);
                 if (tile == null) continue;
                 PointF ll = coordsRealToScaled(raster.ToLowerLeftPoint());
                 PointF ur = coordsRealToScaled(raster.ToUpperRightPoint());
-                g.DrawImage(WithOpacity(tile, raster.opacity), new PointF[] { new PointF(ll.X, ur.Y), ur, ll });
+                g.DrawImage(WithOpacity(tile, raster.opacity), RectangleF.FromLTRB(ll.X, ur.Y, ur.X, ll.Y), new RectangleF(0, 0, tile.Width, tile.Height), GraphicsUnit.Pixel);
             }
         }
 

@@ -56,10 +56,11 @@ namespace dortavel.geodesy.drawing
                         Image itmp = (Image)images[rasters[rIdx]];
                         PointF ll = coordsRealToScaled(rasters[rIdx].ToLowerLeftPoint());
                         PointF ur = coordsRealToScaled(rasters[rIdx].ToUpperRightPoint());
-                        // The three destination points are upper-left, upper-right and lower-left,
-                        // as DrawImage expects; upper-left is built from the lower-left X and
-                        // upper-right Y because map Y grows upwards.
-                        g.DrawImage(itmp, new PointF[] { new PointF(ll.X, ur.Y), ur, ll }, new RectangleF(0, 0, rasters[rIdx].imgSize, rasters[rIdx].imgSize), GraphicsUnit.Pixel, ia);
+                        // The destination runs from the lower-left X and upper-right Y (the top
+                        // left, because map Y grows upwards) to the upper-right X and lower-left Y.
+                        // A rectangle, not three points: Mono's GDI+ ignores the world transform
+                        // for a destination given as points.
+                        g.DrawImage(itmp, RectangleF.FromLTRB(ll.X, ur.Y, ur.X, ll.Y), new RectangleF(0, 0, rasters[rIdx].imgSize, rasters[rIdx].imgSize), GraphicsUnit.Pixel);
                     }
                     else
                     {

@@ -395,7 +395,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         LayerStyle layerStyleHorizControlPts = new LayerStyle(Color.Red, 2f, DashStyle.Solid,
                                                                               null, Color.Red, Color.Transparent,
                                                                               LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                              new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                              new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                               1f);
                         DrawEntityCollection   horizControlPts     = new DrawEntityCollection("CONTROL_PTS_H", MainForm.LangResx.GetString("draw_horizControlPts", MainForm.LangCulture),
                                                                                               typeof(DrawPoint), true, layerStyleHorizControlPts);
@@ -407,7 +407,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         LayerStyle layerStyleHorizVariablePts = new LayerStyle(Color.Blue, 1f, DashStyle.Solid,
                                                                                null, Color.Blue, Color.Transparent,
                                                                                LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                               new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                               new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                                1f);
                         DrawEntityCollection   horizVariablePts     = new DrawEntityCollection("VARIABLE_PTS_H", MainForm.LangResx.GetString("draw_horizVariablePts", MainForm.LangCulture),
                                                                                               typeof(DrawPoint), true, layerStyleHorizVariablePts);
@@ -434,7 +434,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // The dictionary key must be an integer. int.Parse throws
                                 // otherwise, and that exception is not caught here, so it ends the
                                 // whole conversion through the outer handler.
-                                DrawPoint p = new DrawPoint(int.Parse(pts[0].Key), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.PlusSquare);
+                                DrawPoint p = new DrawPoint(int.Parse(pts[0].Key), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.Square);
                                 horizControlPts.Add(p);
                             }
                             else if (LtopSettings.Datum.PointsData != null)
@@ -445,7 +445,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 {
                                     // A datum point's id must be an integer text, for the same
                                     // reason.
-                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.PlusSquare);
+                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.Square);
                                     horizControlPts.Add(p);
                                 }
                             }
@@ -456,7 +456,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsPlaNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
-                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.SolidSquare);
+                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.FilledCircle);
                                 horizVariablePts.Add(p);
                             }
                             else if (LtopSettings.Datum.PointsData != null)
@@ -465,7 +465,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                                                .ToArray();
                                 if (ptsDatum.Length == 1)
                                 {
-                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.SolidSquare);
+                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.FilledCircle);
                                     horizVariablePts.Add(p);
                                 }
                             }
@@ -485,7 +485,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         LayerStyle layerStyleVertControlPts = new LayerStyle(Color.DarkRed, 2f, DashStyle.Solid,
                                                                              null, Color.DarkRed, Color.Transparent,
                                                                              LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                             new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                             new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                              1f);
                         DrawEntityCollection   vertControlPts     = new DrawEntityCollection("CONTROL_PTS_V", MainForm.LangResx.GetString("draw_vertControlPts", MainForm.LangCulture),
                                                                                              typeof(DrawPoint), true, layerStyleVertControlPts);
@@ -497,7 +497,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         LayerStyle layerStyleVertVariablePts = new LayerStyle(Color.DarkBlue, 1f, DashStyle.Solid,
                                                                               null, Color.DarkBlue, Color.Transparent,
                                                                               LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                              new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                              new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                               1f);
                         DrawEntityCollection   vertVariablePts     = new DrawEntityCollection("VARIABLE_PTS_V", MainForm.LangResx.GetString("draw_vertVariablePts", MainForm.LangCulture),
                                                                                              typeof(DrawPoint), true, layerStyleVertVariablePts);
@@ -518,7 +518,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (controlPtsAltNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
-                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.PlusSquare);
+                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.Square);
                                 vertControlPts.Add(p);
                             }
                             else if (LtopSettings.Datum.PointsData != null)
@@ -527,7 +527,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                                                .ToArray();
                                 if (ptsDatum.Length == 1)
                                 {
-                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.PlusSquare);
+                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.Square);
                                     vertControlPts.Add(p);
                                 }
                             }
@@ -538,7 +538,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsAltNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
-                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.SolidSquare);
+                                DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.FilledCircle);
                                 vertVariablePts.Add(p);
                             }
                             else if (LtopSettings.Datum.PointsData != null)
@@ -547,7 +547,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                                                .ToArray();
                                 if (ptsDatum.Length == 1)
                                 {
-                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.SolidSquare);
+                                    DrawPoint p = new DrawPoint(int.Parse((ptsDatum[0].Id).ToString()), (ptsDatum[0].Id).ToString(), ptsDatum[0].E, ptsDatum[0].N, ptsDatum[0].H, DrawPoint.PointSymbol.FilledCircle);
                                     vertVariablePts.Add(p);
                                 }
                             }
@@ -564,7 +564,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleTerrestrialObs = new LayerStyle(Color.DarkOrange, 1f, DashStyle.Solid,
                                                                          null, Color.DarkOrange, Color.Transparent,
                                                                          LayerStyle.GetDefaultFontStyle(typeof(DrawObservationLine)),
-                                                                         new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                         new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                          1f);
                     DrawEntityCollection   terrestrialObs     = new DrawEntityCollection("OBSERVATIONS_TERRESTRIAL_H", MainForm.LangResx.GetString("draw_terrObs", MainForm.LangCulture),
                                                                                          typeof(DrawObservationLine), true, layerStyleTerrestrialObs);
@@ -691,7 +691,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleTerrestrialObsElim = new LayerStyle(Color.Gray, 1f, DashStyle.Solid,
                                                                              null, Color.Gray, Color.Transparent,
                                                                              LayerStyle.GetDefaultFontStyle(typeof(DrawObservationLine)),
-                                                                             new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                             new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                              1f);
                     // The discarded layers are created with the flag set to false, unlike the
                     // active layers, which use true.
@@ -893,7 +893,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleGnssObs = new LayerStyle(Color.Black, 2f, DashStyle.Solid,
                                                                   null, Color.Black, Color.Transparent,
                                                                   LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                  new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                  new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                   1f);
                     DrawEntityCollection   gnssObs     = new DrawEntityCollection("OBSERVATIONS_GNSS", MainForm.LangResx.GetString("draw_gnssObs", MainForm.LangCulture),
                                                                                  typeof(DrawPoint), true, layerStyleGnssObs);
@@ -903,7 +903,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleGnssObsElim = new LayerStyle(Color.Gray, 2f, DashStyle.Solid,
                                                                    null, Color.Gray, Color.Transparent,
                                                                    LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
-                                                                   new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                   new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                    1f);
                     DrawEntityCollection   gnssObsElim     = new DrawEntityCollection("OBSERVATIONS_GNSS_ELIM", MainForm.LangResx.GetString("draw_gnssObs", MainForm.LangCulture) + " " + MainForm.LangResx.GetString("draw_discObs", MainForm.LangCulture),
                                                                                     typeof(DrawPoint), false, layerStyleGnssObsElim);
@@ -967,7 +967,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             // NaN start values mark the coordinates still missing.
                             if (!double.IsNaN(ptGBS.Value.X) && !double.IsNaN(ptGBS.Value.Y))
                             {
-                                DrawPoint pGnss = new DrawPoint(nr, ptGBS.Key, ptGBS.Value.X, ptGBS.Value.Y, 0d, DrawPoint.PointSymbol.Cross);
+                                DrawPoint pGnss = new DrawPoint(nr, ptGBS.Key, ptGBS.Value.X, ptGBS.Value.Y, 0d, DrawPoint.PointSymbol.Circle);
 
                                 if (gnssPtsOneElim.Contains(ptGBS.Key))
                                 {
@@ -1001,7 +1001,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleTerrestrialHObs = new LayerStyle(Color.Green, 1f, DashStyle.DashDot,
                                                                           null, Color.Green, Color.Transparent,
                                                                           LayerStyle.GetDefaultFontStyle(typeof(DrawObservationLine)),
-                                                                          new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                          new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                           1f);
                     DrawEntityCollection   terrestrialHObs     = new DrawEntityCollection("OBSERVATIONS_TERRESTRIAL_V", MainForm.LangResx.GetString("draw_heightDiffObs", MainForm.LangCulture),
                                                                                           typeof(DrawObservationLine), true, layerStyleTerrestrialHObs);
@@ -1011,7 +1011,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     LayerStyle layerStyleTerrestrialHObsElim = new LayerStyle(Color.Gray, 1f, DashStyle.DashDot,
                                                                                null, Color.Gray, Color.Transparent,
                                                                                LayerStyle.GetDefaultFontStyle(typeof(DrawObservationLine)),
-                                                                               new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.NameOnly),
+                                                                               new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident),
                                                                                1f);
                     DrawEntityCollection   terrestrialHObsElim     = new DrawEntityCollection("OBSERVATIONS_TERRESTRIAL_V_ELIM", MainForm.LangResx.GetString("draw_heightDiffObs", MainForm.LangCulture) + " " + MainForm.LangResx.GetString("draw_discObs", MainForm.LangCulture),
                                                                                               typeof(DrawObservationLine), false, layerStyleTerrestrialHObsElim);

@@ -219,7 +219,7 @@ namespace dortavel.geodesy.geosuite.topometric
                         locked.Add(res.Length == 1);
 
                         // Results
-                        pointsProjCol.Add(new DrawPoint(i, projPoints[i].Id.ToString().TrimEnd() + " (proj.)", res[i].E, res[i].N, 0, DrawPoint.PointSymbol.Triangle));
+                        pointsProjCol.Add(new DrawPoint(i, projPoints[i].Id.ToString().TrimEnd() + " (proj.)", res[i].E, res[i].N, 0, DrawPoint.PointSymbol.Pentagon));
                     }
 
                     for (int i = 0; i < projLines.Count; i++)
