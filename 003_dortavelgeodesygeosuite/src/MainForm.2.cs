@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using dortavel.geodesy.fileeditor;
-using dortavel.geodesy.instancemanager;
 using WeifenLuo.WinFormsUI.Docking;
 using dortavel.geodesy.geosuite.transformer;
-using dortavel.updater;
+using dortavel.geodesy.updater;
 using System.Collections.Specialized;
 using System.IO;
 using dortavel.geodesy.fileeditor.formats;
@@ -409,7 +408,7 @@ namespace dortavel.geodesy.geosuite
                 // the others from the dialog.
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
 
                     if (fileFormats.GroupAvailableForNew)
@@ -530,7 +529,7 @@ namespace dortavel.geodesy.geosuite
             {
                 try
                 {
-                    FileFormats fileFormats = new FileFormats();
+                    fileeditor.formats.FileFormats fileFormats = new fileeditor.formats.FileFormats();
                     fileFormats.ReadFromTemplate(templateFile, Program.Options.LangCulture);
                     if (fileFormats.GroupAvailableForOpen)
                     {
