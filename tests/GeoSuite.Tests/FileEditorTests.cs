@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using dortavel.geodesy.fileeditor;
+using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.geosuite.transformer;
+using Xunit;
+
+namespace GeoSuite.Tests
+{
+    /// <summary>
+    /// The file editor (008) through GridEdit, as the program's file window hosts it, on the shipped
+    /// format templates.
+    /// </summary>
+    public class FileEditorTests : IDisposable
+    {
+        static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "fe" + Guid.NewGuid().ToString("N"));
+
+        public FileEditorTests() { Directory.CreateDirectory(_dir); }
+        public void Dispose() { Directory.Delete(_dir, true); }
+
+        static string Pk(string name, double? e, double? n, double? h)
+        {
+            return (name.PadRight(10) + new string(' ', 22) + (e == null ? new string(' ', 12) : e.Value.ToString("0.0000", Invariant).PadLeft(12))
+                + (n == null ? new string(' ', 12) : n.Value.ToString("0.0000", Invariant).PadLeft(12)) + new string(' ', 4)
+                + (h == null ? new string(' ', 10) : h.Value.ToString("0.0000", Invariant).PadLeft(10))).TrimEnd();
+        }
+
+        string Write(string name, params string[] lines)
+        {
+            string path = Path.Combine(_dir, name);
+            File.WriteAllText(path, string.Join("\r\n", lines) + "\r\n");
+            return path;
+        }
+
+        static GridEdit Open(string path)
+        {
+            string formatName;
+            string template = Templates.GetTemplateForFile(path, Invariant, out formatName);
+            var grid = new GridEdit();
+            grid.OpenFile(path, template, formatName, Invariant);
+            return grid;
+        }
+
+        /// <summary>The grid row of a file line: its row header holds the 1-based line number.</summary>
+        static int Row(GridEdit grid, int fileLine)
+        {
+            for (int row = 0; row < grid.Grid.RowsCount; row++)
+                if (grid.Grid[row, 0] != null && Equals(grid.Grid[row, 0].Value, fileLine + 1)) return row;
+            return -1;
+        }
+
+        [Fact]
+        public void TemplatesDetectTheFormatByExtensionAndContent()
+        {
+            string formatName;
+            Assert.EndsWith("ltop.xml", Templates.GetTemplateForFile(Write("a.koo", "$$PK points", Pk("P1", 1, 2, 3)), Invariant, out formatName));
+            Assert.Equal("LTOP_PK", formatName);
+            Templates.GetTemplateForFile(Write("a.mes", "$$ME measures", "RIP1                  12.34567"), Invariant, out formatName);
+            Assert.Equal("LTOP_ME", formatName);
+            Assert.EndsWith("rinex.xml", Templates.GetTemplateForFile(Write("site.23o", "     2.11".PadRight(60) + "RINEX VERSION / TYPE"), Invariant, out formatName));
+            Assert.Null(Templates.GetTemplateForFile(Write("a.xyz", "x"), Invariant, out formatName));
+
+            var formats = new FileFormats();
+            formats.ReadFromTemplate(Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), Invariant);
+            Assert.True(formats.GroupAvailableForNew);
+            Assert.Contains(".mes", formats.FormatExtensions);
+            Assert.False(formats.DetectFileFormat(Write("b.koo", "$$PK", Pk("P1", 1, 2, 3) + "x".PadLeft(10)), FileFormats.DetectionMode.MatchAll, out formatName) && formatName == "LTOP_ME");
+            Assert.Throws<FileFormatParsingException>(() => new FileFormat().ReadFromTemplate(formats.TemplateFile, "NO_SUCH_FORMAT", Invariant));
+        }
+
+        [Fact]
+        public void GridEditShowsTheRowsOfAnOpenedFileAndWritesThemBackUnchanged()
+        {
+            string path = Write("pts.koo", "$$PK test points", Pk("P1", 2600000.1234, 1200000.5678, 500.1234), "** comment", Pk("P2", 2600100, 1200100, 501));
+            GridEdit grid = Open(path);
+            Assert.Equal("LTOP_PK", grid.FileFormat.Name);
+            Assert.Equal(4, grid.FileManager.Lines.Count);
+            // every line type gets its header row in the grid stand-in: header, comment, coordinate
+            Assert.Equal("P1", grid.Grid[Row(grid, 1), 1].Value);
+            Assert.Equal(2600100.0, grid.GetRowAttribute(Row(grid, 3), "East"));
+
+            grid.SaveFile(path + ".out", Invariant);
+            Assert.Equal(File.ReadAllText(path), File.ReadAllText(path + ".out"));
+        }
+
+        [Fact]
+        public void SeparatedAndHeaderOnlyFormatsRoundTrip()
+        {
+            string niv = Write("l.niv", "LN;Test line", "1;12.05.2023;1;A;B;2;R;S;12.5;3.0;D;remark", "21;1;A;1;2;1.23456;0.00000;1.11111;0.00000;25.0;25.0");
+            GridEdit grid = Open(niv);
+            grid.SaveFile(niv + ".out", Invariant);
+            Assert.Equal(File.ReadAllText(niv), File.ReadAllText(niv + ".out"));
+
+            string hdr = "     2.11           OBSERVATION DATA    G (GPS)".PadRight(60) + "RINEX VERSION / TYPE";
+            string rnx = Write("site.obs", hdr, "SITE".PadRight(60) + "MARKER NAME".PadRight(20), "".PadRight(60) + "END OF HEADER".PadRight(20), " 23  5 12  8  0  0.0000000  0  1G01", "  20000000.123");
+            grid = Open(rnx);
+            Assert.Equal("SITE", grid.FileManager.GetAttribute(1, "Name"));
+            grid.SaveFile(rnx + ".out", Invariant);
+            Assert.Equal(File.ReadAllText(rnx), File.ReadAllText(rnx + ".out"));
+        }
+
+        [Fact]
+        public void ContentCheckReportsMissingNamesHeightsAndDuplicates()
+        {
+            GridEdit grid = Open(Write("c.koo", "$$PK", Pk("P1", 1, 2, 3), Pk("", 4, 5, 6), Pk("P3", 7, 8, null), Pk("P1", 9, 9, 9)));
+            WarningMessage[] warnings;
+            grid.CheckFileContent(true, true, out warnings);
+            Assert.Contains(warnings, w => w.Type == MessageType.ValueMissing && w.FileObjectId == 2);
+            Assert.Contains(warnings, w => w.Type == MessageType.AltimetryMissing && w.FileObjectId == 3);
+            Assert.Contains(warnings, w => w.Type == MessageType.Duplicate && w.FileObjectId == 1);
+            Assert.DoesNotContain(warnings, w => w.Type == MessageType.PlanimetryMissing);
+
+            // a GNSS session with an LY observation of P2 but no LX: planimetry is incomplete
+            grid = Open(Write("c.mes", "$$ME", "SL" + "".PadRight(40) + "SESSION1", "LYP2                  1.50000", "LHP2                  3.00000"));
+            grid.CheckFileContent(true, true, out warnings);
+            Assert.Contains(warnings, w => w.Type == MessageType.PlanimetryMissing);
+            Assert.DoesNotContain(warnings, w => w.Type == MessageType.AltimetryMissing);
+        }
+
+        [Fact]
+        public void CompareWritesTheCoordinateDifferencesOfCommonPoints()
+        {
+            GridEdit reference = Open(Write("r.koo", "$$PK", Pk("P1", 100, 200, 10), Pk("P2", 300, 400, 20)));
+            GridEdit source = Open(Write("s.koo", "$$PK", Pk("P1", 100.5, 199, 10.25), Pk("P9", 1, 1, 1)));
+            var differences = new FileComparer.CoordinatesDifferences[0];
+            string outFile = Path.Combine(_dir, "d.diff");
+            WarningMessage[] warnings = reference.Compare(source, 0, new double[] { 0, 0, 0 }, outFile, "diff", ref differences);
+            var p1 = differences.Single(d => d.Ident.Trim() == "P1");
+            Assert.Equal(0.5, Convert.ToDouble(p1.Differences[0]), 6);
+            Assert.Equal(-1.0, Convert.ToDouble(p1.Differences[1]), 6);
+            Assert.NotEmpty(warnings);
+            GridEdit diff = new GridEdit();
+            diff.OpenFile(outFile, Path.Combine(Templates.GetTemplatesDir(), "internal.xml"), "GeoSuite_DIFF", Invariant);
+            Assert.Equal(FileType.CoordinateDifferences, diff.GetFileType());
+        }
+
+        [Fact]
+        public void ExpressionsSelectAndUpdateRows()
+        {
+            GridEdit grid = Open(Write("e.koo", "$$PK", Pk("P1", 100, 200, 10), Pk("P2", 300, 400, 20), Pk("Q3", 500, 600, 30)));
+            string where = "Double([East]) > 200 && [Name].StartsWith(\"P\")";
+            List<KeyValuePair<string, object>>[] changes;
+            int[] rows = grid.SelectRows("Point", ref where, "[Height] = Double([Height]) + 1", false, out changes);
+            Assert.Equal(new[] { 2 }, rows);
+            Assert.Equal(21.0, grid.FileManager.GetAttribute(2, "Height"));
+            where = "[East] >";
+            Assert.ThrowsAny<Exception>(() => grid.SelectRows("Point", ref where, "[Height] = 1", true, out changes));
+        }
+    }
+}
