@@ -165,6 +165,29 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void AChosenColourSetColoursTheLayersOfTheFilesShownAfter()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dortavel", "GeoSuite", "Drawing");
+            Directory.CreateDirectory(folder);
+            var green = new LayerStyle(Color.Green, 2, DashStyle.Solid, null, Color.Green, Color.Transparent, LayerStyle.GetDefaultFontStyle(typeof(DrawPoint)),
+                new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.Ident), 1);
+            var set = new DisplayUserPrefs(new List<DisplayUserPrefs.ViewPrefs> { new DisplayUserPrefs.ViewPrefs(".KOO", "other.koo",
+                new List<DisplayUserPrefs.LayerPrefs> { new DisplayUserPrefs.LayerPrefs("x_DrawPoint", "DrawPoint", green) }) });
+            Serialization.SetSettingToFile(Path.Combine(folder, "geosuite_test.dat"), set);
+            _f.Call("SetUserPrefs", "geosuite_test");
+            using (var window = new Form())
+            {
+                // Found by the extension of the file name, as no set was saved for this name.
+                Layer layer = _f.Drawing.AddLayer(window.Handle + "_DrawPoint", typeof(DrawPoint), new LayerStyle(), false, false);
+                _f.Drawing.AddView(window, "new.koo", new[] { layer }, null);
+                Assert.Equal(Color.Green, layer.GetStyle().GetDrawColor());
+                _f.Drawing.RemoveView(window, true);
+            }
+            _f.Call("SetUserPrefs", (string)null);
+            File.Delete(Path.Combine(folder, "geosuite_test.dat"));
+        }
+
+        [Fact]
         public void DxfExportWritesTheLayerTableAndThePointsTranslated()
         {
             string file = Path.Combine(Path.GetTempPath(), "geosuite_drawing_test.dxf");
