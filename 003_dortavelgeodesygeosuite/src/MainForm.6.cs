@@ -175,28 +175,28 @@ namespace dortavel.geodesy.geosuite
 					dstGroups.Sort();
 					for (int i = 0; i < dirGroups.Count; i++)
 					{
-						LtopSettings.LtopStochastic.DirectionGroupsParameters grou = transSettings.StochasticModel.GetDirectionGroupById(dirGroups[i]);
+						LtopSettings.LtopStochastic.DirectionGroupsParameters? grou = transSettings.StochasticModel.GetDirectionGroupById(dirGroups[i]) as LtopSettings.LtopStochastic.DirectionGroupsParameters?;
 						// A StdDev of 0 is treated as "not set". A group that exists but has a
 						// zero standard deviation is still reported.
-						if (grou != null && grou.StdDev != 0)	//if stdDev is defined (and not 0 which is the default), the group is considered as defined
+						if (grou != null && grou.Value.StdDev != 0)	//if stdDev is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
 							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopDirGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dirGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));
 					}
 					for (int i = 0; i < aziGroups.Count; i++)
 					{
-						LtopSettings.LtopStochastic.AzimuthsGroupsParameters grou = transSettings.StochasticModel.GetAzimuthGroupById(aziGroups[i]);
-						if (grou != null && grou.StdDev != 0)   //if stdDev is defined (and not 0 which is the default), the group is considered as defined
+						LtopSettings.LtopStochastic.AzimuthsGroupsParameters? grou = transSettings.StochasticModel.GetAzimuthGroupById(aziGroups[i]) as LtopSettings.LtopStochastic.AzimuthsGroupsParameters?;
+						if (grou != null && grou.Value.StdDev != 0)   //if stdDev is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
 							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopAziGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", aziGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));
 					}
 					for (int i = 0; i < dstGroups.Count; i++)
 					{
-						LtopSettings.LtopStochastic.DistancesGroupsParameters grou = transSettings.StochasticModel.GetDistanceGroupById(dstGroups[i]);
+						LtopSettings.LtopStochastic.DistancesGroupsParameters? grou = transSettings.StochasticModel.GetDistanceGroupById(dstGroups[i]) as LtopSettings.LtopStochastic.DistancesGroupsParameters?;
 						// A distance group counts as defined as soon as any one of A, B or C is
 						// non-zero.
-						if (grou != null && (grou.A != 0 || grou.B != 0 || grou.C != 0))	//if A or B or C is defined (and not 0 which is the default), the group is considered as defined
+						if (grou != null && (grou.Value.A != 0 || grou.Value.B != 0 || grou.Value.C != 0))	//if A or B or C is defined (and not 0 which is the default), the group is considered as defined
 							continue;
 						else
 							warnings.Add(new WarningMessage(MessageType.ObjectNotFound, Program.LangResx.GetString("main_msgCalcLtopDistGroupMissing", Program.Options.LangCulture).Replace("{NUMBER}", dstGroups[i]), null, MessageSource.Input, "LTOP", MessageImportance.Warning));

@@ -233,7 +233,7 @@ namespace dortavel.geodesy.geosuite
             // LNAUS_INS -> read instrument file
             else if (_format.CompareTo("LNAUS_INS") == 0)
             {
-                ParametersWindow pw = new ParametersWindow(new transformer.lnaus.MainForm());
+                transformer.lnaus.ParametersWindow pw = new transformer.lnaus.ParametersWindow(new transformer.lnaus.MainForm());
                 if (pw.ParseInstrumentFile(_file))
                 {
                     // Folder for the measure protocol. With a project that has calculations, use
@@ -378,7 +378,7 @@ namespace dortavel.geodesy.geosuite
                     settings.Results.ReportProtocolFile = false;
 
                     // should instruments incl. poles/munster be read from file to be sure they are up to date
-                    ParametersWindow pw = new ParametersWindow(new transformer.lnaus.MainForm());
+                    transformer.lnaus.ParametersWindow pw = new transformer.lnaus.ParametersWindow(new transformer.lnaus.MainForm());
                     // Instruments, poles and accepted measures are read again from their files, so
                     // the run uses the current file contents rather than the values stored in the
                     // option file.
