@@ -2103,6 +2103,7 @@ namespace dortavel.geodesy.geosuite
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
+            this.dockPanel.Theme = new WeifenLuo.WinFormsUI.Docking.VS2005Theme();
             this.dockPanel.TabIndex = 22;
             this.dockPanel.ActiveDocumentChanged += new System.EventHandler(dockPanel_ActiveDocumentChanged);
             this.dockPanel.ActiveContentChanged += new System.EventHandler(dockPanel_ActiveContentChanged);
