@@ -562,15 +562,16 @@ namespace dortavel.geodesy.fileeditor
                 // so I adjust the insert position before and after inserting the header.
                 if (grid[gridRow, 0].GetType() != typeof(ColumnHeader))
                 {
-                    // Move the insert point onto the header above so a new header goes before it,
-                    // or else past the current row.
+                    // Move the insert point onto the header above so a new header goes before it.
+                    // A main-type block has no header when it follows another type: a line of
+                    // its type goes right before the next line, as the step below expects.
                     if (grid[gridRow - 1, 0].GetType() == typeof(ColumnHeader))
                     {
                         gridRow--;
                     }
-                    else
+                    else if (nextLineType.Name == fileLine.Type.Name)
                     {
-                        gridRow++;
+                        gridRow--;
                     }
                 }
 

@@ -14,7 +14,7 @@ namespace SourceGrid
 
         public ICell this[int row, int column]
         {
-            get { return _cells[row][column]; }
+            get { return GetCell(row, column); }
             set
             {
                 ICell old = _cells[row][column];

@@ -88,6 +88,18 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void InsertedRowsKeepTheGridInStepWithTheFile()
+        {
+            GridEdit grid = Open(Write("i.koo", "$$PK", Pk("P1", 1, 2, 3), "** comment", Pk("P3", 4, 5, 6)));
+            grid.InsertRows(new[] { Row(grid, 3) }, false, "Point");   // above a point that follows a comment
+            grid.InsertRows(new[] { Row(grid, 4) }, true, "Point");    // below the last row
+            Assert.Equal(6, grid.FileManager.Lines.Count);
+            Assert.Equal("P3", grid.FileManager.Lines[4].Attributes[0]);
+            for (int line = 0; line < grid.FileManager.Lines.Count; line++)
+                Assert.Equal(grid.FileManager.Lines[line].Attributes[0] ?? "", grid.Grid[Row(grid, line), 1].Value ?? "");
+        }
+
+        [Fact]
         public void SeparatedAndHeaderOnlyFormatsRoundTrip()
         {
             string niv = Write("l.niv", "LN;Test line", "1;12.05.2023;1;A;B;2;R;S;12.5;3.0;D;remark", "21;1;A;1;2;1.23456;0.00000;1.11111;0.00000;25.0;25.0");
