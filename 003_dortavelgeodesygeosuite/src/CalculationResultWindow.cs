@@ -67,6 +67,13 @@ namespace dortavel.geodesy.geosuite
 		}
 
 		/// <summary>
+		/// A calculation that is not in a project (e.g. a conversion started from the Tools menu).
+		/// </summary>
+		internal CalculationResultWindow(MainForm parent, Transformer transformer) : this(parent, transformer, null)
+		{
+		}
+
+		/// <summary>
 		/// Attach a file processor to this window. The window will show processing information, progress and results.
 		/// </summary>
 		/// <param name="fileProc">The file processor.</param>

@@ -56,7 +56,14 @@ namespace dortavel.geodesy.geosuite.CoolPrintPreview {
                 g.ReleaseHdc(ptrHdc);
 
                 // return the metafile bytes to the caller
-                return memStream.ToArray();
+                if (memStream.Length > 0) {
+                    return memStream.ToArray();
+                }
+                // libgdiplus (Mono) records no metafile: the page is kept as a PNG instead
+                using (System.IO.MemoryStream pngStream = new System.IO.MemoryStream()) {
+                    img.Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                    return pngStream.ToArray();
+                }
             }
         }
 
