@@ -7,6 +7,7 @@ using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.geosuite.transformer;
 using Xunit;
+using FileFormats = dortavel.geodesy.fileeditor.formats.FileFormats;
 
 namespace GeoSuite.Tests
 {

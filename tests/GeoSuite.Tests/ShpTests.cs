@@ -22,10 +22,10 @@ namespace GeoSuite.Tests
         }
 
         // A polygon with a hole (outer ring clockwise, hole counter-clockwise), its .shx and a .dbf with NAME and AREA
-        internal static string WritePolygonShapefile(string name)
+        internal static string WritePolygonShapefile(string name, double x0 = 0, double y0 = 0)
         {
             string shp = Path.Combine(Path.GetTempPath(), name + ".shp");
-            double[] xy = { 0, 0, 0, 10, 10, 10, 10, 0, 0, 0, 2, 2, 4, 2, 4, 4, 2, 4, 2, 2 };
+            double[] xy = new double[] { 0, 0, 0, 10, 10, 10, 10, 0, 0, 0, 2, 2, 4, 2, 4, 4, 2, 4, 2, 2 }.Select((v, i) => v + (i % 2 == 0 ? x0 : y0)).ToArray();
             using (var w = new BinaryWriter(File.Create(shp)))
             {
                 Header(w, 50 + 4 + 106, 5);

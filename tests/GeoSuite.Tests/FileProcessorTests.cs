@@ -1,0 +1,223 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using dortavel.geodesy.geosuite.transformer;
+using dortavel.geodesy.geosuite.transformer.reframe;
+using dortavel.geodesy.parsers.geopackage;
+using dortavel.geodesy.parsers.las;
+using dortavel.geodesy.parsers.shp;
+using Xunit;
+using Point = dortavel.geodesy.geosuite.transformer.Point;
+
+namespace GeoSuite.Tests
+{
+    /// <summary>
+    /// One transformation per format through FileProcessor, as 003 and 004 run it, with a
+    /// transformer that shifts LV03 by (+2000000, +1000000) to LV95.
+    /// </summary>
+    public class FileProcessorTests
+    {
+        class ShiftTransformer : Transformer
+        {
+            public bool OnTheFly = true;
+            public ShiftTransformer() { TransformerSettings = new ShiftSettings(); }
+            public override Transformer Clone() { return this; }
+            public override string ToString() { return "SHIFT"; }
+            public override DialogResult ShowEmbeddedDialog(string langId, TransformerSettings settings, string[] c, string[] m, string[] p, LtopMetadata[] md, bool d, bool o) { return DialogResult.None; }
+            public override DialogResult ShowBatchDialog(string langId) { return DialogResult.None; }
+            public override bool IsOnTheFly() { return OnTheFly; }
+            public override int GetOutputReferenceSystemId(out string unit) { unit = "m"; return 2056; }
+            readonly List<Point> _points = new List<Point>();
+            public override void Execute(Point p, int objectId, bool ignoreWarningEvents, out Point result)
+            {
+                result = p.GetDimension() == Dimension.PositionAndHeight_3D ? new Point(p.Id, p.E + 2000000, p.N + 1000000, p.H) : new Point(p.Id, p.E + 2000000, p.N + 1000000);
+                _points.Add(result);
+            }
+            public override void Execute(string reportFile, string drawingFile, object reportExternalData, bool ignoreWarningEvents, out Point[] newPoints)
+            {
+                newPoints = _points.ToArray();
+                _points.Clear();
+            }
+        }
+
+        class ShiftSettings : TransformerSettings
+        {
+            public override int CompareTo(object obj) { return 0; }
+            public override string ToString() { return "SHIFT"; }
+            public override System.Type GetTransformerType() { return typeof(ShiftTransformer); }
+            public override int CompatibilityWithRasterTransformation { get { return 1; } }
+        }
+
+        internal static string Tmp(string name) { return Path.Combine(Path.GetTempPath(), name); }
+
+        static WarningMessage[] Process(string input, string output, object[] options = null, bool onTheFly = true)
+        {
+            File.Delete(output);
+            var fp = new FileProcessor("test", input, options, output, false, new List<Transformer> { new ShiftTransformer { OnTheFly = onTheFly } }, null, null, null, CultureInfo.InvariantCulture, false);
+            fp.Run();
+            return fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All) ?? new WarningMessage[0];
+        }
+
+        [Fact]
+        public void GeoPackageGeometriesAreTransformedInPlace()
+        {
+            foreach (bool onTheFly in new[] { true, false })
+            {
+                Assert.Empty(Process(GeoPackageTests.CreateGeoPackage("fp.gpkg", true), Tmp("fp_out.gpkg"), null, onTheFly));
+                var gpkg = new GeoPackage(Tmp("fp_out.gpkg"));
+                var geometries = gpkg.GetGeometries("pts", "geom", gpkg.GetPrimaryKeyColumn("pts"));
+                Assert.Equal(new[] { 4600000.0, 2200000.0, 500.0 }, new[] { geometries[0].GetCoordinates()[0].X, geometries[0].GetCoordinates()[0].Y, geometries[0].GetCoordinates()[0].Z });
+                Assert.Equal(new[] { 2000000.0, 2000001.0, 2000001.0, 2000000.0 }, geometries[1].GetCoordinates().Select(c => c.X));
+            }
+        }
+
+        [Fact]
+        public void LasPointsAreTransformedWithNewScaleAndOffset()
+        {
+            foreach (bool onTheFly in new[] { true, false })
+            {
+                Assert.Empty(Process(LasTests.WriteLasFile("fp.las"), Tmp("fp_out.las"), null, onTheFly));
+                var las = new LasFile(Tmp("fp_out.las"));
+                las.OpenFile(FileMode.Open);
+                var header = las.ReadHeader();
+                List<byte> remain;
+                las.ReadVariableLengthRecords(ref header, out remain);
+                las.ReadNextPointDataRecord(header.pointDataRecordFormat);
+                Point p = las.ReadNextPointDataRecord(header.pointDataRecordFormat).GetCoordinates();
+                las.CloseFile();
+                Assert.Equal(2600001.0, p.E * header.xScaleFactor + header.xOffset, 3);
+                Assert.Equal(1200002.0, p.N * header.yScaleFactor + header.yOffset, 3);
+                Assert.Equal(500.01, p.H * header.zScaleFactor + header.zOffset, 3);
+            }
+        }
+
+        [Fact]
+        public void ShapefileIsTransformedAndConvertedToKml()
+        {
+            string shp = ShpTests.WritePolygonShapefile("fp_parcel");
+            Assert.Empty(Process(shp, Tmp("fp_parcel_out.shp")));
+            var file = new ShpFile(Tmp("fp_parcel_out.shp"));
+            Assert.Equal(0, file.ParseFile(true));
+            Assert.Equal(2000010.0, file.Header.xmax);
+            Assert.Equal(new[] { 2000000.0, 1000000.0 }, new[] { ((ShpRecord)file.Records[0]).GetCoordinates()[0].E, ((ShpRecord)file.Records[0]).GetCoordinates()[0].N });
+            Assert.True(File.Exists(Tmp("fp_parcel_out.dbf")) && File.Exists(Tmp("fp_parcel_out.shx")));
+            Assert.Contains("CH1903+_LV95", File.ReadAllText(Tmp("fp_parcel_out.prj")));
+
+            Assert.Empty(Process(shp, Tmp("fp_parcel.kml"), new object[] { "Parcels" }));
+            string kml = File.ReadAllText(Tmp("fp_parcel.kml"));
+            Assert.Contains("<name>Parcels</name>", kml);
+            Assert.Contains("2000010.000000,1000010.000000,0.000000", kml);
+        }
+
+        [Fact]
+        public void Interlis1TransferFileIsTransformedWithItsModel()
+        {
+            File.WriteAllText(Tmp("fp.ili"), IliTests.Model);
+            File.WriteAllText(Tmp("fp.itf"), IliTests.Transfer);
+            Assert.Empty(Process(Tmp("fp.itf"), Tmp("fp_out.itf"), new object[] { "Interlis 1", Tmp("fp.ili"), true, false, false, false }, false));
+            string text = File.ReadAllText(Tmp("fp_out.itf"));
+            Assert.Contains("OBJE 1 A1 2600000.123 1200000.456\r\n", text);
+            Assert.Contains("LIPT 2600010.000 1200010.000\r\n", text);
+        }
+
+        [Fact]
+        public void Interlis2WithoutIli2gpkgIsReportedAsAnError()
+        {
+            File.WriteAllText(Tmp("fp.xtf"), "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<TRANSFER xmlns=\"http://www.interlis.ch/INTERLIS2.3\">\n</TRANSFER>\n");
+            WarningMessage[] warnings = Process(Tmp("fp.xtf"), Tmp("fp_out.xtf"));
+            Assert.Contains(warnings, w => w.Importance == MessageImportance.Error);
+            Assert.False(File.Exists(Tmp("fp_out.xtf")));
+        }
+
+        [Fact]
+        public void GeoJsonPositionsAreTransformed()
+        {
+            File.WriteAllText(Tmp("fp.geojson"), "{\"type\": \"FeatureCollection\",\n \"features\": [{\"type\": \"Feature\", \"properties\": {\"size\": [1, 2]},\n  \"geometry\": {\"type\": \"LineString\", \"coordinates\": [[600000.5, 200000.25], [600010, 200010, 450.5]]}}]}\n");
+            Assert.Empty(Process(Tmp("fp.geojson"), Tmp("fp_out.geojson")));
+            string text = File.ReadAllText(Tmp("fp_out.geojson"));
+            Assert.Contains("\"coordinates\": [[2600000.5, 1200000.25], [2600010, 1200010, 450.5]]", text);
+            Assert.Contains("\"size\": [1, 2]", text);
+        }
+    
+        [Fact]
+        public void LtopCoordinateFileIsTransformedThroughItsTemplate()
+        {
+            File.WriteAllText(Tmp("fp.koo"), "$$PKtest\r\n" + "A1".PadRight(32) + "600000.1234".PadLeft(12) + "200000.5".PadLeft(12) + "    " + "500.0".PadLeft(10) + "\r\n");
+            Assert.Empty(Process(Tmp("fp.koo"), Tmp("fp_out.koo")));
+            Assert.Equal("$$PKtest\r\n" + "A1".PadRight(32) + "2600000.12341200000.5000" + "    " + "500.0000".PadLeft(10) + "\r\n", File.ReadAllText(Tmp("fp_out.koo")));
+        }
+
+        [Fact]
+        public void LtopMeasuresFileIsTransformed()
+        {
+            File.WriteAllText(Tmp("fp.mes"), "$$MEtest\r\nST1\r\nYYA1" + new string(' ', 19) + "600000.1234".PadLeft(13) + "\r\nXXA1" + new string(' ', 19) + "200000.5".PadLeft(13) + "\r\nHHA1" + new string(' ', 19) + "500.0".PadLeft(13) + "\r\n");
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes")));
+            string text = File.ReadAllText(Tmp("fp_out.mes"));
+            Assert.Contains("YYA1" + "2600000.12340".PadLeft(32), text);
+            Assert.Contains("XXA1" + "1200000.50000".PadLeft(32), text);
+        }
+    
+        [Fact]
+        public void DxfEntitiesAreTransformed()
+        {
+            File.WriteAllText(Tmp("fp.dxf"), string.Join("\r\n", "0", "SECTION", "2", "ENTITIES", "0", "POINT", "8", "0", "10", "600000.0", "20", "200000.0", "30", "500.0",
+                "0", "LINE", "8", "0", "10", "600000.0", "20", "200000.0", "30", "0.0", "11", "600010.0", "21", "200010.0", "31", "0.0", "0", "ENDSEC", "0", "EOF") + "\r\n");
+            Assert.Empty(Process(Tmp("fp.dxf"), Tmp("fp_out.dxf")));
+            string text = File.ReadAllText(Tmp("fp_out.dxf")).Replace("\r", "");
+            Assert.Contains("POINT\n8\n0\n10\n2600000.0000\n20\n1200000.0000\n30\n500.0000\n", text);
+            Assert.Contains("11\n2600010.0000\n21\n1200010.0000\n", text);
+        }
+    
+        [Fact]
+        public void TopobaseKPointsAreTransformed()
+        {
+            File.WriteAllText(Tmp("fp.k"), "* points\r\n" + " K A1".PadRight(30) + "600000.000".PadLeft(11) + "!" + "200000.000".PadLeft(11) + new string(' ', 10) + "500.000".PadLeft(8) + "\r\n");
+            Assert.Empty(Process(Tmp("fp.k"), Tmp("fp_out.k")));
+            Assert.Contains(" K A1".PadRight(30) + "2600000.000!1200000.000" + new string(' ', 10) + " 500.000", File.ReadAllText(Tmp("fp_out.k")));
+        }
+    
+        [Fact]
+        public void GeoSuiteBinaryPointsAreTransformed()
+        {
+            using (var w = new BinaryWriter(File.Create(Tmp("fp.gsc")), System.Text.Encoding.Unicode))
+            {
+                w.Write("dortavel.geodesy.geosuite.files.coordinates3d"); w.Write(1f);
+                w.Write("A1"); w.Write(600000.5); w.Write(200000.25); w.Write(500.0);
+            }
+            Assert.Empty(Process(Tmp("fp.gsc"), Tmp("fp_out.gsc")));
+            using (var r = new BinaryReader(File.OpenRead(Tmp("fp_out.gsc")), System.Text.Encoding.Unicode))
+            {
+                Assert.Equal("dortavel.geodesy.geosuite.files.coordinates3d", r.ReadString()); r.ReadSingle();
+                Assert.Equal("A1", r.ReadString());
+                Assert.Equal(new[] { 2600000.5, 1200000.25, 500.0 }, new[] { r.ReadDouble(), r.ReadDouble(), r.ReadDouble() });
+            }
+        }
+
+        [Fact]
+        public void WorldFileGeoreferenceIsShifted()
+        {
+            File.WriteAllText(Tmp("fp.tfw"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            var raster = new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(Tmp("fp.tfw")),
+                dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false);
+            WarningMessage[] warnings = Process(Tmp("fp.tfw"), Tmp("fp_out.tfw"), new object[] { "ESRI World file", raster });
+            Assert.DoesNotContain(warnings, w => w.Importance == MessageImportance.Error);
+            Assert.Equal(new[] { "0.5", "0.0", "0.0", "-0.5", "2600000.25", "1200000.25" }, File.ReadAllLines(Tmp("fp_out.tfw")).Select(l => l.Trim()));
+        }
+    
+        [Fact]
+        public void ShapefileToKmlThroughReframe()
+        {
+            // the Tools menu's Shape -> KML: REFRAME from LV95 to WGS84 longitude/latitude
+            string shp = ShpTests.WritePolygonShapefile("fp_bern", 2600000, 1200000);
+            var reframe = new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D });
+            var fp = new FileProcessor("ReframeKML", shp, null, Tmp("fp_bern.kml"), false, new List<Transformer> { reframe }, Tmp("fp_bern.kml.log"), null, null, CultureInfo.InvariantCulture, false);
+            fp.Run();
+            Assert.Null(fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All));
+            var first = File.ReadAllText(Tmp("fp_bern.kml")).Split(new[] { "<coordinates>\r\n" }, System.StringSplitOptions.None)[1].Split(',');
+            Assert.InRange(double.Parse(first[0], CultureInfo.InvariantCulture), 7.43, 7.45);
+            Assert.InRange(double.Parse(first[1], CultureInfo.InvariantCulture), 46.94, 46.96);
+        }
+    }
+}
