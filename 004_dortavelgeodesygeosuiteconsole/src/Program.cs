@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Runtime.CompilerServices;
 
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.reframe;
@@ -183,6 +184,7 @@ namespace dortavel.geodesy.geosuite.console
             int exitcode = 0; // Default success code
             string argument = "";
             List<string> calcModules = new List<string>();
+            FileProcessor[] startedProcessings = new FileProcessor[0];
             string inputfile = "";
             try
                 {
@@ -362,37 +364,37 @@ namespace dortavel.geodesy.geosuite.console
                                 plaframes = _calcParameters["pframes"].ToString().Split(new char[] { ',' });
                                 switch (plaframes[0].Trim().ToLowerInvariant())
                                     {
-                                    case "lv03": case "lv03-mi": case "mn03": case "mn03-mi": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Lv03; break;
-                                    case "lv03-zi": case "mn03-ci":settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Lv03Ci; break;
-                                    case "lv95": case "mn95": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Lv95; break;
-                                    case "utm": case "utm32": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Utm32; break;
-                                    case "utm31": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Utm31; break;
-                                    case "etrf93": case "etrf93-3d": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Etrf93; break;
-                                    case "etrf93-el": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfel; break;
-                                    case "etrf93-em": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfem; break;
-                                    case "etrf93-ed": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfed; break;
-                                    case "etrf93-en": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfen; break;
-                                    case "wgs84": case "wgs84-3d": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Wgs84; break;
-                                    case "wgs84-ed": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Wgs84Ed; break;
+                                    case "lv03": case "lv03-mi": case "mn03": case "mn03-mi": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M; break;
+                                    case "lv03-zi": case "mn03-ci":settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C; break;
+                                    case "lv95": case "mn95": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95; break;
+                                    case "utm": case "utm32": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32; break;
+                                    case "utm31": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31; break;
+                                    case "etrf93": case "etrf93-3d": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93; break;
+                                    case "etrf93-el": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS; break;
+                                    case "etrf93-em": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM; break;
+                                    case "etrf93-ed": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D; break;
+                                    case "etrf93-en": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G; break;
+                                    case "wgs84": case "wgs84-3d": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84; break;
+                                    case "wgs84-ed": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D; break;
                                     // "auto" is accepted only for the input frame. As an output
                                     // frame it falls into the default case and gives exit code 87.
-                                    case "auto": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.Automatic; break;
+                                    case "auto": settings.InputPlaFrame = ReframeSettings.PlanimetricFrame.AutoDetect; break;
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + plaframes[0]);
                                     }
                                 switch (plaframes[1].Trim().ToLowerInvariant())
                                     {
-                                    case "lv03": case "lv03-mi": case "mn03": case "mn03-mi": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Lv03; break;
-                                    case "lv03-zi": case "mn03-ci":settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Lv03Ci; break;
-                                    case "lv95": case "mn95": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Lv95; break;
-                                    case "utm": case "utm32": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Utm32; break;
-                                    case "utm31": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Utm31; break;
-                                    case "etrf93": case "etrf93-3d": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Etrf93; break;
-                                    case "etrf93-el": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfel; break;
-                                    case "etrf93-em": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfem; break;
-                                    case "etrf93-ed": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfed; break;
-                                    case "etrf93-en": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Etrfen; break;
-                                    case "wgs84": case "wgs84-3d": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Wgs84; break;
-                                    case "wgs84-ed": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.Wgs84Ed; break;
+                                    case "lv03": case "lv03-mi": case "mn03": case "mn03-mi": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M; break;
+                                    case "lv03-zi": case "mn03-ci":settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C; break;
+                                    case "lv95": case "mn95": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95; break;
+                                    case "utm": case "utm32": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32; break;
+                                    case "utm31": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM31; break;
+                                    case "etrf93": case "etrf93-3d": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93; break;
+                                    case "etrf93-el": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DMS; break;
+                                    case "etrf93-em": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_DM; break;
+                                    case "etrf93-ed": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_D; break;
+                                    case "etrf93-en": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.ETRF93_G; break;
+                                    case "wgs84": case "wgs84-3d": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84; break;
+                                    case "wgs84-ed": settings.OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D; break;
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + plaframes[1]);
                                     }
                                 }
@@ -405,22 +407,22 @@ namespace dortavel.geodesy.geosuite.console
                                 altframes = _calcParameters["aframes"].ToString().Split(new char[] { ',' });
                                 switch (altframes[0].Trim().ToLowerInvariant())
                                     {
-                                    case "ln02": case "nf02": settings.InputAltFrame = ReframeSettings.AltimetricFrame.Ln02; break;
-                                    case "lhn95": case "ran95": settings.InputAltFrame = ReframeSettings.AltimetricFrame.Lhn95; break;
-                                    case "chgeo98": settings.InputAltFrame = ReframeSettings.AltimetricFrame.ChGeo98; break;
+                                    case "ln02": case "nf02": settings.InputAltFrame = ReframeSettings.AltimetricFrame.LN02; break;
+                                    case "lhn95": case "ran95": settings.InputAltFrame = ReframeSettings.AltimetricFrame.LHN95; break;
+                                    case "chgeo98": settings.InputAltFrame = ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98; break;
                                     // Ellipsoidal heights can be chosen by ellipsoid name or by
                                     // planimetric frame name.
                                     case "ellipsoid": case "bessel": case "grs80": case "lv95": case "mn95":
-                                        settings.InputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoid; break;
+                                        settings.InputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoidal; break;
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + altframes[0]);
                                     }
                                 switch (altframes[1].Trim().ToLowerInvariant())
                                     {
-                                    case "ln02": case "nf02": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.Ln02; break;
-                                    case "lhn95": case "ran95": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.Lhn95; break;
-                                    case "chgeo98": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.ChGeo98; break;
+                                    case "ln02": case "nf02": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.LN02; break;
+                                    case "lhn95": case "ran95": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95; break;
+                                    case "chgeo98": settings.OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95_Prov_CHgeo98; break;
                                     case "ellipsoid": case "bessel": case "grs80": case "lv95": case "mn95":
-                                        settings.OutputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoid; break;
+                                        settings.OutputAltFrame = ReframeSettings.AltimetricFrame.Ellipsoidal; break;
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + altframes[1]);
                                    }
                                 }
@@ -448,10 +450,11 @@ namespace dortavel.geodesy.geosuite.console
                                     datasetFile = datasetFile + ".dat";
                                     }
 
-                                TransintSettings ts = null;
+                                TransintSettings transintSettings = null;
                                 try
                                     {
-                                    ts = Serialization.GetSettingFromFile<TransintSettings>(datasetFile);
+                                    transintSettings = Serialization.GetSettingFromFile<TransintSettings>(datasetFile);
+                                    if (transintSettings == null) { throw new Exception(); }
 
                                     #region AWS changes to the dependencies paths
                                     if (_awsOnlineCalculationMode)
@@ -459,7 +462,7 @@ namespace dortavel.geodesy.geosuite.console
                                         // In online mode, the paths of files the dataset depends
                                         // on are re-rooted to the folder that holds the dataset,
                                         // with the dataset's base name.
-                                        ts.ChangeDependenciesPath(Path.GetDirectoryName(datasetFile), Path.GetFileNameWithoutExtension(datasetFile));
+                                        transintSettings.ChangeDependenciesPath(Path.GetDirectoryName(datasetFile), Path.GetFileNameWithoutExtension(datasetFile));
                                         }
                                     #endregion
                                     }
@@ -482,8 +485,8 @@ namespace dortavel.geodesy.geosuite.console
 
                                 // Both transformers are built with GenerateDifferencesFile set to
                                 // false, so only the output files are written.
-                                ts.GenerateDifferencesFile = false;
-                                TransintTransformer traa = new TransintTransformer(ts);
+                                transintSettings.GenerateDifferencesFile = false;
+                                TransintTransformer traa = new TransintTransformer(transintSettings);
                                 traa.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
                                 _transformers.Add(traa);
 
@@ -640,9 +643,9 @@ namespace dortavel.geodesy.geosuite.console
                                     {
                                     // Provides RasterTransformationSettings.StartPosition from current ReframeSettings
                                     ReframeSettings rs = (ReframeSettings)_transformers[0].TransformerSettings;
-                                    if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03Ci)
+                                    if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                                         {
-                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03)
+                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                                             {
                                             // The offsets add up along each path. For example,
                                             // Lv03 to Lv95 adds (2000000, 1000000), so the
@@ -650,32 +653,32 @@ namespace dortavel.geodesy.geosuite.console
                                             // plus the Lv03Ci-to-Lv03 offset (600000, 200000).
                                             startPosition = new double[] { 600000, 200000 };
                                             }
-                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv95)
+                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                                             {
                                             startPosition = new double[] { 2600000, 1200000 };
                                             }
                                         }
-                                    else if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03)
+                                    else if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                                         {
-                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03Ci)
+                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                                             {
                                             startPosition = new double[] { -600000, -200000 };
                                             }
-                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv95)
+                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                                             {
                                             startPosition = new double[] { 2000000, 1000000 };
                                             }
                                         }
-                                    else if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.Lv95)
+                                    else if (rs.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV95)
                                         {
-                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03)
+                                        if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
                                             {
                                             // Each reverse direction is the negation of its
                                             // forward offset, for example Lv95 to Lv03 is
                                             // (-2000000, -1000000).
                                             startPosition = new double[] { -2000000, -1000000 };
                                             }
-                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.Lv03Ci)
+                                        else if (rs.OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                                             {
                                             startPosition = new double[] { -2600000, -1200000 };
                                             }
@@ -747,14 +750,10 @@ namespace dortavel.geodesy.geosuite.console
                     fp.Terminated += new FileProcessor.TerminatedEventHandler(FileProcessor_Terminated);
                     Thread processingThread = new Thread(fp.Run);
                     processingThread.Name = _inputfiles[i];
-                    // Foreground threads keep the process alive after Main returns, so all files
-                    // finish even though nothing here waits for them.
                     processingThread.IsBackground = false;
                     fp.Thread = processingThread;
-                    processingThread.Start();
-                    // The processor is added to _processings only after its thread has started.
-                    // The Terminated handler removes entries from this list and treats an empty
-                    // list as "all done".
+                    // The threads start once all processors are in _processings: the Terminated
+                    // handler removes entries from this list and treats an empty list as "all done".
                     _processings.Add(fp);
                     #endregion
 
@@ -766,6 +765,11 @@ namespace dortavel.geodesy.geosuite.console
                         }
                     Console.WriteLine(_langResx.GetString("msgExecFile", _language).Replace("{FILE}", Path.GetFileName(_inputfiles[i]) + inputFormat).Replace("{MODULE}", modulenames));
                     #endregion
+                    }
+                startedProcessings = _processings.ToArray();
+                foreach (FileProcessor fp in startedProcessings)
+                    {
+                    fp.Thread.Start();
                     }
                 // This measures only the time spent starting threads, not the processing itself.
                 // The statistics file records this value.
@@ -849,8 +853,12 @@ namespace dortavel.geodesy.geosuite.console
                 }
 
             // Argument and setup errors keep their own codes. Cancel and error codes apply only
-            // when setup succeeded, and they reflect what the Terminated handler has recorded by
-            // the time Main returns.
+            // when setup succeeded, and they reflect what the Terminated handler has recorded once
+            // all files have ended.
+            foreach (FileProcessor fp in startedProcessings)
+                {
+                fp.Thread.Join();
+                }
             if (exitcode == 0)
                 {
                 if (_internalCancel)
@@ -862,9 +870,9 @@ namespace dortavel.geodesy.geosuite.console
             }
 
         /// <summary>
-        /// This runs on each worker thread when its file ends. The shared list and the session
-        /// results are updated without a lock.
+        /// This runs on each worker thread when its file ends, one thread at a time.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static void FileProcessor_Terminated(object sender, FileProcessor.FileProcessingEventArgs fileProc)
             {
             _processings.Remove(fileProc.FileProcessorObject);
@@ -891,7 +899,7 @@ namespace dortavel.geodesy.geosuite.console
                     resultMsg = _langResx.GetString("msgProcessingEndError", _language);
                     // Only the first warning message of the processor that finished last goes into
                     // the result file.
-                    if (_errfile != null) { fileResult = "ERROR|" + fileProc.FileProcessorObject.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.OriginalSource)[0].Message; }
+                    if (_errfile != null) { fileResult = "ERROR|" + fileProc.FileProcessorObject.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All)[0].Message; }
                     _internalError = true;
                     }
                 else if (_activeProcSession.EndWithWarnings)
@@ -1003,14 +1011,12 @@ namespace dortavel.geodesy.geosuite.console
                 #region End message
                 Console.WriteLine(resultMsg);
                 #endregion
+                _activeProcSession.Reset();
                 }
             else
                 {
                 // Nothing to do : Processing in progress...
                 }
-            // The session counters and log are cleared after every termination, not only after the
-            // last one.
-            _activeProcSession.Reset();
             }
 
         delegate void EndOfProcessingCallback(FileProcessor.FileProcessingEventArgs fileProc);
