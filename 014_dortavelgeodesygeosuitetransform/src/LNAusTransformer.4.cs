@@ -4,7 +4,7 @@ using System.IO;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {
-	public partial class LnausTransformer : Transformer.TransformAdapter, Transformer.TransformAbstract
+	public partial class LnausTransformer : TransformAdapter, TransformAbstract
 	{
         #region private functions for HTML
                

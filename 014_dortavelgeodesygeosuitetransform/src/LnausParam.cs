@@ -1,4 +1,3 @@
-using dortavel.geodesy.geosuite.transformer.@base;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {

@@ -464,7 +464,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         // allowed by double.TryParse.
                         if (double.TryParse(line.Substring(20), out val))
                             settings.LimitPointIdent = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "KMGRZ");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "KMGRZ");
                     }
                     //   IRUND
                     else if (line.Substring(0, 5).CompareTo("IRUND") == 0)
@@ -472,7 +472,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         int val;
                         if (int.TryParse(line.Substring(20), out val))
                             settings.RoundingAlt = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "IRUND");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "IRUND");
                     }
                     //   LATK
                     else if (line.Substring(0, 4).CompareTo("LATK") == 0)
@@ -486,7 +486,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         double val;
                         if (double.TryParse(line.Substring(20), out val))
                             _stochModel.StdDevParam.StdDevLeveling = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "MFAPRI");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "MFAPRI");
                     }
                     //   SINK
                     else if (line.Substring(0, 4).CompareTo("SINK") == 0)
@@ -500,7 +500,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         double val;
                         if (double.TryParse(line.Substring(20), out val))
                             _stochModel.StdDevParam.StdDevLtop = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "MFLTOP");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "MFLTOP");
                     }
                     //   MSIUP
                     else if (line.Substring(0, 5).CompareTo("MSIUP") == 0)
@@ -508,7 +508,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         double val;
                         if (double.TryParse(line.Substring(20), out val))
                             _stochModel.SinkingParam.SinkingPerSolidPos = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "MSIUP");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "MSIUP");
                     }
                     //   MSIAUP
                     else if (line.Substring(0, 6).CompareTo("MSIAUP") == 0)
@@ -516,7 +516,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         double val;
                         if (double.TryParse(line.Substring(20), out val))
                             _stochModel.SinkingParam.SinkingPerAsphaltPos = val;
-                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, "MSIAUP");
+                        else WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, "MSIAUP");
                     }		
                 }
                 // Derived once from the parsed BEROP; see GetSurveyType.
@@ -734,7 +734,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <summary>
         /// Returns the trimmed value of a cell inside a grid.
         /// </summary>
-        internal string GetValueFromGrid(Grid grid, string paramName, int colParam, int colValue)
+        internal string GetValueFromGrid(SourceGrid.Grid grid, string paramName, int colParam, int colValue)
         {
             string foundStr = "<No definition found>";
 
@@ -788,7 +788,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             if (null != window.GridOptionFileWindow && settings.AutoRefreshOpenFiles)
             {
-                Grid grid = window.GridOptionFileWindow.Grid;
+                SourceGrid.Grid grid = window.GridOptionFileWindow.Grid;
 
                 int berOp = AdjustmentSettings.AdjustmentType;
                 int priOp = AdjustmentSettings.PrintingType;
@@ -908,7 +908,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             if (null != window.GridTopologyFileWindow && settings.AutoRefreshOpenFiles)
             {
-                Grid grid = window.GridTopologyFileWindow.Grid;
+                SourceGrid.Grid grid = window.GridTopologyFileWindow.Grid;
                 // Only rows whose column-2 code starts with one of these three-letter keys count
                 // as point rows.
                 string[] keys = new string[] { 
@@ -1256,7 +1256,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // 0 to 9. Returns -1 when that character is blank or not a digit, and a warning (or an
             // exception when showErrorMsg is set) is written. Callers store -1 unchanged.
             if (line.Substring(startPos, 1).Trim().Length == 0 || !int.TryParse(line.Substring(startPos, 1), out optionNbr))
-                WriteMessageInputMissingError(showErrorMsg, Output.MessageType.Warning, lnausParam);
+                WriteMessageInputMissingError(showErrorMsg, Output.MessageType.WARNING, lnausParam);
 
             return optionNbr;
         }
@@ -1285,10 +1285,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             {
                 switch(type)
                 {
-                    case Output.MessageType.Warning:
+                    case Output.MessageType.WARNING:
                         Output.WriteWarning(true, message);
                         break;
-                    case Output.MessageType.Error:
+                    case Output.MessageType.ERROR:
                         Output.WriteError(true, message);
                         break;
                 }

@@ -4,13 +4,9 @@ using System.IO;
 using System.Text;
 using System.Diagnostics;
 
-using dortavel.geodesy.geosuite.MainWindow;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
-using dortavel.geodesy.fileeditor.formats.geosuite;
-using dortavel.geodesy.fileeditor.formats.geosuite.detabl;
-using dortavel.geodesy.fileeditor.formats.geosuite.refrmt;
 using SourceGrid;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
@@ -46,11 +42,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // Verzeichnis mit den LNAUS-Programmen
             string instDir = Transformer.GetInstallDir() + "bin" + System.IO.Path.DirectorySeparatorChar;
             // check existance of lnaus.exe
-            string strExeFile = Transformer.GetInstallDir() + "bin" + System.IO.Path.DirectorySeparatorChar + "LNAUS.exe";
+            string strExeFile = Transformer.GetInstallDir() + "bin" + System.IO.Path.DirectorySeparatorChar + "lnaus.exe";
             // ------------------------------------------------------
             // Handle export, Variablen initialisieren
             // ------------------------------------------------------
-            Grid optGrid = null;
+            SourceGrid.Grid optGrid = null;
             GridEdit optFileWin = null;
             MainForm mainWin = null;
             try
@@ -68,7 +64,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception ex)
             {
                 Output.WriteError(true, ex.Message, ex.StackTrace);
-                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausexeerror, MessageImportance.Critical,
+                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
                     MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeError") + "\n " + ex.Message, -1));
                 return;
             }
@@ -258,7 +254,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 // show warning that file has not been created
                 if (!ignoreWarningEvents)
                 {
-                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausmesssel, MessageImportance.Critical,
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileContentError, MessageImportance.Error,
                         MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausSelError").Replace("{FILE}", Path.GetFileName(measFileDest)), -1));
                     return;
                 }
@@ -327,7 +323,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     if (!optPar.UpdateCalibrFileLevelPoles(fileList) && !ignoreWarningEvents)
                     {
                         // show warning that file has not been created
-                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnauscallatlist, MessageImportance.Critical,
+                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileContentError, MessageImportance.Error,
                             MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausLatError").Replace("{FILE}", Path.GetFileName(fileList.CalibrLevelPoleFile)), -1));
                         return;
                     }
@@ -378,7 +374,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         if (!ignoreWarningEvents)
                         {
                             Output.WriteError(true, ex2.Message, ex2.StackTrace);
-                            OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausexeerror, MessageImportance.Critical,
+                            OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
                                 MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeError") + "\n " + ex.Message, -1));
                             return;
                         }
@@ -398,7 +394,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         if (!File.Exists(strExeFile) && !ignoreWarningEvents)
                         {
                             Output.WriteError(true, "file " + strExeFile + " not found");
-                            OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausexeerror, MessageImportance.Critical,
+                            OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
                                 MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeNotFound"), -1));
                             return;
                         }
@@ -452,25 +448,25 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 Output.WriteError(true, ex.Message, ex.StackTrace);
                                 if (!File.Exists(newOptionFileDest))
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.optfilemissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", newOptionFileDest), -1));
                                     return;
                                 }
                                 if (!File.Exists(fileList.InputFile))
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.messmissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.InputFile), -1));
                                     return;
                                 }
                                 if (!File.Exists(fileList.TopologyFile))
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.messmissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.TopologyFile), -1));
                                     return;
                                 }
                                 if (!File.Exists(fileList.MeasSelFileLnaus) && optPar.AdjustmentSettings.SelectionType > 0)
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.messmissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.MeasSelFileLnaus), -1));
                                     return;
                                 }
@@ -480,24 +476,24 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     // and 3, the types that expect an existing file.
                                     if (optPar.AdjustmentSettings.InterpolAltType == 1 || optPar.AdjustmentSettings.InterpolAltType == 3)
                                     {
-                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.messmissing, MessageImportance.Critical,
+                                        OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                             MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.InterpolFile), -1));
                                         return;
                                     }
                                 }
                                 if (!File.Exists(fileList.CalibrLevelPoleFile) && optPar.AdjustmentSettings.CorrLevelPoleType > 0)
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.calzlatmissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.CalibrLevelPoleFile), -1));
                                     return;
                                 }
                                 if (!File.Exists(fileList.LevelTestsFile) && optPar.AdjustmentSettings.CorrInstrType > 0)
                                 {
-                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.leveltestsmissing, MessageImportance.Critical,
+                                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                                         MainWindowBase.TranslateTextUI(mainWin, "para_msgProcFileMissing").Replace("{FILE}", fileList.LevelTestsFile), -1));
                                     return;
                                 }
-                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausexeerror, MessageImportance.Critical,
+                                OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
                                     MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeError") + "\n " + ex.Message, -1));
                                 return;
                             }
@@ -561,7 +557,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 }
                 else if (!ignoreWarningEvents)
                 {
-                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.lnausdatweriteerror, MessageImportance.Critical,
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                         MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausDatError"), -1));
                 }
             // Most failures only raise a warning event and return; nothing is thrown to the
@@ -633,7 +629,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception ex)
             {
                 Output.WriteError(true, ex.Message, ex.StackTrace);
-                warnings.Add(new WarningMessage(MessageType.copyfailed, ex.Message, resultFile, MessageSource.Lnaus, ex.StackTrace, MessageImportance.Intermediate));
+                warnings.Add(new WarningMessage(MessageType.FileAccessError, ex.Message, resultFile, MessageSource.Processing, ex.StackTrace, MessageImportance.Warning));
                 errorOccurred = true;
             }
             finally
@@ -735,7 +731,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception ex)
             {
                 Output.WriteError(true, ex.Message, ex.StackTrace);
-                warnings.Add(new WarningMessage(MessageType.writefailedlnaus, ex.Message, differencesFile, MessageSource.Lnaus, ex.StackTrace, MessageImportance.Intermediate));
+                warnings.Add(new WarningMessage(MessageType.FileAccessError, ex.Message, differencesFile, MessageSource.Processing, ex.StackTrace, MessageImportance.Warning));
                 errorOccurred = true;
             }
             finally

@@ -416,7 +416,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception exec)
             {
                 Output.WriteError(true, exec.Message, exec.StackTrace);
-                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.ERROR, MessageImportance.Essential,
+                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationProblem, MessageImportance.Error,
                                                              MainWindowBase.TranslateTextUI(form, "main_msgFileSaveError").Replace(
                                                              "{FILE}", protFileHtml), -1));
                 errOccured = true;
@@ -432,6 +432,280 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // and the failure path.
             errors = warnings.ToArray();
             return !errOccured;
+        }
+
+        //------------------------------------------------------------------//
+        private bool WriteFascicleFileHtml(string fascFile, string fascFileHtml, out Transformer.TransformerWarningEventArgs[] errors, MainForm form)
+        {
+            List<Transformer.TransformerWarningEventArgs> warnings = new List<Transformer.TransformerWarningEventArgs>();
+
+            FileStream fileFas = null;
+            FileStream fileHtml = null;
+            StreamReader srFas = null;
+            StreamWriter swHtml = null;
+            bool errOccured = false;
+
+            try
+            {
+                // Lese-Strom (Faszikel-File)
+                fileFas = new FileStream(fascFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                srFas = new StreamReader(fileFas, Encoding.Default);
+
+                // Schreib-Strom (Html-File)
+                fileHtml = new FileStream(fascFileHtml, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+                swHtml = new StreamWriter(fileHtml);
+
+                string tp = null;
+                this.WriteHeaderToHTML(swHtml, form);
+
+                while (srFas.Peek() > -1)
+                {
+                    string line = srFas.ReadLine().PadRight(124);
+                    if (line.Contains("LINIENAUSWERTUNG:"))
+                    {   // Titelzeile im FAS-File gefunden: die Beobachtungen folgen bis zur Statistik
+                        this.WriteTitleToHTML(line, swHtml, form);
+                        this.WriteFilesToHTML(swHtml, form);
+                        this.WriteConfigurationToHTML(swHtml, form);
+
+                        // Table "Beobachtungen und ausgeglichene Hoehen"
+                        List<ProtocolObservations> listObs = new List<ProtocolObservations>();
+                        ProtocolObservations.InitCounter();
+                        if (this.ParseObsInFasc(srFas, ref listObs, ref line) && listObs.Count > 0)
+                        {
+                            tp = "<div id=\"block_observations\">\n" + "<p id=\"observations\" class=\"title2\">" +
+                                 HtmlEncode("Beobachtungen und ausgeglichene Höhen") + "</p>\n";
+                            tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                                  "\t<tr>\n" +
+                                  "\t\t<th align=\"left\">" + HtmlEncode("Punkt") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Datum") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Beob.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Instr.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("KM") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Stat.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("DH Hin") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("DH Rück") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("V") + "<br /><font style=\"font-weight: normal;\">[mm/100]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Sinkr.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Ausr.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Dist.") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Seite") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Mess-Nr.") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("KM-Summe") + "</th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("DH Mittel") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Korr.") + "<br /><font style=\"font-weight: normal;\">[mm]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Höhe") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
+                                  "\t\t<th align=\"center\">" + HtmlEncode("Fehler") + "<br />Code</th>\n" +
+                                  "\t</tr>\n</thead>";
+                            tp += _initTableBody.Replace(">\n", ">");
+                            foreach (ProtocolObservations obs in listObs)
+                            {
+                                // A point repeated without values only marks the start of the next section.
+                                if (obs.Ignore)
+                                {
+                                    continue;
+                                }
+                                if (obs.BlockId == (int)ProtocolObservations.BlockType.TitleSection)
+                                {
+                                    tp += "\n\t<tr bgcolor=\"gray\">\n\t\t<td colspan=\"19\"><b>" + HtmlEncode(obs.TitleSection) + "</b>, KM " +
+                                          obs.Kilometrage.ToString(_numericFormat1Digit) + "</td>\n\t</tr>";
+                                    continue;
+                                }
+                                tp += GetLineHeader(obs);
+                                if (obs.BlockId == (int)ProtocolObservations.BlockType.StartEndPoint)
+                                {
+                                    tp += "\n\t\t<td align=\"left\"><b>" + HtmlEncode(obs.Point) + "</b> " + HtmlEncode(obs.Fixed) + "</td>" +
+                                          "\n\t\t<td colspan=\"13\"></td>" +
+                                          "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.Sum, _numericFormat3Digits) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.Observation, _numericFormat5Digits) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.AltitudeCorr, _numericFormat1Digit) + "</td>" +
+                                          "\n\t\t<td align=\"center\"><b>" + GetValueInFasc(obs.AltitudeAdj, _numericFormat4Digits) + "</b></td>";
+                                }
+                                else
+                                {
+                                    // Measures of a section (BlockId 2 with date, 3 without).
+                                    tp += "\n\t\t<td></td>";
+                                    if (obs.BlockId == (int)ProtocolObservations.BlockType.Measure)
+                                    {
+                                        tp += "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Day + "." + obs.Month) + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Operator) + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + obs.InstrId.ToString() + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + obs.Kilometrage.ToString(_numericFormat1Digit) + "</td>";
+                                    }
+                                    else
+                                    {
+                                        tp += "\n\t\t<td colspan=\"4\"></td>";
+                                    }
+                                    tp += "\n\t\t<td align=\"center\">" + obs.PosN.ToString() + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.MeasH, _numericFormat5Digits) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.MeasR, _numericFormat5Digits) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + obs.V.ToString() + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Sinkr) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Are) + "</td>" +
+                                          "\n\t\t<td align=\"center\">" + obs.Dist.ToString() + "</td>";
+                                    if (obs.BlockId == (int)ProtocolObservations.BlockType.Measure)
+                                    {
+                                        tp += "\n\t\t<td align=\"center\">" + obs.Page.ToString() + "</td>" +
+                                              "\n\t\t<td align=\"center\">" + obs.MeasId.ToString() + "</td>";
+                                    }
+                                    else
+                                    {
+                                        tp += "\n\t\t<td colspan=\"2\"></td>";
+                                    }
+                                    tp += "\n\t\t<td colspan=\"4\"></td>";
+                                }
+                                tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(obs.ErrCode) + "</td>\n\t</tr>";
+                            }
+                            tp += "\n</tbody>\n";
+                            tp += _endTable;
+                            swHtml.Write(tp);
+
+                            // Write Table "Warnungen, Fehler und Hinweise"
+                            tp = GetWarningLineFasc("# C #", ProtocolObservations.CounterErrorC, "LATTENTEMPERATUR AUSSERHALB ANNAHMEBEREICH") +
+                                 GetWarningLineFasc("# F #", ProtocolObservations.CounterErrorF, "GROBER FEHLER: DIFFERENZ DER DH EINER STATION ODER DH DES GANZEN ABSCHNITTS > 2 * TOLERANZ") +
+                                 GetWarningLineFasc("# L #", ProtocolObservations.CounterErrorL, "FALSCHE LATTENNUMMER (BEI START, ENDE ODER STATION) ODER FALSCHER AUFSTELLCODE BEI INVERSER ABLESUNG") +
+                                 GetWarningLineFasc("# R #", ProtocolObservations.CounterErrorR, "FALSCHE RECORD-REIHENFOLGE IN BEOB.-FILE") +
+                                 GetWarningLineFasc("# Z #", ProtocolObservations.CounterErrorZ, "ANZ. ZIELUNGEN IM LATTEN-ENDBEREICH > 1") +
+                                 GetWarningLineFasc("+", ProtocolObservations.CounterErrorMissingObsPositive, "BEOBACHTUNG NUR HIN") +
+                                 GetWarningLineFasc("-", ProtocolObservations.CounterErrorMissingObsNegative, "BEOBACHTUNG NUR RUECK") +
+                                 GetWarningLineFasc("+ -", ProtocolObservations.CounterErrorMissingObsPosAndNeg, "HIN- UND RUECKBEOBACHTUNG AUSSERHALB TOLERANZ") +
+                                 GetWarningLineFasc("* E *", ProtocolObservations.CounterWarningE, "MIRENEICHWERT FEHLT FUER DIE BETR. LATTENNUMMER") +
+                                 GetWarningLineFasc("* T *", ProtocolObservations.CounterWarningT, "MESS-TOLERANZ: DIFFERENZ DER DH EINER STATION ODER DH DES GANZEN ABSCHNITTS AUSSERHALB TOLERANZWERT") +
+                                 GetWarningLineFasc("* Z *", ProtocolObservations.CounterWarningZ, "ZIELUNG IM LATTEN-ENDBEREICH (OBEN/UNTEN)");
+                            if (tp.Length > 0)
+                            {
+                                this.WriteWarningsHeaderToHTML(swHtml, form);
+                                swHtml.Write(tp + "\n</tbody>\n</table><br />\n</div>\n");
+                            }
+                        }
+
+                        // Write Table "Statistik (Linie und Zweige)"
+                        ProtocolStatistic statistic = new ProtocolStatistic();
+                        if (line.Contains("STATISTIK (LINIE UND ZWEIGE):") && this.ParseStatisticInFasc(srFas, ref statistic, ref line))
+                        {
+                            tp = "<div id=\"block_statistic\" class=\"nobreak\">\n" + "<p id=\"statistic\" class=\"title2\">" +
+                                 HtmlEncode("Statistik (Linie und Zweige)") + "</p>\n" + _initTable;
+                            tp += GetStatisticLineFasc("Summe DH unkorrigiert (Anzahl, Wert [m])", statistic.SumUncorr_count.ToString(), statistic.SumUncorr_value.ToString(_numericFormat5Digits));
+                            tp += GetStatisticLineFasc("Summe DH korrigiert (Anzahl, Wert [m])", statistic.SumCorr_count.ToString(), statistic.SumCorr_value.ToString(_numericFormat5Digits));
+                            tp += GetStatisticLineFasc("Summe DH korrigiert mit Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithAsph_count.ToString(), statistic.SumCorrWithAsph_value.ToString(_numericFormat5Digits));
+                            tp += GetStatisticLineFasc("Summe DH korrigiert ohne Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithoutAsph_count.ToString(), statistic.SumCorrWithoutAsph_value.ToString(_numericFormat5Digits));
+                            tp += GetStatisticLineFasc("Anzahl Umstellpunkte (UP, Asphalt-UP)", statistic.CountUP.ToString(), statistic.CountAsph.ToString());
+                            tp += GetStatisticLineFasc("Mittlerer Fehler a priori (UP, Asphalt-UP) [mm]", statistic.MF_aPriori_UP.ToString(_numericFormat2Digits), statistic.MF_aPriori_Asph.ToString(_numericFormat2Digits));
+                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori (UP) [mm]", statistic.MF_aPost_UP.ToString(_numericFormat2Digits), "");
+                            tp += GetStatisticLineFasc("Beobachtungen (angenommen, verworfen)", statistic.CountAcceptedObs.ToString(), statistic.CountRejectedObs.ToString());
+                            tp += GetStatisticLineFasc("Ausreisser [%]", statistic.OutlierPercentage.ToString(_numericFormat1Digit), "");
+                            tp += GetStatisticLineFasc("Anzahl unbekannte Höhen", statistic.CountUnknownDH.ToString(), "");
+                            tp += GetStatisticLineFasc("Überbestimmung", statistic.Variance.ToString(), "");
+                            tp += GetStatisticLineFasc("Summe PVV", statistic.SumPVV.ToString(_numericFormat3Digits), "");
+                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori [mm]", statistic.MF_aPost.ToString(_numericFormat3Digits), "");
+                            tp += _endTable;
+                            swHtml.Write(tp);
+                        }
+                    }
+                    else if (line.Contains("FEHLERANALYSE"))
+                    {   // Table "Fehleranalyse aus Hin- und Rueckmessung"
+                        ProtocolErrorAnalysis errAnalysis = new ProtocolErrorAnalysis();
+                        if (this.ParseErrorAnalysisInFasc(srFas, ref errAnalysis, ref line))
+                        {
+                            tp = "<div id=\"block_errorAnalysis\" class=\"nobreak\">\n" + "<p id=\"errorAnalysis\" class=\"title2\">" +
+                                 HtmlEncode("Fehleranalyse aus Hin- und Rückmessung") + "</p>\n" + _initTable;
+                            tp += GetStatisticLineFasc("Anzahl Nivellementsabschnitte", errAnalysis.CountLevelingSections.ToString(), "");
+                            tp += GetStatisticLineFasc("Summe DH Hin [m]", errAnalysis.SumMeasH.ToString(_numericFormat5Digits), "");
+                            tp += GetStatisticLineFasc("Summe DH Rück [m]", errAnalysis.SumMeasR.ToString(_numericFormat5Digits), "");
+                            tp += GetStatisticLineFasc("Summe DH Mittel [m]", errAnalysis.SumMeasM.ToString(_numericFormat5Digits), "");
+                            tp += GetStatisticLineFasc("Summe Differenzen Hin-Rück [mm]", errAnalysis.SumDiff.ToString(_numericFormat2Digits), "");
+                            tp += GetStatisticLineFasc("Summe Distanzen [km]", errAnalysis.SumDist.ToString(_numericFormat3Digits), "");
+                            tp += GetStatisticLineFasc("Summe [dd/R] [mm²/km]", errAnalysis.SumQ.ToString(_numericFormat3Digits), "");
+                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori für 1 km [mm]", errAnalysis.MF_aPost_1KM.ToString(_numericFormat3Digits), "");
+                            tp += _endTable;
+                            swHtml.Write(tp);
+                        }
+                    }
+                    else if (line.Contains("FEHLERHAFTE ABSCHNITTE"))
+                    {   // Tables "Fehlerhafte Abschnitte" of the line and of the branches
+                        List<ProtocolErrorSections> listErr = new List<ProtocolErrorSections>();
+                        if (this.ParseErrSectInFasc(srFas, ref listErr, ref line) && listErr.Count > 0)
+                        {
+                            List<ProtocolErrorSections>[] blocks = new List<ProtocolErrorSections>[] { ProtocolErrorSections.GetErrorSectionsLinie(listErr), ProtocolErrorSections.GetErrorSectionsZweig(listErr) };
+                            string[] titles = new string[] { "Fehlerhafte Abschnitte (Linie)", "Fehlerhafte Abschnitte (Zweige)" };
+                            for (int i = 0; i < blocks.Length; i++)
+                            {
+                                if (blocks[i].Count == 0)
+                                {
+                                    continue;
+                                }
+                                tp = "<div id=\"block_errorSections" + i.ToString() + "\" class=\"nobreak\">\n" + "<p id=\"errorSections" + i.ToString() + "\" class=\"title2\">" +
+                                     HtmlEncode(titles[i]) + "</p>\n";
+                                tp += _initSortTable + _initTableHead + "\t<tr>\n" +
+                                      "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Nr.") + "</th>\n" +
+                                      "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Von") + "</th>\n" +
+                                      "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Nach") + "</th>\n" +
+                                      "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("KM") + "</th>\n" +
+                                      "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Beob.") + "</th>\n" +
+                                      "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Richtung") + _emptyColumn + _endTableHead;
+                                tp += _initTableBody;
+                                foreach (ProtocolErrorSections errSect in blocks[i])
+                                {
+                                    tp += GetDataLineErrSection(errSect, _numericFormat1Digit, _emptyRecord);
+                                }
+                                tp += _endTableBody + _endTable;
+                                swHtml.Write(tp);
+                            }
+                        }
+                    }
+                    // As in the protocol, the end line closes the body and html tags.
+                    if (line.Contains("ENDE DER FASZIKEL-BERECHNUNG"))
+                    {
+                        tp = "</body>\n</html>";
+                        swHtml.Write(tp);
+                    }
+                }
+            }
+            catch (Exception exec)
+            {
+                Output.WriteError(true, exec.Message, exec.StackTrace);
+                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationProblem, MessageImportance.Error,
+                                                             MainWindowBase.TranslateTextUI(form, "main_msgFileSaveError").Replace(
+                                                             "{FILE}", fascFileHtml), -1));
+                errOccured = true;
+            }
+            finally
+            {
+                if (srFas != null) srFas.Close();
+                if (fileFas != null) fileFas.Close();
+                if (swHtml != null) swHtml.Close();
+                if (fileHtml != null) fileHtml.Close();
+            }
+            errors = warnings.ToArray();
+            return !errOccured;
+        }
+
+        /// <summary>
+        /// A value the fascicle leaves empty is kept at -9999 by the parser and written as an empty cell.
+        /// </summary>
+        private static string GetValueInFasc(double value, string numericFormat)
+        {
+            return value < -9000.0 ? "" : value.ToString(numericFormat);
+        }
+
+        /// <summary>
+        /// One row of the warnings table; codes starting with '*' are warnings, all others errors. Nothing when the count is 0.
+        /// </summary>
+        private static string GetWarningLineFasc(string code, int count, string description)
+        {
+            if (count == 0)
+            {
+                return "";
+            }
+            bool warning = code.StartsWith("*");
+            return "\n\t<tr bgcolor=" + (warning ? "\"yellow\"" : "#FFE1E1") + ">\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(code) + "</td>\n" +
+                   "\t\t<td align=\"center\">" + HtmlEncode(warning ? "Warn" : "Error") + "</td>\n" +
+                   "\t\t<td align=\"center\">" + count.ToString() + "</td>\n" +
+                   "\t\t<td align=\"left\">" + HtmlEncode(description) + "</td>\n\t</tr>";
+        }
+
+        private static string GetStatisticLineFasc(string label, string value1, string value2)
+        {
+            return "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(label) + "</td>\n\t\t<td width=\"15%\">" + value1 + "</td>\n\t\t<td>" + value2 + "</td>\n\t</tr>\n";
         }
 
         //------------------------------------------------------------------//

@@ -1,9 +1,3 @@
-using ch.lanmerix.common;
-using ch.lanmerix.geosuite;
-using ch.lanmerix.transformation;
-using ch.lanmerix.transformation.calculation;
-using ch.lanmerix.transformation.fileeditor;
-using ch.lanmerix.transformation.report;
 using SourceGrid.Cells;
 using System;
 using System.Collections.Generic;

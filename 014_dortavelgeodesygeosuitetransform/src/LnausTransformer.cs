@@ -109,7 +109,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             // Runs after the chained ctor, so this static default overrides whatever Debugging
             // value an earlier instance left behind.
-            Debugging = Output.DebugType.DEBUG_MODE_DEFAULT;
+            Debugging = Output.DebugType.Individual;
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             // Runs after the whole ctor chain, so it replaces the DEBUG_MODE_DEFAULT that a
             // parameterless construction would set.
-            Debugging = debug ? Output.DebugType.DEBUG_MODE_ON : Output.DebugType.DEBUG_MODE_OFF;
+            Debugging = debug ? Output.DebugType.All : Output.DebugType.None;
         }
 
         #endregion
@@ -598,11 +598,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // The cast throws when fileType is not a boxed FileType. Single-file assignments above
             // happen for every fileType, but the collected .inp list is used only for
             // MeasurementFile.
-            if ((FileType)fileType == FileType.MeasurementFile)
+            if ((FileType)fileType == FileType.Measures)
             {
                 _mainWin.SetMeasureFiles(measFiles);
             }
-            else if ((FileType)fileType == FileType.OptionsFile)
+            else if ((FileType)fileType == FileType.CalculationSettings)
             {
                 // For options files the whole array, including .inp and unknown files, is handed
                 // to the window unfiltered.
@@ -816,8 +816,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             SetFilesInListView(availableMeasFiles, preselectedFiles);
             // Measurement files are set before the options files, so for the single-file types an
             // entry in availableFiles wins over the same type in availableMeasFiles.
-            SetInputFiles(availableMeasFiles, FileType.MeasurementFile);
-            SetInputFiles(availableFiles, FileType.OptionsFile);
+            SetInputFiles(availableMeasFiles, FileType.Measures);
+            SetInputFiles(availableFiles, FileType.CalculationSettings);
             if (gridEditsFileWindow != null)
             {
                 SetGridEdits((List<GridEdit>)gridEditsFileWindow);

@@ -120,7 +120,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             // This runs after the chained constructors, so the form-window debug output wins over
             // any earlier setting.
-            LnausTransformer.Debugging = Output.DebugType.FORM_WIN;
+            LnausTransformer.Debugging = Output.DebugType.All;
         }
         /// <summary>
         /// Constructor for app-batch-mode
@@ -135,7 +135,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             _transformer = transformer;
             LangId = langId;
             _batchMode = batchMode;
-            LnausTransformer.Debugging = Output.DebugType.FORM_WIN;
+            LnausTransformer.Debugging = Output.DebugType.All;
         }
         /// <summary>
         /// Constructor for settings
@@ -202,7 +202,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             // This overrides the debug type chosen in the chained constructors: console output
             // when debugging, otherwise none.
-            LnausTransformer.Debugging = debug ? Output.DebugType.CONSOLE : Output.DebugType.OFF;
+            LnausTransformer.Debugging = debug ? Output.DebugType.All : Output.DebugType.None;
         }
         #endregion Constructors PUBLIC for PRODUCTION and TESTS
         #region Main Window Publics OVERRIDES
@@ -355,7 +355,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void tsFavAdd_Click(object sender, EventArgs e)
         {
-            if (CheckFormInputs(CheckFormInputsType.ASSUME))
+            if (CheckFormInputs(CheckFormInputsType.AddFavorite))
             {
                 InputBox input = new InputBox(TranslateTextUI(this, "inpu_btnOk"), TranslateTextUI(this, "inpu_btnCancel"));
                 // The prompt repeats as long as the user presses OK. Declining to replace an
@@ -395,7 +395,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void tsDefault_Click(object sender, EventArgs e)
         {
-            if (CheckFormInputs(CheckFormInputsType.ASSUME))
+            if (CheckFormInputs(CheckFormInputsType.AddFavorite))
             {
                 LnausSettings settings = (LnausSettings)GetSettingsFromGui();
                 if (settings == null) return;
@@ -506,7 +506,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // brings MouseEventArgs, but a bare EventArgs returns here. Callers that forward their
             // own e must keep passing one of those derived types.
             if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
-            if (CheckFormInputs(CheckFormInputsType.COMPUTE))
+            if (CheckFormInputs(CheckFormInputsType.Execution))
             {
                 LnausSettings settings = null;
                 if (radTemp.Checked)
@@ -581,7 +581,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     string filter = TranslateTextUI(this, "para_msgImportOptFileFilter");
                     // The filter is applied only when translation succeeded. Otherwise the dialog
                     // keeps its own default filter.
-                    if (filter != TranslationState.ERROR.ToString()) dlgSave.Filter = filter;
+                    if (filter != TranslationState.Error.ToString()) dlgSave.Filter = filter;
                     dlgSave.RestoreDirectory = false;
                     if (dlgSave.ShowDialog(this) != DialogResult.OK)
                     {

@@ -1,6 +1,3 @@
-using dortavel.geodesy.geosuite.transformer.@base;
-using dortavel.geodesy.geosuite.transformer.@base.ui;
-using dortavel.geodesy.geosuite.transformer.@base.fileeditor;
 
 using System.Windows.Forms;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using FileEditor.geodesy.file;
 
-using geoNS = geodesy.geosuite.transformer.lnaus;
-using comNS = geodesy.geosuite.common;
-using dortavel.geodesy.common;
 using SourceGrid;
 using System.Drawing;
 

@@ -3,23 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ch.dortavel.dortavel.fileeditor;
 using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 using SourceGrid.Selection;
-using dortavel.geodesy.geosuite.swigged.misc;
-using dortavel.geodesy.geosuite.transformer.adjusters.stochastic.polynomial;
-using dortavel.geodesy.geosuite.util;
 using dortavel.geodesy.geosuite.transformer.lnaus.Properties;
-using geoSUITE_TransformerInterpolation;
-using Clifton.ExtensionMethods;
-using CustomExtensions;
-using geoSUITE_adjustClass;
-using dortavel.geodesy.geosuite.kernellib;
-using dortavel.geodesy.geosuite.transformer.adjusters;
-using Point3d = dortavel.geodesy.geosuite.util.Point3d;
 using WindowBase = System.Windows.Forms.Control;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
@@ -35,13 +24,13 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             // The context menus are bound before the grids are filled, so that rows built during
             // initialisation can already use the menus and their file wildcards.
-            _parent.UpdateUI(ctxtMnuPointsGridFixedPts,                         MainWindow.WildcardType.PointFileType);
-            _parent.UpdateUI(ctxtMnuGridAdjSettings);
-            _parent.UpdateUI(ctxtMnuGridInterpolSettings);
-            _parent.UpdateUI(ctxtMnuGridCorrLevelPoleSettings);
-            _parent.UpdateUI(ctxtMnuGridCorrInstr,                              MainWindow.WildcardType.Instrument);
-            _parent.UpdateUI(ctxtMnuGridCalibrLevelPoles,                       MainWindow.WildcardType.Instrument);
-            _parent.UpdateUI(ctxtMnuPointsGridMeasSel,                          MainWindow.WildcardType.Measures);
+            _parent.UpdateUI(ctxtMnuPointsGridFixedPts,                         MainWindowBase.WildcardType.CtxtMnu_Point);
+            _parent.UpdateUI(ctxtMnuGridAdjSettings, MainWindowBase.WildcardType.Undefined);
+            _parent.UpdateUI(ctxtMnuGridInterpolSettings, MainWindowBase.WildcardType.Undefined);
+            _parent.UpdateUI(ctxtMnuGridCorrLevelPoleSettings, MainWindowBase.WildcardType.Undefined);
+            _parent.UpdateUI(ctxtMnuGridCorrInstr,                              MainWindowBase.WildcardType.CtxtMnu_Other);
+            _parent.UpdateUI(ctxtMnuGridCalibrLevelPoles,                       MainWindowBase.WildcardType.CtxtMnu_Other);
+            _parent.UpdateUI(ctxtMnuPointsGridMeasSel,                          MainWindowBase.WildcardType.CtxtMnu_Measure);
 
             // A grid is built only while it is still empty, so reopening the dialog keeps rows
             // that are already loaded or edited.
@@ -138,7 +127,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             ctxtMnuPointsGridFixedPts.GetTemplate().GetContextMnu().Close();
             // The context menu is closed before the message box is shown so it does not stay open
             // over the confirmation.
-            if (Output.ShowMessageBox(this, MainWindow.TranslateTextUI(_parent, @"para_msgClearPoints"), ctxtMnuGridCorrInstr.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (Output.ShowMessageBox(this, MainWindowBase.TranslateTextUI(_parent, @"para_msgClearPoints"), ctxtMnuGridCorrInstr.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 InitGridPoints();
                 UpdatePointsCount(gridPoints);
@@ -211,7 +200,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             Output.WriteInfo(_debug, @"call ctxtMnuGridCorrInstrClear_Click(object sender, EventArgs e)");
             ctxtMnuGridCorrInstr.GetTemplate().GetContextMnu().Close();
-            if (Output.ShowMessageBox(this, MainWindow.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuGridCorrInstr.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (Output.ShowMessageBox(this, MainWindowBase.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuGridCorrInstr.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 InitGridCorrInstr();
                 // The settings list is cleared together with the grid so the two stay in step.
@@ -307,7 +296,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             Output.WriteInfo(_debug, @"call ctxtMnuGridCalibrLevelPolesClear_Click(object sender, EventArgs e)");
             ctxtMnuGridCalibrLevelPoles.GetTemplate().GetContextMnu().Close();
-            if (Output.ShowMessageBox(this, MainWindow.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuGridCalibrLevelPoles.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (Output.ShowMessageBox(this, MainWindowBase.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuGridCalibrLevelPoles.GetTemplate().ctxtMnuGridClear.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 InitGridCalibrLevelPoles();
                 _adjustmentSettings.CalibrLevelPoles.Clear();
@@ -340,7 +329,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             Output.WriteInfo(_debug, @"call ctxtMnuGridMeasSelDelAll_Click(object sender, EventArgs e)");
             ctxtMnuPointsGridMeasSel.GetTemplate().GetContextMnu().Close();
-            if (Output.ShowMessageBox(this, MainWindow.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuPointsGridMeasSel.GetTemplate().ctxtMnuPointsDelAll.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (Output.ShowMessageBox(this, MainWindowBase.TranslateTextUI(_parent, @"para_msgClearGrid"), ctxtMnuPointsGridMeasSel.GetTemplate().ctxtMnuPointsDelAll.Text.TrimEnd('.'), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 InitGridMeasSel();
                 _adjustmentSettings.AcceptedMeas.Clear();
@@ -518,8 +507,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             Output.WriteInfo(_debug, @"call btnImport_Click(object sender, EventArgs e)");
             OpenFileDialog dialogOpenFile = new OpenFileDialog
                 {
-                    Title               = MainWindow.TranslateTextUI(_parent, @"para_msgImportOptFile"),
-                    Filter              = MainWindow.TranslateTextUI(_parent, @"para_msgImportOptFileFilter"),
+                    Title               = MainWindowBase.TranslateTextUI(_parent, @"para_msgImportOptFile"),
+                    Filter              = MainWindowBase.TranslateTextUI(_parent, @"para_msgImportOptFileFilter"),
                     RestoreDirectory    = false,
                     Multiselect         = false
                 };

@@ -954,7 +954,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <summary>
         /// Controls state of a Button with Reload-File-Methode
         /// </summary>
-        private static bool CheckStateReloadFile(System.Windows.Forms.ComboBox cbo, object[] UI)
+        private static bool CheckStateReloadFile(System.Windows.Forms.ComboBox cbo, params object[] UI)
         {
             try
             {
@@ -1011,7 +1011,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <summary>
         /// Controls state of a Button with Reload-File-Methode
         /// </summary>
-        private static bool CheckStateReloadFile(string fileName, object[] UI)
+        private static bool CheckStateReloadFile(string fileName, params object[] UI)
         {
             // cast to combobox
             System.Windows.Forms.ComboBox cbo = new System.Windows.Forms.ComboBox();

@@ -11,8 +11,6 @@ using System.Runtime.ExceptionServices;
 using System.Drawing.Printing;
 using SourceGrid;
 
-using dortavel.geodesy.FileEditor;
-using CoordSys = dortavel.geodesy.geosuite.transformer.CoordSys;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {
@@ -394,31 +392,31 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             if (((Control)sender).Name == btnPointsEdit.Name)
             {
-                ctxtMnuPointsGridFixedPts.GetTemplate().GetContextMnu().Show(btnPointsEdit, new Point(0, btnPointsEdit.Height));
+                ctxtMnuPointsGridFixedPts.GetTemplate().GetContextMnu().Show(btnPointsEdit, new System.Drawing.Point(0, btnPointsEdit.Height));
             }
             else if (((Control)sender).Name == btnAdjOptEdit.Name)
             {
-                ctxtMnuGridAdjSettings.GetTemplate().GetContextMnu().Show(btnAdjOptEdit, new Point(0, btnAdjOptEdit.Height));
+                ctxtMnuGridAdjSettings.GetTemplate().GetContextMnu().Show(btnAdjOptEdit, new System.Drawing.Point(0, btnAdjOptEdit.Height));
             }
             else if (((Control)sender).Name == btnInterpolOptEdit.Name)
             {
-                ctxtMnuGridInterpolSettings.GetTemplate().GetContextMnu().Show(btnInterpolOptEdit, new Point(0, btnInterpolOptEdit.Height));
+                ctxtMnuGridInterpolSettings.GetTemplate().GetContextMnu().Show(btnInterpolOptEdit, new System.Drawing.Point(0, btnInterpolOptEdit.Height));
             }
             else if (((Control)sender).Name == btnLevelPoleOptEdit.Name)
             {
-                ctxtMnuGridCorrLevelPoleSettings.GetTemplate().GetContextMnu().Show(btnLevelPoleOptEdit, new Point(0, btnLevelPoleOptEdit.Height));
+                ctxtMnuGridCorrLevelPoleSettings.GetTemplate().GetContextMnu().Show(btnLevelPoleOptEdit, new System.Drawing.Point(0, btnLevelPoleOptEdit.Height));
             }
             else if (((Control)sender).Name == btnCorrInstrEdit.Name)
             {
-                ctxtMnuGridCorrInstr.GetTemplate().GetContextMnu().Show(btnCorrInstrEdit, new Point(0, btnCorrInstrEdit.Height));
+                ctxtMnuGridCorrInstr.GetTemplate().GetContextMnu().Show(btnCorrInstrEdit, new System.Drawing.Point(0, btnCorrInstrEdit.Height));
             }
             else if (((Control)sender).Name == btnCalibrLevelPoleEdit.Name)
             {
-                ctxtMnuGridCalibrLevelPoles.GetTemplate().GetContextMnu().Show(btnCalibrLevelPoleEdit, new Point(0, btnCalibrLevelPoleEdit.Height));
+                ctxtMnuGridCalibrLevelPoles.GetTemplate().GetContextMnu().Show(btnCalibrLevelPoleEdit, new System.Drawing.Point(0, btnCalibrLevelPoleEdit.Height));
             }
             else if (((Control)sender).Name == btnMeasSelEdit.Name)
             {
-                ctxtMnuPointsGridMeasSel.GetTemplate().GetContextMnu().Show(btnMeasSelEdit, new Point(0, btnMeasSelEdit.Height));
+                ctxtMnuPointsGridMeasSel.GetTemplate().GetContextMnu().Show(btnMeasSelEdit, new System.Drawing.Point(0, btnMeasSelEdit.Height));
             }
             else
             { throw new ParamWindowException(this, "unknown sender in method OpenCtxtMenuGrid"); }

@@ -4,10 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 using System.Drawing;
-using dortavel.geodesy.geosuite.transformer.Auxiliary;
-using dortavel.geodesy.geosuite.transformer.lnaus.GridFolder;
-using LnausSettings;
-using dortavel.geodesy.transformer;
 using SourceGrid;
 using System.Text;
 using dortavel.geodesy.fileeditor;
@@ -16,8 +12,7 @@ using System.Xml;
 using Settings = dortavel.geodesy.fileeditor.Properties.Settings;
 using System.Text.RegularExpressions;
 using System.Linq;
-using dortavel.geodesy.io;
-using LnausSettings.LnausAdjustment;
+using static dortavel.geodesy.geosuite.transformer.lnaus.LnausSettings.LnausAdjustment;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {
@@ -26,7 +21,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
     /// </summary>
     public partial class ParametersWindow : Form, ParamWinAbstract
     {
-        bool GridMeasSel_OnValueChanged(Grid grid, Position cellPosition, bool fileReload)
+        bool GridMeasSel_OnValueChanged(SourceGrid.Grid grid, Position cellPosition, bool fileReload)
         {
             // Only the checkbox column changes row colour or the accepted flag.
             if (cellPosition.Column == 2)
@@ -63,7 +58,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         /// <param name="grid">The grid.</param>
         /// <param name="cellPos">The cell position which has to be updated</param>
-        private void UpdateSettingsAcceptedMeasures(Grid grid, Position cellPos)
+        private void UpdateSettingsAcceptedMeasures(SourceGrid.Grid grid, Position cellPos)
         {
             List<AdjSettings.AcceptedMeasures> listAccMeas = _adjustmentSettings.AcceptedMeas;
 
@@ -81,7 +76,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="grid">The grid.</param>
         /// <param name="cellPos">The cell position for which the index has to be determined.</param>
         /// <returns></returns>
-        private int GetIndexElementFromListAcceptedMeasures(Grid grid, Position cellPos)
+        private int GetIndexElementFromListAcceptedMeasures(SourceGrid.Grid grid, Position cellPos)
         {
             List<AdjSettings.AcceptedMeasures> listAccMeas = _adjustmentSettings.AcceptedMeas;
             // -99 means not found; the caller indexes the list with it and would throw.
@@ -581,7 +576,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
             if (sFilepath == null)
             {
-                if (Output.ShowMessageBox(this, this._parent.TranslateTextUI("para_msgInputLevelPoleFileError"), ctxtMnuGridCalibrLevelPoles.GetTemplate().ctxtMnuGridReload.Text.TrimEnd('.'), MessageBoxButtons.OK, MessageBoxIcon.Error) == DialogResult.OK)
+                if (Output.ShowMessageBox(this, MainWindowBase.TranslateTextUI(this._parent, "para_msgInputLevelPoleFileError"), ctxtMnuGridCalibrLevelPoles.GetTemplate().ctxtMnuGridReload.Text.TrimEnd('.'), MessageBoxButtons.OK, MessageBoxIcon.Error) == DialogResult.OK)
                 {
                     // Levelpole Combobox and AmbientTemperature option is disabled
                     cboCalibrFileLevelPoles.Items.RemoveAt(0);

@@ -283,7 +283,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
             grid.PreviousScroll = -1;
             grid.SuspendLayout();
-            grid.CustomScrollPosition = new Point(0, 0);
+            grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
             grid.ResetText();
             grid.Redim(1, 1);
             grid.SelectionMode = SourceGrid.GridSelectionMode.Row;
@@ -439,7 +439,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
         }
 
-        private void InitGridPoints(bool loadTopologyFile)
+        private void InitGridPoints(bool loadTopologyFile = false)
         {
             InitGridPoints(loadTopologyFile, true, null);
         }

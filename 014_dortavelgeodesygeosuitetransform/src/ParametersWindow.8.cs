@@ -1,6 +1,5 @@
 using dortavel.geodesy.geosuite.transformer;
 using SourceGrid;
-using SourceGridExtensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using static dortavel.geodesy.geosuite.transformer.lnaus.AdjustmentProfiles;
 using static dortavel.geodesy.geosuite.transformer.lnaus.LnausSettings;
 using TextBox = SourceGrid.Cells.Editors.TextBox;
 
@@ -23,7 +21,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // starts from scratch instead of adding columns a second time.
             grid.PreviousScroll = -1;
             grid.SuspendLayout();
-            grid.CustomScrollPosition = new Point(0, 0);
+            grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
             grid.ResetText();
             grid.Redim(1, 1);
             // Setup  the grid
@@ -115,7 +113,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             System.Windows.Forms.Application.DoEvents();
             LoadCorrLevelPoleSettingsGridLine(grid);
         }
-        private void LoadCorrLevelPoleSettingsGridLine(Grid grid)
+        private void LoadCorrLevelPoleSettingsGridLine(SourceGrid.Grid grid)
         {
             XmlDocument xmlFileOptions = new XmlDocument();
             // The options come from a built-in resource, not a user file. If the corrLevelPole
@@ -269,7 +267,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             bool data_exists = listInstr != null && listInstr.Count > 0;
             grid.PreviousScroll = -1;
             grid.SuspendLayout();
-            grid.CustomScrollPosition = new Point(0, 0);
+            grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
             grid.ResetText();
             grid.Redim(1, 1);
             // Setup  the grid
@@ -376,7 +374,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 cboCorrFileInstr.Tag = fileState;
             }
         }
-        private void InitGridCorrInstr(bool loadInstrFile)
+        private void InitGridCorrInstr(bool loadInstrFile = false)
         {
             InitGridCorrInstr(loadInstrFile, true);
         }
@@ -397,7 +395,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             InitGridCorrInstr(loadInstrFile, usedByFilterOption, null, FileState.Undefined.ToString());
         }
-        private void LoadCorrInstrGridLine(Grid grid, List<LnausAdjustment.AdjSettings.CorrInstrument> listInstr, bool usedByFilterOption)
+        private void LoadCorrInstrGridLine(SourceGrid.Grid grid, List<LnausAdjustment.AdjSettings.CorrInstrument> listInstr, bool usedByFilterOption)
         {
             // The loop count always comes from _adjustmentSettings.CorrInstruments, even when
             // listInstr is used. If listInstr is shorter, the index lookup throws and logs a
@@ -452,7 +450,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 }
             }
         }
-        private object[] LoadCorrInstrGridLine(Grid grid, int lineId, object[] dataRecord)
+        private object[] LoadCorrInstrGridLine(SourceGrid.Grid grid, int lineId, object[] dataRecord)
         {
             RowHeaderClickEvent rowHeaderClickEvent = new RowHeaderClickEvent(grid, GetCallbackMethod_SelectionChanged_GridCorrInstr());
             CellClickEvent cellClickEvent = new CellClickEvent(grid, GetCallbackMethod_SelectionChanged_GridCorrInstr());

@@ -12,10 +12,6 @@ using DevAge.ComponentModel.Converter;
 using DevAge.ComponentModel.Validator;
 using DevAge.Windows.Forms;
 using DevAge.Drawing;
-using CCT.NUTILS;
-using dortavel.geodesy.geosuite.fileeditor;
-using dortavel.geodesy.geosuite.transformer.lnaus.Resources;
-using LnausSettings;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {
@@ -168,7 +164,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
         }
 
-        private void InitGridCalibrLevelPoles(bool loadCalibrFile)
+        private void InitGridCalibrLevelPoles(bool loadCalibrFile = false)
         {
             InitGridCalibrLevelPoles(loadCalibrFile, true, null);
         }
@@ -504,7 +500,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             btnMeasureFind.Enabled = !grid.IsEmpty();
         }
 
-        private void InitGridMeasSel(bool loadFile)
+        private void InitGridMeasSel(bool loadFile = false)
         {
             InitGridMeasSel(loadFile, true, null, FileState.Undefined.ToString());
         }

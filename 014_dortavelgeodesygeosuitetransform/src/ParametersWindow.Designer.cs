@@ -22,7 +22,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         #region Methods       
 
         #region GridAdjSettings
-        private void InitGridAdjSettings(bool resizeParamWin)
+        private void InitGridAdjSettings(bool resizeParamWin = false)
         {
             GridBase gridBase = this.gridAdjSettings;
             gridBase.PreviousScroll = -1;
@@ -146,7 +146,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             Application.DoEvents();
             LoadAdjSettingsGridLine(gridBase);
         }
-        private void LoadAdjSettingsGridLine(Grid grid)
+        private void LoadAdjSettingsGridLine(SourceGrid.Grid grid)
         {
             XmlDocument doc = new XmlDocument();
             string text = Resources.XML_LnausOptions;
@@ -364,7 +364,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             Application.DoEvents();
             LoadInterpolSettingsGridLine(gridBase);
         }
-        private void LoadInterpolSettingsGridLine(Grid grid)
+        private void LoadInterpolSettingsGridLine(SourceGrid.Grid grid)
         {
             XmlDocument doc = new XmlDocument();
             string text = Resources.XML_LnausOptions;

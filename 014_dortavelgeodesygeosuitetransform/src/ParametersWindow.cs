@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using dortavel.geodesy.geosuite.transformer.lnaus.frm;
-using dortavel.geodesy.geosuite.transformer.lnaus.frm.Events;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus {
     public partial class ParametersWindow : Form, ParamWinAbstract {
@@ -275,7 +273,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus {
             _parent = parent;
             // A DEFAULT debug argument keeps the current _debug value; any other value turns
             // debugging on unless it is NONE.
-            _debug = (debug == Output.DebugType.DEFAULT) ? _debug : (debug != Output.DebugType.NONE);
+            _debug = (debug == Output.DebugType.Individual) ? _debug : (debug != Output.DebugType.None);
             Output.WriteInfo(_debug, "call constructor ParametersWindow(MainForm parent=" +
                     ((parent != null) ? parent.GetType().ToString() : "null") +
                     ", DebugType debug=" + debug.ToString() + ")");
@@ -359,8 +357,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus {
             // The same DEFAULT rule as for _debug: DEFAULT leaves the shared static flag
             // untouched, any other value sets it. These flags are static, so the last window
             // created decides them for all instances.
-            ContextMnuPointEdit.Debug = (debug == Output.DebugType.DEFAULT) ? ContextMnuPointEdit.Debug : (debug != Output.DebugType.NONE);
-            ContextMnuGridEdit.Debug = (debug == Output.DebugType.DEFAULT) ? ContextMnuGridEdit.Debug : (debug != Output.DebugType.NONE);
+            ContextMnuPointEdit.Debug = (debug == Output.DebugType.Individual) ? ContextMnuPointEdit.Debug : (debug != Output.DebugType.None);
+            ContextMnuGridEdit.Debug = (debug == Output.DebugType.Individual) ? ContextMnuGridEdit.Debug : (debug != Output.DebugType.None);
 
             // Each grid gets this window and its context-menu adapter only after the adapters have
             // their members set, so a grid never holds an adapter without a transformer or
@@ -375,9 +373,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus {
 
             // Static debug flags of the grid classes follow the same DEFAULT rule as the
             // context-menu flags above.
-            Grid.Debugging = (debug == Output.DebugType.DEFAULT) ? Grid.Debugging : (debug != Output.DebugType.NONE);
-            GridBase.Debug = (debug == Output.DebugType.DEFAULT) ? GridBase.Debug : (debug != Output.DebugType.NONE);
-            GridEventController.Debug = (debug == Output.DebugType.DEFAULT) ? GridEventController.Debug : (debug != Output.DebugType.NONE);
+            Grid.Debugging = (debug == Output.DebugType.Individual) ? Grid.Debugging : (debug != Output.DebugType.None);
+            GridBase.Debug = (debug == Output.DebugType.Individual) ? GridBase.Debug : (debug != Output.DebugType.None);
+            GridEventController.Debug = (debug == Output.DebugType.Individual) ? GridEventController.Debug : (debug != Output.DebugType.None);
 
             //subscribe to events
             cboLevelPole.MouseWheel +=

@@ -11,9 +11,6 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 
 using dortavel.geodesy.geosuite.transformer;
-using ch.dortavel.dortavel.geosuite.transformer;
-using ch.dortavel.fileeditor.base1;
-using ch.dortavel.fileeditor.main;
 
 using DevAge.ComponentModel.Validator;
 using SourceGrid;
@@ -23,8 +20,6 @@ using SourceGrid.Cells.Controllers;
 
 using DevAge.Drawing;
 
-using CH1903Util = dortavel.geodesy.CH1903Util;
-using NumFormatException = ch.dortavel.fileeditor.util.NumFormatException;
 
 namespace dortavel.geodesy.geosuite.transformer.lnaus
 {
@@ -53,7 +48,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 }
                 else
                 {
-                    grid[lineId, i] = new Cell();
+                    grid[lineId, i] = new SourceGrid.Cells.Cell();
                 }
                 // Editors come from a per-column array, so every row uses the same editor object
                 // and EnableEdit set below affects the whole column, not just this cell.
