@@ -569,10 +569,11 @@ namespace dortavel.geodesy.geosuite
                 {
                 }
                 cur++;
+                // Stop after the last line of the text (a line past it has no position), or at the
+                // first line below the visible area less the bottom margin.
+                if (cur > count) break;
                 pos2 = richTextBox1.GetPositionFromCharIndex(richTextBox1.GetFirstCharIndexFromLine(cur - 1)).Y;
-                // Stop at the first line below the visible area less the bottom margin, or after
-                // the last line of the text.
-                if (pos2 > this.ClientRectangle.Height - bottomMargin || cur > count) break;
+                if (pos2 > this.ClientRectangle.Height - bottomMargin) break;
                 Application.DoEvents();
             }
             panLinesNum.ResumeLayout();

@@ -1,6 +1,7 @@
 // Stand-in for DockPanelSuite's theme packages, which are not served here. DockPanelSuite 3.x shows no pane
-// while a DockPanel keeps its built-in default theme; this theme takes over that theme's parts (tabs,
-// captions, splitters, indicators), so the panes look and behave as the library draws them by default.
+// while a DockPanel keeps its built-in default theme; this theme takes over that theme's parts (splitters,
+// indicators, auto-hide windows) and adds what the built-in theme leaves empty: the pane captions and the
+// tab strips of documents and tool windows (PaneParts.cs).
 namespace WeifenLuo.WinFormsUI.Docking
 {
     public class VS2005Theme : ThemeBase
@@ -15,8 +16,8 @@ namespace WeifenLuo.WinFormsUI.Docking
                 Extender.WindowSplitterControlFactory = parts.WindowSplitterControlFactory;
                 Extender.DockWindowFactory = parts.DockWindowFactory;
                 Extender.DockPaneSplitterControlFactory = parts.DockPaneSplitterControlFactory;
-                Extender.DockPaneCaptionFactory = parts.DockPaneCaptionFactory;
-                Extender.DockPaneStripFactory = parts.DockPaneStripFactory;
+                Extender.DockPaneCaptionFactory = new PaneCaptionFactory();
+                Extender.DockPaneStripFactory = new PaneStripFactory();
                 Extender.DockIndicatorFactory = parts.DockIndicatorFactory;
                 Extender.DockOutlineFactory = parts.DockOutlineFactory;
                 Extender.PaneIndicatorFactory = parts.PaneIndicatorFactory;

@@ -18,6 +18,16 @@ namespace dortavel.geodesy.geosuite.Properties
             }
         }
 
+        /// <summary>
+        /// Mono writes the values that were not assigned as empty text, which reads back as an empty
+        /// language; each value is assigned before saving, so all are written.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsProperty property in Properties) this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]

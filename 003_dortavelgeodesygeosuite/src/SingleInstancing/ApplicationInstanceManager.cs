@@ -8,9 +8,9 @@ using System.Threading;
 namespace dortavel.geodesy.geosuite.SingleInstancing
 {
     /// <summary>
-    /// Keeps one running instance per user: the first start listens on a local port derived from the
-    /// instance name and the user; a later start finds the port taken, sends its arguments there and
-    /// is told to end.
+    /// Keeps one running instance per user session: the first start listens on a local port derived from
+    /// the instance name, the user and the display (X11; none on Windows); a later start finds the port
+    /// taken, sends its arguments there and is told to end.
     /// </summary>
     public static class ApplicationInstanceManager
     {
@@ -21,7 +21,7 @@ namespace dortavel.geodesy.geosuite.SingleInstancing
         /// </summary>
         public static bool CreateSingleInstance(string name, EventHandler<InstanceCallbackEventArgs> callback)
         {
-            string key = name + "|" + Environment.UserName;
+            string key = name + "|" + Environment.UserName + "|" + Environment.GetEnvironmentVariable("DISPLAY");
             int port = GetPort(key);
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             try
