@@ -696,9 +696,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     measDisInstr += " (" + StochasticModel.StdDevDistancesInstrument + ")";
                 }
                 s += new string(' ', 2 * padLeft) + (measDisInstr + ":").PadRight(spLen) +
-                             (MainForm.LangResx.GetString("para_colGroupsDist4", MainForm.LangCulture).Replace(" [mm]", "") + ": " + StochasticModel.StdDevDistances[0].ToString(stdDevF) + " mm").PadRight(2 * padLeft) +
-                             (MainForm.LangResx.GetString("para_colGroupsDist5", MainForm.LangCulture).Replace(" [mm/km]", "") + ": " + StochasticModel.StdDevDistances[1].ToString(stdDevF) + " mm/km").PadRight(2 * padLeft) +
-                             MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).Replace(" [mm/km²]", "") + ": " + StochasticModel.StdDevDistances[2].ToString(stdDevF) + " mm/km²" + "\r\n\r\n";
+                             (MainForm.LangResx.GetString("para_colGroupsDist5", MainForm.LangCulture).Replace(" [mm]", "") + ": " + StochasticModel.StdDevDistances[0].ToString(stdDevF) + " mm").PadRight(2 * padLeft) +
+                             (MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).Replace(" [mm/km]", "") + ": " + StochasticModel.StdDevDistances[1].ToString(stdDevF) + " mm/km").PadRight(2 * padLeft) +
+                             MainForm.LangResx.GetString("para_colGroupsDist7", MainForm.LangCulture).Replace(" [mm/km²]", "") + ": " + StochasticModel.StdDevDistances[2].ToString(stdDevF) + " mm/km²" + "\r\n\r\n";
             }
 
             // Standardabweichungen Höhe
@@ -772,13 +772,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
             // Distanzgruppen
             s += new string(' ', padLeft) + MainForm.LangResx.GetString("para_lblGroupsDist", MainForm.LangCulture) + "\r\n" +
-                 new string(' ', 2 * padLeft) + HttpUtility.HtmlDecode(MainForm.LangResx.GetString("html_number", MainForm.LangCulture)).PadRight(2 * padLeft)
-                + MainForm.LangResx.GetString("para_colGroupsDist1", MainForm.LangCulture).PadRight(2 * padLeft)
+                 new string(' ', 2 * padLeft) + MainForm.LangResx.GetString("para_colGroupsDist1", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist2", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist3", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist4", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist5", MainForm.LangCulture).PadRight(2 * padLeft)
-                + MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).PadRight(2 * padLeft) + "\r\n";
+                + MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).PadRight(2 * padLeft)
+                + MainForm.LangResx.GetString("para_colGroupsDist7", MainForm.LangCulture).PadRight(2 * padLeft) + "\r\n";
             // va, vb and vc are the widest formatted A, B and C values over all groups. They
             // right-align each column, including groups that are not printed.
             int va = 0, vb = 0, vc = 0;
@@ -1632,16 +1632,16 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // Variable Punkte 2D
                     else if (s.Substring(0, 2).CompareTo("30") == 0)
                     {
-                        // Names are cut to 14 columns, trimmed at the end and padded to at least
-                        // 10 characters.
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]).PadRight(10);
+                        // Names are cut to 14 columns and trimmed at the end, as the point names of the
+                        // coordinates file are.
+                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
                         if (ss.Trim().Length > 0) varHz.Add(ss);
                         else if (varHz.Count == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
                     // Variable Punkte 1D
                     else if (s.Substring(0, 2).CompareTo("35") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]).PadRight(10);
+                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
                         if (ss.Trim().Length > 0) varAlt.Add(ss);
                         else if (varAlt.Count == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
@@ -1726,14 +1726,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     _datum.SetPointsData(pt);
                     for (int k = 0; k < KooExt1[0].ExtractionOrder.Count; ++k)
                     {
-                        Point pkt = KooExt1[0].ExtractedPoints[KooExt1[0].ExtractionOrder[k]];
-                        if (pkt.GetDimension() == Dimension.Dim2D || pkt.GetDimension() == Dimension.Dim3D)
+                        Point pkt = (Point)KooExt1[0].ExtractedPoints[KooExt1[0].ExtractionOrder[k]];
+                        if (pkt.GetDimension() == Dimension.Position_2D || pkt.GetDimension() == Dimension.PositionAndHeight_3D)
                         {
                             // Points are taken in extraction order. 2D and 3D points count for
                             // planimetry, and 1D and 3D points count for height.
                             if (pkt.Id != null && !varHz.Contains(pkt.Id.ToString())) conHz.Add(pkt.Id.ToString());
                         }
-                        if (pkt.GetDimension() == Dimension.Dim1D || pkt.GetDimension() == Dimension.Dim3D)
+                        if (pkt.GetDimension() == Dimension.Height_1D || pkt.GetDimension() == Dimension.PositionAndHeight_3D)
                         {
                             if (pkt.Id != null && !varAlt.Contains(pkt.Id.ToString())) conAlt.Add(pkt.Id.ToString());
                         }
@@ -1837,13 +1837,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         if (points[i] != null)
                         {
-                            if (points[i].GetDimension() == Dimension.Dim2D || points[i].GetDimension() == Dimension.Dim3D)
+                            if (points[i].GetDimension() == Dimension.Position_2D || points[i].GetDimension() == Dimension.PositionAndHeight_3D)
                             {
                                 sumE += points[i].E;
                                 sumN += points[i].N;
                                 counterHz++;
                             }
-                            if (points[i].GetDimension() == Dimension.Dim1D || points[i].GetDimension() == Dimension.Dim3D)
+                            if (points[i].GetDimension() == Dimension.Height_1D || points[i].GetDimension() == Dimension.PositionAndHeight_3D)
                             {
                                 sumH += points[i].H;
                                 counterAlt++;
@@ -1890,7 +1890,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 fileProcessor.Run();
                 for (int i = 0; i < outputExtractorsList2[0].ExtractionOrder.Count; ++i)
                 {
-                    Point pt = outputExtractorsList2[0].ExtractedPoints[outputExtractorsList2[0].ExtractionOrder[i]];
+                    Point pt = (Point)outputExtractorsList2[0].ExtractedPoints[outputExtractorsList2[0].ExtractionOrder[i]];
                     ret.Add(pt);
                 }
             }

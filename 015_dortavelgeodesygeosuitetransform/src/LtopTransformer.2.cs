@@ -148,7 +148,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                         // give "P1        A", while a null type gives just "P1"
                                         // after TrimEnd.
                                         string stationNum = (highAziStation[station - 1].PointName.PadRight(10) + (highAziStation[station - 1].PointType == null ? "" : highAziStation[station - 1].PointType)).TrimEnd();
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", stationNum), mouseOverObj: new string[] { "ST", stationNum }));
+                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", stationNum), addInfo: new string[] { "ST", stationNum }));
                                     }
                                     catch (Exception)
                                     {
@@ -202,7 +202,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                     // The mouse-over pair "SL" plus the session name
                                                     // links the entry to the session. The station
                                                     // entries use "ST" instead.
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -231,7 +231,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -258,7 +258,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -285,7 +285,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -372,7 +372,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -399,7 +399,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -426,7 +426,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -453,7 +453,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 if (num == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), mouseOverObj: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }

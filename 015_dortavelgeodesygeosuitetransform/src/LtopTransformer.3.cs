@@ -7,15 +7,8 @@ using System.Resources;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using dortavel.geodesy.geosuite.transformer;
-using dortavel.geodesy.navref.dataextractor;
-using dortavel.geodesy.geosuite.file_processor;
-using dortavel.geodesy.geosuite.file_processor.Configuration;
-using dortavel.geodesy.geosuite.file_processor.Data;
-using dortavel.geodesy.geosuite.file_processor.Localization;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy;
-using dortavel.geodesy.navref;
-using dortavel.geodesy.geosuite.file_processor.Catalog;
 
 namespace dortavel.geodesy.geosuite.transformer.ltop
 {
@@ -106,10 +99,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     ResourceManager rmLtopError = new ResourceManager("dortavel.geodesy.geosuite.transformer.ltop.Localization.LtopError", Assembly.GetExecutingAssembly());
 
                     // Fatal or not error.
-                    MessageImportance messageImportance = (fatalError) ? MessageImportance.High : MessageImportance.Low;
+                    MessageImportance messageImportance = (fatalError) ? MessageImportance.Error : MessageImportance.Information;
                     // One severity covers every warning from this file, chosen by the caller
                     // through fatalError.
-                    MessageType messageType = (fatalError) ? MessageType.FatalError : MessageType.Error;
+                    MessageType messageType = (fatalError) ? MessageType.CalculationNotPossible : MessageType.CalculationProblem;
 
                     // Each kept line adds exactly one warning, in file order.
                     for (int i = 0; i < prnErrors.Count; i++)
@@ -159,7 +152,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             {
                 // Any exception, such as a missing file or an unreadable line, adds one fatal
                 // "unknown error" warning. Warnings collected before the exception are kept.
-                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.FatalError, MessageImportance.High, MainForm.LangResx.GetString("main_msgUnknownError", MainForm.LangCulture), -1));
+                warnings.Add(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("main_msgUnknownError", MainForm.LangCulture), -1));
             }
             finally
             {
@@ -186,7 +179,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Math.Abs makes 1026 and -1026 both produce the same hint. Any other code returns
             // null.
             if (Math.Abs(errorCode) == 1026) // File not found => search for station in error message.
-                searchHint = new KernelErrorSearchHint(FileType.Gnss_Coord, "gnssstation", new string[] { "Name" }, new object[] { "message" });
+                searchHint = new KernelErrorSearchHint(FileType.Measures, "gnssstation", new string[] { "Name" }, new object[] { "message" });
             return searchHint;
         }
         #endregion

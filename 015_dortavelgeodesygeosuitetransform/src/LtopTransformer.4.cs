@@ -66,7 +66,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 if (iplFileReader != null)
                 {
                     string iplLine = "";
-                    Dictionary<string, Point>  dicTerrestrialPoints1   = new Dictionary<string, dortavel.geodesy.geosuite.transformer.ltop.Point>();
+                    Dictionary<string, Point>  dicTerrestrialPoints1   = new Dictionary<string, dortavel.geodesy.geosuite.transformer.Point>();
                     Dictionary<string, object[]> dicTerrestrialObs     = new Dictionary<string, object[]>();
                     List<Point>                        lstGnssPoints     = new List<Point>();
                     List<object[]>               lstStdDevPointsAbsRect  = new List<object[]>();
@@ -390,7 +390,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     #region 2.8.1 Create (horizontal) control points layer
 
                     // Point layers are built only when the first adjustment type is not Unchanged.
-                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != AdjustmentConfiguration.EnumAdjustType.Unchanged)
+                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != LtopSettings.LtopAdjustment.AdjustmentType.None)
                     {
                         LayerStyle layerStyleHorizControlPts = new LayerStyle(Color.Red, 2f, DashStyle.Solid,
                                                                               null, Color.Red, Color.Transparent,
@@ -480,7 +480,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                     #region 2.8.3 Create (vertical) control points layer
 
-                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != AdjustmentConfiguration.EnumAdjustType.Unchanged)
+                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != LtopSettings.LtopAdjustment.AdjustmentType.None)
                     {
                         LayerStyle layerStyleVertControlPts = new LayerStyle(Color.DarkRed, 2f, DashStyle.Solid,
                                                                              null, Color.DarkRed, Color.Transparent,
@@ -708,7 +708,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         // is excluded before double.Parse because parsing it would throw. Any
                         // other non-numeric value still throws here, and the exception leaves
                         // through the outer handler, which closes the streams and rethrows.
-                        SpecialParsers.MeasuresFile.TerrestrialMeasure[] terrestrialMeasures = _measuresStations[i].Measures.Where(m => m.StdDev != null &&
+                        fileeditor.SpecialParsers.MeasuresFile.TerrestrialMeasure[] terrestrialMeasures = _measuresStations[i].Measures.Where(m => m.StdDev != null &&
                                                                                                                                         m.StdDev.ToString().CompareTo("F") != 0 &&
                                                                                                                                         (double.Parse(m.StdDev.ToString()) == 9999) &&
                                                                                                                                         m.ObsType != null &&
@@ -937,9 +937,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // Other observation types leave the point unchanged. A parse
                                 // failure leaves the value as set by TryParse, which is 0.
                                 if (_measuresSessions[i].Measures[j].ObsType.Trim() == "LY")
-                                    double.TryParse(_measuresSessions[i].Measures[j].CoordValue.ToString(), out pt.X);
+                                    { double v; double.TryParse(_measuresSessions[i].Measures[j].CoordValue.ToString(), out v); pt.X = v; }
                                 else if (_measuresSessions[i].Measures[j].ObsType.Trim() == "LX")
-                                    double.TryParse(_measuresSessions[i].Measures[j].CoordValue.ToString(), out pt.Y);
+                                    { double v; double.TryParse(_measuresSessions[i].Measures[j].CoordValue.ToString(), out v); pt.Y = v; }
                             }
                             catch (Exception ex)
                             {
@@ -1021,7 +1021,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     for (int i = 0; i < _measuresStations.Count; i++)
                     {
                         // Only DH measurements feed the height-difference layers.
-                        SpecialParsers.MeasuresFile.TerrestrialMeasure[] htMs = _measuresStations[i].Measures.Where(m => m.ObsType != null && (m.ObsType.CompareTo("DH") == 0)).ToArray();
+                        fileeditor.SpecialParsers.MeasuresFile.TerrestrialMeasure[] htMs = _measuresStations[i].Measures.Where(m => m.ObsType != null && (m.ObsType.CompareTo("DH") == 0)).ToArray();
 
                         for (int j = 0; j < htMs.Length; j++)
                         {
@@ -1118,7 +1118,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                     // The ellipses and rectangles are built only under the same adjustment-type
                     // test as the point layers.
-                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != AdjustmentConfiguration.EnumAdjustType.Unchanged)
+                    if (LtopSettings.AdjustmentConfiguration.AdjustType[0] != LtopSettings.LtopAdjustment.AdjustmentType.None)
                     {
                         DrawEntityCollection layerStdDevPointsAbsEll = null;
 

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using dortavel.geodesy.fileeditor;
-using dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
+using static dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
 using ThreadState = System.Threading.ThreadState;
 
 #endregion Imports

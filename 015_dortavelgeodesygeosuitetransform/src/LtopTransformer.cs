@@ -8,7 +8,6 @@ using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using SourceGrid.Cells.Views;
 using dortavel.geodesy.fileeditor.SpecialParsers;
-using dortavel.geodesy.dataextractor;
 
 namespace dortavel.geodesy.geosuite.transformer.ltop
 {
@@ -114,13 +113,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Index 0 of AdjustType holds the planimetry adjustment and index 1 the altimetry one.
             // A missing settings object or configuration counts as "no transform".
             return this.LtopSettings != null && this.LtopSettings.AdjustmentConfiguration != null
-                && this.LtopSettings.AdjustmentConfiguration.AdjustType[0] != Unknowns.AdjustType.NONE;
+                && this.LtopSettings.AdjustmentConfiguration.AdjustType[0] != LtopSettings.LtopAdjustment.AdjustmentType.None;
         }
 
         public override bool DoTransformAltimetry()
         {
             return this.LtopSettings != null && this.LtopSettings.AdjustmentConfiguration != null
-                && this.LtopSettings.AdjustmentConfiguration.AdjustType[1] != Unknowns.AdjustType.NONE;
+                && this.LtopSettings.AdjustmentConfiguration.AdjustType[1] != LtopSettings.LtopAdjustment.AdjustmentType.None;
         }
 
         /// <summary>Sets the UI Language.</summary>
@@ -267,9 +266,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Starting the process
             string exeDir = Transformer.GetInstallDir() + "bin" + Path.DirectorySeparatorChar;
             // Before that, check if ~\bin contains newer text and def_files
-            if (Properties.Settings.Default.DirCommonSettings != null && Properties.Settings.Default.DirCommonSettings != "")
+            if (transformer.Properties.Settings.Default.DirCommonSettings != null && transformer.Properties.Settings.Default.DirCommonSettings != "")
             {
-                string comPath = Path.Combine(Properties.Settings.Default.DirCommonSettings, "bin");
+                string comPath = Path.Combine(transformer.Properties.Settings.Default.DirCommonSettings, "bin");
                 if (!comPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     comPath += Path.DirectorySeparatorChar;
@@ -286,15 +285,15 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 }
             }
 
-            string exePath = Path.Combine(exeDir, "LTOP.exe");
+            string exePath = Path.Combine(exeDir, "ltop.exe");
 
             // The coordinates file is checked before the executable, so a missing coordinates file
             // is the warning reported when both are absent.
             if (!File.Exists(LtopSettings.Datum.CoordinatesFilePath))
             {
                 if (!ignoreWarningEvents)
-                    base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Critical,
-                        MessageImportance.High, MainForm.LangResx.GetString("para_msgCoordFileNotFound", MainForm.LangCulture).Replace
+                    base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.FileAccessError,
+                        MessageImportance.Error, MainForm.LangResx.GetString("para_msgCoordFileNotFound", MainForm.LangCulture).Replace
                         ("{FILE}", LtopSettings.Datum.CoordinatesFilePath), -1));
                 return;
             }
@@ -302,8 +301,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             if (!File.Exists(exePath))
             {
                 if (!ignoreWarningEvents)
-                    base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Critical, 
-                        MessageImportance.High, MainForm.LangResx.GetString("para_msgLtopExeNotFound", MainForm.LangCulture),
+                    base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, 
+                        MessageImportance.Error, MainForm.LangResx.GetString("para_msgLtopExeNotFound", MainForm.LangCulture),
                         -1));
                 return;
             }
@@ -385,7 +384,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         // Might have failed because the process was running for a reason that does not concern this module
                         // Even if it failed, go on and try to read the result files
                         if (!ignoreWarningEvents)
-                            base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Critical, MessageImportance.High, MainForm.LangResx.GetString("para_msgLtopExeError", MainForm.LangCulture), -1));
+                            base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error, MainForm.LangResx.GetString("para_msgLtopExeError", MainForm.LangCulture), -1));
                     }
                 }
 
@@ -431,8 +430,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     catch (Exception)
                     {
                         if (!ignoreWarningEvents)
-                            base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Error,
-                                MessageImportance.Normal, MainForm.LangResx.GetString("draw_msgIplParseError", MainForm.LangCulture),
+                            base.OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.FileContentError,
+                                MessageImportance.Warning, MainForm.LangResx.GetString("draw_msgIplParseError", MainForm.LangCulture),
                                 -1));
                     }
                 }
@@ -473,8 +472,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         if ((r_east.CompareTo("") != 0 && r_east.CompareTo("0") != 0 && r_east.CompareTo("-") != 0 && r_east.CompareTo("/") != 0)
                             || (r_north.CompareTo("") != 0 && r_north.CompareTo("0") != 0 && r_north.CompareTo("-") != 0 && r_north.CompareTo("/") != 0))
                         {
-                            OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Warning,
-                                MessageImportance.Normal, MainForm.LangResx.GetString("main_msgGnssRotEN", MainForm.LangCulture).Replace
+                            OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.CalculationParameter,
+                                MessageImportance.Warning, MainForm.LangResx.GetString("main_msgGnssRotEN", MainForm.LangCulture).Replace
                                 ("{NAME}", gnssSessions[i].Name) ,-1));
 
                         }
@@ -498,7 +497,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             else
             {
                 if (!ignoreWarningEvents)
-                    OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.Critical, MessageImportance.High,
+                    OnExecutionWarning(new Transformer.TransformerWarningEventArgs(this, null, MessageType.FileAccessError, MessageImportance.Error,
                         MainForm.LangResx.GetString("para_msgLtopDatError", MainForm.LangCulture), -1));
             }
         }

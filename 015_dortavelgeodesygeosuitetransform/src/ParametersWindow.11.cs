@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using dortavel.geodesy.geosuite.transformer.ltop.Geometry;
-using dortavel.geodesy.geosuite.transformer.ltop.Networks;
 using SourceGrid;
 using System.IO;
 using SourceGrid.Cells.Controllers;

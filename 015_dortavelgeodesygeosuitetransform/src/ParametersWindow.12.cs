@@ -15,8 +15,6 @@ using SourceGrid.Cells.Controllers;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.fileeditor.SpecialParsers;
-using dortavel.geodesy.geosuite2dviewer;
-using dortavel.geodesy.transformer;
 
 namespace dortavel.geodesy.geosuite.transformer.ltop
 {
@@ -38,9 +36,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 			List<MeasuresFile.TerrestrialStation> terrStations = new List<MeasuresFile.TerrestrialStation>();
 			List<MeasuresFile.GnssSession> gnssSessions = new List<MeasuresFile.GnssSession>();
 
-			// Only the Definition mode writes anything; every other mode leaves the file untouched
+			// Only the fixed point and fictive azimuth mode writes anything; every other mode leaves the file untouched
 			// and reports success without writing destMesFile.
-			if (freeAdjDef.FreeDefinitionModePlanimetry != LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.Definition)
+			if (freeAdjDef.FreeDefinitionModePlanimetry != LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
 				return true;
 
 			string stationNamePla = freeAdjDef.FixedPointName[0];
@@ -249,8 +247,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 		private void cboReciprocalHandling_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			lblReciprocalFactor.Enabled = (cboReciprocalHandling.SelectedIndex == (int)LtopSettings.LtopAberration.ReciprocalHandlings.FlatLand);
-			txtReciprocalFactor.Enabled = (cboReciprocalHandling.SelectedIndex == (int)LtopSettings.LtopAberration.ReciprocalHandlings.FlatLand);
+			lblReciprocalFactor.Enabled = (cboReciprocalHandling.SelectedIndex == (int)LtopSettings.LtopStochastic.ReciprocalHeightDiffMode.Unilateral);
+			txtReciprocalFactor.Enabled = (cboReciprocalHandling.SelectedIndex == (int)LtopSettings.LtopStochastic.ReciprocalHeightDiffMode.Unilateral);
 		}
 
 		private void btnReset_Click(object sender, System.EventArgs e)
@@ -312,7 +310,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 		#region Free adjustment
 		private void cboFreeFixedPtAlt_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.transfoLtopAdjustType.TransfoLtopAdjustTypFree && cboAdjFreeModeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.Definition && chkAdjFreeMesGen.Checked)
+			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free && cboAdjFreeModeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt && chkAdjFreeMesGen.Checked)
 				SetFreeAdjStAlt(cboFreeFixedPtAlt.SelectedItem);
 		}
 
@@ -324,7 +322,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 		private void cboAdjFreeModePla_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			bool isFreeAdj = (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.transfoLtopAdjustType.TransfoLtopAdjustTypFree);
+			bool isFreeAdj = (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free);
 
 			lblFreeNote.Visible = (cboFreeFixedPtPla.Visible && cboFreeFixedPtAlt.Visible);
 
@@ -332,7 +330,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 			{
 				switch (cboAdjFreeModePla.SelectedIndex)
 				{
-					case ((int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.Definition):
+					case ((int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi):
 						chkFreeAdjMesFile.Checked = true;
 						chkFreeAdjMesFile.Enabled = false;
 						cboFreeFixedPtPla.Visible = true;
@@ -348,7 +346,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						lblFreeAziPt.Text = MainForm.LangResx.GetString("para_lblFreeAziPt", MainForm.LangCulture);
 						lblFreeNotePla.Visible = false;
 						break;
-					case ((int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.NoDefinition):
+					case ((int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale):
 						chkFreeAdjMesFile.Enabled = true;
 						cboFreeFixedPtPla.Visible = true;
 						cboFreeFixedPtPla.Enabled = true;
@@ -363,10 +361,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						lblFreeAziPt.Text = MainForm.LangResx.GetString("para_lblFreeFixedPt", MainForm.LangCulture).Replace(":", " 2:");
 						lblFreeNotePla.Visible = false;
 
-						// The scale-group prompt is shown only when switching into NoDefinition
+						// The scale-group prompt is shown only when switching into FixedPtsAndScale
 						// from another mode, not each time the event fires while already in that
 						// mode.
-						if (_prevAdjFreeModePla != (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.NoDefinition)
+						if (_prevAdjFreeModePla != (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale)
 						{
 							List<int> unknowScaleGroups = new List<int>();
 							List<int> knowScaleGroups = new List<int>();
@@ -435,7 +433,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 								MessageBox.Show(MainForm.LangResx.GetString("para_msgFreeAdjScaleUnknownManual", MainForm.LangCulture).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_lblCorrScale", MainForm.LangCulture).TrimEnd(new[] { ':' }), MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
 						}
-						_prevAdjFreeModePla = (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.NoDefinition;
+						_prevAdjFreeModePla = (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale;
 						break;
 				}
 			}
@@ -445,9 +443,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 		private void cboAdjFreeModeAlt_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.transfoLtopAdjustType.TransfoLtopAdjustTypFree && chkAdjFreeMesGen.Checked)
+			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free && chkAdjFreeMesGen.Checked)
 			{
-				if (cboAdjFreeModeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.Definition)
+				if (cboAdjFreeModeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt)
 				{
 					cboFreeFixedPtAlt.Visible = true;
 					cboFreeFixedPtAlt.Enabled = true;
@@ -462,9 +460,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 		{
 			if (cboFreeAziPt.Text != "" && chkAdjFreeMesGen.Checked)
 			{
-				if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.Definition)
+				if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
 					SetFreeAdjStPla(new[] { cboFreeFixedPtPla.Text });
-				else if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.FreeDefinitionMode.NoDefinition)
+				else if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale)
 					SetFreeAdjStPla(new[] { cboFreeFixedPtPla.Text, cboFreeAziPt.Text });
 			}
 		}
@@ -479,8 +477,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 				if (txtDataset.Enabled && txtDataset.Text != "")
 					dlg.FileName = txtDataset.Text.Replace(" ", "_") + ".dat";
 
-				dlg.Title = MainForm.LangResx.GetString("para_msgImportDatFile", MainForm.LangCulture);
-				dlg.Filter = MainForm.LangResx.GetString("para_msgImportDatFileFilter", MainForm.LangCulture);
+				dlg.Title = MainForm.LangResx.GetString("para_msgExportDatFile", MainForm.LangCulture);
+				dlg.Filter = MainForm.LangResx.GetString("para_msgExportDatFileFilter", MainForm.LangCulture);
 				dlg.OverwritePrompt = true;
 
 				if (dlg.ShowDialog(this) == DialogResult.OK)

@@ -18,8 +18,7 @@ using DevAge.ComponentModel.Converter;
 using DevAge.ComponentModel.Validator;
 
 using dortavel.geodesy.fileeditor;
-using dortavel.geodesy.fileeditor.DataSchema;
-using dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
+using static dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
 
 namespace dortavel.geodesy.geosuite.transformer.ltop
 {
@@ -484,7 +483,6 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         /// <summary>
         /// Callback delegates used for cross-thread invocation of the matching window methods.
         /// </summary>
-        private delegate void AnalyzeSupportPointsCountCallback(object param);
         private delegate int GetAdjustTypeAltCallback();
         private delegate int GetAdjustTypePlaCallback();
         private delegate void HightlightUsedAziGroupsCallback(List<string> listGroups);

@@ -5,8 +5,6 @@ using System.IO;
 using System.Web;
 using System.Windows.Forms;
 using dortavel.geodesy.fileeditor.SpecialParsers;
-using dortavel.geodesy.transformer;
-using dortavel.geodesy.dataextractor;
 using SourceGrid;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
@@ -330,7 +328,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 SetControlPoints(settings.Datum.ControlPointsNames[1], 3, true);
 
                 // With automatic parameter generation in a free planimetric adjustment, the
-                // free-adjustment stations follow the mode. FixedPointsAndCenter uses the fixed
+                // free-adjustment stations follow the mode. FixedPtAndFictiveAzi uses the fixed
                 // point alone. FixedPtsAndScale uses the fixed point and the azimuth point. Other
                 // modes set nothing here.
                 if (settings.AdjustmentConfiguration.AdjustType[0] == LtopSettings.LtopAdjustment.AdjustmentType.Free &&
@@ -338,20 +336,20 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     cboFreeFixedPtPla.Text != "")
                 {
                     if (settings.AdjustmentConfiguration.FreeAdjustDefinition.FreeDefinitionModePlanimetry ==
-                        LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPointsAndCenter)
+                        LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
                         SetFreeAdjStPla(new[] { cboFreeFixedPtPla.Text });
                     else if (settings.AdjustmentConfiguration.FreeAdjustDefinition.FreeDefinitionModePlanimetry ==
                              LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale)
                         SetFreeAdjStPla(new[] { cboFreeFixedPtPla.Text, cboFreeAziPt.Text });
                 }
 
-                // For altimetry, automatic stations are set only in OriginalPoints mode and only
+                // For altimetry, automatic stations are set only in FixedPt mode and only
                 // with a fixed point name present.
                 if (settings.AdjustmentConfiguration.AdjustType[1] == LtopSettings.LtopAdjustment.AdjustmentType.Free &&
                     settings.AdjustmentConfiguration.FreeAdjustDefinition.GenerateParamsAutomatically &&
                     cboFreeFixedPtAlt.Text != "" &&
                     settings.AdjustmentConfiguration.FreeAdjustDefinition.FreeDefinitionModeAltimetry ==
-                        LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.OriginalPoints)
+                        LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt)
                     SetFreeAdjStAlt(cboFreeFixedPtAlt.Text);
             }
             else if (settings.Datum.VariablePointsNames != null && settings.Datum.VariablePointsNames.Length != 0)

@@ -84,7 +84,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         ++count;
       }
       // Remove advanced options from menu
-      if (Properties.Settings.Default.ShowAdvancedOptions == false)
+      if (transformer.Properties.Settings.Default.ShowAdvancedOptions == false)
       {
         // Items are removed by their translated text, so these three must be read with the same
         // culture as the loop above; removing a string not in the list does nothing.
@@ -110,7 +110,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       Grid gridVirtual = this.gridPoints;
 
       gridVirtual.SuspendLayout();
-      gridVirtual.CustomScrollPosition = new Point(0, 0);
+      gridVirtual.CustomScrollPosition = new System.Drawing.Point(0, 0);
       gridVirtual.ResetText();
 
       // Size
@@ -291,7 +291,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       Grid gridVirtual = this.gridGnss;
 
       gridVirtual.SuspendLayout();
-      gridVirtual.CustomScrollPosition = new Point(0, 0);
+      gridVirtual.CustomScrollPosition = new System.Drawing.Point(0, 0);
       gridVirtual.ResetText();
 
       // Size
@@ -399,7 +399,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       Grid gridVirtual = this.gridGroupsDist;
 
       gridVirtual.SuspendLayout();
-      gridVirtual.CustomScrollPosition = new Point(0, 0);
+      gridVirtual.CustomScrollPosition = new System.Drawing.Point(0, 0);
       gridVirtual.ResetText();
 
       // Size
@@ -561,7 +561,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       Grid gridVirtual = this.gridGroupsDir;
 
       gridVirtual.SuspendLayout();
-      gridVirtual.CustomScrollPosition = new Point(0, 0);
+      gridVirtual.CustomScrollPosition = new System.Drawing.Point(0, 0);
       gridVirtual.ResetText();
 
       // Size

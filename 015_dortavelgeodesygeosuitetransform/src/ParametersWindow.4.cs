@@ -22,7 +22,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       SourceGrid.Grid grid = gridGroupsAzi;
 
       grid.SuspendLayout();
-      grid.CustomScrollPosition = new Point(0, 0);
+      grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
       grid.ResetText();
       // Redim(1, 1) discards earlier cells and sizes, so this method can run again on a grid that
       // already holds data and still start from a single corner cell.
@@ -145,7 +145,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       SourceGrid.Grid grid = gridCorrAdd;
 
       grid.SuspendLayout();
-      grid.CustomScrollPosition = new Point(0, 0);
+      grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
       grid.ResetText();
       grid.Redim(1, 1);
 
@@ -239,7 +239,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       SourceGrid.Grid grid = gridCorrScale;
 
       grid.SuspendLayout();
-      grid.CustomScrollPosition = new Point(0, 0);
+      grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
       grid.ResetText();
       grid.Redim(1, 1);
 
@@ -329,7 +329,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       SourceGrid.Grid grid = gridRelEll;
 
       grid.SuspendLayout();
-      grid.CustomScrollPosition = new Point(0, 0);
+      grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
       grid.ResetText();
       grid.Redim(1, 1);
 
@@ -447,7 +447,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
       SourceGrid.Grid grid = gridRelRect;
 
       grid.SuspendLayout();
-      grid.CustomScrollPosition = new Point(0, 0);
+      grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
       grid.ResetText();
       grid.Redim(1, 1);
 

@@ -9,7 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using DevAge.Windows.Forms;
-using dortavel.geodesy.gsqlib;
 using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Controllers;
@@ -26,7 +25,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 			Grid grid = this.gridRelErrAlt;
    			grid.SuspendLayout();
-			grid.CustomScrollPosition = new Point(0, 0);
+			grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
    			grid.ResetText();
    			// Shrinking to a single cell drops the earlier rows and cells before the dimensions
    			// are set up again below.
@@ -129,7 +128,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 			Grid grid = this.gridRelReliabilityAlt;
    			grid.SuspendLayout();
-			grid.CustomScrollPosition = new Point(0, 0);
+			grid.CustomScrollPosition = new System.Drawing.Point(0, 0);
    			grid.ResetText();
    			grid.Redim(1, 1);
 
@@ -338,10 +337,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 		}
 
 		private void UpdateSupportPointsCount() {
-			// IsLayoutSuspended is not public, so it is read by reflection. While the points grid
-			// is suspended for bulk loading, no recount is started; otherwise every loaded row
-			// would start its own counting thread.
-			bool layoutBlocked = (bool)gridPoints.GetType().GetProperty("IsLayoutSuspended", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(gridPoints, null);
+			// While the points grid is suspended for bulk loading, no recount is started;
+			// otherwise every loaded row would start its own counting thread.
+			bool layoutBlocked = gridPoints.IsSuspended();
 			if(!layoutBlocked) {
 				// The count runs on a new thread, which at once hands the work back to the UI
 				// thread. This method returns before the label is updated.

@@ -15,8 +15,6 @@ using SourceGrid.Cells.Controllers;
 
 using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
-using dortavel.geodesy.geosuite.fileprocessor;
-using dortavel.geodesy.geosuite.dataextractor;
 
 namespace dortavel.geodesy.geosuite.transformer.ltop
 {
@@ -149,7 +147,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
         private void btnGnss_Click(object sender, EventArgs e)
         {
-            ctxtMnuGnss.Show(btnGnss, new Point(0, btnGnss.Height));
+            ctxtMnuGnss.Show(btnGnss, new System.Drawing.Point(0, btnGnss.Height));
         }
 
         private void ctxtMnuGnssCopy_Click(object sender, EventArgs e)
@@ -959,8 +957,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     if (_coordinates[iRow] != null)
                     {
                         // Only planimetry coordinates are taken into account
-                        if (_coordinates[iRow].GetDimension() == Dimension.Planimetric ||
-                            _coordinates[iRow].GetDimension() == Dimension.Ellipsoidal)
+                        if (_coordinates[iRow].GetDimension() == Dimension.Position_2D ||
+                            _coordinates[iRow].GetDimension() == Dimension.PositionAndHeight_3D)
                         {
                             cogE += _coordinates[iRow].E;
                             cogN += _coordinates[iRow].N;
@@ -968,8 +966,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         }
 
                         // Only altimetry coordinates are taken into account
-                        if (_coordinates[iRow].GetDimension() == Dimension.Altimetric ||
-                            _coordinates[iRow].GetDimension() == Dimension.Ellipsoidal)
+                        if (_coordinates[iRow].GetDimension() == Dimension.Height_1D ||
+                            _coordinates[iRow].GetDimension() == Dimension.PositionAndHeight_3D)
                         {
                             cogH += _coordinates[iRow].H;
                             nPlaAltimetry++;
@@ -1039,7 +1037,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
         private void btnRelEllEdit_Click(object sender, EventArgs e)
         {
-            ctxtMnuRelEll.Show(btnRelEllEdit, new Point(0, btnRelEllEdit.Height));
+            ctxtMnuRelEll.Show(btnRelEllEdit, new System.Drawing.Point(0, btnRelEllEdit.Height));
         }
 
         private void btnRelEllAdd_Click(object sender, EventArgs e)
@@ -1054,7 +1052,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
         private void btnRelErrAltEdit_Click(object sender, EventArgs e)
         {
-            ctxtMnuRelErrAlt.Show(btnRelErrAltEdit, new Point(0, btnRelErrAltEdit.Height));
+            ctxtMnuRelErrAlt.Show(btnRelErrAltEdit, new System.Drawing.Point(0, btnRelErrAltEdit.Height));
         }
 
         private void btnRelErrAltAdd_Click(object sender, EventArgs e)

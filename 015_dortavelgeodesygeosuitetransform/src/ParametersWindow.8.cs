@@ -52,10 +52,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						for (int j = 0; j < pts.Length; j++)
 						{
 							// Each name is changed into the same form as the measured-point
-							// entries, with the first 10 characters, then '\r', then characters 10
-							// to 12 trimmed. This makes the Contains checks below compare alike
-							// strings.
-							pts[j] = pts[j].PadRight(10).Substring(0, 10) + "\r" + pts[j].PadRight(13).Substring(10).TrimEnd();
+							// entries, with the first 10 characters trimmed, then '\r', then
+							// characters 10 to 12 trimmed. This makes the Contains checks below
+							// compare alike strings.
+							pts[j] = pts[j].PadRight(10).Substring(0, 10).TrimEnd() + "\r" + pts[j].PadRight(13).Substring(10).TrimEnd();
 						}
 
 						for (int j = 0; j < measuredPoints.Count; j++)
@@ -207,10 +207,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 			measTerrPla = new List<MeasuresFile.TerrestrialStation>();
 			measTerrAlt = new List<MeasuresFile.TerrestrialStation>();
 
-			// Names are padded to 10 characters so they match the padded names in the measures,
-			// where '\r' is placed after the name and before the point type. "A1" becomes "A1"
-			// plus 8 spaces, and only entries whose type part is empty match it.
-			point1 = point1.PadRight(10);
+			// Names are compared as the measures give them (trimmed, as the file editor reads
+			// them), with '\r' after the name and before the point type; only entries whose type
+			// part is empty match "A1".
+			point1 = point1.TrimEnd();
 			for (int i = 0; i < _measuresSessions.Length; i++)
 			{
 				List<MeasuresFile.GnssSession> gnsSes_l2 = _measuresSessions[i];

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Schema;
 
-using dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
+using static dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
 
 #endregion
 
@@ -23,10 +23,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         /// <param name="point1">Name of ground point</param>
         private List<string> GetPointsMeasuredFromPoint(string point1)
         {
-            // Names are compared as a 10-character field followed by '\r' and the point type, so
-            // short names are padded to 10 before matching. For example "A12" becomes "A12" plus
-            // seven spaces, then '\r'.
-            point1 = point1.PadRight(10);
+            // Names are compared as the measures give them (trimmed, as the file editor reads
+            // them), followed by '\r' and the point type. For example "A12", then '\r'.
+            point1 = point1.TrimEnd();
 
             List<string> pointsMeasured = new List<string>();
 

@@ -5,7 +5,7 @@ using System.Drawing;
 
 using dortavel.geodesy.geosuite.transformer.ltop;
 using dortavel.geodesy.fileeditor;
-using dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
+using static dortavel.geodesy.fileeditor.SpecialParsers.MeasuresFile;
 using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Editors;

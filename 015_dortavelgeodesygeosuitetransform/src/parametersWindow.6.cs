@@ -7,7 +7,6 @@ using DevAge.ComponentModel.Validator;
 
 
 
-using dortavel.transformer;
 using SourceGrid;
 using DevAge.Drawing;
 using DevAge.Drawing.VisualElements;

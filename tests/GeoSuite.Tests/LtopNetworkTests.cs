@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using dortavel.geodesy.geosuite.transformer;
+using dortavel.geodesy.geosuite.transformer.ltop;
+using Xunit;
+
+namespace GeoSuite.Tests
+{
+    /// <summary>LTOP (015): the .dat option file, a run through bin/ltop.exe to the report and drawing, its errors, and the parameter checks.</summary>
+    public class LtopNetworkTests
+    {
+        /// <summary>Three control points and two new points (E, N, H); the coordinates file gives the new points 5 to 8 cm off.</summary>
+        static readonly Dictionary<string, double[]> Points = new Dictionary<string, double[]>
+        {
+            { "A1", new[] { 2600000.0, 1200000.0, 500.0 } }, { "A2", new[] { 2601000.0, 1200000.0, 510.0 } }, { "A3", new[] { 2600500.0, 1200900.0, 520.0 } },
+            { "N1", new[] { 2600400.0, 1200300.0, 505.0 } }, { "N2", new[] { 2600700.0, 1200450.0, 512.0 } },
+        };
+
+        /// <summary>A whole number in a field of the option file (4 implied decimals), as LtopSettings writes it.</summary>
+        static string N(int value, int length) { return (value + "    ").PadLeft(length); }
+
+        /// <summary>The option file: constrained planimetry and altimetry, N1 and N2 new, errors 10 cc (group 1: 15 cc), 1 mm + 1 ppm, 1 mm.</summary>
+        static readonly string Dat = string.Join("\n", new[] {
+            "IF net.koo net.mes", "OF net.prn net.res net.ipl", "00test network", "00second title",
+            "02LAGEITER      5", "03HOEHEITE      8", "04LAGE ABB" + N(1, 11), "05HOEHEABB" + N(1, 11),
+            "06RI            1     " + N(15, 11),
+            "07MF RI+AZ" + N(10, 11) + " " + N(20, 11),
+            "08DIST.RED" + N(1, 11) + "       0     " + N(1, 11) + "    DI2002  " + N(0, 6),
+            "13        " + N(2, 11) + " " + N(1, 11) + "       0",
+            "14PLOT          3",
+            "17PROGVERS      2           0           3                62",
+            "17ELLIPSOI      0" + new string(' ', 31) + "CH",
+            "30N1", "30N2", "35N1", "35N2", "97ENDE" });
+
+        static string Folder(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ltop_" + name);
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>The coordinates ($$PK) and exact measures (directions, distances, height differences) of the network, and the option file.</summary>
+        static string WriteNetwork(string dir, string dat)
+        {
+            Func<double, string> f = v => v.ToString("0.0000", CultureInfo.InvariantCulture);
+            File.WriteAllLines(Path.Combine(dir, "net.koo"), new[] { "$$PKtest network" }.Concat(Points.Select(p =>
+                p.Key.PadRight(32) + f(p.Value[0] + (p.Key.StartsWith("N") ? 0.08 : 0)).PadLeft(12) + f(p.Value[1] - (p.Key.StartsWith("N") ? 0.05 : 0)).PadLeft(12) + "    " + f(p.Value[2] + (p.Key.StartsWith("N") ? 0.06 : 0)).PadLeft(10))));
+            List<string> mes = new List<string> { "$$MEtest measures" };
+            foreach (string station in new[] { "A1", "A2", "N1", "N2" })
+            {
+                mes.Add("ST" + station.PadRight(14));
+                double[] s = Points[station];
+                foreach (var t in Points.Where(p => p.Key != station))
+                {
+                    double dE = t.Value[0] - s[0], dN = t.Value[1] - s[1], azimuth = (Math.Atan2(dE, dN) * 200 / Math.PI + 400 - 37.5) % 400;
+                    mes.Add("RI" + t.Key.PadRight(21) + f(azimuth).PadLeft(13));
+                    mes.Add("DP" + t.Key.PadRight(21) + f(Math.Sqrt(dE * dE + dN * dN)).PadLeft(13));
+                    mes.Add("DH" + t.Key.PadRight(21) + f(t.Value[2] - s[2]).PadLeft(13));
+                }
+            }
+            File.WriteAllLines(Path.Combine(dir, "net.mes"), mes);
+            File.WriteAllText(Path.Combine(dir, "net.dat"), dat);
+            return Path.Combine(dir, "net.dat");
+        }
+
+        static LtopSettings ReadDat(string datFile)
+        {
+            new LtopTransformer().SetUILanguage("en");
+            var settings = new LtopSettings();
+            Assert.True(settings.FromDat(datFile));
+            return settings;
+        }
+
+        [Fact]
+        public void DatFileIsReadAndWrittenBackTheSame()
+        {
+            string dir = Folder("dat");
+            LtopSettings settings = ReadDat(WriteNetwork(dir, Dat));
+            Assert.Equal(Path.Combine(dir, "net.koo"), settings.Datum.CoordinatesFilePath);
+            Assert.Equal(new[] { "A1", "A2", "A3" }, settings.Datum.ControlPointsNames[0]);   // the points of the coordinates file that aren't new
+            Assert.Equal(new[] { "N1", "N2" }, settings.Datum.VariablePointsNames[1]);
+            Assert.Equal("CH", settings.Datum.ReferenceSystemCode);
+            Assert.Equal(15.0, settings.StochasticModel.GroupsDirectionsArray.Single().StdDev);
+            Assert.Equal(LtopSettings.SurveyType.EngineeringSurvey, settings.SurveyApplication);
+
+            string copy = Path.Combine(dir, "copy.dat"), copy2 = Path.Combine(dir, "copy2.dat");
+            Assert.True(settings.ToDat(copy, null, null, Path.Combine(dir, "net.res"), false));
+            Assert.True(ReadDat(copy).ToDat(copy2, null, null, Path.Combine(dir, "net.res"), false));
+            Assert.Equal(File.ReadAllLines(copy), File.ReadAllLines(copy2));
+            // the values read are written again: iterations, errors, ellipsoid, new points (and the files, relative)
+            string[] given = Dat.Split('\n');
+            foreach (string line in given.Where(l => !l.StartsWith("00") && !l.StartsWith("OF")))
+                Assert.Contains(File.ReadAllLines(copy), l => l.StartsWith(line.TrimEnd()));
+        }
+
+        /// <summary>The job as the main program runs it: the file processor on the measures file, LTOP adjusting them into the result file, the report (HTML and PDF) and the drawing.</summary>
+        [Fact]
+        public void RunAdjustsTheNetworkIntoResultReportAndDrawing()
+        {
+            string dir = Folder("run"), output = Path.Combine(dir, "out");
+            Directory.CreateDirectory(output);
+            LtopSettings settings = ReadDat(WriteNetwork(dir, Dat));
+            FileProcessor.FileProcessingStatus status = FileProcessor.FileProcessingStatus.Inactive;
+            var processor = new FileProcessor("LTOP", settings.MeasuresFile, settings.Datum.CoordinatesFilePath, null, Path.Combine(output, "net_LTOP.res"), false,
+                                              new List<Transformer> { new LtopTransformer(settings) }, null, Path.Combine(output, "net.gsd"), "1", CultureInfo.InvariantCulture, true);
+            processor.Terminated += (s, e) => status = e.Status;
+            processor.Run();
+
+            Assert.Equal(FileProcessor.FileProcessingStatus.Success, status);
+            string n1 = File.ReadAllLines(Path.Combine(output, "net_LTOP.res")).Single(l => l.StartsWith("N1"));
+            Assert.Equal(Points["N1"], new[] { n1.Substring(32, 12), n1.Substring(44, 12), n1.Substring(60, 10) }.Select(v => double.Parse(v, CultureInfo.InvariantCulture)), new Tolerance(0.0002));
+            string report = File.ReadAllText(Path.Combine(output, "net_LTOP.html"));
+            Assert.Contains("Final coordinates", report);
+            Assert.Contains("<td>N2</td><td>New point</td>", report);
+            Assert.Contains("PLANIMETRIC NET", report);   // the protocol of the run
+            Assert.Contains("VARIABLE_PTS_H", File.ReadAllText(Path.Combine(output, "net.gsd")));
+        }
+
+        /// <summary>A new point without measures makes the normal equations singular: LTOP writes no result, and the error of its
+        /// protocol becomes a warning.</summary>
+        [Fact]
+        public void ErrorsOfTheProtocolBecomeWarnings()
+        {
+            string dir = Folder("error");
+            string dat = WriteNetwork(dir, Dat.Replace("30N1", "30N3\n30N1"));
+            File.AppendAllText(Path.Combine(dir, "net.koo"), "N3".PadRight(32) + "2600900.0000".PadLeft(12) + "1200100.0000".PadLeft(12) + "\r\n");
+            LtopSettings settings = ReadDat(dat);
+            var ltop = new LtopTransformer(settings);
+            var warnings = new List<Transformer.TransformerWarningEventArgs>();
+            ltop.ExecutionWarning += (s, e) => warnings.Add(e);
+            Point[] points;
+            ltop.Execute(Path.Combine(dir, "net.html"), null, new object[] { settings.MeasuresFile, Path.Combine(dir, "net_LTOP.res") }, false, out points);
+
+            Assert.False(File.Exists(Path.Combine(dir, "net_LTOP.res")));
+            var error = Assert.Single(warnings);
+            Assert.Equal(MessageType.CalculationNotPossible, error.WarningType);
+            Assert.Equal(MessageImportance.Error, error.WarningImportance);
+            Assert.StartsWith("LTOP: the adjustment is not possible: Singular normal equations", error.Message);
+            Assert.Contains("Singular normal equations", File.ReadAllText(Path.Combine(dir, "net.html")));
+        }
+
+        /// <summary>The checks of the parameters window before it accepts a dataset.</summary>
+        [Fact]
+        public void ParameterChecksRefuseMissingSurveyTypeAndTooFewControlPoints()
+        {
+            string dir = Folder("checks");
+            LtopSettings settings = ReadDat(WriteNetwork(dir, Dat));
+            var main = (MainForm)Activator.CreateInstance(typeof(MainForm), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { new LtopTransformer(), "en", false }, null);
+            var window = new ParametersWindow(main);
+            Func<string, object[], object> call = (name, args) => typeof(ParametersWindow).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, args);
+            call("SetMeasuresFiles", new object[] { new[] { settings.MeasuresFile } });
+            call("SetCoordinatesFiles", new object[] { new[] { settings.Datum.CoordinatesFilePath } });
+            settings.DatasetName = "net";
+            window.SetSettingsToGui(settings);
+            Func<object> check = () => call("CheckFormInputs", null);
+            Func<string, object> field = name => typeof(ParametersWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+
+            Assert.Equal(new object[] { true, "" }, Answering(check));
+            ((ComboBox)field("cboSurveyType")).SelectedIndex = -1;
+            Assert.Equal(new object[] { false, "A value is missing: Application / survey type.\nPlease complete it." }, Answering(check));
+            ((ComboBox)field("cboSurveyType")).SelectedIndex = 2;
+            // one control point left in planimetry: a constrained adjustment needs two
+            call("SetControlPoints", new object[] { new[] { "A1" }, 2, true });
+            Assert.Equal(new object[] { false, "At least 2 control point(s) in planimetry are needed." }, Answering(check));
+            Assert.Same(field("tabDatum"), ((TabControl)field("tabParameters")).SelectedTab);
+            Assert.Equal(new[] { "A1" }, window.GetSettingsFromGui().Datum.ControlPointsNames[0]);
+            window.Dispose();
+        }
+
+        /// <summary>Runs the call, closing the message boxes it shows (Mono's MessageBoxForm); gives its result and their texts.</summary>
+        static object[] Answering(Func<object> call)
+        {
+            List<string> texts = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            object result = call();
+            timer.Dispose();
+            return new[] { result, string.Join("|", texts) };
+        }
+
+        class Tolerance : IEqualityComparer<double>
+        {
+            readonly double _limit;
+            public Tolerance(double limit) { _limit = limit; }
+            public bool Equals(double a, double b) { return Math.Abs(a - b) < _limit; }
+            public int GetHashCode(double d) { return 0; }
+        }
+    }
+}
