@@ -268,8 +268,10 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 p = new Point(txtName, p1, p2);
                             }
                             // The pointwise result pTransformed is not used here. The values
-                            // written back come from the batch Execute after the loop.
-                            transformer.Execute(p, _currentObjectId, false, out pTransformed);
+                            // written back come from the batch Execute after the loop. An external
+                            // calculation (LTOP) takes no points one by one, as in GeoSuiteFile.
+                            if (!transformer.IsCalculationExternal())
+                                transformer.Execute(p, _currentObjectId, false, out pTransformed);
                             _procPoints++;
                             string ltopF3N_NH, ltopF3NENU_NH, ltopF3L_H;
                             ltopF3N_NH = ltopF3NENU_NH = ltopF3L_H = "";
