@@ -434,7 +434,11 @@ namespace dortavel.geodesy.geosuite.topometric
         {
             if (_drawingFile != null)
             {
-                _drawing.RemoveView(_drawingView, true);
+                // Without a drawing window no view was added (AddView failed on the null control).
+                if (_drawingView != null)
+                {
+                    _drawing.RemoveView(_drawingView, true);
+                }
 
                 try
                 {
