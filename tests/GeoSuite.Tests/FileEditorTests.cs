@@ -7,6 +7,7 @@ using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.geosuite.transformer;
 using Xunit;
+using FileFormats = dortavel.geodesy.fileeditor.formats.FileFormats;
 
 namespace GeoSuite.Tests
 {
@@ -85,6 +86,18 @@ namespace GeoSuite.Tests
 
             grid.SaveFile(path + ".out", Invariant);
             Assert.Equal(File.ReadAllText(path), File.ReadAllText(path + ".out"));
+        }
+
+        [Fact]
+        public void InsertedRowsKeepTheGridInStepWithTheFile()
+        {
+            GridEdit grid = Open(Write("i.koo", "$$PK", Pk("P1", 1, 2, 3), "** comment", Pk("P3", 4, 5, 6)));
+            grid.InsertRows(new[] { Row(grid, 3) }, false, "Point");   // above a point that follows a comment
+            grid.InsertRows(new[] { Row(grid, 4) }, true, "Point");    // below the last row
+            Assert.Equal(6, grid.FileManager.Lines.Count);
+            Assert.Equal("P3", grid.FileManager.Lines[4].Attributes[0]);
+            for (int line = 0; line < grid.FileManager.Lines.Count; line++)
+                Assert.Equal(grid.FileManager.Lines[line].Attributes[0] ?? "", grid.Grid[Row(grid, line), 1].Value ?? "");
         }
 
         [Fact]
