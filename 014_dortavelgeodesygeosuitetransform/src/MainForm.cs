@@ -483,7 +483,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         }
         public override void lvSaved_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!lvSaved.Focused) return;
+            // ContainsFocus: Mono's list view passes the focus on to its inner item control.
+            if (!lvSaved.ContainsFocus) return;
             base.lvSaved_SelectedIndexChanged(sender, e);
             btnExport.Visible = GridOptionFileWindow == null && MeasureFiles == null;
             tsDefault.Enabled = btnExport.Visible;
@@ -502,10 +503,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnOk_Click(object sender, EventArgs e)
         {
-            // Only derived event args pass. A Space KeyUp brings KeyEventArgs and a mouse click
-            // brings MouseEventArgs, but a bare EventArgs returns here. Callers that forward their
-            // own e must keep passing one of those derived types.
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            // A Space KeyUp brings KeyEventArgs and passes; a click from the keyboard (a bare
+            // EventArgs without the pointer on the button) returns here, see IsKeyboardClick.
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             if (CheckFormInputs(CheckFormInputsType.Execution))
             {
                 LnausSettings settings = null;
@@ -564,9 +564,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnExport_Click(object sender, EventArgs e)
         {
-            // Same guard as in btnOk_Click: a plain EventArgs is ignored, so only mouse clicks or
-            // the Space KeyUp path start an export.
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            // Same guard as in btnOk_Click: only mouse clicks or the Space KeyUp path start an
+            // export.
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             // Copy selected
             string key = lvSaved.Items[lvSaved.SelectedIndices[0]].Text;
             LnausSettings settings = _transformer.GetDatasetById<LnausSettings>(key);
@@ -636,7 +636,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnTempEdit_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             OpenDataset();
         }
         /// <summary>
@@ -646,7 +646,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnTempSave_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             _transformer.btnTempSave_Click(sender, e);
         }
         /// <summary>
@@ -656,7 +656,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnSavedAdd_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             string filename = Path.Combine(Transformer.GetLocalAppSettingsPathAdjustments(), _transformer.GetDefaultFavoriteName());
             try
             {
@@ -683,7 +683,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnSavedCopy_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             if (lvSaved.SelectedIndices.Count > 0)
             {
                 string key = lvSaved.Items[lvSaved.SelectedIndices[0]].Text;
@@ -701,7 +701,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnSavedEdit_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             if (lvSaved.SelectedIndices.Count > 0)
             {
                 string key = lvSaved.Items[lvSaved.SelectedIndices[0]].Text;
@@ -719,7 +719,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="e"></param>
         public override void btnSavedDel_Click(object sender, EventArgs e)
         {
-            if (e.GetType() == typeof(EventArgs)) return; // not keyup with space
+            if (IsKeyboardClick(sender, e)) return; // not keyup with space
             _transformer.btnSavedDel_Click(sender, e);
         }
         /// <summary>
@@ -799,6 +799,16 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         }
         #endregion Main Window Main OVERRIDES
         #region Main Window private functions
+        /// <summary>
+        /// True for a click that comes from the keyboard (the Space KeyUp path handles those). .NET passes a mouse
+        /// click as MouseEventArgs; Mono passes a bare EventArgs for both, so there a click with the pointer on the
+        /// button counts as a mouse click.
+        /// </summary>
+        private static bool IsKeyboardClick(object sender, EventArgs e)
+        {
+            Control button = (Control)sender;
+            return e.GetType() == typeof(EventArgs) && !button.ClientRectangle.Contains(button.PointToClient(Control.MousePosition));
+        }
         /// <summary>
         /// Work sequence for temporary created settings: initialize, open, compute and save
         /// </summary>
@@ -1219,9 +1229,6 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             chkOption4.Size = new Size(127, 17);
             chkOption4.Text = "Generate a leveling analysis plot";
             // MainForm
-            AutoScaleDimensions = new SizeF(6F, 13F);
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(689, 502);
             Icon = ((Icon)(resources.GetObject("$this.Icon")));
             MaximizeBox = false;
             Name = "MainForm";

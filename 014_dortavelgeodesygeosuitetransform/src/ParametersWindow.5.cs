@@ -499,15 +499,13 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         }
 
         /// <summary>
-        /// Counting is skipped while the grid's layout is suspended, as during bulk filling. The
-        /// flag is the non-public Control.IsLayoutSuspended property, read through reflection. When
-        /// it is not suspended, counting starts on a new thread, and only gridPoints is accepted.
+        /// Counting is skipped while the grid's layout is suspended, as during bulk filling. When it
+        /// is not suspended, counting starts on a new thread, and only gridPoints is accepted.
         /// </summary>
         private void UpdatePointsCount(SourceGrid.Grid grid)
         {
             Output.WriteInfo(_debug, "call UpdatePointsCount(SourceGrid.Grid grid.Name=" + grid.Name + ")");
-            if (!(bool)typeof(Control).GetProperty("IsLayoutSuspended", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(grid, null))
+            if (!grid.IsSuspended())
             {
                 Thread analyzeThread = null;
                 if (((Control)grid).Name == ((Control)gridPoints).Name)

@@ -428,7 +428,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus {
 
             switch (type) {
                 case EventHandlerType.SelectedIndexChanged: {
-                        retval = "EVENT_SELECTEDINDEXCHANGED";
+                        // The private key field of ComboBox: "EVENT_SELECTEDINDEXCHANGED" in .NET, "SelectedIndexChangedEvent" in Mono.
+                        retval = typeof(ComboBox).GetField("EVENT_SELECTEDINDEXCHANGED", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static) != null ?
+                            "EVENT_SELECTEDINDEXCHANGED" : "SelectedIndexChangedEvent";
                     }
                     break;
                 case EventHandlerType.MouseWheel: {

@@ -14,7 +14,7 @@ namespace SourceGrid
 
         public ICell this[int row, int column]
         {
-            get { return _cells[row][column]; }
+            get { return GetCell(new Position(row, column)); }   // null outside the grid, as for GetCell
             set
             {
                 ICell old = _cells[row][column];
