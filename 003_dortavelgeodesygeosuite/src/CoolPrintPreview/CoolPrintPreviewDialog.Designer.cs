@@ -107,12 +107,10 @@ namespace dortavel.geodesy.geosuite.CoolPrintPreview
             this._btnFirst.Image = global::dortavel.geodesy.geosuite.Properties.Resources.arrow_180;
             this._btnFirst.Name = "_btnFirst";
             this._btnFirst.Text = "First page";
-            this._btnFirst.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this._btnFirst.Click += new System.EventHandler(this._btnFirst_Click);
             this._btnPrev.Image = global::dortavel.geodesy.geosuite.Properties.Resources.doc_prev;
             this._btnPrev.Name = "_btnPrev";
             this._btnPrev.Text = "Previous page";
-            this._btnPrev.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this._btnPrev.Click += new System.EventHandler(this._btnPrev_Click);
             this._txtStartPage.Name = "_txtStartPage";
             this._txtStartPage.Size = new System.Drawing.Size(32, 25);
@@ -121,12 +119,10 @@ namespace dortavel.geodesy.geosuite.CoolPrintPreview
             this._btnNext.Image = global::dortavel.geodesy.geosuite.Properties.Resources.doc_next;
             this._btnNext.Name = "_btnNext";
             this._btnNext.Text = "Next page";
-            this._btnNext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this._btnNext.Click += new System.EventHandler(this._btnNext_Click);
             this._btnLast.Image = global::dortavel.geodesy.geosuite.Properties.Resources.arrow_0;
             this._btnLast.Name = "_btnLast";
             this._btnLast.Text = "Last page";
-            this._btnLast.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this._btnLast.Click += new System.EventHandler(this._btnLast_Click);
             // 
             // _btnCancel (while the pages are rendered), _btnClose
@@ -148,12 +144,12 @@ namespace dortavel.geodesy.geosuite.CoolPrintPreview
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(640, 720);
+            this.ClientSize = new System.Drawing.Size(600, 560);
             this.Controls.Add(this._preview);
             this.Controls.Add(this._toolStrip);
             this.Name = "CoolPrintPreviewDialog";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Print preview";
             this.Load += new System.EventHandler(this.CoolPrintPreviewDialog_Load);
             this.Shown += new System.EventHandler(this.CoolPrintPreviewDialog_Shown);
