@@ -158,7 +158,9 @@ namespace dortavel.geodesy.geosuite
             if (args != null && args.Length > 0)
             {
                 // Activate and DoEvents let pending window messages be handled before the commands
-                // start. In script mode the run itself is started from ExecuteCommands.
+                // start. In script mode the run itself is started from ExecuteCommands; the handle
+                // is made first, so that the files' threads report to this window's thread.
+                CreateHandle();
                 Activate();
                 Application.DoEvents();
                 ExecuteCommands(args);

@@ -17,7 +17,25 @@ namespace BrightIdeasSoftware
 
     public class OLVColumn : ColumnHeader
     {
-        public AspectGetterDelegate AspectGetter { get; set; }
+        private AspectGetterDelegate _aspectGetter;
+
+        /// <summary>Set after the objects were added, it fills the column's cells again (the real list reads the
+        /// cells when it shows them).</summary>
+        public AspectGetterDelegate AspectGetter
+        {
+            get { return _aspectGetter; }
+            set
+            {
+                _aspectGetter = value;
+                if (ListView == null)
+                    return;
+                foreach (ListViewItem item in ListView.Items)
+                {
+                    object text = GetValue(item.Tag);
+                    item.SubItems[Index].Text = text == null ? "" : text.ToString();
+                }
+            }
+        }
 
         /// <summary>Returns an index or a key of the list's SmallImageList, or null for no image.</summary>
         public ImageGetterDelegate ImageGetter { get; set; }
