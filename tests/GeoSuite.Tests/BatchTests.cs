@@ -1,7 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.transformer;
+using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer.transint;
 using Xunit;
 
@@ -87,6 +91,54 @@ namespace GeoSuite.Tests
             Assert.Equal(0, Run("GeoSuiteConsole.exe", "--LANG en -batch -in a.csv -overwrite -out b.txt -calc reframe -logs"));
             Assert.StartsWith("P1;2600000.0000", Read("b.txt")[0]);
             Assert.True(File.Exists(Path.Combine(_dir, "b.log")));
+        }
+
+        [Fact]
+        public void BatchScriptTransformsFilesAndExits()
+        {
+            Assert.Equal(0, Run("GeoSuite.exe", "-batch -nomessages -lang EN -in a.csv -out a95.csv -in b.txt -out b95.txt -calc REFRAME -pframes lv03,lv95 -log run.log"));
+            Assert.Equal("P2;2601234.5670;1201234.5670;510.2500", Read("a95.csv")[1]);
+            Assert.Equal("Q1 2610000.0000 1210000.0000 400.0000", Read("b95.txt")[0]);
+            Assert.Contains(Path.Combine(_dir, "b95.txt"), File.ReadAllText(Path.Combine(_dir, "run.log")));
+            // a refused argument ends the script with -1
+            Assert.Equal(255, Run("GeoSuite.exe", "-batch -nomessages -in a.csv -out x.csv -calc GRID") & 0xFF);
+            Assert.False(File.Exists(Path.Combine(_dir, "x.csv")));
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void BatchJobIsSavedAndOpenedWithItsTransformers()
+        {
+            string job = Path.Combine(_dir, "job.gsj");
+            new TransintTransformer().SetUILanguage("en");
+            using (var window = new BatchWindow())
+            {
+                Call(window, "AddInputFile", Path.Combine(_dir, "a.csv"), true);
+                var reframe = new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 };
+                Call(window, "AddTransformer", new ReframeTransformer(reframe));
+                Call(window, "AddTransformer", new TransintTransformer(Serialization.GetSettingFromFile<TransintSettings>(Path.Combine(_dir, "datasets", "shift.dat"), _dir)));
+                Field<ListView>(window, "lvProcModules").Items[1].Checked = false;
+                Call(window, "SaveBatchJob", job);
+            }
+            using (var window = new BatchWindow())
+            {
+                Call(window, "OpenBatchJob", job);
+                Assert.Equal(Path.Combine(_dir, "a.csv"), Field<ListView>(window, "lvFilesInput").Items[0].Name);
+                var transformers = Field<System.Collections.Generic.List<Transformer>>(window, "_transformers");
+                Assert.IsType<ReframeTransformer>(transformers[0]);
+                Assert.Equal(ReframeSettings.PlanimetricFrame.LV03_C, ((ReframeSettings)transformers[0].TransformerSettings).InputPlaFrame);
+                Assert.Equal("shift", Assert.IsType<TransintTransformer>(transformers[1]).TransformerSettings.GetDatasetName());
+                Assert.False(Field<ListView>(window, "lvProcModules").Items[1].Checked);
+            }
         }
     }
 }
