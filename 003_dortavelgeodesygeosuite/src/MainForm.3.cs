@@ -153,6 +153,22 @@ namespace dortavel.geodesy.geosuite
             return null;
         }
 
+        /// <summary>
+        /// The open documents. The dock panel keeps them in its own panes (DockPanelSuite 3.x's
+        /// DocumentStyle.DockingWindow; its MDI style shows no document on Mono), so they are not the
+        /// form's MDI children.
+        /// </summary>
+        internal new Form[] MdiChildren
+        {
+            get
+            {
+                List<Form> documents = new List<Form>();
+                foreach (IDockContent document in dockPanel.Documents)
+                    documents.Add(document.DockHandler.Form);
+                return documents.ToArray();
+            }
+        }
+
         public FileWindow GetActiveFileWindow()
         {
             // The active document can be a CAD or other dock window, so only a FileWindow is

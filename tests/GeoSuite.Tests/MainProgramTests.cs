@@ -1,12 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.SingleInstancing;
+using Settings = dortavel.geodesy.geosuite.Properties.Settings;
 using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>The start of the main program (003): one instance per user, later starts hand their files over.</summary>
+    /// <summary>The start of the main program (003): one instance per user, later starts hand their files over.
+    /// Alone: Mono's forms do not take windows of two test threads at once.</summary>
+    [Collection("main window")]
     public class MainProgramTests
     {
         [Fact]
@@ -23,5 +31,39 @@ namespace GeoSuite.Tests
             for (int i = 0; i < args.Length; i++)
                 Assert.Equal(File.Exists(args[i]) ? Path.GetFullPath(args[i]) : args[i], received[i]);
         }
+
+        [Fact]
+        public void MainWindowOpensItsFilesTakesThoseOfALaterStartAndSavesTheSessionOnClosing()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string koo = Path.Combine(dir, "a.koo"), csv = Path.Combine(dir, "b.csv");
+            File.WriteAllText(koo, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0000 200000.0000        500.0000\r\n");
+            File.WriteAllText(csv, "P1;2600000.0;1200000.0;500.0\r\n");
+            Program.Options.LangId = "en";
+            Settings.Default.SaveSession = true;
+            MainForm main = new MainForm { StartupFiles = new[] { koo } };
+            typeof(Program).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+            main.Show();
+            Application.DoEvents();
+            Assert.Equal(new[] { koo }, main.GetOpenedFiles().Select(w => w.Filename));
+
+            // A later start hands its files to Program's callback, on the instance manager's thread.
+            MethodInfo callback = typeof(Program).GetMethod("SingleInstanceCallback", BindingFlags.NonPublic | BindingFlags.Static);
+            Task later = Task.Run(() => callback.Invoke(null, new object[] { null, new InstanceCallbackEventArgs(new[] { csv }) }));
+            while (!later.IsCompleted) { Application.DoEvents(); Thread.Sleep(20); }
+            later.Wait();
+            Assert.Equal(new[] { koo, csv }, main.GetOpenedFiles().Select(w => w.Filename));
+            Assert.Equal("CSV", main.GetActiveFileWindow().Format);
+
+            main.Close();
+            Assert.True(main.IsDisposed);
+            // read back from the saved settings
+            Assert.Equal(new[] { koo, csv }, new Settings().LastSession.Cast<string>());
+            Directory.Delete(dir, true);
+        }
     }
+
+    [CollectionDefinition("main window", DisableParallelization = true)]
+    public class MainWindowCollection { }
 }
