@@ -11,7 +11,7 @@ INSTALLER = "/updates/geosuite_setup.exe"
 
 
 def add_arguments(parser):
-    parser.add_argument("--software", default="geosuite_00_x64", help="software id of updates.xml")
+    parser.add_argument("--software", default="geosuite_10_x64", help="software id of updates.xml")
     parser.add_argument("--latest", default="0.0.0", help="latest version offered (major.minor.build)")
     parser.add_argument("--updates-down", action="store_true", help="answer 503 on the update server's URLs")
 
