@@ -478,9 +478,9 @@ namespace dortavel.geodesy.geosuite
                     {
                         int offset;
                         String line = fw.GetTextLineAtChar((int)_lastFound, out offset);
-                        // offset + 1 fills the slot where grid results pass FileLineId, and the
-                        // raw character position goes into the next slot.
-                        res = new ResultWindow.FindResult(cboFind.Text, line, fw.ToString(), offset + 1, (int)_lastFound, Program.LangResx.GetString("resu_msgColNotApplicable", Program.Options.LangCulture),
+                        // The 0-based line fills the slot where grid results pass FileLineId (the pane
+                        // shows it + 1), and the raw character position goes into the next slot.
+                        res = new ResultWindow.FindResult(cboFind.Text, line, fw.ToString(), offset, (int)_lastFound, Program.LangResx.GetString("resu_msgColNotApplicable", Program.Options.LangCulture),
                                                           Program.LangResx.GetString("resu_msgColNotApplicable", Program.Options.LangCulture));
                     }
                     _parent.ResultsWindow.AddResult(res, false);
