@@ -1789,9 +1789,11 @@ namespace dortavel.geodesy.geosuite
                 // Background threads do not keep the process alive on exit.
                 procThread.IsBackground = true;
                 fileProc.Thread = procThread;
-                procThread.Start();
                 _processings.Add(fileProc);
             }
+            // The threads start once every previous calculation.log is removed.
+            foreach (FileProcessor fileProc in _processings)
+                fileProc.Thread.Start();
             Application.DoEvents();
         }
 

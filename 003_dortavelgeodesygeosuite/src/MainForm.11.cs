@@ -251,7 +251,7 @@ namespace dortavel.geodesy.geosuite
 	    			//
                     // change Reframe to transform to kml format
                     //                 
-                    ReframeTransformer transformer = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, GenerateDifferencesFile = false });
+                    ReframeTransformer transformer = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D, GenerateDifferencesFile = false });
                     List<Transformer> transformers = new List<Transformer>();
                     transformers.Add(transformer);
                     // The log is written next to the output with ".log" appended to the full name,

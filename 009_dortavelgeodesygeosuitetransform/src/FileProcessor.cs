@@ -256,6 +256,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
         private FileStream fsLog;
         private StreamWriter swLog;
+        private static readonly Object _logLock = new Object();
         
         #endregion
 
@@ -684,7 +685,10 @@ namespace dortavel.geodesy.geosuite.transformer
         {
             // Aborted durch vorgängige Warnungen?
             if (_procMessages.Count > 0)
+            {
                 OnTerminated(new FileProcessingEventArgs(this, FileProcessingStatus.Error, 100, 0, 0));
+                return;
+            }
 
             // Start-Verarbeitungszeit notieren
             _startRunTime = DateTime.Now;
@@ -697,16 +701,21 @@ namespace dortavel.geodesy.geosuite.transformer
             // Protokolldatei öffnen
             if (this._logfile != null)
             {
-                // Open in create mode, so each run overwrites the log first. The separator below
-                // is written only if the stream already holds data at that point.
-                if (OpenLogFile(false) == true)
+                // Files processed at the same time may share one log (the batch window's
+                // calculation.log, a calculation's log): each appends its header, after a separator
+                // when the log already holds data, and its summary, one file at a time.
+                lock (_logLock)
                 {
-                    // Trennlinie schreiben?
-                    if (this.fsLog.Position > 0)
-                        this.swLog.Write("\r\n" + new String('-', _logLineWidth) + "\r\n");
+                    if (OpenLogFile(true) == true)
+                    {
+                        // Trennlinie schreiben?
+                        if (this.fsLog.Position > 0)
+                            this.swLog.Write("\r\n" + new String('-', _logLineWidth) + "\r\n");
 
-                    // Dateikopf schreiben
-                    this.swLog.Write(GetLogHeader());
+                        // Dateikopf schreiben
+                        this.swLog.Write(GetLogHeader());
+                    }
+                    CloseLogFile();
                 }
             }
 
@@ -902,18 +911,19 @@ namespace dortavel.geodesy.geosuite.transformer
             try
             {
                 if (_logfile != null)
-                {
-                    // The log is reopened in append mode to add the summary after Terminated has
-                    // fired, so _endRunTime is already set for the duration.
-                    if (OpenLogFile(true) == true)
-                        swLog.Write(GetLogSummary(true));
+                    lock (_logLock)
+                    {
+                        // The log is reopened in append mode to add the summary after Terminated has
+                        // fired, so _endRunTime is already set for the duration.
+                        if (OpenLogFile(true) == true)
+                            swLog.Write(GetLogSummary(true));
 
-                    CloseLogFile();
+                        CloseLogFile();
 
-                    // Protokolle der einzelnen Transformatoren in Datei(en) ausgeben
-                    for (Int32 i = 0; i < _transformers.Count; i++)
-                        _transformers[i].WriteLogfile(_logfile);
-                }
+                        // Protokolle der einzelnen Transformatoren in Datei(en) ausgeben
+                        for (Int32 i = 0; i < _transformers.Count; i++)
+                            _transformers[i].WriteLogfile(_logfile);
+                    }
             }
             catch (Exception ex)
             {
@@ -993,7 +1003,7 @@ namespace dortavel.geodesy.geosuite.transformer
             catch (Exception)
             {
                 if (!this._silentMode)
-                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, LangResx.GetString("proc_msgFileWritingError", LangCulture), this._logfile, MessageSource.Save, this._descr));
+                    this._procMessages.Add(new WarningMessage(MessageType.FileAccessError, LangResx.GetString("proc_msgFileWritingError", LangCulture).Replace("{FILE}", this._logfile), this._logfile, MessageSource.Save, this._descr));
 
                 // The failed-open path closes whatever streams are still held before giving up.
                 CloseLogFile();

@@ -237,6 +237,8 @@ namespace dortavel.geodesy.geosuite.transformer
     public Point Copy()
     {
       Point point = new Point();
+      point._id = this._id;
+      point._externalRef = this._externalRef;
       point._dimension = this._dimension;
       if (this._geometry != null)
       {

@@ -61,6 +61,30 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void RunEndsOnceAndFilesRunTogetherShareOneLog()
+        {
+            var missing = new FileProcessor("test", Tmp("fp_missing.csv"), null, Tmp("fp_missing_out.csv"), false, new List<Transformer> { new ShiftTransformer() }, null, null, null, CultureInfo.InvariantCulture, false);
+            int ends = 0;
+            missing.Terminated += (s, e) => ends++;
+            missing.Run();
+            Assert.Equal(1, ends);
+
+            // the batch window's calculation.log: each file appends its header and summary
+            File.Delete(Tmp("fp_shared.log"));
+            var procs = new[] { "fp_a", "fp_b", "fp_c" }.Select(name =>
+            {
+                File.WriteAllText(Tmp(name + ".csv"), name + ";600000.0;200000.0;500.0\r\n");
+                return new FileProcessor("test", Tmp(name + ".csv"), null, Tmp(name + "_out.csv"), false, new List<Transformer> { new ShiftTransformer() }, Tmp("fp_shared.log"), null, null, CultureInfo.InvariantCulture, false);
+            }).ToList();
+            var threads = procs.Select(fp => new System.Threading.Thread(fp.Run)).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.All(procs, fp => Assert.Null(fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All)));
+            string log = File.ReadAllText(Tmp("fp_shared.log"));
+            Assert.All(new[] { "fp_a_out.csv", "fp_b_out.csv", "fp_c_out.csv" }, name => Assert.Contains(name, log));
+        }
+
+        [Fact]
         public void GeoPackageGeometriesAreTransformedInPlace()
         {
             foreach (bool onTheFly in new[] { true, false })

@@ -24,7 +24,8 @@ namespace GeoSuite.Tests
         {
             var warnings = new List<MessageType>();
             object info;
-            Point p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 }, new Point(600000, 200000, 500), warnings, out info);
+            Point p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 }, new Point("A1", 600000, 200000, 500), warnings, out info);
+            Assert.Equal("A1", p.Id);
             Assert.Equal(2600000.0, p.E, 3);
             Assert.Equal(1200000.0, p.N, 3);
             Assert.Equal(500.0, p.H, 6);
