@@ -59,7 +59,7 @@ namespace dortavel.geodesy.geosuite
             {
                 if (_format.CompareTo("LTOP_DAT") == 0)
                 {
-                    string ltopExePath = Program.GetInstallDir() + @"bin" + Path.DirectorySeparatorChar + @"LTOP.exe";
+                    string ltopExePath = Program.GetInstallDir() + @"bin" + Path.DirectorySeparatorChar + @"ltop.exe";
                     string pslsPath = Program.GetInstallDir() + @"bin" + Path.DirectorySeparatorChar;
 
                     ProcessStartInfo info = new ProcessStartInfo();

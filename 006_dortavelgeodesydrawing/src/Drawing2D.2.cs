@@ -518,13 +518,11 @@ namespace dortavel.geodesy.drawing
 			// PaperSize is in hundredths of an inch: 850 becomes 8.5 in.
 			pdfPage.Width = PdfSharp.Drawing.XUnit.FromInch((double)pageSettings.PaperSize.Width / ((double)100));
 			pdfPage.Height = PdfSharp.Drawing.XUnit.FromInch((double)pageSettings.PaperSize.Height / ((double)100));
+			// PDFsharp takes the orientation from the size just set and turns the page when another
+			// is set: only a landscape page is turned (an export's paper wider than high stays so).
 			if (pageSettings.Landscape)
 			{
 				pdfPage.Orientation = PdfSharp.PageOrientation.Landscape;
-			}
-			else
-			{
-				pdfPage.Orientation = PdfSharp.PageOrientation.Portrait;
 			}
 			// Zero or negative means the caller gave no resolution, so 150 dpi is used.
 			if (resolution <= 0f)

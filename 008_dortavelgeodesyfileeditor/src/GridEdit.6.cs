@@ -769,10 +769,11 @@ namespace dortavel.geodesy.fileeditor
             RangeData srcData = RangeData.LoadData(grid, new RangeInner(0, 0, 0, 1), CutMode.CopyAll);
 
             cbDataObject = new DataObject();
-            // The control itself is put on the clipboard under a format name taken from the file
-            // format. The text copy below is tab-separated, with rows joined by CRLF and no
-            // trailing newline.
-            cbDataObject.SetData("GeoSuite\\" + _fileFmt.Name, this);
+            // A marker is put on the clipboard under a format name taken from the file format
+            // (only its name is read back; the format name is the value, as Mono serializes
+            // clipboard data). The text copy below is tab-separated, with rows joined by CRLF and
+            // no trailing newline.
+            cbDataObject.SetData("GeoSuite\\" + _fileFmt.Name, _fileFmt.Name);
             StringBuilder stringData = new StringBuilder();
             int rCountTemp = 0;
             for (int i = 0; i < nRows; i++)

@@ -624,8 +624,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 if (!this.Transformation.ParametersFixed) {
                     retVal += new string(' ', 2 * padLeft) + 
                         MainForm.LangResx.GetString("log_msgMse", culture).PadRight(padLeft * 2) + 
-                        MainForm.LangResx.GetString("log_msgInput", culture).PadRight(padLeft * 2) + this.InputMeanError.ToString("0.0") + " mm\r\n" +
-                        new string(' ', 4 * padLeft) + MainForm.LangResx.GetString("log_msgOutput", culture).PadRight(padLeft * 2) + this.OutputMeanError.ToString("0.0") + " mm\r\n";
+                        MainForm.LangResx.GetString("log_msgInput", culture).PadRight(padLeft * 2) + (this.InputMeanError * 1000).ToString("0.0") + " mm\r\n" +
+                        new string(' ', 4 * padLeft) + MainForm.LangResx.GetString("log_msgOutput", culture).PadRight(padLeft * 2) + (this.OutputMeanError * 1000).ToString("0.0") + " mm\r\n";
                 }
                 retVal += new string(' ', 2 * padLeft) + MainForm.LangResx.GetString("log_msgOrigin", culture).PadRight(padLeft * 2) + 
                                                          MainForm.LangResx.GetString("log_msgInput", culture).PadRight(padLeft * 2);

@@ -77,6 +77,17 @@ namespace WeifenLuo.WinFormsUI.Docking
             Invalidate();
         }
 
+        /// <summary>
+        /// The library follows the active document through Windows focus hooks only: on Mono a click on
+        /// a tab lets the panel take the pane's new active content as its active document.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            DockPane.DockPanel.SuspendLayout(true);
+            DockPane.DockPanel.ResumeLayout(true, true);
+        }
+
         protected override void EnsureTabVisible(IDockContent content)
         {
             Invalidate();

@@ -610,6 +610,9 @@ namespace SourceGrid
             return base.IsInputKey(keyData);
         }
 
+        /// <summary>Typed characters start editing the active cell; they are no menu mnemonics.</summary>
+        protected override bool IsInputChar(char charCode) { return true; }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -648,9 +651,10 @@ namespace SourceGrid
             Position p = Selection.ActivePosition;
             if (e.Handled || p.IsEmpty() || p.Row >= RowsCount || p.Column >= ColumnsCount) return;
             var context = new CellContext(this, p);
-            RaiseCellEvent(context, c => c.OnKeyPress(context, e));
             var cell = context.Cell;
-            if (!e.Handled && !char.IsControl(e.KeyChar) && cell != null && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.AnyKey) != 0)
+            if (cell == null) return;   // an empty position takes no typed keys
+            RaiseCellEvent(context, c => c.OnKeyPress(context, e));
+            if (!e.Handled && !char.IsControl(e.KeyChar) && cell.Editor != null && (cell.Editor.EditableMode & EditableMode.AnyKey) != 0)
                 e.Handled = StartEdit(p, e.KeyChar);
         }
 
