@@ -215,12 +215,11 @@ namespace dortavel.geodesy.geosuite
                 ThreadsWindow.EndOfProcessingCallback endOfProcessingCallback = new ThreadsWindow.EndOfProcessingCallback(_threadsWindow.EndOfProcessing);
                 this.Invoke(endOfProcessingCallback, new object[] { fileProc });
 
-                // Only GeoSuite and LTOP measurement inputs go on to the result-handling step. The
-                // status check below limits this further to runs that ended with errors or
-                // warnings.
+                // Only GeoSuite and LTOP measurement inputs go on to the result-handling step
+                // (result, report, differences, project), once the run has ended.
                 if (fileProc.FormatInfo.FileParser == typeof(GeoSuiteFile) || fileProc.FormatInfo.FileParser == typeof(LtopMesFile))
                 {
-                    if (fileProc.Status == FileProcessor.FileProcessingStatus.Error || fileProc.Status == FileProcessor.FileProcessingStatus.Warning)
+                    if (fileProc.Status == FileProcessor.FileProcessingStatus.Success || fileProc.Status == FileProcessor.FileProcessingStatus.Error || fileProc.Status == FileProcessor.FileProcessingStatus.Warning)
                     {
                         ProcessingTerminatedCallback processingTerminationCallback = new ProcessingTerminatedCallback(ProcessingTerminated);
                         this.Invoke(processingTerminationCallback, new object[] { fileProc.FileProcessorObject });

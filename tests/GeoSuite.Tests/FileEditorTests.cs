@@ -64,6 +64,11 @@ namespace GeoSuite.Tests
             Assert.Equal("LTOP_ME", formatName);
             Assert.EndsWith("rinex.xml", Templates.GetTemplateForFile(Write("site.23o", "     2.11".PadRight(60) + "RINEX VERSION / TYPE"), Invariant, out formatName));
             Assert.Null(Templates.GetTemplateForFile(Write("a.xyz", "x"), Invariant, out formatName));
+            // LTOP and LNAUS write their results as .res: the adjusted coordinates resp. the adjusted heights.
+            Templates.GetTemplateForFile(Write("net_LTOP.res", "$$PK points", Pk("P1", 1, 2, 3)), Invariant, out formatName);
+            Assert.Equal("LTOP_PK", formatName);
+            Templates.GetTemplateForFile(Write("lnaus.res", ".* STF line A12", "$$HH ADJUSTED HEIGHTS: POINT, SIGN, HEIGHT BEFORE, HEIGHT ADJUSTED", "A12 01   H1H BOLZ   452.3184                         452.3190"), Invariant, out formatName);
+            Assert.Equal("LNAUS_STF", formatName);
 
             var formats = new FileFormats();
             formats.ReadFromTemplate(Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), Invariant);
