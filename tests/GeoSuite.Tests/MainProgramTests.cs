@@ -62,6 +62,35 @@ namespace GeoSuite.Tests
             Assert.Equal(new[] { koo, csv }, new Settings().LastSession.Cast<string>());
             Directory.Delete(dir, true);
         }
+
+        /// <summary>Two grid windows are compared also when one is not shown (the dock panel hides a background tab), as a calculation compares its input and result.</summary>
+        [Fact]
+        public void OpenCoordinateFilesAreComparedAlsoAsBackgroundTabs()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cmp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string a = Path.Combine(dir, "a.koo"), b = Path.Combine(dir, "b.koo"), gsv = Path.Combine(dir, "a.gsv");
+            File.WriteAllText(a, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0000 200000.0000        500.0000\r\n");
+            File.WriteAllText(b, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0100 200000.0000        500.0000\r\n");
+            Program.Options.LangId = "en";
+            Settings.Default.SaveSession = false;
+            MainForm main = new MainForm { StartupFiles = new[] { a, b } };
+            typeof(Program).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+            main.Show();
+            Application.DoEvents();
+            FileWindow back = main.GetOpenedFiles()[0], front = main.GetOpenedFiles()[1];
+            front.Activate();
+            back.Hide();
+            Application.DoEvents();
+            Assert.False(back.Visible);
+            object[] args = { front, 0, new double[3], gsv, "back<=>front", null };
+            typeof(FileWindow).GetMethod("Compare", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(back, args);
+            string[] fields = File.ReadAllLines(gsv).Single().Split(';');
+            Assert.Equal("P1", fields[1]);
+            Assert.Equal(0.01, Math.Abs(double.Parse(fields[5], System.Globalization.CultureInfo.CurrentCulture)), 6);
+            main.Close();
+            Directory.Delete(dir, true);
+        }
     }
 
     [CollectionDefinition("main window", DisableParallelization = true)]
