@@ -85,6 +85,8 @@ namespace dortavel.geodesy.geosuite
             {
                 return false;
             }
+            // the user's settings folder is named at the first start but made by the first file saved in it
+            Directory.CreateDirectory(Path.GetDirectoryName(xmlFile));
             return ILITransformationRule.AddModelRule(rule, exists);
         }
 

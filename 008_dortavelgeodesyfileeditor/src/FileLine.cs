@@ -239,13 +239,14 @@ namespace dortavel.geodesy.fileeditor
 
             // Text that is longer than one attribute allows is split across the attributes sharing
             // the key, in their order; the search stops at the first attribute that takes the rest
-            // whole. Text still left after the last of them is dropped.
+            // whole. Text still left after the last of them is dropped. An attribute of a separated
+            // format has no length (0) and takes any text whole.
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
                 FileAttribute fa = (FileAttribute)_type.Attributes[i];
                 if (fa.Key == key)
                 {
-                    if (value != null &&
+                    if (value != null && fa.ValueLength > 0 &&
                         (fa.DataType == DataType.String || fa.DataType == DataType.StringList || fa.DataType == DataType.EditableStringList) &&
                         value.ToString().Length > fa.ValueLength)
                     {

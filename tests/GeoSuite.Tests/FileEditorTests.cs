@@ -98,6 +98,11 @@ namespace GeoSuite.Tests
             Assert.Equal("P3", grid.FileManager.Lines[4].Attributes[0]);
             for (int line = 0; line < grid.FileManager.Lines.Count; line++)
                 Assert.Equal(grid.FileManager.Lines[line].Attributes[0] ?? "", grid.Grid[Row(grid, line), 1].Value ?? "");
+
+            // a point handed back by a calculation (Point on line) keeps its name in a separated format
+            grid = Open(Write("p.csv", "A;600000.000;200000.000;500.000"));
+            grid.AddPointObjects(new[] { new Dictionary<KeyAttribute, object> { { KeyAttribute.Ident, "P1" }, { KeyAttribute.CoordE_X_Lon, 600050.0 }, { KeyAttribute.CoordN_Y_Lat, 200000.0 } } });
+            Assert.Equal(new object[] { "P1", 600050.0 }, grid.FileManager.Lines[1].Attributes.Take(2));
         }
 
         [Fact]

@@ -66,7 +66,8 @@ namespace GeoSuite.Tests
         [Fact]
         public void IliRulesWindowAddsARuleAndRemovesIt()
         {
-            string rules = Path.Combine(NewDir("settings"), "ilimodelnames.xml");
+            // the user's settings folder does not exist yet on a first start
+            string rules = Path.Combine(NewDir("settings"), "Transformers", "ilimodelnames.xml");
             var window = new IliRulesWindow("REFRAME");
             // a rule as the edit window gives it: source, names and files of both frames, language (its rules file in Tag)
             var item = new ListViewItem("cadastre") { Tag = rules };
