@@ -252,11 +252,12 @@ namespace dortavel.geodesy.geosuite.transformer
 		}
 
 		/// <summary>
-		/// Runs the calculation on the points gathered before (modules that are not on-the-fly).
+		/// Runs the calculation on the points gathered before (modules that are not on-the-fly). The file
+		/// formats call it also for on-the-fly modules once a report or drawing is asked for: those add nothing.
 		/// </summary>
 		public virtual void Execute(string reportFile, string drawingFile, object reportExternalData, bool ignoreWarningEvents, out Point[] newPointsObj)
 		{
-			throw new TransformerError.VirtualMethodException(this, "Execute(report, ...) is not available in this module");
+			newPointsObj = null;
 		}
 
 		public virtual void Execute(string reportFile, string drawingFile, object reportExternalData, bool ignoreWarningEvents, out Point[] newPointsObj, out object[] newAdditionalInfo)

@@ -231,6 +231,18 @@ namespace GeoSuite.Tests
         }
     
         [Fact]
+        public void ReframeRunsWhenTheCalculationIsDrawn()
+        {
+            // Tools > Options "Draw calculation settings": 003 hands every module the calculation's drawing file
+            File.WriteAllText(Tmp("fp_draw.csv"), "P1;600000.0;200000.0;500.0\r\n");
+            var reframe = new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 });
+            var fp = new FileProcessor("REFRAME", Tmp("fp_draw.csv"), null, Tmp("fp_draw_out.csv"), false, new List<Transformer> { reframe }, null, Tmp("fp_draw.gsd"), null, CultureInfo.InvariantCulture, false);
+            fp.Run();
+            Assert.Null(fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All));
+            Assert.StartsWith("P1;2600000.0000;1200000.0000", File.ReadAllText(Tmp("fp_draw_out.csv")));
+        }
+
+        [Fact]
         public void ShapefileToKmlThroughReframe()
         {
             // the Tools menu's Shape -> KML: REFRAME from LV95 to WGS84 longitude/latitude
