@@ -188,6 +188,9 @@ namespace BrightIdeasSoftware
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            // Mono's HitTest throws for a point left of or above the items (Windows finds nothing there)
+            if (e.X < 0 || e.Y < 0)
+                return;
             ListViewHitTestInfo hit = HitTest(e.Location);
             if (hit.SubItem == _tipCell)
                 return;
