@@ -489,19 +489,20 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             try
                             {
                                 File.Copy(_transformer.LtopSettings.MeasuresFile, _transformer.LtopSettings.MeasuresFileForFreeAdjustment);
-                                // lvFiles items are keyed by full path, so this lookup avoids
-                                // adding a second row for the same file.
-                                if (lvFiles.Items[_transformer.LtopSettings.MeasuresFileForFreeAdjustment] == null)
-                                {
-                                    ListViewItem item = new ListViewItem();
-                                    item.Name = _transformer.LtopSettings.MeasuresFileForFreeAdjustment;
-                                    item.Text = Path.GetFileName(_transformer.LtopSettings.MeasuresFileForFreeAdjustment);
-                                    item.SubItems.Add(Path.GetDirectoryName(_transformer.LtopSettings.MeasuresFileForFreeAdjustment));
-                                    item.Checked = true;
-                                    lvFiles.Items.Add(item);
-                                }
                             }
                             catch (Exception) { MessageBox.Show(LangResx.GetString("main_msgFileSaveError", LangCulture), LangResx.GetString("main_msgError", LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Error); }
+                        }
+                        // The file is listed once it exists, also when the parameters window has
+                        // just generated it. lvFiles items are keyed by full path, so this lookup
+                        // avoids adding a second row for the same file.
+                        if (File.Exists(_transformer.LtopSettings.MeasuresFileForFreeAdjustment) && lvFiles.Items[_transformer.LtopSettings.MeasuresFileForFreeAdjustment] == null)
+                        {
+                            ListViewItem item = new ListViewItem();
+                            item.Name = _transformer.LtopSettings.MeasuresFileForFreeAdjustment;
+                            item.Text = Path.GetFileName(_transformer.LtopSettings.MeasuresFileForFreeAdjustment);
+                            item.SubItems.Add(Path.GetDirectoryName(_transformer.LtopSettings.MeasuresFileForFreeAdjustment));
+                            item.Checked = true;
+                            lvFiles.Items.Add(item);
                         }
                         try
                         {
