@@ -41,6 +41,18 @@ namespace dortavel.geodesy.fileeditor
 
         #endregion
 
+        /// <summary>
+        /// Whether the grid was shown (the file window's grid mode), also while the window's tab is
+        /// in the background: the dock panel hides inactive documents, and Control.Visible then reads
+        /// false.
+        /// </summary>
+        public new bool Visible
+        {
+            get { return _shown; }
+            set { _shown = value; base.Visible = value; }
+        }
+        private bool _shown = true;
+
         #region Static
 
         public static ResourceManager LangResx
