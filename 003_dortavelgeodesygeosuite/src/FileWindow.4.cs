@@ -279,9 +279,9 @@ namespace dortavel.geodesy.geosuite
         #region internal methods for grid files only
         internal WarningMessage[] Compare(FileWindow file, Int32 mode, Double[] translations, string outputfile, string outputwindow, ref dortavel.geodesy.fileeditor.FileComparer.CoordinatesDifferences[] differences)
         {
-            // Both windows must be showing a grid (also as a background tab, whose grid the dock
-            // panel hides). Otherwise nothing is compared and null is returned.
-            if (_gridMode && file._gridMode)
+            // Both windows must be showing a grid. Otherwise nothing is compared and null is
+            // returned.
+            if (this.gridEdit1.Visible && file.gridEdit1.Visible)
             {
                 return this.gridEdit1.Compare(file.gridEdit1, mode, translations, outputfile, outputwindow, ref differences);
             }
@@ -578,7 +578,6 @@ namespace dortavel.geodesy.geosuite
                 this.richTextBox1.Dock = DockStyle.Fill;
                 panLinesNum.Visible = true;
                 this.gridEdit1.Visible = false;
-                _gridMode = false;
 
                 if (_file != null && File.Exists(_file))
                 {
@@ -659,7 +658,6 @@ namespace dortavel.geodesy.geosuite
             this.gridEdit1.Dock = DockStyle.Fill;
 
             gridEdit1.Visible = true;
-            _gridMode = true;
             this.richTextBox1.Visible = false;
             panLinesNum.Visible = false;
 

@@ -36,7 +36,6 @@ namespace dortavel.geodesy.geosuite {
 		internal TextPrint _printDoc = new TextPrint();
 		private MainForm _parent;
 		private bool _isLocked = false;
-		private bool _gridMode = false;
 		private int richTextLinesCount;
 		private System.ComponentModel.IContainer components;
 		private ToolStripMenuItem mnuCtxtFileReload;
