@@ -471,6 +471,8 @@ namespace dortavel.geodesy.geosuite
                 // The extension comes from the key's two letters after "$$", e.g. "$$PK" gives
                 // ".pk".
                 extension = "." + inputKey.Substring(2, 2).ToLower();
+                // The result opens in the template's format of the chosen type, e.g. "LTOP_PE".
+                outFormat = "LTOP_" + inputKey.Substring(2, 2);
                 ltopParser.ToCoordinatesFile(inputKey, outFile, outDim);
               }
               break;

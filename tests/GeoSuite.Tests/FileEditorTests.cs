@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
+using dortavel.geodesy.parsers.ltop;
 using dortavel.geodesy.geosuite.transformer;
 using Xunit;
 using FileFormats = dortavel.geodesy.fileeditor.formats.FileFormats;
@@ -52,6 +53,22 @@ namespace GeoSuite.Tests
             for (int row = 0; row < grid.Grid.RowsCount; row++)
                 if (grid.Grid[row, 0] != null && Equals(grid.Grid[row, 0].Value, fileLine + 1)) return row;
             return -1;
+        }
+
+        [Fact]
+        public void LtopEmFileOfTheConverterReadsInItsTemplate()
+        {
+            // File > Convert: $$PK -> $$ME_EE -> $$EM, then opened in the editor (d.mm packed angles)
+            var koo = new LTopParser();
+            Assert.Equal(0, koo.ParseFile(Write("g.pk", "$$PK", Pk("G1", 7.51, 46.25, 500))));
+            Assert.Equal(0, koo.ToMeasuresFile("$$ME_EE", Path.Combine(_dir, "g.mes"), 6));
+            var mes = new LTopParser();
+            Assert.Equal(0, mes.ParseFile(Path.Combine(_dir, "g.mes")));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EM", Path.Combine(_dir, "g.em")));
+            GridEdit grid = Open(Path.Combine(_dir, "g.em"));
+            Assert.Equal(7.306, Convert.ToDouble(grid.FileManager.GetAttribute(1, "LonDeg")), 6);
+            Assert.Equal(46.15, Convert.ToDouble(grid.FileManager.GetAttribute(1, "LatDeg")), 6);
+            Assert.Equal(500.0, Convert.ToDouble(grid.FileManager.GetAttribute(1, "Height")), 6);
         }
 
         [Fact]
