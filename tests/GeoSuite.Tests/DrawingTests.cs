@@ -333,9 +333,9 @@ namespace GeoSuite.Tests
             Assert.Equal(new[] { 2683100.0, 1247900.0 }, _f.Drawing.GetCenterCoords());
             search.Hide();
 
-            _f.Call("ExecuteWmtsQuery", "ch.swisstopo.fixpunkte-lfp1", new double[] { 2683100, 1247900, 2683100, 1247900 });
+            _f.Call("ExecuteWmtsQuery", "ch.dortavel.fixpunkte-lfp1", new double[] { 2683100, 1247900, 2683100, 1247900 });
             var answer = (Form)typeof(Drawing2D).GetField("wmtsWebWindow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_f.Drawing);
-            Assert.Contains("ch.swisstopo.fixpunkte-lfp1\r\nlayer\tch.swisstopo.fixpunkte-lfp1", answer.Controls[0].Text);
+            Assert.Contains("ch.dortavel.fixpunkte-lfp1\r\nlayer\tch.dortavel.fixpunkte-lfp1", answer.Controls[0].Text);
             Assert.Contains("km\t2683 / 1247", answer.Controls[0].Text);
             answer.Close();
         }
