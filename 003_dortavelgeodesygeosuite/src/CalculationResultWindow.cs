@@ -685,11 +685,11 @@ namespace dortavel.geodesy.geosuite
 		{
 			FileProcessor.FileProcessingEventArgs fileProc = ((CalculationResult)flvResults.SelectedObject).FileProc;
 
-			FileWindow winReport = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Report);
+			FileWindow winReport = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Result);
 			FileWindow winProtocol = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Report);
 
-			// An open protocol window takes priority. The report window is passed on only when no
-			// protocol window exists; with neither open, nothing happens.
+			// An open protocol (report) window takes priority. Else the report is opened for the
+			// open result window; with neither open, nothing happens.
 			if (winProtocol != null)
 			{
 				winProtocol.Activate();
