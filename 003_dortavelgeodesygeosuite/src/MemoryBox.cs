@@ -19,14 +19,6 @@ namespace dortavel.geodesy.geosuite
         }
 
         /// <summary>
-        /// The answer given last (Cancel when the box was closed without a button).
-        /// </summary>
-        public MemoryBoxResult Result
-        {
-            get { return _result; }
-        }
-
-        /// <summary>
         /// Asks the question, or returns the remembered "to all" answer.
         /// </summary>
         /// <param name="text">the question</param>

@@ -347,7 +347,7 @@ namespace dortavel.geodesy.geosuite
             string newName = new DirectoryInfo(folder).Name;
             try
             {
-                CopyFolder(oldFolder, folder);
+                Program.DirectoryCopy(oldFolder, folder, true);
                 File.Move(Path.Combine(folder, oldName + ".gsp"), Path.Combine(folder, newName + ".gsp"));
                 _projectFolder = new ProjectFolder(folder);
             }
@@ -366,19 +366,6 @@ namespace dortavel.geodesy.geosuite
             _parent.AddToRecentProjects(folder);
             OnProjectOpened();
             return true;
-        }
-
-        private static void CopyFolder(string source, string destination)
-        {
-            Directory.CreateDirectory(destination);
-            foreach (string file in Directory.GetFiles(source))
-            {
-                File.Copy(file, Path.Combine(destination, Path.GetFileName(file)));
-            }
-            foreach (string dir in Directory.GetDirectories(source))
-            {
-                CopyFolder(dir, Path.Combine(destination, Path.GetFileName(dir)));
-            }
         }
 
         private void OnProjectOpened()
