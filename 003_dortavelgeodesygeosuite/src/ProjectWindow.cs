@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using dortavel.geodesy.fileeditor;
@@ -10,8 +9,6 @@ using dortavel.geodesy.geosuite.project;
 using dortavel.geodesy.geosuite.transformer;
 using Settings = dortavel.geodesy.geosuite.Properties.Settings;
 using File = System.IO.File;
-
-[assembly: InternalsVisibleTo("GeoSuite.Tests")]
 
 namespace dortavel.geodesy.geosuite
 {
