@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using dortavel.geodesy.fileeditor;
@@ -10,8 +9,6 @@ using dortavel.geodesy.geosuite.project;
 using dortavel.geodesy.geosuite.transformer;
 using Settings = dortavel.geodesy.geosuite.Properties.Settings;
 using File = System.IO.File;
-
-[assembly: InternalsVisibleTo("GeoSuite.Tests")]
 
 namespace dortavel.geodesy.geosuite
 {
@@ -347,7 +344,7 @@ namespace dortavel.geodesy.geosuite
             string newName = new DirectoryInfo(folder).Name;
             try
             {
-                CopyFolder(oldFolder, folder);
+                Program.DirectoryCopy(oldFolder, folder, true);
                 File.Move(Path.Combine(folder, oldName + ".gsp"), Path.Combine(folder, newName + ".gsp"));
                 _projectFolder = new ProjectFolder(folder);
             }
@@ -366,19 +363,6 @@ namespace dortavel.geodesy.geosuite
             _parent.AddToRecentProjects(folder);
             OnProjectOpened();
             return true;
-        }
-
-        private static void CopyFolder(string source, string destination)
-        {
-            Directory.CreateDirectory(destination);
-            foreach (string file in Directory.GetFiles(source))
-            {
-                File.Copy(file, Path.Combine(destination, Path.GetFileName(file)));
-            }
-            foreach (string dir in Directory.GetDirectories(source))
-            {
-                CopyFolder(dir, Path.Combine(destination, Path.GetFileName(dir)));
-            }
         }
 
         private void OnProjectOpened()
