@@ -25,17 +25,7 @@ namespace dortavel.geodesy.drawing
         /// </summary>
         internal static void ApplyProxySettings()
         {
-            if (!Properties.Settings.Default.UseProxy || Properties.Settings.Default.ProxyUrl == "")
-            {
-                WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
-                return;
-            }
-            WebProxy proxy = new WebProxy(Properties.Settings.Default.ProxyUrl);
-            if (Properties.Settings.Default.ProxyUseCredentials)
-                proxy.Credentials = new NetworkCredential(Properties.Settings.Default.ProxyUser, Properties.Settings.Default.ProxyPassword);
-            else
-                proxy.UseDefaultCredentials = true;
-            WebRequest.DefaultWebProxy = proxy;
+            WebRequest.DefaultWebProxy = Properties.Settings.Default.UseProxy ? geosuite.Program.GetWebProxy() : WebRequest.GetSystemWebProxy();
         }
 
         internal WebClient CreateWebClient()
