@@ -50,7 +50,6 @@ namespace dortavel.geodesy.drawing
                 SetGraphicsWorld(g);
                 for (int rIdx = 0; rIdx < rasters.Count; rIdx++)
                 {
-                    ImageAttributes ia = new ImageAttributes();
                     if (images.ContainsKey(rasters[rIdx]))
                     {
                         Image itmp = (Image)images[rasters[rIdx]];
