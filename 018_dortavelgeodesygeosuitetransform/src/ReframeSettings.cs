@@ -113,7 +113,6 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 		/// </summary>
 		public override string ToString()
 		{
-			CultureInfo culture = MainForm.LangCulture;
 			string retVal = "";
 			if (TransformPlanimetry)
 			{

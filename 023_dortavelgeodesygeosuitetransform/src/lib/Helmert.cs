@@ -20,7 +20,6 @@ namespace dortavel.geodesy.transint.transformation
         // unknowns: 2 (tE, tN), 3 (w, tE, tN), 4 (a, b, tE, tN), 6 (a11, a12, a21, a22, tE, tN)
         private double[] _p;
 
-        public int ParametersCount { get { return _count; } }
         public double[] InputOrigin { get { return _inputOrigin; } }
         public double[] OutputOrigin { get { return _outputOrigin; } }
         /// <summary>A posteriori standard deviation of unit weight (0 without redundancy).</summary>
