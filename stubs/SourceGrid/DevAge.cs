@@ -41,9 +41,8 @@ namespace DevAge.ComponentModel
     /// <summary>Lets a handler replace the object being converted (Value).</summary>
     public class ConvertingObjectEventArgs : EventArgs
     {
-        public ConvertingObjectEventArgs(object value, Type destinationType) { Value = value; DestinationType = destinationType; }
+        public ConvertingObjectEventArgs(object value) { Value = value; }
         public object Value { get; set; }
-        public Type DestinationType { get; set; }
     }
 }
 
@@ -143,7 +142,7 @@ namespace DevAge.ComponentModel.Validator
         /// <summary>The value of ValueType that obj stands for; throws when obj cannot be converted.</summary>
         public virtual object ObjectToValue(object obj)
         {
-            var args = new ConvertingObjectEventArgs(obj, ValueType);
+            var args = new ConvertingObjectEventArgs(obj);
             if (ConvertingObjectToValue != null) ConvertingObjectToValue(this, args);
             object v = args.Value;
             if (v == null || v == DBNull.Value) return null;

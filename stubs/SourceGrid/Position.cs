@@ -107,7 +107,6 @@ namespace SourceGrid
         private readonly List<Range> _ranges = new List<Range>();
 
         public RangeRegion() { }
-        public RangeRegion(Range range) { Add(range); }
         public RangeRegion(Position position) { if (!position.IsEmpty()) Add(new Range(position)); }
         public RangeRegion(RangeRegion region) { if (region != null) _ranges.AddRange(region._ranges); }
 
@@ -186,9 +185,6 @@ namespace SourceGrid
 
     public class RangeRegionChangedEventArgs : EventArgs
     {
-        public RangeRegionChangedEventArgs(RangeRegion added, RangeRegion removed) { AddedRange = added; RemovedRange = removed; }
-        public RangeRegion AddedRange { get; private set; }
-        public RangeRegion RemovedRange { get; private set; }
     }
 
     /// <summary>The sort indicator of a column header.</summary>

@@ -76,27 +76,21 @@ namespace SourceGrid.Selection
             range = range.Intersect(new Range(0, 0, Grid.RowsCount - 1, Grid.ColumnsCount - 1));
             if (range.IsEmpty()) return;
             if (select)
-            {
                 _region.Add(range);
-                Changed(new RangeRegion(range), null);
-            }
             else
-            {
                 _region.Remove(range);
-                Changed(null, new RangeRegion(range));
-            }
+            Changed();
         }
 
         /// <summary>Clears the selection; keeps the active cell (selected again) when mantainFocus is set.</summary>
         public void ResetSelection(bool mantainFocus)
         {
-            var removed = new RangeRegion(_region);
             _region.Clear();
             if (mantainFocus && !_active.IsEmpty() && _active.Row < Grid.RowsCount && _active.Column < Grid.ColumnsCount)
                 _region.Add(ModeRange(_active));
             else if (!mantainFocus)
                 Focus(Position.Empty, false);
-            Changed(null, removed);
+            Changed();
         }
 
         /// <summary>
@@ -168,16 +162,15 @@ namespace SourceGrid.Selection
             }
             if (!_region.IsEmpty())
             {
-                var removed = new RangeRegion(_region);
                 _region.Clear();
-                Changed(null, removed);
+                Changed();
             }
         }
 
-        private void Changed(RangeRegion added, RangeRegion removed)
+        private void Changed()
         {
             Grid.Invalidate();
-            if (SelectionChanged != null) SelectionChanged(this, new RangeRegionChangedEventArgs(added, removed));
+            if (SelectionChanged != null) SelectionChanged(this, new RangeRegionChangedEventArgs());
         }
     }
 }
