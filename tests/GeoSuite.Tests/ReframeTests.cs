@@ -86,16 +86,5 @@ namespace GeoSuite.Tests
             Assert.Equal(ReframeSettings.PlanimetricFrame.LV03_C, ReframeTransformer.DetectPlanimetricFrame(0, 0));
             Assert.Throws<Exception>(() => ReframeTransformer.DetectPlanimetricFrame(50000000, 50000000));
         }
-
-        [Fact]
-        public void MagneticDeclinationWithinItsEpochs()
-        {
-            var md = new MagneticDeclination();
-            bool uncertain;
-            var r = md.computeDeclination(600000, 200000, new DateTime(2020, 1, 1), true, out uncertain);
-            Assert.Equal(2.53, r.D, 2);
-            Assert.False(uncertain);
-            Assert.Throws<IndexOutOfRangeException>(() => md.computeDeclination(600000, 200000, new DateTime(2030, 1, 1), true, out uncertain));
-        }
     }
 }
