@@ -565,11 +565,11 @@ namespace dortavel.geodesy.geosuite
             this.lvLang_DoubleClick(this, null);
             if (lvLang.SelectedItems.Count == 1)
             {
-                Properties.Settings.Default.Language = lang;
+                Properties.Settings.Default.Language = this.lvLang.SelectedItems[0].Text.Substring(0, 2).ToLower();
             }
 
             // Save currelt language template modifications
-            SaveTemporaryCustomerCompanyTexts(lang);
+            SaveTemporaryCustomerCompanyTexts(_activeLang);
 
             //Save Customer company names or locations
             string customerCompanyNames = null;
@@ -1102,7 +1102,7 @@ namespace dortavel.geodesy.geosuite
                 if (Program.Options.LangId != lang)
                 {
                     // Save currelt language template modifications
-                    SaveTemporaryCustomerCompanyTexts(Program.Options.LangId);
+                    SaveTemporaryCustomerCompanyTexts(_activeLang);
 
                     // Switch to newly selected language
                     Program.Options.LangId = lang;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.SingleInstancing;
 using Settings = dortavel.geodesy.geosuite.Properties.Settings;
+using TransformerSettings = dortavel.geodesy.geosuite.transformer.Properties.Settings;
 using Xunit;
 
 namespace GeoSuite.Tests
@@ -90,6 +91,35 @@ namespace GeoSuite.Tests
             Assert.Equal(0.01, Math.Abs(double.Parse(fields[5], System.Globalization.CultureInfo.CurrentCulture)), 6);
             main.Close();
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>Tools > Options > OK: the program's language is the list's, the manual's the combo's; the company name is kept under the program's.</summary>
+        [Fact]
+        public void OptionsOkStoresTheListsLanguageAndTheCombosHelpLanguage()
+        {
+            Program.Options.LangId = "en";
+            MainForm main = new MainForm();
+            main.Show();
+            // Tools > Options opens its window as a dialog; the user's clicks run once it shows.
+            OptionsWindow options = new OptionsWindow();
+            typeof(MainForm).GetField("_optionsWindow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, options);
+            Func<string, object> control = name => typeof(OptionsWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
+            options.Shown += (sender, e) =>
+            {
+                ((ListView)control("lvLang")).Items.Cast<ListViewItem>().Single(i => i.Text == "Deutsch").Selected = true;
+                typeof(OptionsWindow).GetMethod("lvLang_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
+                ((ComboBox)control("cboLangHelp")).SelectedItem = "Français";
+                ((TextBox)control("txtLangCompanyName")).Text = "Vermessung AG";
+                ((Button)control("btnOk")).PerformClick();
+            };
+            typeof(MainForm).GetMethod("mnuToolsOptions_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.Equal(new[] { "de", "fr", "de|Vermessung AG|" },
+                new[] { Settings.Default.Language, Settings.Default.LanguageHelp, TransformerSettings.Default.ReportCompanyName });
+            Program.Options.LangId = "en";
+            Settings.Default.Language = Settings.Default.LanguageHelp = "auto";
+            TransformerSettings.Default.ReportCompanyName = "";
+            TransformerSettings.Default.Save();
+            main.Close();
         }
     }
 
