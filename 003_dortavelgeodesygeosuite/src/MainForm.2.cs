@@ -686,10 +686,8 @@ namespace dortavel.geodesy.geosuite
             {
                 if (_cadWindow == null || _cadWindow.IsDisposed)
                 {
-                    // The CAD window is created on demand. The first argument passes the inverse
-                    // of the menu's checked state, and the shown code does not tell which state it
-                    // sets.
-                    LoadCadWindow(!mnuViewCad.Checked, true);
+                    // The CAD window is created on demand.
+                    LoadCadWindow(true, true);
                 }
                 _cadWindow.AddFile(filename, Path.GetFileName(filename), true);
                 return null;

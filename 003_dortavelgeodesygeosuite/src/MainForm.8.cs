@@ -247,7 +247,7 @@ namespace dortavel.geodesy.geosuite
             
             if (_cadWindow == null || _cadWindow.IsDisposed)
             {
-                LoadCadWindow(!mnuViewCad.Checked, true);
+                LoadCadWindow(true, true);
                 Application.DoEvents();
             }
 
@@ -680,7 +680,7 @@ namespace dortavel.geodesy.geosuite
 
             SuspendLayout();
 
-            if (!mnuViewCad.Checked)
+            if (_cadWindow == null || _cadWindow.IsDisposed || !_cadWindow.Visible)
             {
                 // The CAD window is opened through the same handler as the View menu, so the
                 // menu's checked state stays in step.

@@ -584,9 +584,9 @@ namespace dortavel.geodesy.geosuite
 		
 		private void mnuViewCad_Click(object sender, EventArgs e)
 		{
-            // The menu check state tells whether the view is loaded, so a click toggles between
-            // loading and closing it.
-            LoadCadWindow(!mnuViewCad.Checked, true);
+            // The view's own state tells whether it is shown (the menu check state misses a close),
+            // so a click toggles between loading and closing it.
+            LoadCadWindow(_cadWindow == null || _cadWindow.IsDisposed || !_cadWindow.Visible, true);
 		}
 
 		private void mnuFileRecentFile_Click(object sender, EventArgs e)
