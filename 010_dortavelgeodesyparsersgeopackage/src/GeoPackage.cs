@@ -220,8 +220,8 @@ namespace dortavel.geodesy.parsers.geopackage
 		public Geometry.Geometry[] GetGeometries(string tableName, string geometryColumnName, GpkgPrimaryKey pKeyColumn)
 		{
 			var geometryList = new List<Geometry.Geometry>();
-			// pKeyColumn must not be null, and every geometry value must be a blob, since it is
-			// cast straight to byte[].
+			// pKeyColumn must not be null. The geometry is read as bytes, since the reader gives a
+			// column declared POINT or MULTIPOINT (its type name holds INT) as an Int64.
 			var sqlCommand = "SELECT " + QuoteIdentifier(pKeyColumn.ColumnName) + "," + QuoteIdentifier(geometryColumnName) + " FROM " + QuoteIdentifier(tableName) + ";";
 			using (var cn = new SqliteConnection(_connectionString))
 			{
@@ -234,7 +234,7 @@ namespace dortavel.geodesy.parsers.geopackage
 						{
 							var primary_key_id = reader.GetValue(reader.GetOrdinal(pKeyColumn.ColumnName));
 							var wkbReader = new WKBReader();
-							using (var ms = new MemoryStream((byte[])reader.GetValue(reader.GetOrdinal(geometryColumnName))))
+							using (var ms = new MemoryStream(GetBytes(reader, reader.GetOrdinal(geometryColumnName))))
 							{
 								using (var br = new BinaryReader(ms))
 								{
@@ -249,9 +249,9 @@ namespace dortavel.geodesy.parsers.geopackage
 		}               
 
 		// This returns the data deep-copied. 
-		private static  byte[] GetBytes ( SqliteDataReader reader)
+		private static  byte[] GetBytes ( SqliteDataReader reader, int ordinal)
 		{
-			// Reads column 0 in 2 KB pieces until GetBytes returns 0; a 5000-byte blob arrives as
+			// Reads column ordinal in 2 KB pieces until GetBytes returns 0; a 5000-byte blob arrives as
 			// 2048 + 2048 + 904 bytes.
 			const int CHUNK_SIZE = 2 * 1024;
 			var buffer = new byte[CHUNK_SIZE];
@@ -259,7 +259,7 @@ namespace dortavel.geodesy.parsers.geopackage
 			long fieldOffset = 0;
 			using (var stream = new MemoryStream())
 			{
-				while ((bytesRead = reader.GetBytes(0, fieldOffset, buffer, 0, buffer.Length)) > 0)
+				while ((bytesRead = reader.GetBytes(ordinal, fieldOffset, buffer, 0, buffer.Length)) > 0)
 				{
 					stream.Write(buffer, 0, (int)bytesRead);
 					fieldOffset += bytesRead;

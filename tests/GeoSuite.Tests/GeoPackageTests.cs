@@ -83,6 +83,20 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void PointTableIsRead()
+        {
+            // a column declared POINT, the standard's type name: the reader gives it as an Int64
+            string file = CreateGeoPackage("pt.gpkg", true);
+            using (var cn = new SqliteConnection("Data Source=" + file + ";version=3;"))
+            {
+                cn.Open();
+                new SqliteCommand("CREATE TABLE p (fid INTEGER PRIMARY KEY, geom POINT); INSERT INTO p SELECT fid, geom FROM pts WHERE fid = 7", cn).ExecuteNonQuery();
+            }
+            var gpkg = new GeoPackage(file, null);
+            Assert.Equal(2600000.0, gpkg.GetGeometries("p", "geom", gpkg.GetPrimaryKeyColumn("p")).Single().GetCoordinates()[0].X);
+        }
+
+        [Fact]
         public void CheckRequirementsWantsApplicationIdAndExtension()
         {
             GeoPackage.CheckRequirements(CreateGeoPackage("ok.gpkg", true));
