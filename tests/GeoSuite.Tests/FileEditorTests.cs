@@ -86,6 +86,9 @@ namespace GeoSuite.Tests
             Assert.Equal("LTOP_PK", formatName);
             Templates.GetTemplateForFile(Write("lnaus.res", ".* STF line A12", "$$HH ADJUSTED HEIGHTS: POINT, SIGN, HEIGHT BEFORE, HEIGHT ADJUSTED", "A12 01   H1H BOLZ   452.3184                         452.3190"), Invariant, out formatName);
             Assert.Equal("LNAUS_STF", formatName);
+            // REFRAME writes its LTOP degree outputs under .koo too: the header tells them apart
+            Templates.GetTemplateForFile(Write("ed.koo", "$$ED points", "P1".PadRight(32) + "7.4386324953".PadLeft(16) + "46.9510828767".PadLeft(16)), Invariant, out formatName);
+            Assert.Equal("LTOP_ED", formatName);
 
             var formats = new FileFormats();
             formats.ReadFromTemplate(Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), Invariant);

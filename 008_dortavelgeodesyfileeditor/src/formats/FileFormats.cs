@@ -143,8 +143,14 @@ namespace dortavel.geodesy.fileeditor.formats
                     }
                     if (FileManager.OpenFile(filename, ref fs, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, out sr))
                     {
-                        for (int line = 1; line <= 100 && sr.Peek() >= 0; line++)
+                        for (int line = 0; line < 100 && sr.Peek() >= 0; line++)
                             fileMan.ReadAndParseLine(ref sr, line);
+                        // Formats that share an extension (LTOP's .koo) differ in the fixed text of
+                        // their header line, e.g. "$$ED".
+                        if (format.Header.Count > 0 && fileMan.GetLinesCount() > 0)
+                            foreach (FileAttribute attr in format.GetLineTypeByName(format.Header[0].TypeName).Attributes)
+                                if (attr.Readonly && attr.DefaultValue != null && !Equals(fileMan.GetAttribute(0, attr.Name), attr.DefaultValue))
+                                    return false;
                         return true;
                     }
                     return false;
