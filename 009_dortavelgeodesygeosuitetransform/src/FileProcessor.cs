@@ -125,7 +125,7 @@ namespace dortavel.geodesy.geosuite.transformer
             {
                 get
                 {
-                    if (this._fileProc != null)
+                    if (this._fileProc != null && this._fileProc._file != null)
                         return this._fileProc._file.FormatInfo;
                     else
                         return new FileFormatInfo();
@@ -228,6 +228,7 @@ namespace dortavel.geodesy.geosuite.transformer
         #region Protected members ///////////
 
         protected String _id;
+        private static Int32 _idCount;
         protected String _descr;
         protected String _inputfile;
         protected String _coordfile;
@@ -476,7 +477,7 @@ namespace dortavel.geodesy.geosuite.transformer
             Int32 i;
 
             // Datei-Prozessor-Id (Erzeugungs-Timestamp)
-            this._id = DateTime.Now.ToString("ddMMyyyyHHmmssff");
+            this._id = DateTime.Now.ToString("ddMMyyyyHHmmssff") + Interlocked.Increment(ref _idCount);
 
             // Beschreibung
             this._descr = descr;
@@ -590,7 +591,7 @@ namespace dortavel.geodesy.geosuite.transformer
             )
         {
             // Datei-Prozessor-Id (Erzeugungs-Timestamp)
-            this._id = DateTime.Now.ToString("ddMMyyyyHHmmssff");
+            this._id = DateTime.Now.ToString("ddMMyyyyHHmmssff") + Interlocked.Increment(ref _idCount);
 
             // Beschreibung
             this._descr = descr;

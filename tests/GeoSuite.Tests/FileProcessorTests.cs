@@ -65,7 +65,7 @@ namespace GeoSuite.Tests
         {
             var missing = new FileProcessor("test", Tmp("fp_missing.csv"), null, Tmp("fp_missing_out.csv"), false, new List<Transformer> { new ShiftTransformer() }, null, null, null, CultureInfo.InvariantCulture, false);
             int ends = 0;
-            missing.Terminated += (s, e) => ends++;
+            missing.Terminated += (s, e) => { ends++; Assert.Null(e.FormatInfo.Name); };   // no parser was made
             missing.Run();
             Assert.Equal(1, ends);
 
