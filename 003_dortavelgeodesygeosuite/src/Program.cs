@@ -156,14 +156,7 @@ namespace dortavel.geodesy.geosuite
             }
 
             // set new save directory for calc files if it was not yet changed
-            if (transformer.Properties.Settings.Default.DirSettings == "")
-            {
-                transformer.Properties.Settings.Default.DirSettings =
-                    Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
-                    + Path.DirectorySeparatorChar + "dortavel" + Path.DirectorySeparatorChar
-                    + "GeoSuite" + Path.DirectorySeparatorChar + "Transformers";
-                transformer.Properties.Settings.Default.Save();
-            }
+            SetDirSettings();
 
             // _dortavelVersion is still false here, because it is only set further down, so this
             // block cannot run in this order.
@@ -394,6 +387,21 @@ namespace dortavel.geodesy.geosuite
                     Application.Exit();
                     System.Diagnostics.Process.Start(Application.ExecutablePath, commandLineArgs);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Fills the save directory for calc files if it is empty; 014's own start (LnausWindow.exe) calls it too.
+        /// </summary>
+        internal static void SetDirSettings()
+        {
+            if (transformer.Properties.Settings.Default.DirSettings == "")
+            {
+                transformer.Properties.Settings.Default.DirSettings =
+                    Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
+                    + Path.DirectorySeparatorChar + "dortavel" + Path.DirectorySeparatorChar
+                    + "GeoSuite" + Path.DirectorySeparatorChar + "Transformers";
+                transformer.Properties.Settings.Default.Save();
             }
         }
 

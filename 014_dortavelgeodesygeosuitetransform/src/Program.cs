@@ -15,6 +15,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             Application.EnableVisualStyles();
             // Must run before any window is created, or the call throws.
             Application.SetCompatibleTextRenderingDefault(false);
+            // the main program's save directory for calc files
+            geosuite.Program.SetDirSettings();
             Application.Run(new MainForm(true));
         }
     }

@@ -7,3 +7,4 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyProduct("GeoSuite")]
 [assembly: AssemblyVersion("1.0.*")]
 [assembly: InternalsVisibleTo("GeoSuite.Tests")]
+[assembly: InternalsVisibleTo("LnausWindow")]
