@@ -69,7 +69,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             {
                 Dictionary<string, double[]> given = ReadLtopCoordinates(LtopSettings.Datum.CoordinatesFilePath);
                 Dictionary<string, double[]> result = ReadLtopCoordinates(resFile);
-                List<string> variable = LtopSettings.Datum.VariablePointsNames[0].Concat(LtopSettings.Datum.VariablePointsNames[1]).Select(n => n.TrimEnd()).ToList();
+                // new points of the adjustments the run makes (planimetry [0], altimetry [1])
+                List<string> variable = new[] { 0, 1 }.Where(d => LtopSettings.AdjustmentConfiguration.AdjustType[d] != LtopSettings.LtopAdjustment.AdjustmentType.None)
+                                                      .SelectMany(d => LtopSettings.Datum.VariablePointsNames[d]).Select(n => n.TrimEnd()).ToList();
                 html.Append("<p class=\"title2\">" + HtmlEncode(Text("html_finalCoords")) + "</p>\n<table class=\"list sortierbar\" border=\"1\">\n<tr><th></th><th>" + HtmlEncode(Text("html_type")) + "</th>");
                 foreach (string key in new[] { "html_e", "html_n", "html_h", "html_dE", "html_dN", "html_dH" })
                     html.Append("<th>" + HtmlEncode(Text(key)) + "</th>");

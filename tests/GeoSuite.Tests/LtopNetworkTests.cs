@@ -100,7 +100,8 @@ namespace GeoSuite.Tests
                 Assert.Contains(File.ReadAllLines(copy), l => l.StartsWith(line.TrimEnd()));
         }
 
-        /// <summary>The job as the main program runs it: the file processor on the measures file, LTOP adjusting them into the result file, the report (HTML and PDF) and the drawing.</summary>
+        /// <summary>The job as the main program runs it: the file processor on the measures file, LTOP adjusting them into the result file, the report (HTML and PDF) and the drawing;
+        /// then a run of planimetry alone.</summary>
         [Fact]
         public void RunAdjustsTheNetworkIntoResultReportAndDrawing()
         {
@@ -121,6 +122,14 @@ namespace GeoSuite.Tests
             Assert.Contains("<td>N2</td><td>New point</td>", report);
             Assert.Contains("PLANIMETRIC NET", report);   // the protocol of the run
             Assert.Contains("VARIABLE_PTS_H", File.ReadAllText(Path.Combine(output, "net.gsd")));
+
+            // planimetry only, every point new in altimetry (as the parameters window leaves it): the report types the points by planimetry
+            settings = ReadDat(WriteNetwork(dir, Dat.Replace("35N1", "35A1\n35A2\n35A3\n35N1")));
+            Point[] points;
+            new LtopTransformer(settings).Execute(Path.Combine(dir, "net.html"), null, new object[] { settings.MeasuresFile, Path.Combine(dir, "net_LTOP.res") }, false, out points);
+            report = File.ReadAllText(Path.Combine(dir, "net.html"));
+            Assert.Contains("<td>A1</td><td>Control point</td>", report);
+            Assert.Contains("<td>N2</td><td>New point</td>", report);
         }
 
         /// <summary>A new point without measures makes the normal equations singular: LTOP writes no result, and the error of its
