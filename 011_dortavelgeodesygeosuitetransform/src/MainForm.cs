@@ -1492,8 +1492,10 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 			double[] lowerLeft = null;
 			double[] upperRight = null;
 
-		    // This runs on the worker thread started in cboPerimeter_SelectedIndexChanged. An
-		    // imported grid set gets the same fixed box as REFRAME dataset 0.
+		    // This runs on the worker thread started in cboPerimeter_SelectedIndexChanged, also from
+		    // Load, which Mono raises before the form's own InvokeRequired holds: the accessors below
+		    // invoke on the control they read or write. An imported grid set gets the same fixed box
+		    // as REFRAME dataset 0.
 		    if (GetTransType().CompareTo(btnImport.Text.TrimEnd('.')) == 0)
 			{
 				lowerLeft = new double[] { 460000.0, 42000.0 };
@@ -1551,7 +1553,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 				var cb = new GetTransTypeCallback(GetTransType);
                 // A null result from Invoke becomes an empty string, so the CompareTo calls in
                 // ComputeExtents do not throw.
-                return (Invoke(cb) as string)??String.Empty;
+                return (cboTransType.Invoke(cb) as string)??String.Empty;
 			}
 			else
 				return (cboTransType.Text);
@@ -1562,7 +1564,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 			if (cboTransDataset.InvokeRequired)
 			{
 				var cb = new GetTransDatasetCallback(GetTransDataset);
-                return ((int)Invoke(cb));
+                return ((int)cboTransDataset.Invoke(cb));
 			}
 			else
 				return (cboTransDataset.SelectedIndex);
@@ -1573,7 +1575,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 			if (cboPerimeter.InvokeRequired)
 			{
 				var cb = new GetPerimeterTypeCallback(GetPerimeterType);
-                return ((int)Invoke(cb));
+                return ((int)cboPerimeter.Invoke(cb));
             }
 			else
 				return (cboPerimeter.SelectedIndex);
@@ -1581,11 +1583,11 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 
 		private void SetExtents(double[] lowerLeft, double[] upperRight)
 		{
-			if (this.InvokeRequired)
+			if (txtEmin.InvokeRequired)
 			{
 				SetExtentsCallback cb = new SetExtentsCallback(SetExtents);
 				// Invoke blocks the worker thread until the UI thread has written the boxes.
-				Invoke(cb, new object[] { lowerLeft, upperRight});
+				txtEmin.Invoke(cb, new object[] { lowerLeft, upperRight});
 			}
 			else
 			{
@@ -1666,10 +1668,10 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 
 		private TransformerSettings GetBaseTransformerSettings()
 		{
-			if (this.InvokeRequired)
+			if (cboTransType.InvokeRequired)
 			{
 				var cb = new GetTransformerSettingsCallback(GetBaseTransformerSettings);
-				return ((TransformerSettings) Invoke(cb));
+				return ((TransformerSettings) cboTransType.Invoke(cb));
 			}
 			else
             {
