@@ -86,9 +86,9 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 				lvGrids.SuspendLayout();
 				foreach (string filename in openDlg.FileNames)
 				{
-					// Each row's Name holds the lower-cased full path, so this skips a file that
-					// is already listed. The same Name is used later as the path to read and
-					// check.
+					// Each row's Name holds the full path, so this skips a file that is already
+					// listed (IndexOfKey ignores case). The same Name is used later as the path to
+					// read and check.
 					if (lvGrids.Items.IndexOfKey(filename.ToLowerInvariant()) == -1 && File.Exists(filename))
 					{
 						// The loop runs once per file unless the user picks Retry in the error box
@@ -144,7 +144,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 										InterpolationGridItem subgrid = grid.GetSubItem(i);
 
 										ListViewItem item = new ListViewItem("");
-										item.Name = subgrid.FileName.ToLowerInvariant();
+										item.Name = subgrid.FileName;
 
 										item.SubItems.Add(Path.GetFileName(subgrid.FileName));
 										item.SubItems.Add(subgrid.GridName);
@@ -222,7 +222,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 
 									ListViewItem item = new ListViewItem("");
 
-									item.Name = filename.ToLowerInvariant();
+									item.Name = filename;
 									item.SubItems.Add(Path.GetFileName(filename));
 									item.SubItems.Add(grid.GridName);
 									item.SubItems.Add(grid.GridDefinitionDate.ToString("dd.MM.yyyy"));
@@ -576,7 +576,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 							InterpolationGridItem subgrid = grid.GetSubItem(i);
 
 							ListViewItem item = new ListViewItem("");
-							item.Name = subgrid.FileName.ToLowerInvariant();
+							item.Name = subgrid.FileName;
 
 							item.SubItems.Add(Path.GetFileName(subgrid.FileName));
 							item.SubItems.Add(subgrid.GridName);
