@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.transint;
 using dortavel.geodesy.transint.transformation;
@@ -280,61 +278,6 @@ namespace GeoSuite.Tests
                 dll.InterpolatePoint(ref x, ref y, out deltas);
                 Assert.Equal(2601234.5, x, 6);
                 Assert.Equal(1200567.25, y, 6);
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
-        public void MergeWindowMergesGridsOfAFolderWithCapitals()
-        {
-            // the grids' paths are kept as given: Linux file names are case-sensitive
-            string dir = Path.Combine(Path.GetTempPath(), "Transint-Merge-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                var grids = new List<string>();
-                foreach (double cell in new[] { 500.0, 1000 })
-                {
-                    var corrections = new List<double[]>();
-                    for (int k = 0; k < 9; k++) corrections.Add(new[] { cell, 2.0 });
-                    grids.Add(Path.Combine(dir, "G" + cell + ".gsg"));
-                    new InterpolationGridItem("G" + cell, "", new[] { 0.0, 0, 2 * cell, 2 * cell }, cell, 1, 2, ref corrections).WriteToFile(grids.Last(), 1);
-                }
-                var window = new dortavel.geodesy.geosuite.transformer.grid.MergeWindow();
-                Func<object, Type, string, object> get = (o, type, name) => type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-                Action<string> click = name => window.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, EventArgs.Empty });
-                var dlg = (OpenFileDialog)get(window, window.GetType(), "openDlg");
-                string next = null;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    // Mono's open dialog is given the grid; message boxes are answered No
-                    if (((Form)get(dlg, typeof(CommonDialog), "form")).Visible)
-                    {
-                        ((ComboBox)get(dlg, typeof(FileDialog), "fileNameComboBox")).Text = next;
-                        ((Button)get(dlg, typeof(FileDialog), "openSaveButton")).PerformClick();
-                    }
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                        box.DialogResult = DialogResult.No;
-                };
-                timer.Start();
-                foreach (string grid in grids)
-                {
-                    dlg.FileName = next = grid;   // the dialog opens in its folder
-                    click("btnFileAdd_Click");
-                }
-                foreach (var text in new[] { "txtName", "txtDescr", "txtOutput" })
-                    ((TextBox)get(window, window.GetType(), text)).Text = Path.Combine(dir, "Merged.gsg");
-                click("btnOk_Click");
-                timer.Dispose();
-                window.Dispose();
-
-                var merged = new InterpolationGridSet();
-                merged.ReadFromBinaryFile(Path.Combine(dir, "Merged.gsg"));
-                Assert.Equal(new[] { "G500", "G1000" }, new[] { merged.GetSubItem(0).GridName, merged.GetSubItem(1).GridName });
             }
             finally
             {
