@@ -325,11 +325,11 @@ namespace dortavel.geodesy.geosuite
 			_fileWatcher.EnableRaisingEvents = false;
 			try
 			{
-				if (gridEdit1.Visible || _template != null)
+				if (gridEdit1.Visible || (_template != null && _type != FileType.OtherText))
 				{
 					gridEdit1.SaveFile(filename, Program.Options.LangCulture);
 				}
-				else if (richTextBox1.Visible)
+				else if (_type == FileType.OtherText)
 				{
 					richTextBox1.SaveFile(filename, RichTextBoxStreamType.PlainText);
 				}

@@ -173,6 +173,7 @@ namespace dortavel.geodesy.fileeditor
                 catch (Exception)
                 {
                     Cursor.Current = System.Windows.Forms.Cursors.Default;
+                    CloseFile(ref file_stream, ref stream_reader);
                     // The reported line number is the count of lines read before the failing one.
                     throw new FileParsingException(dortavel.geodesy.fileeditor.GridEdit.LangResx.GetString("fileman_msgFileParsingError", culture).Replace("{FILE}", _path), (fileLineCount - 1));
                 }

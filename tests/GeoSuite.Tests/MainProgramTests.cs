@@ -17,6 +17,18 @@ namespace GeoSuite.Tests
     [Collection("main window")]
     public class MainProgramTests
     {
+        /// <summary>Shows the main window as Program.Main does, with the files given on the command line.</summary>
+        static MainForm ShowMain(bool saveSession, params string[] files)
+        {
+            Program.Options.LangId = "en";
+            Settings.Default.SaveSession = saveSession;
+            MainForm main = new MainForm { StartupFiles = files };
+            typeof(Program).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
         [Fact]
         public void LaterStartHandsItsArgumentsToTheRunningInstance()
         {
@@ -40,12 +52,7 @@ namespace GeoSuite.Tests
             string koo = Path.Combine(dir, "a.koo"), csv = Path.Combine(dir, "b.csv");
             File.WriteAllText(koo, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0000 200000.0000        500.0000\r\n");
             File.WriteAllText(csv, "P1;2600000.0;1200000.0;500.0\r\n");
-            Program.Options.LangId = "en";
-            Settings.Default.SaveSession = true;
-            MainForm main = new MainForm { StartupFiles = new[] { koo } };
-            typeof(Program).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
-            main.Show();
-            Application.DoEvents();
+            MainForm main = ShowMain(true, koo);
             Assert.Equal(new[] { koo }, main.GetOpenedFiles().Select(w => w.Filename));
 
             // A later start hands its files to Program's callback, on the instance manager's thread.
@@ -72,12 +79,7 @@ namespace GeoSuite.Tests
             string a = Path.Combine(dir, "a.koo"), b = Path.Combine(dir, "b.koo"), gsv = Path.Combine(dir, "a.gsv");
             File.WriteAllText(a, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0000 200000.0000        500.0000\r\n");
             File.WriteAllText(b, "$$PK points\r\nP1" + new string(' ', 30) + " 600000.0100 200000.0000        500.0000\r\n");
-            Program.Options.LangId = "en";
-            Settings.Default.SaveSession = false;
-            MainForm main = new MainForm { StartupFiles = new[] { a, b } };
-            typeof(Program).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
-            main.Show();
-            Application.DoEvents();
+            MainForm main = ShowMain(false, a, b);
             FileWindow back = main.GetOpenedFiles()[0], front = main.GetOpenedFiles()[1];
             front.Activate();
             back.Hide();
@@ -90,6 +92,22 @@ namespace GeoSuite.Tests
             Assert.Equal(0.01, Math.Abs(double.Parse(fields[5], System.Globalization.CultureInfo.CurrentCulture)), 6);
             main.Close();
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>A file that failed its format check is shown as text and saved as text, not through the template's empty grid.</summary>
+        [Fact]
+        public void FileOpenedAsTextAfterAFailedFormatCheckSavesItsEditedText()
+        {
+            string koo = Path.Combine(Path.GetTempPath(), "bad-" + Guid.NewGuid().ToString("N") + ".koo");
+            File.WriteAllText(koo, "$$PK points\r\nP1" + new string(' ', 30) + "         abc 200000.0000        500.0000\r\n");
+            MainForm main = ShowMain(false, koo);
+            FileWindow window = main.GetActiveFileWindow();
+            Assert.Null(window.Format);
+            ((RichTextBox)typeof(FileWindow).GetField("richTextBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).AppendText("** edited");
+            Assert.True(window.SaveFile());
+            Assert.Equal(new[] { "$$PK points", "** edited" }, new[] { File.ReadAllLines(koo)[0], File.ReadAllLines(koo).Last() });
+            main.Close();
+            File.Delete(koo);
         }
     }
 
