@@ -86,7 +86,7 @@ namespace dortavel.geodesy.fileeditor
 				{
 					// Only lines of the requested type are evaluated, so attribute indexes in the
 					// rewritten clause are valid for every line tested.
-					if (_fileMan.Lines[i].Type == fileLineType)
+					if (_fileMan.Lines[i].Type.Name == fileLineType.Name)
 					{
 						Object fileLineShouldBeSelected = queryDelegate.DynamicInvoke(new Object[] { _fileMan.Lines[i] });
 						Boolean b = false;

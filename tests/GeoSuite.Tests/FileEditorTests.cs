@@ -187,6 +187,10 @@ namespace GeoSuite.Tests
             int[] rows = grid.SelectRows("Point", ref where, "[Height] = Double([Height]) + 1", false, out changes);
             Assert.Equal(new[] { 2 }, rows);
             Assert.Equal(21.0, grid.FileManager.GetAttribute(2, "Height"));
+            // a line put back by Undo/Redo is a copy with a copy of its line type: it is still queried
+            Assert.True(grid.History.Undo() && grid.History.Redo());
+            where = "true";
+            Assert.Equal(new[] { 1, 2, 3 }, grid.SelectRows("Point", ref where, "[Height] = 0", true, out changes));
             where = "[East] >";
             Assert.ThrowsAny<Exception>(() => grid.SelectRows("Point", ref where, "[Height] = 1", true, out changes));
         }
