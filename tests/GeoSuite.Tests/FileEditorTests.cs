@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using dortavel.geodesy.fileeditor;
 using dortavel.geodesy.fileeditor.formats;
 using dortavel.geodesy.parsers.ltop;
@@ -141,6 +143,31 @@ namespace GeoSuite.Tests
             Assert.Equal("SITE", grid.FileManager.GetAttribute(1, "Name"));
             grid.SaveFile(rnx + ".out", Invariant);
             Assert.Equal(File.ReadAllText(rnx), File.ReadAllText(rnx + ".out"));
+        }
+
+        [Fact]
+        public void LeicaGsi8And16PointsImportIntoANewCoordinatesCsv()
+        {
+            // the ALL/TARGET/STATION choice is answered with OK on its default (ALL); an error box is closed (this thread's only)
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
+                if (box is dortavel.geodesy.geosuite.InputBox) box.GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { null, null });
+                else if (box.GetType().Name == "MessageBoxForm") box.Close(); };
+            timer.Start();
+            var gsi = new Dictionary<string, object[]> {
+                { "110001+0000P101 81..10+12345678 82..10+23456789 83..10+00500123 ", new object[] { "P101", 12345.678, 23456.789, 500.123 } },
+                { "*110001+000000000000P201 81..10+0000002600000123 82..10+0000001200000456 83..10+0000000000500789 ", new object[] { "P201", 2600000.123, 1200000.456, 500.789 } } };
+            foreach (var file in gsi)
+            {
+                var grid = new GridEdit();
+                grid.OpenFile(null, Path.Combine(Templates.GetTemplatesDir(), "coordinates.xml"), "CSV", Invariant);
+                string format = "CSV";
+                WarningMessage[] warnings;
+                grid.ImportFile(Write(file.Value[0] + ".gsi", file.Key), null, ref format, Invariant, out warnings);
+                Assert.Empty(warnings);
+                Assert.Equal(file.Value, grid.FileManager.Lines.Single().Attributes);
+            }
+            timer.Dispose();
         }
 
         [Fact]
