@@ -243,6 +243,21 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void ReframeChecksTheLtopHeaderAgainstTheInputFrame()
+        {
+            // REFRAME's rules on the header line ("title", "Type"): a $$PK file read as ETRF93 degrees is reported, as LV03 it fits
+            File.WriteAllText(Tmp("fp_hd.koo"), "$$PKtest\r\n" + "A1".PadRight(32) + "600000.1234".PadLeft(12) + "200000.5".PadLeft(12) + "\r\n");
+            var counts = new[] { ReframeSettings.PlanimetricFrame.ETRF93_D, ReframeSettings.PlanimetricFrame.LV03_M }.Select(frame =>
+            {
+                var reframe = new ReframeTransformer(new ReframeSettings { InputPlaFrame = frame, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 });
+                var fp = new FileProcessor("REFRAME", Tmp("fp_hd.koo"), null, Tmp("fp_hd_out.koo"), false, new List<Transformer> { reframe }, null, null, null, CultureInfo.InvariantCulture, false);
+                fp.Run();
+                return (fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All) ?? new WarningMessage[0]).Count(w => w.Type == MessageType.MetadataMissing && w.Message.Contains("$$ED"));
+            });
+            Assert.Equal(new[] { 1, 0 }, counts);
+        }
+
+        [Fact]
         public void ShapefileToKmlThroughReframe()
         {
             // the Tools menu's Shape -> KML: REFRAME from LV95 to WGS84 longitude/latitude
