@@ -338,9 +338,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 		private void UpdateSupportPointsCount() {
 			// While the points grid is suspended for bulk loading, no recount is started;
-			// otherwise every loaded row would start its own counting thread.
+			// otherwise every loaded row would start its own counting thread. Nor while the window
+			// has no handle (before ShowDialog; Mono destroys it when the dialog closes, while the
+			// controls' InvokeRequired stays true and Invoke would throw): Load counts on showing.
 			bool layoutBlocked = gridPoints.IsSuspended();
-			if(!layoutBlocked) {
+			if(!layoutBlocked && IsHandleCreated) {
 				// The count runs on a new thread, which at once hands the work back to the UI
 				// thread. This method returns before the label is updated.
 				Thread thread = new Thread(this.AnalyzeSupportPointsCount);
