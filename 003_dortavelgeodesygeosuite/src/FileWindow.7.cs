@@ -221,7 +221,9 @@ namespace dortavel.geodesy.geosuite
 				lineTypes.Tag = this;
 				if (lineTypes.Items.Count > 0)
 				{
-					lineTypes.SelectedItem = (selected != null && lineTypes.Items.Contains(selected)) ? selected : lineTypes.Items[0];
+					// With no earlier choice, the type of a line the user adds: the main one.
+					string defaultType = gridEdit1.FileFormat.GetDefaultLineType().Description;
+					lineTypes.SelectedItem = (selected != null && lineTypes.Items.Contains(selected)) ? selected : lineTypes.Items.Contains(defaultType) ? defaultType : lineTypes.Items[0];
 				}
 			}
 			lineTypes.Visible = lineTypes.Items.Count > 0;
