@@ -450,7 +450,7 @@ namespace dortavel.geodesy.geosuite {
                 // The read-only check mark is only updated for writable files. In the read-only
                 // branch it keeps its previous state.
                 mnuFileReadonly.Checked = bReadOnly;
-                mnuFileConvert.Enabled = wndFile.IsInGridMode();
+                mnuFileConvert.Enabled = wndFile.FileType != FileType.OtherText;
             }
 
 

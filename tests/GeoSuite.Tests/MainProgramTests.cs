@@ -55,6 +55,17 @@ namespace GeoSuite.Tests
             File.WriteAllText(csv, "P1;2600000.0;1200000.0;500.0\r\n");
             MainForm main = ShowMain(true, koo);
             Assert.Equal(new[] { koo }, main.GetOpenedFiles().Select(w => w.Filename));
+            // The window's activation offers its line types: a new row is a point, the main type, not the template's first (comment).
+            typeof(FileWindow).GetMethod("FileWindow_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.GetActiveFileWindow(), new object[] { null, EventArgs.Empty });
+            Assert.Equal("Point", main.tsGridLineType.SelectedItem);
+            // A conversion, as File > Convert's items run it, opens its result in a new window shown before its grid is loaded; Convert stays offered there.
+            main.ConvertLtopFile(null, "LTOP_ED");
+            FileWindow converted = main.GetActiveFileWindow();
+            bool convertOffered = main.mnuFileConvert.Enabled;
+            converted.Text = converted.Text.TrimEnd('*');   // closes without asking to save
+            converted.Close();
+            Assert.Equal("LTOP_ED", converted.Format);
+            Assert.True(convertOffered);
 
             // A later start hands its files to Program's callback, on the instance manager's thread.
             MethodInfo callback = typeof(Program).GetMethod("SingleInstanceCallback", BindingFlags.NonPublic | BindingFlags.Static);
@@ -131,6 +142,7 @@ namespace GeoSuite.Tests
             MainForm main = ShowMain(false, koo);
             FileWindow window = main.GetActiveFileWindow();
             Assert.Null(window.Format);
+            Assert.False(main.mnuFileConvert.Enabled);
             ((RichTextBox)typeof(FileWindow).GetField("richTextBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).AppendText("** edited");
             Assert.True(window.SaveFile());
             Assert.Equal(new[] { "$$PK points", "** edited" }, new[] { File.ReadAllLines(koo)[0], File.ReadAllLines(koo).Last() });
