@@ -94,8 +94,7 @@ namespace dortavel.geodesy.georef
                             if (name == "ellipsoid" & inRefs)
                             {
                                 // A matching "ellipsoid" element without a name attribute throws
-                                // here; the outer catch swallows it and the method falls through
-                                // to build an Ellipsoid with proj still null.
+                                // here; the outer catch turns that into a null return.
                                 if (textReader.GetAttribute("name").ToString() == ellipsoidName)
                                 {
                                     inEllips = true;
@@ -147,10 +146,10 @@ namespace dortavel.geodesy.georef
             } 
             catch (Exception) 
             {
+                return null;
             }
 
-            // Also reached after a swallowed exception, so a caller can get an Ellipsoid whose
-            // name is null or whose axes are still 0.
+            // Reached only when the name was found; an axis missing from the entry is still 0.
             return new Ellipsoid(proj,a,b);
         }
         
