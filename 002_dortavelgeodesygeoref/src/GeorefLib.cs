@@ -508,7 +508,7 @@ namespace dortavel.geodesy.georef
 					if (inputFormat == "3D")
 					{
 						// transformation previous from cartesian coordinates
-						GeocentricToGeographic(x, y, z, 0, 0, 0, 
+						GeocentricToGeographic(east_lon_x, north_lat_y, height_z, 0, 0, 0, 
 							inputTransform.ellipsoid, ref geoLon, ref geoLat, ref geoHeight);
 					}
 					GeorefLib.vertDeflLocToCtrs(ref eta, ref xi, ref eta0, ref xi0, geoLon, geoLat, lonCtrs, latCtrs,
