@@ -66,8 +66,8 @@ namespace dortavel.geodesy.georef
                 string[] pos = p.Split(new char[] { ',' });
                 // Any parse or index failure is swallowed by the catch below, and the expression
                 // is left unchanged.
-                double lon = Convert.ToDouble(pos[0].Trim());
-                double lat = Convert.ToDouble(pos[1].Trim());
+                double lon = Convert.ToDouble(pos[0].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                double lat = Convert.ToDouble(pos[1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 int result = Projections.Mercator.Transverse.GetUtmZone(lon, lat);
 
                 //replace function with result
@@ -170,7 +170,7 @@ namespace dortavel.geodesy.georef
                 + "\t\t\telse if (lon > 9) zoneNumber = 33; " 
                 + "\t\t\telse zoneNumber = 31; "
                 + "\t\t} else if (lat <= 64) { " 
-                + "\t\t\tif (zoneNumber >= 31 && zoneNumber <= 32) { \t\t\t\tif (lon > 3) zoneNumber = 31; \t\t\t\telse zoneNumber = 32; } } } "
+                + "\t\t\tif (zoneNumber >= 31 && zoneNumber <= 32) { \t\t\t\tif (lon > 3) zoneNumber = 32; \t\t\t\telse zoneNumber = 31; } } } "
                 + "if (lat < 0) zoneNumber = -zoneNumber; return zoneNumber; }"
 
                 + "public static double Evaluate(){"
