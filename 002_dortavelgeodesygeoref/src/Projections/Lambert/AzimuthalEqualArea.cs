@@ -72,8 +72,8 @@ namespace dortavel.geodesy.georef.Projections.Lambert
 				(23.0*Math.Pow(e,4)/360.0 + 251.0*Math.Pow(e,6)/3780.0)*
 				Math.Sin(4.0*b)+761.0*Math.Pow(e,6)/45360.0*Math.Sin(6.0*b);
 
-			// Atan returns values within ±90°, so lambda stays within 90° of l0.
-			lambda = l0 + Math.Atan((y-fe)*Math.Sin(ce)/
+			// Atan2 keeps the quadrant, so lambda may lie up to 180° from l0.
+			lambda = l0 + Math.Atan2((y-fe)*Math.Sin(ce),
 				(d*p*Math.Cos(b0)*Math.Cos(ce)-d*d*(x-fn)*
 				Math.Sin(b0)*Math.Sin(ce)));
 			if (Double.IsNaN(lambda) || Double.IsNaN(phi)) return false;
