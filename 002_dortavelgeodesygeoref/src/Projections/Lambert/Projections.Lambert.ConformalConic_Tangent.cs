@@ -77,13 +77,13 @@ namespace dortavel.geodesy.georef.Projections.Lambert
 			double psi  = Math.Exp((1/sin_phi_0) * Math.Log(r/n) + Math.Log(psi_p) + psi_0);
 			phi   = -2*Math.Atan2(psi,1) + Math.PI/2;
 			double phi_1=0;
-			// The fixed-point iteration on latitude exits only once two successive values differ
-			// by at most 1e-10 rad.
+			// The fixed-point iteration on latitude exits once two successive values differ
+			// by at most 1e-10 rad, or once the latitude is NaN.
 			for (int i=0;;i++)
 			{
 				phi_1 = phi;
 				phi   = Math.PI/2 - 2*Math.Atan2(psi* Math.Exp(e/2*Math.Log((1-e*Math.Sin(phi_1))/(1+e*Math.Sin(phi_1)))),1);
-				if (Math.Abs(phi_1-phi)<=1.0E-10)
+				if (Math.Abs(phi_1-phi)<=1.0E-10 || Double.IsNaN(phi))
 					break;
 			}
 			// A point on the central meridian (X = 0) keeps lambda_0 and avoids X/|X| = 0/0.
