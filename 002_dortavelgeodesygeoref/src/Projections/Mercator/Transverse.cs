@@ -300,9 +300,9 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 					if (zoneNumber >= 31 && zoneNumber <= 32) {
 						// Special zones for Norway
 						if (lon > 3.0) {
-							zoneNumber = 31;
-						} else {
 							zoneNumber = 32;
+						} else {
+							zoneNumber = 31;
 						}
 					}
 				}
@@ -317,8 +317,8 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 				zoneLetter = 'A';
 			} else if (lat > 84) {
 				zoneLetter = 'Z';
-			} else if (lat > 80) {
-				zoneLetter = 'Z';
+			} else if (lat >= 80) {
+				zoneLetter = 'X';
 			} else {
 				// Example: lat 47 gives floor(127/8) = 15, plus 67 gives 82, and the two skips
 				// give 84, 'T'.
@@ -412,12 +412,12 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 		}
 
 		/// <summary>
-		/// iset is the smallest non-negative value for which izone-iset is divisible by 6. fyltr is
-		/// 1,500,000 for even sets.
+		/// iset is the value from 1 to 6 for which izone-iset is divisible by 6, so zones 6, 12, ...
+		/// get set 6. fyltr is 1,500,000 for even sets.
 		/// </summary>
 		private static void utmSet( int izone, ref int ltrlow, ref int fyltr) {
 			int iset;			//Set (1-6)
-			for (iset = 0; iset <= 7; iset++) {
+			for (iset = 1; iset <= 6; iset++) {
 				if ((izone-iset)/6*6+iset == izone) break;
 			}
 
@@ -463,14 +463,14 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 			if (izone >= 31 && izone <= 37) {
 				if (n == 22 && izone == 31) slEast=3.0;
 				else if (n == 22 && izone == 32) slWest=3.0;
-				else if (n == 31) slEast=9.0;
-				else if (n == 33) {
+				else if (n == 24 && izone == 31) slEast=9.0;
+				else if (n == 24 && izone == 33) {
 					slWest=9.0;
 					slEast=21.0;
-				} else if (n == 35) {
+				} else if (n == 24 && izone == 35) {
 					slWest=21.0;
 					slEast=33.0;
-				} else if (n == 37) slWest=33.0;
+				} else if (n == 24 && izone == 37) slWest=33.0;
 			}
 		}
 
@@ -607,7 +607,7 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 			}
 			zone = utmZone;
 			// Southern-hemisphere zones are returned as negative numbers.
-			if (lat < 0.0) zone = -zone; // return the MGRS Southern hemisphere as -
+			if (lat < 0.0) zone = -Math.Abs(zone); // return the MGRS Southern hemisphere as -
 			return(true);
 		}
 	}
