@@ -313,6 +313,7 @@ namespace dortavel.geodesy.geosuite
                                 {
                                     lvFilesInput.Items.Clear();
                                     lvProcModules.Items.Clear();
+                                    _transformers.Clear();
                                 }
                                 else
                                 {
@@ -989,6 +990,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     ResumeAllProcessings();
                     e.Cancel = true;
+                    return;
                 }
             }
 
