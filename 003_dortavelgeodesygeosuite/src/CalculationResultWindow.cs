@@ -168,7 +168,6 @@ namespace dortavel.geodesy.geosuite
 				{
 					warningsFound = true;
 				}
-				if (errorsFound && warningsFound) break;
 			}
 
 			// The title reports the first state found in this order: error, cancelled, warning,
