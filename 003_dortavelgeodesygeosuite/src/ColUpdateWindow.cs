@@ -343,7 +343,8 @@ namespace dortavel.geodesy.geosuite {
                 // Column references [n] are rejected when there is no attribute list or the
                 // selection is multiple.
                 if ((_attributes == null) || (selection.IsMultiple)) {
-                    for (int i = 1; i <= _attributes.Length; i++) {
+                    if ((_attributes == null) && Regex.IsMatch(expr, @"\[\d+\]")) throw new Exception(Program.LangResx.GetString("colu_msgExprColumnError", Program.Options.LangCulture));
+                    for (int i = 1; (_attributes != null) && (i <= _attributes.Length); i++) {
                         if (expr.IndexOf("[" + i.ToString() + "]") > -1) throw new Exception(Program.LangResx.GetString("colu_msgExprColumnError", Program.Options.LangCulture));
                     }
                 }
