@@ -301,6 +301,8 @@ namespace dortavel.geodesy.geosuite
                     string beforeName = lvFiles.Items[index - 1].Name;
                     string beforeText = lvFiles.Items[index - 1].SubItems[0].Text;
                     string beforeFolder = lvFiles.Items[index - 1].SubItems[1].Text;
+                    string bakDir = lvFiles.Items[index].SubItems[2].Text;
+                    string beforeDir = lvFiles.Items[index - 1].SubItems[2].Text;
                     // Row contents are swapped instead of moving the items, so the selected
                     // indices stay the same while the loop runs.
                     lvFiles.Items[index].Checked = beforeChecked;
@@ -311,6 +313,8 @@ namespace dortavel.geodesy.geosuite
                     lvFiles.Items[index - 1].Name = bakName;
                     lvFiles.Items[index - 1].SubItems[0].Text = bakText;
                     lvFiles.Items[index - 1].SubItems[1].Text = bakFolder;
+                    lvFiles.Items[index].SubItems[2].Text = beforeDir;
+                    lvFiles.Items[index - 1].SubItems[2].Text = bakDir;
                     selectionIndexes.Add(index - 1);
                 }
             }
@@ -349,6 +353,8 @@ namespace dortavel.geodesy.geosuite
                     string afterName = lvFiles.Items[index + 1].Name;
                     string afterText = lvFiles.Items[index + 1].SubItems[0].Text;
                     string afterFolder = lvFiles.Items[index + 1].SubItems[1].Text;
+                    string bakDir = lvFiles.Items[index].SubItems[2].Text;
+                    string afterDir = lvFiles.Items[index + 1].SubItems[2].Text;
                     lvFiles.Items[index].Checked = afterChecked;
                     lvFiles.Items[index].Name = afterName;
                     lvFiles.Items[index].SubItems[0].Text = afterText;
@@ -357,6 +363,8 @@ namespace dortavel.geodesy.geosuite
                     lvFiles.Items[index + 1].Name = bakName;
                     lvFiles.Items[index + 1].SubItems[0].Text = bakText;
                     lvFiles.Items[index + 1].SubItems[1].Text = bakFolder;
+                    lvFiles.Items[index].SubItems[2].Text = afterDir;
+                    lvFiles.Items[index + 1].SubItems[2].Text = bakDir;
                     selectionIndexes.Add(index + 1);
                 }
             }
