@@ -206,18 +206,20 @@ namespace dortavel.geodesy.geosuite
             formItems.Add("file", fileData);
             System.Net.HttpWebResponse webResponse = WebHelpers.MultipartFormDataPost(url, "GeoSuite", formItems);
             string respString = null;
+            HttpStatusCode statusCode = 0;
             try
             {
                 StreamReader sr = new StreamReader(webResponse.GetResponseStream());
                 respString = sr.ReadToEnd();
+                statusCode = webResponse.StatusCode;
                 webResponse.Close();
             }
             catch (Exception) {}
 
             // Success means all three: a body was read, the status was 200, and the body is
-            // exactly "0". The null check comes first, so when reading fails the response is never
-            // touched again.
-            return (respString != null && webResponse.StatusCode == HttpStatusCode.OK && respString == "0");
+            // exactly "0". The status is read before the response is closed, so the response is
+            // never touched again here.
+            return (respString != null && statusCode == HttpStatusCode.OK && respString == "0");
         }
         private string PostData(string data, string url)
         {
