@@ -252,6 +252,7 @@ namespace dortavel.geodesy.geosuite
 				_fileWatcher.Changed += _fileWatcher_Changed;
 				_fileWatcher.Renamed += _fileWatcher_Renamed;
 				_fileWatcher.Deleted += _fileWatcher_Deleted;
+				_fileWatcher.EnableRaisingEvents = true;
 			}
 			_file = newFilePath;
 			Text = System.IO.Path.GetFileName(newFilePath);
@@ -374,6 +375,7 @@ namespace dortavel.geodesy.geosuite
 				{
 					MessageBox.Show(fwe.Message, Program.LangResx.GetString("main_msgSaveFile", Program.Options.LangCulture));
 				}
+				EnableFileNotifications(true);
 				return false;
 			}
 			catch (Exception)
@@ -386,6 +388,7 @@ namespace dortavel.geodesy.geosuite
 				{
 					MessageBox.Show(Program.LangResx.GetString("file_msgFileSaveError", Program.Options.LangCulture).Replace("{FILE}", filename), Program.LangResx.GetString("main_msgSaveFile", Program.Options.LangCulture));
 				}
+				EnableFileNotifications(true);
 				return false;
 			}
 			if (logOperation)
