@@ -50,20 +50,20 @@ namespace dortavel.geodesy.geosuite
                         if (backupFile != null)
                         {
                             _parent.WarningsWindow.AddMessage(new WarningMessage(MessageType.FileSaved,
-                                Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFile), this.ToString(),
+                                Program.LangResx.GetString("log_msgFileBackupOk", Program.Options.LangCulture).Replace("{FILE}", backupFile), fw.ToString(),
                                 MessageSource.Export, Program.LangResx.GetString("file_msgFileBackup", Program.Options.LangCulture), MessageImportance.Information));
                         }
                         _parent.HistoryWindow.AddOperation(
                             new HistoryWindow.HistoryOperation(
                                 DateTime.Now,
                                 Program.LangResx.GetString("hist_msgRinexHeaderEdit", Program.Options.LangCulture),
-                                this.ToString(),
+                                fw.ToString(),
                                 _parent.ProjectWindow.GetCurrentProjectFilename()),
                             true);
-                        this.SaveFile();
+                        fw.SaveFile();
                         // A header whose line count changed is reloaded from disk after saving, so
                         // grid rows match file lines again.
-                        if (linesNumberChanged) { this.ReloadFile(); }
+                        if (linesNumberChanged) { fw.ReloadFile(); }
                     }
                 }
                 // Removing the handled file is what lets the loop end: the list shrinks by one on
@@ -381,11 +381,13 @@ namespace dortavel.geodesy.geosuite
 						// The last grid row sits after all fixed (header) rows; e.g. 1 fixed and
 						// 10 other rows gives row 10.
 						int lastRow = gridEdit1.GetFixedRowsCount() + gridEdit1.GetNotFixedRowsCount() - 1;
+						changeSel = lastRow;
 						string[] last = gridEdit1.GetRowAttributes(lastRow);
 						changeAttr = last[last.Length - 1];
 						result = (gridEdit1.GetSelection().ActiveCell.X == lastRow && gridEdit1.GetSelection().ActiveCell.Y == last.Length);
 					}
-					gridEdit1.SetSelection(0, changeAttr, true, false);
+					// SetSelection takes a file line, so the grid row is converted first.
+					gridEdit1.SetSelection(gridEdit1.GetFileLineFromGridRow(changeSel), changeAttr, true, false);
 				}
 				catch (System.Exception) { }
 			}
@@ -487,6 +489,7 @@ namespace dortavel.geodesy.geosuite
 				}
 				int startChar = this.richTextBox1.GetFirstCharIndexFromLine(minLine - 1);
 				int stopChar = this.richTextBox1.GetFirstCharIndexFromLine(maxLine);
+				if (stopChar < 0) { stopChar = this.richTextBox1.TextLength; }
 				this.richTextBox1.Select(startChar, stopChar - startChar);
 			}
 		}
