@@ -371,6 +371,7 @@ namespace dortavel.geodesy.geosuite
                                     String line = null;
                                     String polyo = null;
                                     String polyi = null;
+                                    Boolean ringStarted = false;
                                     Double lon = Double.NaN, lat = Double.NaN;
 
                                     // This transformer is built for every placemark and never used
@@ -402,8 +403,8 @@ namespace dortavel.geodesy.geosuite
                                                                 // first two values are kept, and a later coordinates
                                                                 // node overwrites an earlier one.
                                                                 string[] coord = coordNode.InnerText.Split(',');
-                                                                lon = Double.Parse(coord[0]);
-                                                                lat = Double.Parse(coord[1]);
+                                                                lon = Double.Parse(coord[0], System.Globalization.CultureInfo.InvariantCulture);
+                                                                lat = Double.Parse(coord[1], System.Globalization.CultureInfo.InvariantCulture);
                                                             }
                                                         }
                                                     }
@@ -414,12 +415,11 @@ namespace dortavel.geodesy.geosuite
                                                         {
                                                             if (coordNode.Name.ToLower() == "coordinates")
                                                             {
-                                                                foreach (string coord in coordNode.InnerText.Split('\n'))
+                                                                foreach (string coord in coordNode.InnerText.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                                                                 {
-                                                                    // Each line of the coordinates text becomes
-                                                                    // "lon,lat;" after spaces and carriage returns are
-                                                                    // removed. Lines with fewer than two fields, such as
-                                                                    // blank ones, are skipped. For example, "7.1,46.2,0"
+                                                                    // Each whitespace-separated tuple of the coordinates
+                                                                    // text becomes "lon,lat;". Tuples with fewer than two
+                                                                    // fields are skipped. For example, "7.1,46.2,0"
                                                                     // becomes "7.1,46.2;".
                                                                     string[] coords = coord.Replace(" ", "").Replace("\r", "").Split(',');
                                                                     if (coords.Length >= 2)
@@ -483,15 +483,15 @@ namespace dortavel.geodesy.geosuite
                                                                                         // { " between rings. For example, two rings give "{
                                                                                         // a;b; } { c;d; }".
                                                                                         if (polyi == null) polyi = "{ ";
-                                                                                        else polyi += " } { ";
+                                                                                        else if (!ringStarted) polyi += " { ";
+                                                                                        ringStarted = true;
                                                                                         polyi += Double.Parse(coords[0]).ToString() + "," + Double.Parse(coords[1]).ToString() + ";";
                                                                                     }
                                                                                 }
-                                                                                // This closing brace is added after every
-                                                                                // coordinates node once polyi exists. With several
-                                                                                // inner rings, each ring's node closes the text
-                                                                                // built up so far.
-                                                                                if (polyi != null) polyi += " }";
+                                                                                // This closing brace ends the ring of this
+                                                                                // coordinates node when it had any points.
+                                                                                if (ringStarted) polyi += " }";
+                                                                                ringStarted = false;
                                                                             }
                                                                         }
                                                                     }
@@ -509,7 +509,7 @@ namespace dortavel.geodesy.geosuite
                                     {
                                         if (!(Double.IsNaN(lon) || Double.IsNaN(lat)))
                                         {
-                                            webBrowser1.Document.InvokeScript("addMarker", new object[] { name, lon.ToString(), lat.ToString(), descr });
+                                            webBrowser1.Document.InvokeScript("addMarker", new object[] { name, lon.ToString(System.Globalization.CultureInfo.InvariantCulture), lat.ToString(System.Globalization.CultureInfo.InvariantCulture), descr });
                                         }
                                         if (line != null)
                                         {
