@@ -126,16 +126,16 @@ namespace dortavel.geodesy.geosuite
         {
             btnFind.Enabled = (cboFind.Text != "" && cboIn.SelectedIndex > -1);
             btnFindList.Enabled = btnFind.Enabled;
-            btnReplace.Enabled = btnFind.Enabled;
-            btnReplaceAll.Enabled = btnFind.Enabled;
+            btnReplace.Enabled = btnFind.Enabled && tsReplace.Enabled;
+            btnReplaceAll.Enabled = btnReplace.Enabled;
         }
 
         private void cboFind_TextChanged(object sender, EventArgs e)
         {
             btnFind.Enabled = (cboFind.Text != "" && cboIn.SelectedIndex > -1);
             btnFindList.Enabled = btnFind.Enabled;
-            btnReplace.Enabled = btnFind.Enabled;
-            btnReplaceAll.Enabled = btnFind.Enabled;
+            btnReplace.Enabled = btnFind.Enabled && tsReplace.Enabled;
+            btnReplaceAll.Enabled = btnReplace.Enabled;
             // Changed search text drops the continuation point, so the next search starts over.
             _lastFound = null;
             _lastFile = 0;
@@ -188,6 +188,7 @@ namespace dortavel.geodesy.geosuite
                 btnReplace.Enabled = false;
                 btnReplaceAll.Enabled = false;
                 cboFind.Focus();
+                return;
             }
 
             FindInMode fim = (FindInMode)_findInModes[cboIn.SelectedIndex];
@@ -216,6 +217,7 @@ namespace dortavel.geodesy.geosuite
             else
             {
                 files.Add(_fileWindow);
+                _lastFile = 0;
             }
 
             //search (in all concerned files)
