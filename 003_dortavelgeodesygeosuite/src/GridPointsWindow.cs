@@ -120,10 +120,11 @@ namespace dortavel.geodesy.geosuite
 				return false;
 			}
 
-			// Both spans are compared with x, which at this point holds the parsed cell height.
-			// Math.Abs means min and max may be entered in either order. For example, a height of
+			// The east span is compared with the cell width and the north span with x, which at
+			// this point holds the parsed cell height.
+			// Math.Abs means min and max may be entered in either order. For example, a width of
 			// 10 with E from 0 to 5 is rejected.
-			if (Math.Abs(emax - emin) < x || Math.Abs(nmin - nmax) < x)
+			if (Math.Abs(emax - emin) < GetCellSize()[0] || Math.Abs(nmin - nmax) < x)
 			{
 				MessageBox.Show(this, Program.LangResx.GetString("grid_msgInputPerimeterMinMaxError", Program.Options.LangCulture).Replace("\\n", "\n"), Program.LangResx.GetString("grid_msgInputError", Program.Options.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;
