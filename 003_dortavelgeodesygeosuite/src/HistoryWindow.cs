@@ -74,9 +74,10 @@ namespace dortavel.geodesy.geosuite
             {
                 // Each stored width is parsed with int.Parse, so a non-numeric entry throws. The
                 // stored count must not exceed the column count.
-                for (int i = 0; i < Properties.Settings.Default.HistoryColWith.Count; i++)
+                System.Collections.Specialized.StringCollection savedWidths = Properties.Settings.Default.HistoryColWith;
+                for (int i = 0; i < savedWidths.Count; i++)
                 {
-                    flvOperations.Columns[i].Width = int.Parse(Properties.Settings.Default.HistoryColWith[i]);
+                    flvOperations.Columns[i].Width = int.Parse(savedWidths[i]);
                 }
             }
 
