@@ -101,7 +101,11 @@ namespace dortavel.geodesy.geosuite {
 				if (!_listMode) {
 					return txtInput.Text;
 				}
-				// Needs a selected item and a keysList at least as long as valueList, because the
+				// Free text typed outside the list has no key, so the text itself is returned.
+				if (cboInput.SelectedIndex < 0) {
+					return cboInput.Text;
+				}
+				// Needs a keysList at least as long as valueList, because the
 				// key comes from the same index.
 				return _keys[cboInput.SelectedIndex];
 			}
