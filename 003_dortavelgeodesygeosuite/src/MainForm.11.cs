@@ -590,6 +590,10 @@ namespace dortavel.geodesy.geosuite
         private void mnuCalcTopoPointOnLine_Click(object sender, EventArgs e)
         {
             FileWindow activeFileWin = GetActiveFileWindow();
+            if (activeFileWin == null)
+            {
+                return;
+            }
             CadWindow activeDrawWin = GetDrawingWindow();
             Drawing2D drawing = null;
             if (activeDrawWin != null)
