@@ -1881,7 +1881,7 @@ namespace dortavel.geodesy.geosuite
             // 
             this.mnuHelpManual.Image = global::dortavel.geodesy.geosuite.Properties.Resources.help_book;
             this.mnuHelpManual.Name = "mnuHelpManual";
-            this.mnuHelpManual.ShortcutKeys = System.Windows.Forms.Keys.F3;
+            this.mnuHelpManual.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.F1)));
             this.mnuHelpManual.Size = new System.Drawing.Size(275, 22);
             this.mnuHelpManual.Text = "User manual";
             this.mnuHelpManual.Click += new System.EventHandler(this.mnuHelpManual_Click);
