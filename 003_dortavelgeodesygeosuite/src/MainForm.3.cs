@@ -275,7 +275,7 @@ namespace dortavel.geodesy.geosuite
 
         /// <summary>
         /// A null template returns every project file of the type. Otherwise only the file name
-        /// part of the template is compared, lower-cased on this side, and directories are ignored.
+        /// part of the template is compared, ignoring case, and directories are ignored.
         /// </summary>
         public string[] GetProjectFiles(dortavel.geodesy.fileeditor.FileType fileType, string template)
         {
@@ -286,7 +286,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     if (file.FileType == fileType)
                     {
-                        if (template == null || Path.GetFileName(template).ToLower() == Path.GetFileName(file.FormatTemplate))
+                        if (template == null || string.Equals(Path.GetFileName(template), Path.GetFileName(file.FormatTemplate), StringComparison.OrdinalIgnoreCase))
                         {
                             paths.Add(file.Path);
                         }
