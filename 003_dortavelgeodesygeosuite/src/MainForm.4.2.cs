@@ -7,7 +7,10 @@ namespace dortavel.geodesy.geosuite {
 	public partial class MainForm : Form {
 
 		void mnuFilePrint_Click(object sender, EventArgs e) {
-			// The exact type test does not match subclasses; a null active document throws here.
+			// The exact type test does not match subclasses; with no active document nothing is printed.
+			if(dockPanel.ActiveDocument == null) {
+				return;
+			}
 			if(dockPanel.ActiveDocument.GetType() == typeof(FileWindow)) {
 				FileWindow fileEditor = GetActiveFileWindow();
 				if(fileEditor != null) {
@@ -43,7 +46,7 @@ namespace dortavel.geodesy.geosuite {
 				} else {
 					fileEditor.ShowWebBrowserPageSetupDialog();
 				}
-			} else if(dockPanel.ActiveDocument.GetType() == typeof(CadWindow)) {
+			} else if(dockPanel.ActiveDocument != null && dockPanel.ActiveDocument.GetType() == typeof(CadWindow)) {
 				CadWindow cadWindow = (CadWindow) dockPanel.ActiveDocument.DockHandler.Form;
 				if(cadWindow != null) {
 					cadWindow.ShowPageSetup();
