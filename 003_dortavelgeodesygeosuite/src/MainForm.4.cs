@@ -139,7 +139,7 @@ namespace dortavel.geodesy.geosuite
         // delete leaves a stray copy rather than a broken project.
         try
         {
-          if (File.Exists(filename))
+          if (File.Exists(filename) && !string.Equals(Path.GetFullPath(filename), Path.GetFullPath(activeWindow.Filename), StringComparison.OrdinalIgnoreCase))
           {
             // A delete failure is reported both in a dialog and in the warnings list, while the
             // renamed file stays open.
