@@ -407,8 +407,8 @@ namespace dortavel.geodesy.geosuite
 
         /// <summary>
         /// Closes every open window and takes it out of the project, then deletes its file unless
-        /// the extension matches the kept one. Path.GetExtension includes the dot and keeps the
-        /// case, so ".opt" does not equal ".OPT".
+        /// the format (LTOP) or extension (LNAUS) matches the kept one. Path.GetExtension includes
+        /// the dot and keeps the case, so ".opt" does not equal ".OPT".
         /// </summary>
         internal void CleanProjectFiles(TransformerSettings transSettings)
         {
@@ -419,7 +419,7 @@ namespace dortavel.geodesy.geosuite
                     CloseFile(fw.ToString());
                     this.ProjectWindow.RemoveFile(fw.ToString());
 
-                    if(File.Exists(fw.ToString()) && Path.GetExtension(fw.ToString())!="LTOP_DAT")
+                    if(File.Exists(fw.ToString()) && fw.Format!="LTOP_DAT")
                     {
                         File.Delete(fw.ToString());
                     }
@@ -518,11 +518,11 @@ namespace dortavel.geodesy.geosuite
                 {
                     this.OpenFile(lnausSettings.Files.ProcessFile);
                 }
-                if (lnausSettings.Results.PlotInstrumentsAnalysis && !this.FileOpened(lnausSettings.Files.LevelingAnalysisPlot, false))
+                if (lnausSettings.Results.PlotLevelingAnalysis && !this.FileOpened(lnausSettings.Files.LevelingAnalysisPlot, false))
                 {
                     this.OpenFile(lnausSettings.Files.LevelingAnalysisPlot);
                 }
-                if (lnausSettings.Results.PlotLevelingAnalysis && !this.FileOpened(lnausSettings.Files.InstrumentsAnalysisPlot, false))
+                if (lnausSettings.Results.PlotInstrumentsAnalysis && !this.FileOpened(lnausSettings.Files.InstrumentsAnalysisPlot, false))
                 {
                     this.OpenFile(lnausSettings.Files.InstrumentsAnalysisPlot);
                 }
