@@ -90,6 +90,8 @@ namespace dortavel.geodesy.geosuite
                 // -1 means no insert position has been chosen yet. It is replaced either by the
                 // slot after the header or by the slot after the chosen station.
                 int newObsPos = -1;
+                // Number of station lines inserted above the existing observations.
+                int insertedLines = 0;
 
                 // A new or updated observation is written only when the settings supply both a
                 // line id and a numeric value. Without them, the method only comments out the
@@ -151,6 +153,7 @@ namespace dortavel.geodesy.geosuite
                         manager.InsertLine(newObsPos, "terrstation", new object[] { "ST", stationName.PadRight(10).Substring(0, 10).TrimEnd(), stationName.PadRight(14).Substring(10, 4).TrimEnd() });
                         // The new observation goes directly below the station line just inserted.
                         newObsPos++;
+                        insertedLines = 1;
                     }
                 }
                 
@@ -162,30 +165,33 @@ namespace dortavel.geodesy.geosuite
                     {
                         TerrestrialStation station = (TerrestrialStation)nonOptimalClosureObs[i][0];
                         TerrestrialMeasure closureObs = (TerrestrialMeasure)nonOptimalClosureObs[i][1];
+                        // Current index of the observation, shifted by an inserted station line and
+                        // by the lines removed for earlier observations.
+                        int obsLine = closureObs.SourceFileLine + insertedLines - delLines.Count;
                         
                         // A comment ending in " GeoSuite)" directly above the observation marks a
                         // line this routine handled earlier. That marker and the observation line
                         // are both dropped.
-                        if (manager.GetLineType(closureObs.SourceFileLine - 1) == "comment" && manager.GetAttribute(closureObs.SourceFileLine - 1, "Text").ToString().EndsWith(" GeoSuite)"))
+                        if (manager.GetLineType(obsLine - 1) == "comment" && manager.GetAttribute(obsLine - 1, "Text").ToString().EndsWith(" GeoSuite)"))
                         {
                             // remove comment & 'old' line
                             delLines.Add(closureObs.SourceFileLine - 1);
                             delLines.Add(closureObs.SourceFileLine);
-                            // The higher line is removed first so that SourceFileLine - 1 still
+                            // The higher line is removed first so that obsLine - 1 still
                             // addresses the marker comment.
-                            manager.RemoveLine(closureObs.SourceFileLine);
-                            manager.RemoveLine(closureObs.SourceFileLine - 1);
+                            manager.RemoveLine(obsLine);
+                            manager.RemoveLine(obsLine - 1);
                         }
                         else
                         {
-                            // comment line at position closureObs.SourceFileLine since we haven't modified the file yet
-                            string lineContent = manager.GetLineText(closureObs.SourceFileLine);
+                            // comment line at its current position obsLine
+                            string lineContent = manager.GetLineText(obsLine);
                             // The observation text is turned into a "**" comment at the same index
                             // and the original, now one line lower, is removed. The line count
                             // does not change, so SourceFileLine of later observations stays
                             // valid.
-                            manager.InsertLine(closureObs.SourceFileLine, "comment", new object[] { "**", lineContent });
-                            manager.RemoveLine(closureObs.SourceFileLine + 1);
+                            manager.InsertLine(obsLine, "comment", new object[] { "**", lineContent });
+                            manager.RemoveLine(obsLine + 1);
                         }
                     }
                 }
@@ -222,21 +228,21 @@ namespace dortavel.geodesy.geosuite
                     else // update existing obs
                     {
                         // The existing line is edited in place, so its position only needs the
-                        // deletion shift below.
-                        manager.SetAttribute(optimalObsLibe.SourceFileLine, "LineId", lineId);
-                        manager.SetAttribute(optimalObsLibe.SourceFileLine, "Measure", newValue);
-                        manager.SetAttribute(optimalObsLibe.SourceFileLine, "RMS", "F");
-
+                        // deletion shift computed first.
                         // compensate possibly removed comments in front of newObsPos
                         newObsPos = optimalObsLibe.SourceFileLine;
                         for (int i = 0; i < delLines.Count; i++)
                         {
-                            if (delLines[i] >= newObsPos)
+                            if (delLines[i] >= optimalObsLibe.SourceFileLine)
                             {
                                 break;
                             }
                             newObsPos--;
                         }
+
+                        manager.SetAttribute(newObsPos, "LineId", lineId);
+                        manager.SetAttribute(newObsPos, "Measure", newValue);
+                        manager.SetAttribute(newObsPos, "RMS", "F");
                     }
                     // insert comment line
                     if ((newObsPos == 0 || manager.GetLineType(newObsPos - 1) != "comment") || (manager.GetLineType(newObsPos - 1) == "comment" && !manager.GetAttribute(newObsPos - 1, "Text").ToString().EndsWith(" GeoSuite)")))
