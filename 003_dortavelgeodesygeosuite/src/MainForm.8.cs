@@ -154,9 +154,12 @@ namespace dortavel.geodesy.geosuite
             // from the LNAUS caption. This avoids a refresh on every progress event.
             if (fileProc.FileProcessorObject.Description == "LNAUS" && _threadsWindow != null && _threadsWindow.colStatusObjects.Text != Program.LangResx.GetString("thre_colStatusObjectsLnaus", Program.Options.LangCulture))
             {
-                _threadsWindow.colStatusObjects.Text = Program.LangResx.GetString("thre_colStatusObjectsLnaus", Program.Options.LangCulture);
-                _threadsWindow.Refresh();
-                Application.DoEvents();
+                this.Invoke((MethodInvoker)delegate
+                {
+                    _threadsWindow.colStatusObjects.Text = Program.LangResx.GetString("thre_colStatusObjectsLnaus", Program.Options.LangCulture);
+                    _threadsWindow.Refresh();
+                    Application.DoEvents();
+                });
             }
 
             if (fileProc.FileProcessorObject.IsRunning == true)
@@ -315,11 +318,11 @@ namespace dortavel.geodesy.geosuite
             FileWindow reportWindow = GetFileWindowByCalculation(fileProc.Id, FileProcessor.OutputFileType.Report);
             if (reportWindow != null)
             {
-                ((Control)resultWindow).Enabled = false;
+                ((Control)reportWindow).Enabled = false;
                 reportWindow.LoadFile(fileProc.ReportFile, null, null, false, false);
                 reportWindow.LockFile(true);
-                ((Control)resultWindow).Enabled = true;
-                resultWindow.EnableFileNotifications(true);
+                ((Control)reportWindow).Enabled = true;
+                reportWindow.EnableFileNotifications(true);
             }
             else
             {
@@ -845,7 +848,7 @@ namespace dortavel.geodesy.geosuite
                     if (window != null)
                     {
                         // The question asks whether to keep the deleted file open. "Yes" keeps the
-                        // window, "No" closes the active file. Once YesToAll or Cancel has been
+                        // window, "No" closes that file's window. Once YesToAll or Cancel has been
                         // chosen, the rest are kept without asking, and after NoToAll they are
                         // closed without asking.
                         if (!closeAll)
@@ -863,11 +866,11 @@ namespace dortavel.geodesy.geosuite
                                 closeAll = true;
                                 break;
                             case MemoryBoxResult.No:
-                                CloseFile();
+                                CloseFile(window.Filename);
                                 _externalDeletions.Remove(window.Filename);
                                 break;
                             case MemoryBoxResult.NoToAll:
-                                CloseFile();
+                                CloseFile(window.Filename);
                                 _externalDeletions.Remove(window.Filename);
                                 closeAll = true;
                                 break;
