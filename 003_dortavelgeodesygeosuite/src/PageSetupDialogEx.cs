@@ -601,7 +601,8 @@ namespace dortavel.geodesy.geosuite
             _pageSettings.Margins.Bottom = Convert.ToInt32((float.Parse(this.txtMarginBottom.Text) * 10f / 2.54f));
 
             Properties.Settings.Default.PrintLandscape = this.radOrientationLandscape.Checked;
-            Properties.Settings.Default.PrintScale = Int32.Parse(this.txtScale.Text);
+            if (this.txtScale.Text != "")
+                Properties.Settings.Default.PrintScale = Int32.Parse(this.txtScale.Text);
             Properties.Settings.Default.PrintPagesPerSheet = Int32.Parse(this.cboPagesPerSheet.Text);
             Properties.Settings.Default.PrintLineNum = this.chkLineNum.Checked;
             // The settings keep the whole millimetres as typed, not the converted value, so the
