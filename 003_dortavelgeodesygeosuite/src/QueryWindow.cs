@@ -394,7 +394,7 @@ namespace dortavel.geodesy.geosuite {
 		private void tsFavList_SelectedIndexChanged(object sender, EventArgs e) {
 			// Only user selections reload a favourite; code that selects an item while the list is
 			// disabled bypasses this block.
-			if (tsFavList.Enabled) {
+			if (tsFavList.Enabled && tsFavList.SelectedItem != null) {
 				Favorite fav = this.GetFavoriteByName(tsFavList.SelectedItem.ToString());
 				if (fav != null) {
 					foreach (KeyValuePair<string, string> item in _fileLineTypes) {
