@@ -164,7 +164,8 @@ namespace dortavel.geodesy.geosuite
                 {
                     var reframeSettings = (ReframeSettings)_transformer.TransformerSettings;
                     // If the input frame matches but the output frame matches no branch,
-                    // _constantShift keeps its value from the last call or the field initialiser.
+                    // _constantShift stays at zero.
+                    _constantShift = new[] { 0.0, 0.0 };
                     if ((reframeSettings).InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_C)
                     {
                         if ((reframeSettings).OutputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
@@ -328,6 +329,7 @@ namespace dortavel.geodesy.geosuite
             var sumY = 0.0;
 
             var seenImgNoFrameCount = 0;
+            var parsedCount = 0;
             var seenImgFrame95 = 0;
             var seenImgFrame03 = 0;
             var seenImgFrame63 = 0;
@@ -442,6 +444,7 @@ namespace dortavel.geodesy.geosuite
                         sumY += ycenter;
                         sumXTopLeft += xtopleft;
                         sumYTopLeft += ytopleft;
+                        parsedCount += 1;
 
                         // detect planimetric frame
                         switch (ReframeTransformer.DetectPlanimetricFrame(xtopleft, ytopleft))
@@ -541,13 +544,13 @@ namespace dortavel.geodesy.geosuite
             // compute raster mosaic center
             if (seenImgNoFrameCount > 0)
             {
-                _imageMosaicCenter[0] = sumXTopLeft / _imageDefinitions.Count;
-                _imageMosaicCenter[1] = sumYTopLeft / _imageDefinitions.Count;
+                _imageMosaicCenter[0] = sumXTopLeft / Math.Max(parsedCount, 1);
+                _imageMosaicCenter[1] = sumYTopLeft / Math.Max(parsedCount, 1);
             }
             else
             {
-                _imageMosaicCenter[0] = sumX / (_imageDefinitions.Count - seenImgNoFrameCount);
-                _imageMosaicCenter[1] = sumY / (_imageDefinitions.Count - seenImgNoFrameCount);
+                _imageMosaicCenter[0] = sumX / Math.Max(parsedCount, 1);
+                _imageMosaicCenter[1] = sumY / Math.Max(parsedCount, 1);
             }
 
             // images summary
@@ -581,7 +584,8 @@ namespace dortavel.geodesy.geosuite
                 var fixSizeError = false;
                 foreach (var imageDef in _imageDefinitions)
                 {
-                    if (imageDef.RasterImageObject.GetWidth() == 0 || imageDef.RasterImageObject.GetHeight() == 0)
+                    if (imageDef.RasterImageObject != null &&
+                        (imageDef.RasterImageObject.GetWidth() == 0 || imageDef.RasterImageObject.GetHeight() == 0))
                     {
                         try
                         {
