@@ -67,7 +67,7 @@ namespace dortavel.geodesy.geosuite
 
 		private void ResultWindow_VisibleChanged(object sender, EventArgs e)
 		{
-			if (DockHandler.IsHidden)
+			if (!DockHandler.IsHidden)
 				RefreshDisplay();
 		}
 
