@@ -652,7 +652,7 @@ namespace dortavel.geodesy.geosuite
 				{
 					try
 					{
-						this.RemoveMessage((WarningMessage)flvMessages.SelectedObject);
+						this.RemoveMessage((WarningMessage)flvMessages.GetModelObject(flvMessages.SelectedIndices[c]));
 					}
 					catch { }
 				}
