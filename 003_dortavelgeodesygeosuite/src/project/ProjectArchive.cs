@@ -127,7 +127,7 @@ namespace dortavel.geodesy.geosuite.project
                                     XmlNodeList ldata = nodeProject.SelectNodes("descendant::properties");
                                     if (ldata.Count == 1)
                                     {
-                                        foreach (XmlNode ln in ldata)
+                                        foreach (XmlNode ln in ldata.Item(0).ChildNodes)
                                         {
                                             switch (ln.Name)
                                             {
@@ -1714,6 +1714,7 @@ namespace dortavel.geodesy.geosuite.project
                 MessageBox.Show(Program.LangResx.GetString("proj_msgWriteError", Program.Options.LangCulture).Replace("{FILE}", _zipfile) + "\n" +
                                 Program.LangResx.GetString("warn_colMsgSource", Program.Options.LangCulture) + ": " + currentFile,
                                 Program.LangResx.GetString("log_msgProjectSave", Program.Options.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                fileStream.Close();
                 try { System.IO.File.Copy(tempsrc, _zipfile, true); }
                 catch (Exception) { }
             }
@@ -1778,7 +1779,7 @@ namespace dortavel.geodesy.geosuite.project
                             }
                         }
                         byte[] streambytes = new byte[4096];
-                        Stream zipStream = tempZip.GetInputStream(zipEntry);
+                        using (Stream zipStream = tempZip.GetInputStream(zipEntry))
                         using (FileStream newOutputFileStream = System.IO.File.Create(outputfile))
                         {
                             StreamUtils.Copy(zipStream, newOutputFileStream, streambytes);
@@ -1794,6 +1795,7 @@ namespace dortavel.geodesy.geosuite.project
                 if (tempZip != null)
                 {
                     tempZip.IsStreamOwner = true;
+                    tempZip.Close();
                 }
             }
         }
@@ -1806,7 +1808,7 @@ namespace dortavel.geodesy.geosuite.project
         /// <returns>Operation are successfull</returns>
         internal bool ExtractZip(string filepath)
         {
-            return ExtractZip(filepath, null, ExtractMode.Replace);
+            return ExtractZipTo(filepath, null, ExtractMode.Replace);
         }
 
         /// <summary>
@@ -1818,7 +1820,7 @@ namespace dortavel.geodesy.geosuite.project
         /// <returns>Operation are successfull</returns>
         internal bool ExtractZip(string filepath, ExtractMode mode)
         {
-            return ExtractZip(filepath, null, ExtractMode.Replace);
+            return ExtractZipTo(filepath, null, mode);
         }
 
         /// <summary>
