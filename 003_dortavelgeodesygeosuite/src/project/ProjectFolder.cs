@@ -101,7 +101,7 @@ namespace dortavel.geodesy.geosuite.project {
 								if (project.Name == "project") {
 									XmlNodeList propertiesNodes = project.SelectNodes("descendant::properties");
 									if (propertiesNodes.Count == 1) {
-										foreach (XmlNode curNode in propertiesNodes) {
+										foreach (XmlNode curNode in propertiesNodes.Item(0).ChildNodes) {
 											switch (curNode.Name) {
 												case "version":
 													this._version = curNode.InnerText;
@@ -620,7 +620,11 @@ namespace dortavel.geodesy.geosuite.project {
 						return false;
 					}
 
+					string baseFolder = Path.GetFullPath(destinationFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 					destinationFolder = Path.Combine(destinationFolder, projectFile.Substring(0, projectFile.IndexOf(".gsp")));
+					if (!Path.GetFullPath(destinationFolder).StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase)) {
+						return false;
+					}
 
 					// if any folder in temp with the same name exists, delete it first
 					if (Directory.Exists(destinationFolder)) {
@@ -826,6 +830,7 @@ namespace dortavel.geodesy.geosuite.project {
 			for (int i = 0; i < this._files.Count; i++) {
 				if (this._files[i].Path == oldpath) {
 					File newFile = this.AddFile(newpath, this._files[i].FormatTemplate, this._files[i].FileType, true);
+					if (newFile == null) { return hasToBeChanged; }
 					newpath = newFile.Path;
 					try { System.IO.File.Delete(oldpath); } catch (Exception) { }
 					this.RemoveFile(oldpath);
