@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 namespace dortavel.geodesy.drawing
@@ -399,12 +400,12 @@ namespace dortavel.geodesy.drawing
                 sw.WriteLine("  8");
                 sw.WriteLine(outputLayerName);
                 sw.WriteLine(" 10");
-                sw.WriteLine(_p.X.ToString());
+                sw.WriteLine(_p.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(_p.Y.ToString());
+                sw.WriteLine(_p.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 30");
                 // Every vertex takes the center's z, so the outline is flat.
-                sw.WriteLine(cog.z.ToString());
+                sw.WriteLine(cog.z.ToString(CultureInfo.InvariantCulture));
             }
             sw.WriteLine("  0");
             sw.WriteLine("SEQEND");
@@ -425,23 +426,23 @@ namespace dortavel.geodesy.drawing
                 // does not follow the layer scale factor.
                 PointD p = Drawing2D.GetPointByStakeOut(cog, angle, semiMajorAxis);
                 sw.WriteLine(" 10");
-                sw.WriteLine(p.X.ToString());
+                sw.WriteLine(p.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(p.Y.ToString());
+                sw.WriteLine(p.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 30");
-                sw.WriteLine(cog.z.ToString());
+                sw.WriteLine(cog.z.ToString(CultureInfo.InvariantCulture));
                 // Codes 11/21/31 give the alignment point, which is used because 72 and 73 are
                 // non-zero.
                 sw.WriteLine(" 11");
-                sw.WriteLine(p.X.ToString());
+                sw.WriteLine(p.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 21");
-                sw.WriteLine(p.Y.ToString());
+                sw.WriteLine(p.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 31");
-                sw.WriteLine(cog.z.ToString());
+                sw.WriteLine(cog.z.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 40");
                 // The text height is the font size multiplied by the size of one pixel in drawing
                 // units.
-                sw.WriteLine((layer.GetStyle().GetLabelFont().Size * pixelSize).ToString("0.00"));
+                sw.WriteLine((layer.GetStyle().GetLabelFont().Size * pixelSize).ToString("0.00", CultureInfo.InvariantCulture));
                 sw.WriteLine("  1");
                 sw.WriteLine(_label);
                 // Justification 2/2 places the text right-aligned and middle-aligned on the
