@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -205,11 +206,11 @@ namespace dortavel.geodesy.drawing
             sw.WriteLine( "  8" );
             sw.WriteLine( outputLayerName );
             sw.WriteLine( " 10" );
-            sw.WriteLine( drawPoint.x.ToString() );
+            sw.WriteLine( drawPoint.x.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 20" );
-            sw.WriteLine( drawPoint.y.ToString() );
+            sw.WriteLine( drawPoint.y.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 30" );
-            sw.WriteLine( drawPoint.z.ToString() );
+            sw.WriteLine( drawPoint.z.ToString( CultureInfo.InvariantCulture ) );
             // The label is taken from the translated copy, so a location label shows the exported
             // coordinates, not the stored ones.
             string labelValue = drawPoint.GetLabelValue( layer.GetStyle().GetLabelContent() );
@@ -220,17 +221,17 @@ namespace dortavel.geodesy.drawing
                 sw.WriteLine( "  8" );
                 sw.WriteLine( outputLayerName + "-TEXT" );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( drawPoint.x.ToString() );
+                sw.WriteLine( drawPoint.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( drawPoint.y.ToString() );
+                sw.WriteLine( drawPoint.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
-                sw.WriteLine( drawPoint.z.ToString() );
+                sw.WriteLine( drawPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 40" );
                 // Text height is the font size times pixelSize, written with two decimals. Without
                 // 72/73 flags the text is left-aligned at the point.
-                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00" ) );
+                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00", CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  1" );
-                sw.WriteLine( labelValue );
+                sw.WriteLine( labelValue.Replace( "\r", "" ).Replace( "\n", " " ) );
             }
         }
 
