@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 
 namespace dortavel.geodesy.drawing
 {
@@ -399,41 +400,41 @@ namespace dortavel.geodesy.drawing
             sw.WriteLine("  8");
             sw.WriteLine(outputLayerName);
             sw.WriteLine(" 10");
-            sw.WriteLine(points[0].x.ToString());
+            sw.WriteLine(points[0].x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(points[0].y.ToString());
+            sw.WriteLine(points[0].y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
-            sw.WriteLine(points[0].z.ToString());
+            sw.WriteLine(points[0].z.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("  0");
             sw.WriteLine("VERTEX");
             sw.WriteLine("  8");
             sw.WriteLine(outputLayerName);
             sw.WriteLine(" 10");
-            sw.WriteLine(points[1].x.ToString());
+            sw.WriteLine(points[1].x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(points[1].y.ToString());
+            sw.WriteLine(points[1].y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
-            sw.WriteLine(points[1].z.ToString());
+            sw.WriteLine(points[1].z.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("  0");
             sw.WriteLine("VERTEX");
             sw.WriteLine("  8");
             sw.WriteLine(outputLayerName);
             sw.WriteLine(" 10");
-            sw.WriteLine(points[2].x.ToString());
+            sw.WriteLine(points[2].x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(points[2].y.ToString());
+            sw.WriteLine(points[2].y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
-            sw.WriteLine(points[2].z.ToString());
+            sw.WriteLine(points[2].z.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("  0");
             sw.WriteLine("VERTEX");
             sw.WriteLine("  8");
             sw.WriteLine(outputLayerName);
             sw.WriteLine(" 10");
-            sw.WriteLine(points[3].x.ToString());
+            sw.WriteLine(points[3].x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(points[3].y.ToString());
+            sw.WriteLine(points[3].y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
-            sw.WriteLine(points[3].z.ToString());
+            sw.WriteLine(points[3].z.ToString(CultureInfo.InvariantCulture));
             // SEQEND closes the vertex list opened by flag 66.
             sw.WriteLine("  0");
             sw.WriteLine("SEQEND");
@@ -447,28 +448,28 @@ namespace dortavel.geodesy.drawing
                 // -TEXT.
                 sw.WriteLine(outputLayerName + "-TEXT");
                 double angle = azimuthXy;
-                if (azimuthXy > 90.0 || azimuthXy < 270.0) angle -= 180;
+                if (azimuthXy > 90.0 && azimuthXy < 270.0) angle -= 180;
                 // The label anchor is staked out from the first scaled corner by the unscaled
                 // major semi axis along the adjusted angle.
                 PointD p = Drawing2D.GetPointByStakeOut(new DrawPoint(id, name, points[0].x, points[0].y, points[0].z, DrawPoint.PointSymbol.Default), angle, semiMajorAxis);
                 sw.WriteLine(" 10");
-                sw.WriteLine(p.X.ToString());
+                sw.WriteLine(p.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(p.Y.ToString());
+                sw.WriteLine(p.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 30");
-                sw.WriteLine(points[0].z.ToString());
+                sw.WriteLine(points[0].z.ToString(CultureInfo.InvariantCulture));
                 // Codes 11/21/31 give the alignment point. It is used because 72 and 73 are
                 // non-zero, so it is set equal to the first point.
                 sw.WriteLine(" 11");
-                sw.WriteLine(p.X.ToString());
+                sw.WriteLine(p.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 21");
-                sw.WriteLine(p.Y.ToString());
+                sw.WriteLine(p.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 31");
-                sw.WriteLine(points[0].z.ToString());
+                sw.WriteLine(points[0].z.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 40");
                 // The text height is the font size multiplied by the size of one pixel in drawing
                 // units.
-                sw.WriteLine((layer.GetStyle().GetLabelFont().Size * pixelSize).ToString("0.00"));
+                sw.WriteLine((layer.GetStyle().GetLabelFont().Size * pixelSize).ToString("0.00", CultureInfo.InvariantCulture));
                 sw.WriteLine("  1");
                 sw.WriteLine(label);
                 // Horizontal justification 2 and vertical justification 2 place the text
