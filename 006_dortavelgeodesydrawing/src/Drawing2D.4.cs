@@ -692,14 +692,14 @@ namespace dortavel.geodesy.drawing
 								(float)this.pixelsToReal(layer.GetStyle().GetDrawWidth() * 30, g));
 
 							// The vertices come back already scaled by the layer factor. They are
-							// mapped with a zero offset here, while only the label placement below
-							// adds loc.
+							// mapped with the layer translation loc, like the label placement
+							// below.
 							DrawPoint[] vertices = rectangle.GetVertices(layerScale);
 
-							PointF vertex1 = coordsRealToScaled(vertices[0], new PointD());
-							PointF vertex2 = coordsRealToScaled(vertices[1], new PointD());
-							PointF vertex3 = coordsRealToScaled(vertices[2], new PointD());
-							PointF vertex4 = coordsRealToScaled(vertices[3], new PointD());
+							PointF vertex1 = coordsRealToScaled(vertices[0], loc);
+							PointF vertex2 = coordsRealToScaled(vertices[1], loc);
+							PointF vertex3 = coordsRealToScaled(vertices[2], loc);
+							PointF vertex4 = coordsRealToScaled(vertices[3], loc);
 
 							g.DrawPolygon(
 								p, 
@@ -1028,7 +1028,7 @@ namespace dortavel.geodesy.drawing
 							// but it is still counted in dispCount.
 							try 
 							{
-								Image rasterImage = Image.FromFile(raster.rasterFile);
+								using (Image rasterImage = Image.FromFile(raster.rasterFile))
 								g.DrawImage(rasterImage, raster.ToRectangleF());
 							} 
 							catch (Exception) 
