@@ -100,6 +100,7 @@ namespace dortavel.geodesy.drawing
                                         catch (Exception) { }
                                     }
                                 }
+                                f2.Dispose();
                             }
                         }
                     }
