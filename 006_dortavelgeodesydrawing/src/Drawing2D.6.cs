@@ -444,6 +444,7 @@ namespace dortavel.geodesy.drawing
 
         private void tvLayers_AfterCheck(object sender, TreeViewEventArgs e)
         {
+            bool ownsCheckStateChangeLock = false;
             try
             {
                 // This flag is set while visibility is changed from code. Node checks are then
@@ -484,6 +485,7 @@ namespace dortavel.geodesy.drawing
                 if (!tvLayers_AfterCheck_CheckStateChangeLock)
                 {
                     tvLayers_AfterCheck_CheckStateChangeLock = true;
+                    ownsCheckStateChangeLock = true;
 
                     if (e.Node.Parent == null)
                     {
@@ -498,6 +500,12 @@ namespace dortavel.geodesy.drawing
                             {
                                 layerNode.Checked = isChecked;
                             }
+                        }
+                        // The children's nested calls skip the legend update below, so the group
+                        // updates it once for all of them.
+                        if (e.Node.Name.CompareTo("ch.dortavel.wmts") == 0 || e.Node.Name.CompareTo("ch.external.wms") == 0)
+                        {
+                            UpdateWmtsLegend();
                         }
                     }
                     else
@@ -532,14 +540,19 @@ namespace dortavel.geodesy.drawing
                     }
 
                 }
-                // The lock is released outside the if block so the outermost call clears it. The
-                // catch below swallows everything, so an exception thrown before this line would
-                // leave the lock set.
-                tvLayers_AfterCheck_CheckStateChangeLock = false;
+                // The lock is released in the finally block below, and only by the call that set
+                // it, so nested calls cannot clear it early.
 
             }
             catch (Exception ex)
             {
+            }
+            finally
+            {
+                if (ownsCheckStateChangeLock)
+                {
+                    tvLayers_AfterCheck_CheckStateChangeLock = false;
+                }
             }
         }
 
@@ -658,9 +671,8 @@ namespace dortavel.geodesy.drawing
                     // whose labelValue is not 0.
                     mnuCtxtViewLabel.Enabled = e.Node.Nodes[0].Checked && layer != null && layer.GetStyle().GetLabelContent() != null && layer.GetStyle().GetLabelContent().labelValue != 0;
 
-                    // The line above allows layer to be null, but this call does not check for
-                    // null.
-                    if (layer.IsLabelVisible())
+                    // A null layer is treated like a layer whose label is hidden.
+                    if (layer != null && layer.IsLabelVisible())
                     {
                         mnuCtxtViewLabel.Text = LangResx.GetString("draw_mnuCtxtLayerLabelHide", _language);
                     }
@@ -742,6 +754,10 @@ namespace dortavel.geodesy.drawing
 
 
                 Layer layer = GetLayer(e.Node.Name);
+                if (layer == null)
+                {
+                    return;
+                }
                 mnuCtxtLayerLabel.Enabled = e.Node.Checked && layer.GetStyle().GetLabelContent() != null && layer.GetStyle().GetLabelContent().labelValue != 0;
 
                 if (layer.IsLabelVisible())
