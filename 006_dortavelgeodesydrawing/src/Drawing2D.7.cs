@@ -444,7 +444,6 @@ namespace dortavel.geodesy.drawing
             btnDortavel.Checked = !btnDortavel.Checked;
             try
             {
-                wmtsLayers.Clear();
                 if (btnDortavel.Checked == false)
                 {
                     btnQuery.Visible = false;
@@ -458,9 +457,13 @@ namespace dortavel.geodesy.drawing
                             RemoveLayer(lay);
                         }
                     }
+                    // The group goes too, so switching on again can add it anew.
+                    RemoveView(GetViewByName("ch.dortavel.wmts"), false);
+                    wmtsLayers.Clear();
                 }
                 else
                 {
+                    wmtsLayers.Clear();
                     bool use = true;
                     btnQuery.Visible = use;
                     btnLegend.Visible = use;
@@ -834,9 +837,10 @@ namespace dortavel.geodesy.drawing
                             if (form.InputText.IndexOf(":") > -1)
                             {
                                 string[] ratios = form.InputText.Replace(" ", "").Split(':');
-                                if (ratios.Length == 2)
+                                double num, den;
+                                if (ratios.Length == 2 && double.TryParse(ratios[0], out num) && double.TryParse(ratios[1], out den))
                                 {
-                                    factor = ((double.Parse(ratios[0]) / double.Parse(ratios[1])) / GetScale());
+                                    factor = ((num / den) / GetScale());
                                 }
                             }
                             // If no ratio was read, or the ratio gives zero, the text is parsed as
@@ -961,6 +965,7 @@ namespace dortavel.geodesy.drawing
                 // With several hits the parent item opens a submenu and gets no click of its own,
                 // so each child item carries its own hit in its Tag.
                 this.mnuCtxtDrawObjects.Click -= new System.EventHandler(this.mnuCtxtDrawObjects_Click);
+                this.mnuCtxtDrawObjects.DropDownItems.Clear();
                 for (int i = 0; (i < objects.Count); i++)
                 {
                     ToolStripMenuItem item = new ToolStripMenuItem(((SearchResult)(objects[i])).entity.ToString());
