@@ -202,7 +202,17 @@ namespace dortavel.geodesy.drawing
 
                     // Waits at most 3.5 s for the tasks that start the requests; the downloads
                     // themselves complete later in the event handler.
-                    if (Task.WaitAll(downloadTasks, 3500))
+                    bool allStarted;
+                    try
+                    {
+                        allStarted = Task.WaitAll(downloadTasks, 3500);
+                    }
+                    catch (AggregateException)
+                    {
+                        // All tasks have finished; a request that failed to start is skipped.
+                        allStarted = true;
+                    }
+                    if (allStarted)
                     {
                         EndDownloads();
                     }
