@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer;
 using Point = dortavel.geodesy.geosuite.transformer.Point;
@@ -166,7 +167,7 @@ namespace dortavel.geodesy.drawing
                                         }
                                         catch (Exception) { }
                                     }
-                                    string l = qualifyingLayers[dIdx].WmsUrl + "VERSION=" + qualifyingLayers[dIdx].WmsVersion + "&REQUEST=GetMap&SERVICE=WMS&LAYERS=" + qualifyingLayers[dIdx].LayerNames + "&SRS=EPSG:" + qualifyingLayers[dIdx].Srs + "&CRS=EPSG:" + qualifyingLayers[dIdx].Srs + "&FORMAT=" + qualifyingLayers[dIdx].ImageFormat + "&STYLES=&TRANSPARENT=TRUE" + "&BBOX=" + src.E.ToString("0.00000") + "," + src.N.ToString("0.000000") + "," + (src.E + extentFactor[0]).ToString("0.00000") + "," + (src.N + extentFactor[1]).ToString("0.00000") + "&WIDTH=" + imgSize.ToString("0") + "&HEIGHT=" + imgSize.ToString("0");
+                                    string l = qualifyingLayers[dIdx].WmsUrl + "VERSION=" + qualifyingLayers[dIdx].WmsVersion + "&REQUEST=GetMap&SERVICE=WMS&LAYERS=" + qualifyingLayers[dIdx].LayerNames + "&SRS=EPSG:" + qualifyingLayers[dIdx].Srs + "&CRS=EPSG:" + qualifyingLayers[dIdx].Srs + "&FORMAT=" + qualifyingLayers[dIdx].ImageFormat + "&STYLES=&TRANSPARENT=TRUE" + "&BBOX=" + src.E.ToString("0.00000", CultureInfo.InvariantCulture) + "," + src.N.ToString("0.000000", CultureInfo.InvariantCulture) + "," + (src.E + extentFactor[0]).ToString("0.00000", CultureInfo.InvariantCulture) + "," + (src.N + extentFactor[1]).ToString("0.00000", CultureInfo.InvariantCulture) + "&WIDTH=" + imgSize.ToString("0", CultureInfo.InvariantCulture) + "&HEIGHT=" + imgSize.ToString("0", CultureInfo.InvariantCulture);
                                     // Cells requested in LV03 are drawn back in the view's own
                                     // frame by adding the offset removed earlier.
                                     if (useReframe || idx > 0)
