@@ -3,6 +3,7 @@ using dortavel.geodesy.geosuite.transformer.reframe;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using Point = dortavel.geodesy.geosuite.transformer.Point;
 
 namespace dortavel.geodesy.drawing
@@ -153,7 +154,7 @@ namespace dortavel.geodesy.drawing
                                 if (imgSize > -1)
                                     tileFile = qualifyingLayers[dIdx].WmtsUrl.Replace("{COL_ROW}", imgSize.ToString() + "/" + col.ToString() + "/" + row.ToString());
                                 else
-                                    tileFile = qualifyingLayers[dIdx].WmsUrl.Replace("{BBOX}", curLeft.ToString("0.0") + "," + curBottom.ToString("0.0") + "," + (curLeft + tileSizeMap).ToString("0.0") + "," + (curBottom + tileSizeMap).ToString("0.0")).Replace("{WIDTH}", "256").Replace("{HEIGHT}", "256");
+                                    tileFile = qualifyingLayers[dIdx].WmsUrl.Replace("{BBOX}", curLeft.ToString("0.0", CultureInfo.InvariantCulture) + "," + curBottom.ToString("0.0", CultureInfo.InvariantCulture) + "," + (curLeft + tileSizeMap).ToString("0.0", CultureInfo.InvariantCulture) + "," + (curBottom + tileSizeMap).ToString("0.0", CultureInfo.InvariantCulture)).Replace("{WIDTH}", "256").Replace("{HEIGHT}", "256");
 
                                 // Only the first pass moves tiles back into the view's LV03 frame;
                                 // a second pass keeps the LV95 positions.
