@@ -35,6 +35,14 @@ namespace dortavel.geodesy.drawing
 		/// </summary>
 		private System.Collections.Hashtable _layers = new System.Collections.Hashtable();
 
+		/// <summary>
+		/// Title, length label and E column position of the vector group before an ellipse or
+		/// rectangle layer relabels it, so they can be shown again for vector and line layers.
+		/// </summary>
+		private string _vecGroupText;
+		private string _vecLengthText;
+		private int _vecELeft;
+
 
 		// ################
 		// ### Properties (public)
@@ -80,6 +88,7 @@ namespace dortavel.geodesy.drawing
 			// Raster layers get no entries, so the combo stays empty and no switch is possible.
 			if (layer.GetGeometry() != typeof(DrawRaster))
 			{
+				string selectedLabel = _layer.GetLabel() + " (" + _view.GetLabel() + ")";
 				foreach (Layer layerTmp in view.GetLayers())
 				{
 					// A label is the layer label followed by the view label in brackets, for
@@ -104,11 +113,15 @@ namespace dortavel.geodesy.drawing
 					// Hashtable.Add throws on a duplicate key. The counter above keeps each key
 					// unique.
 					_layers.Add(layerLabel, layerTmp.GetName());
+					if (layerTmp.GetName().Equals(_layer.GetName()))
+					{
+						selectedLabel = layerLabel;
+					}
 				}
 				// Assigning SelectedItem raises SelectedIndexChanged, so
 				// cboView_SelectedIndexChanged already runs here. _unsavedChanges is still false,
 				// so there is no prompt, and _layer is looked up again through _parent by name.
-				cboLayer.SelectedItem = _layer.GetLabel() + " (" + _view.GetLabel() + ")";
+				cboLayer.SelectedItem = selectedLabel;
 			}
 
 			// Layout anpassen?
@@ -451,8 +464,8 @@ namespace dortavel.geodesy.drawing
 
 		/// <summary>
 		/// Before switching layers, pending edits can be stored in the layer that is being left.
-		/// Yes stores them without another check, No drops them, and Cancel leaves _layer and the
-		/// fields as they are.
+		/// Yes stores them once they pass CheckFormInputs, No drops them, and Cancel or a failed
+		/// check leaves _layer and the fields as they are.
 		/// </summary>
 		private void cboView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -462,6 +475,10 @@ namespace dortavel.geodesy.drawing
 				DialogResult dr = MessageBox.Show(this, Drawing2D.LangResx.GetString("filt_msgSaveChanges", Drawing2D.LangCulture).Replace("{NAME}", cboLayer.Text), Drawing2D.LangResx.GetString("view_msgUnsavedChanges", Drawing2D.LangCulture), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
 				if (dr == System.Windows.Forms.DialogResult.Yes)
 				{
+					if (!CheckFormInputs())
+					{
+						return;
+					}
 					_layer.SetFilter(GetSettingsFromGui());
 				}
 				else if (dr == System.Windows.Forms.DialogResult.Cancel)
@@ -560,6 +577,20 @@ namespace dortavel.geodesy.drawing
 			if (_layer.GetGeometry() == typeof(DrawVector) || _layer.GetGeometry() == typeof(DrawLine) || _layer.GetGeometry() == typeof(DrawObservationLine))
 			{
 				grpVec.Visible = true;
+				txtVecEMin.Visible = true;
+				txtVecEMax.Visible = true;
+				txtVecNMin.Visible = true;
+				txtVecNMax.Visible = true;
+				txtVecHMin.Visible = true;
+				txtVecHMax.Visible = true;
+				if (_vecGroupText != null)
+				{
+					grpVec.Text = _vecGroupText;
+					lblVecL.Text = _vecLengthText;
+					lblVecE.Left = _vecELeft;
+					txtVecEMin.Left = _vecELeft;
+					txtVecEMax.Left = _vecELeft;
+				}
 				if (filter == null || filter.DifferencesMin[0] == double.MinValue)
 				{
 					txtVecEMin.Text = "";
@@ -628,6 +659,12 @@ namespace dortavel.geodesy.drawing
 			else if (_layer.GetGeometry() == typeof(DrawEllipse) || _layer.GetGeometry() == typeof(DrawRectangle))
 			{
 				grpVec.Visible = true;
+				if (_vecGroupText == null)
+				{
+					_vecGroupText = grpVec.Text;
+					_vecLengthText = lblVecL.Text;
+					_vecELeft = lblVecE.Left;
+				}
 				// Ellipses and rectangles reuse the vector group. It is retitled and its length
 				// row relabelled, and the E, N and H difference boxes are hidden, so only the
 				// length bounds stay editable.
@@ -688,27 +725,27 @@ namespace dortavel.geodesy.drawing
 				// This relies on CheckFormInputs having passed. double.Parse uses the same current
 				// culture as the TryParse there, but it throws FormatException on text that did
 				// not pass.
-				if (txtCoordEMin.Text != "")
+				if (txtCoordEMin.Text.Trim() != "")
 				{
 					minE = double.Parse(txtCoordEMin.Text);
 				}
-				if (txtCoordEMax.Text != "")
+				if (txtCoordEMax.Text.Trim() != "")
 				{
 					maxE = double.Parse(txtCoordEMax.Text);
 				}
-				if (txtCoordNMin.Text != "")
+				if (txtCoordNMin.Text.Trim() != "")
 				{
 					minN = double.Parse(txtCoordNMin.Text);
 				}
-				if (txtCoordNMax.Text != "")
+				if (txtCoordNMax.Text.Trim() != "")
 				{
 					maxN = double.Parse(txtCoordNMax.Text);
 				}
-				if (txtCoordHMin.Text != "")
+				if (txtCoordHMin.Text.Trim() != "")
 				{
 					minH = double.Parse(txtCoordHMin.Text);
 				}
-				if (txtCoordHMax.Text != "")
+				if (txtCoordHMax.Text.Trim() != "")
 				{
 					maxH = double.Parse(txtCoordHMax.Text);
 				}
@@ -730,35 +767,35 @@ namespace dortavel.geodesy.drawing
 				double dMaxN = double.MaxValue;
 				double dMaxH = double.MaxValue;
 				double lMax = double.MaxValue;
-				if (txtVecEMin.Text != "")
+				if (txtVecEMin.Text.Trim() != "")
 				{
 					dMinE = double.Parse(txtVecEMin.Text);
 				}
-				if (txtVecEMax.Text != "")
+				if (txtVecEMax.Text.Trim() != "")
 				{
 					dMaxE = double.Parse(txtVecEMax.Text);
 				}
-				if (txtVecNMin.Text != "")
+				if (txtVecNMin.Text.Trim() != "")
 				{
 					dMinN = double.Parse(txtVecNMin.Text);
 				}
-				if (txtVecNMax.Text != "")
+				if (txtVecNMax.Text.Trim() != "")
 				{
 					dMaxN = double.Parse(txtVecNMax.Text);
 				}
-				if (txtVecHMin.Text != "")
+				if (txtVecHMin.Text.Trim() != "")
 				{
 					dMinH = double.Parse(txtVecHMin.Text);
 				}
-				if (txtVecHMax.Text != "")
+				if (txtVecHMax.Text.Trim() != "")
 				{
 					dMaxH = double.Parse(txtVecHMax.Text);
 				}
-				if (txtVecLMin.Text != "")
+				if (txtVecLMin.Text.Trim() != "")
 				{
 					lMin = double.Parse(txtVecLMin.Text);
 				}
-				if (txtVecLMax.Text != "")
+				if (txtVecLMax.Text.Trim() != "")
 				{
 					lMax = double.Parse(txtVecLMax.Text);
 				}
