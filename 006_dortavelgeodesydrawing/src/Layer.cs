@@ -336,7 +336,7 @@ namespace dortavel.geodesy.drawing
 			// visited yet. Only exact type matches are removed, not subclasses.
 			for (int i = entities.Count - 1; i >= 0; i--)
 			{
-				DrawEntity drawEntity = (DrawEntity)entities[i];
+				DrawEntity drawEntity = entities[i] as DrawEntity;
 				if (drawEntity != null && drawEntity.GetType() == type)
 					entities.RemoveAt(i);
 			}
@@ -379,6 +379,7 @@ namespace dortavel.geodesy.drawing
 		public double GetMedianLength()
 		{
 			List<double> lengths = new List<double>();
+			ArrayList entities = GetEntities();
 			for (int i = 0; i < entities.Count; i++)
 				if (entities[i].GetType() == typeof(DrawVector))
 				{
@@ -410,6 +411,7 @@ namespace dortavel.geodesy.drawing
 			}
 			DrawFilter filter = GetFilter();
 			PointD translation = GetTranslation();
+			ArrayList entities = GetEntities();
 			if (entities != null && entities.Count > 0)
 				for (int i = 0; i < entities.Count; i++)
 				{
