@@ -174,6 +174,12 @@ namespace dortavel.geodesy.drawing
                 this.lblTranslation.Visible = true;
                 this.lblTransE.Visible = true;
                 this.lblTransN.Visible = true;
+                this.chkLastLayerOpaque.Visible = false;
+                this.chkLinkColor.Visible = true;
+                if(tabParameters.TabPages.IndexOf(tabGeneral) == -1)
+                {
+                    tabParameters.TabPages.Insert(0, tabGeneral);
+                }
                 // The filters tab is shown only for non-raster views. The IndexOf checks keep it
                 // from being added or removed twice.
                 if(tabParameters.TabPages.IndexOf(tabFilters) == -1)
@@ -279,6 +285,8 @@ namespace dortavel.geodesy.drawing
 
                 layers = _view.GetLayers();
                 LoadLayers(layers);
+                // Filling the grid raises its value-change events, which set the flag.
+                _unsavedChanges = false;
 
                 //Clear old filters window and create a new one
                 try
@@ -361,6 +369,10 @@ namespace dortavel.geodesy.drawing
                 }
                 // Setting DialogResult on a modal form closes it.
                 this.DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                this.DialogResult = DialogResult.None;
             }
         }
 
@@ -941,7 +953,7 @@ namespace dortavel.geodesy.drawing
         {
             SourceGrid.CellContext context = (SourceGrid.CellContext)sender;
             SourceGrid.Grid gridControl = (SourceGrid.Grid)context.Grid;
-            string type = gridControl[context.Position.Row, (int)LayerColumn.label_text].Value.ToString();      //Label type
+            string type = Convert.ToString(gridControl[context.Position.Row, (int)LayerColumn.label_text].Value);      //Label type
 
             if (context.Position.Column == (int)LayerColumn.col || context.Position.Column == (int)LayerColumn.label_col)
             {
@@ -1054,7 +1066,7 @@ namespace dortavel.geodesy.drawing
                     layerFactor = (Single)Convert.ToSingle(gridControl[r, (int)LayerColumn.width].Value);
                     lineColor = gridControl[r, (int)LayerColumn.col].View.BackColor;
                     lineWidth = (Single)Convert.ToSingle(gridControl[r, (int)LayerColumn.pcol].Value);
-                    layerLabelValue = (string)gridControl[r, (int)LayerColumn.label_text].Value;
+                    layerLabelValue = Convert.ToString(gridControl[r, (int)LayerColumn.label_text].Value);
                     LayerStyle.LayerLabelValue labelType = LayerStyle.LayerLabelValue.None;
                     // The label type is found by comparing the displayed text with the localized
                     // resource "view_msgLayerLabelValue" + name for each enum name, the same key
@@ -1215,6 +1227,8 @@ namespace dortavel.geodesy.drawing
             public override void OnValueChanged(SourceGrid.CellContext sender, EventArgs e)
             {
                 base.OnValueChanged(sender, e);
+                ViewPropertiesWindow win = _gridControl.FindForm() as ViewPropertiesWindow;
+                if (win != null) win._unsavedChanges = true;
                 //Label type changed
                 if (sender.Position.Column == (int)LayerColumn.label_text)                  //Auto-enable label format for number, text and vectors
                 {
