@@ -270,7 +270,7 @@ namespace dortavel.geodesy.drawing
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(678, 435);
+			this.ClientSize = new System.Drawing.Size(678, 482);
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.grpLayer);
 			this.Controls.Add(this.grpServer);
