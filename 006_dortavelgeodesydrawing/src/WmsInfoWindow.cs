@@ -203,10 +203,10 @@ namespace dortavel.geodesy.drawing
                     picLegend.Image = null;
 
                     string errorMess = "wms_msgConnectionError";
-                    // Only messages starting with "wms_msg" are used as resource keys. Any other
-                    // exception, such as a network or parse error, shows the generic connection
-                    // error.
-                    if(ex.Message.StartsWith("wms_msg"))
+                    // Only messages starting with "wms_msg", and the layer-not-found key, are used
+                    // as resource keys. Any other exception, such as a network or parse error, shows
+                    // the generic connection error.
+                    if(ex.Message.StartsWith("wms_msg") || ex.Message == "wmsi_msgLayerNotFound")
                     {
                         errorMess = ex.Message;
                     }
