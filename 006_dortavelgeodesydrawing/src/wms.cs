@@ -141,10 +141,6 @@ namespace dortavel.geodesy.drawing
 				}
 			}
 
-			XmlDocument xmldoc = new XmlDocument();
-			xmldoc.XmlResolver = null;
-			xmldoc.Load(url);
-
 			// Read relevant entries from the document:
 			_version = GetString(xpn, "/*/@Version|/*/@version");
 			_serviceName = GetString(xpn, "/*/Service/Name");
@@ -516,10 +512,10 @@ namespace dortavel.geodesy.drawing
 				if (boundingBox.Srs.CompareTo("EPSG:21780") == 0)
 				{
 					// A box in EPSG:21780 is shifted by fixed offsets and stored as LV03. For
-					// example, MinX 600500 and MinY 200300 become 500 and 300. The Srs of the new
+					// example, MinX 500 and MinY 300 become 600500 and 200300. The Srs of the new
 					// box stays "EPSG:21780".
 					bboxLv03 = new WmsBoundingBox(boundingBox.Srs,
-						boundingBox.MinX - 600000, boundingBox.MinY - 200000, boundingBox.MaxX - 600000, boundingBox.MaxY - 200000,
+						boundingBox.MinX + 600000, boundingBox.MinY + 200000, boundingBox.MaxX + 600000, boundingBox.MaxY + 200000,
 						boundingBox.ResX, boundingBox.ResY);
 					break;
 				}
