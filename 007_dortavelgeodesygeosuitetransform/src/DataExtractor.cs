@@ -80,9 +80,10 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <returns></returns>
         public void ClearExtractedGeometries()
         {
-            // Only the point table is cleared; the extraction order keeps its keys, so names read
-            // afterwards look up keys that are no longer there.
+            // The point table and the extraction order are cleared together, so names read
+            // afterwards only look up keys that are still there.
             _extractedPoints.Clear();
+            _extractionOrder.Clear();
         }
 
         /// <summary>
