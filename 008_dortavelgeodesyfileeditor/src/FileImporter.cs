@@ -1536,17 +1536,21 @@ namespace dortavel.geodesy.fileeditor
                         case "0":
                             // Unit 0 divides by 1000, so 1234567 gives 1234.567.
                             return number / 1000.0;
+                        case "1":
+                            return number * 0.3048 / 1000.0;
                         case "2":
                             return number / 100000.0;
                         case "3":
-                            double deg = Double.Parse(blockValue.Substring(0, 4));
-                            double min = Double.Parse(blockValue.Substring(4, 2)) * 6.0 / 1000.0;
-                            // Unit 3 reads the block as fixed digits: four of whole value, two of
-                            // minutes, two of seconds and one tenth. Minutes scale by 6/1000 and
+                            string digits = blockValue.TrimStart(new char[] { '+', '-' });
+                            int len = digits.Length;
+                            double deg = Double.Parse(digits.Substring(0, len - 5));
+                            double min = Double.Parse(digits.Substring(len - 5, 2)) * 6.0 / 1000.0;
+                            // Unit 3 reads the digits after the sign from the right: one tenth, two
+                            // of seconds, two of minutes and the rest whole value. Minutes scale by 6/1000 and
                             // seconds by 6/100000, so "001230150" gives 12 + 0.18 + 0.0009 =
                             // 12.1809.
-                            double sec = (Double.Parse(blockValue.Substring(6, 2)) + Double.Parse(blockValue.Substring(8, 1)) / 10.0) * 6.0 / 100000.0;
-                            return deg + min + sec;
+                            double sec = (Double.Parse(digits.Substring(len - 3, 2)) + Double.Parse(digits.Substring(len - 1, 1)) / 10.0) * 6.0 / 100000.0;
+                            return blockValue.StartsWith("-") ? -(deg + min + sec) : deg + min + sec;
                         case "4":
                             return number / 100000.0;
                         case "5":
