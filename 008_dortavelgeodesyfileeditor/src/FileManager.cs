@@ -532,9 +532,9 @@ namespace dortavel.geodesy.fileeditor
                                     if (currAttr.XmlName != null) xmlName = currAttr.XmlName;
 
                                     XmlNode xmlEl = xmlFo.CreateElement(xmlName);
-                                    // InnerXml is used, so the value is parsed as markup and not
-                                    // escaped as text.
-                                    xmlEl.InnerXml = value;
+                                    // InnerText is used, so the value is escaped as text and not
+                                    // parsed as markup.
+                                    xmlEl.InnerText = value;
                                     parentNode.AppendChild(xmlEl);
                                     break;
                                 case XmlType.Attribute:
@@ -542,7 +542,7 @@ namespace dortavel.geodesy.fileeditor
                                     if (currAttr.XmlName != null) xmlName = currAttr.XmlName;
 
                                     XmlAttribute xmlAttr = xmlFo.CreateAttribute(xmlName);
-                                    xmlAttr.InnerXml = value;
+                                    xmlAttr.InnerText = value;
                                     GetOrCreateParentNode(ref xmlFo, lineNode, currAttr.XmlPath).Attributes.Append(xmlAttr);
                                     break;
                                 case XmlType.NodeAsLineType:
@@ -1307,10 +1307,10 @@ namespace dortavel.geodesy.fileeditor
                                 val = null;
                             }
 
-                            // Scaling is skipped only when the attribute is flexible and the text
-                            // already holds a decimal separator after its first character.
+                            // Scaling is skipped when the value is empty, or when the attribute is
+                            // flexible and the text already holds a decimal separator after its first character.
                             // Otherwise the digits are always read as scaled.
-                            if (!((FileAttribute)lineType.Attributes[i]).FloatDecimalPositionFlexible || (val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) <= 0))
+                            if (val != null && (!((FileAttribute)lineType.Attributes[i]).FloatDecimalPositionFlexible || (val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) <= 0)))
                             {
                                 if (((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition > 0)
                                 {
@@ -1340,7 +1340,7 @@ namespace dortavel.geodesy.fileeditor
                                     }
                                 }
                             }
-                            if (((FileAttribute)lineType.Attributes[i]).TrimRight) val = val.TrimEnd(new char[0]);
+                            if (((FileAttribute)lineType.Attributes[i]).TrimRight && val != null) val = val.TrimEnd(new char[0]);
 
                             if ((((FileAttribute)lineType.Attributes[i]).DataType == DataType.Date ||
                                 ((FileAttribute)lineType.Attributes[i]).DataType == DataType.DateTime ||
@@ -1514,14 +1514,14 @@ namespace dortavel.geodesy.fileeditor
 
                             // "-0." becomes "-." so that a negative value below one does not spend
                             // a character on the zero.
-                            val = val.Replace("-0.", "-.");
+                            val = val.Replace("-0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "-" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                             // The integer part fills the first FloatDecimalPosition characters and
                             // the fraction fills the rest, with no separator written. For example,
                             // 12.5 with length 8, position 3 and rounding 2 gives " 12" and "5
                             // ", so the field is " 125    ".
-                            string intPartStr = val.Substring(0, val.IndexOf(".")).PadLeft(intPartMaxChars, leftChar);
+                            string intPartStr = val.Substring(0, val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)).PadLeft(intPartMaxChars, leftChar);
                             val = intPartStr.Substring(intPartStr.Length - intPartMaxChars, intPartMaxChars) + (
-                                val.Substring(val.IndexOf(".") + 1)
+                                val.Substring(val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) + 1)
                                 .TrimEnd('0')
                                 .PadRight(decPartMaxChars, leftChar)
                                 .Substring(0, decPartMaxChars));
@@ -1612,8 +1612,8 @@ namespace dortavel.geodesy.fileeditor
                         leftChar = '0';
                     try
                     {
-                        // The value must be a boxed int. A cast failure leaves the field empty.
-                        val = ((int)value).ToString("0").PadLeft(fileAttr.ValueLength, leftChar);
+                        // The value must be a boxed int or bool. A cast failure leaves the field empty.
+                        val = (value is bool ? ((bool)value ? 1 : 0) : (int)value).ToString("0").PadLeft(fileAttr.ValueLength, leftChar);
                     }
                     catch (Exception)
                     {
@@ -1799,7 +1799,7 @@ namespace dortavel.geodesy.fileeditor
                     break;
                 case DataType.Bool:
                 case DataType.Int32:
-                    val = ((int)value).ToString("0");
+                    val = (value is bool ? ((bool)value ? 1 : 0) : (int)value).ToString("0");
                     break;
                 case DataType.Date:
                     if (fileAttr.DataFormat != null)
@@ -2215,7 +2215,7 @@ namespace dortavel.geodesy.fileeditor
                 if (fileLine.Type.Name.CompareTo(matchLineTypeName) == 0)
                 {
                     //found
-                    if (attrCondNames != null && attrCondNames.Length == 0)
+                    if (attrCondNames != null && attrCondNames.Length > 0)
                     {
                         if (attrCondValues == null || attrCondNames.Length != attrCondValues.Length)
                         {
@@ -2227,7 +2227,7 @@ namespace dortavel.geodesy.fileeditor
                         bool isMatching = true;
                         for (int attrId = 0; attrId < attrCondNames.Length; attrId++)
                         {
-                            if (fileLine.GetAttributeByName(attrCondNames[attrId]) != attrCondValues[attrId])
+                            if (String.Compare(Convert.ToString(fileLine.GetAttributeByName(attrCondNames[attrId])), Convert.ToString(attrCondValues[attrId]), StringComparison.OrdinalIgnoreCase) != 0)
                             {
                                 isMatching = false;
                                 break;
