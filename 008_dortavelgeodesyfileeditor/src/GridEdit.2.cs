@@ -118,6 +118,7 @@ namespace dortavel.geodesy.fileeditor
 			//
 
 			changes = new List<KeyValuePair<String,Object>>[selRows.Count];
+			Boolean groupOpen = false;
 
 			try
 			{
@@ -130,11 +131,10 @@ namespace dortavel.geodesy.fileeditor
 				for (int i=0; i<updates.Length; i++)
 				{
 					String[] updEqn = new String[2];
-					// The target name ends one character before "=", which assumes a space or
-					// closing bracket there; "[A]=x" and "[A] =x" both yield text containing
-					// "[A]". With no "=", IndexOf returns -1 and Substring throws, reported as an
-					// update error.
-					updEqn[0] = updates[i].Substring(0, updates[i].IndexOf("=") - 1);
+					// The target name is the text before "="; "[A]=x" and "[A] =x" both yield
+					// text containing "[A]". With no "=", IndexOf returns -1 and Substring throws,
+					// reported as an update error.
+					updEqn[0] = updates[i].Substring(0, updates[i].IndexOf("="));
 					updEqn[1] = updates[i].Substring(updates[i].IndexOf("=") + 1);
 
 					int value0 = updEqn[0].IndexOf("[");
@@ -169,6 +169,7 @@ namespace dortavel.geodesy.fileeditor
 				// value is written below.
 				if (!checkOnly)
 					History.StartGroup();
+				groupOpen = !checkOnly;
 
 				Dictionary<string, int> columns = new Dictionary<string, int>();
 				Dictionary<string, string> attrDescr = new Dictionary<string, string>();
@@ -230,13 +231,17 @@ namespace dortavel.geodesy.fileeditor
 					changes[i] = valPairs;
 				}
 
-				// If any exception occurs between StartGroup and EndGroup, the group is left open
-				// because the catch below does not close it.
+				// If any exception occurs between StartGroup and EndGroup, the catch below closes
+				// the group.
+				groupOpen = false;
 				if (!checkOnly)
 					History.EndGroup();
 			}
 			catch (Exception ex)
 			{
+				if (groupOpen)
+					History.EndGroup();
+
 				String errMsg = LangResx.GetString("quer_msgUpdateError", _culture) + ": ";
 				if (ex.Message.StartsWith("Expression expected"))
 					errMsg += LangResx.GetString("quer_msgExpError", _culture);
@@ -592,11 +597,11 @@ namespace dortavel.geodesy.fileeditor
 					// shift; e.g. with attribute 1 hidden, [1] takes Attributes[1].
 					for (int i=1; i<=_fileMan.Lines[fileLine].Attributes.Length; i++)
 					{
+						while (shift < _fileMan.Lines[fileLine].Attributes.Length && ((FileAttribute)_fileMan.Lines[fileLine].Type.Attributes[shift]).Visibility == Visibility.Hidden)
+							shift++;
+
 						if (shift > _fileMan.Lines[fileLine].Attributes.Length - 1)
 							break;
-
-						if (((FileAttribute)_fileMan.Lines[fileLine].Type.Attributes[i - 1]).Visibility == Visibility.Hidden)
-							shift++;
 
 						expression = expression.Replace("[" + i.ToString() + "]", Convert.ToString(_fileMan.Lines[fileLine].Attributes[shift]));
 						shift++;
@@ -768,7 +773,7 @@ namespace dortavel.geodesy.fileeditor
 									j += grid[i, j].ColumnSpan - 1;
 							}
 							else
-								j += 1;
+								continue;
 						}
 					}
 				}
@@ -784,12 +789,13 @@ namespace dortavel.geodesy.fileeditor
 			foreach (Position selCell in selCells)
 			{
 				Object val = null;
+				Boolean evaluated = true;
 				// progress doubles as the [Increment] value, so cells are numbered 1, 2, 3 in
 				// update order.
 				try { val = EvaluateExpression(expression, progress, selCell.Row, selCell.Column); }
-				catch (Exception) { problems++; }
+				catch (Exception) { problems++; evaluated = false; }
 
-				if (grid[selCell].Editor.EnableEdit)
+				if (evaluated && grid[selCell].Editor.EnableEdit)
 					grid[selCell].Value = ((ValidatorBase)grid[selCell].Editor).ObjectToValue(val);
 
 				OnProgressing(new ProgressEventArgs(Convert.ToInt32((100 * progress) / selCells.Count)));
@@ -987,8 +993,9 @@ namespace dortavel.geodesy.fileeditor
 					PointD minExt = new PointD();
 					PointD maxExt = new PointD();
 					// The point layer extents are fetched but are not used for the zoom below;
-					// this call throws if no point layer exists.
-					pointLayer.GetExtents(ref minExt, ref maxExt, false);
+					// this call is skipped if no point layer exists.
+					if (pointLayer != null)
+						pointLayer.GetExtents(ref minExt, ref maxExt, false);
 
 					// A small constant keeps a single point from producing a zero-size rectangle.
 					float dx = maxX - minX + 0.01f;
