@@ -111,6 +111,8 @@ namespace dortavel.geodesy.fileeditor
                         grid[row, col + columnSpan].AddController(tooltip);
                     }
 
+                    int cellCol = col + columnSpan;
+
                     // for attribute taking more than one column
                     if (lineType.Columns[attrIndex].ColumnSpan > 1)
                     {
@@ -122,15 +124,15 @@ namespace dortavel.geodesy.fileeditor
                     }
 
                     attrIndex++;
-                    // Controllers are attached to the cell at the offset after any span
-                    // adjustment; for spanning cells this may differ from the cell created above.
-                    if (grid[row, col + columnSpan] != null)
+                    // Controllers are attached to the cell created above, at its position
+                    // before any span adjustment.
+                    if (grid[row, cellCol] != null)
                     {
-                        grid[row, col + columnSpan].AddController(editEvts);
-                        grid[row, col + columnSpan].AddController(focusEvts);
-                        grid[row, col + columnSpan].AddController(editStartedEvts);
-                        grid[row, col + columnSpan].AddController(editEndedEvts);
-                        grid[row, col + columnSpan].AddController(cellClickEvts);
+                        grid[row, cellCol].AddController(editEvts);
+                        grid[row, cellCol].AddController(focusEvts);
+                        grid[row, cellCol].AddController(editStartedEvts);
+                        grid[row, cellCol].AddController(editEndedEvts);
+                        grid[row, cellCol].AddController(cellClickEvts);
                     }
                 }
                 else
