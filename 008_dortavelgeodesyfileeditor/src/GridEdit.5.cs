@@ -250,11 +250,11 @@ namespace dortavel.geodesy.fileeditor
 
 
                                                 //Attributbezeichnung bestimmen
-                                                string dsc = fileAttr.Description;
+                                                string dsc = fileAttr != null ? fileAttr.Description : "";
 
 
                                                 //KML-Sonderbehandlung für MTR-File
-                                                if (_fileFmt.Name == "CSV" || _fileFmt.Name.StartsWith("TXT_"))
+                                                if (fileAttr != null && (_fileFmt.Name == "CSV" || _fileFmt.Name.StartsWith("TXT_")))
                                                 {
                                                     //Ident-Attribut
                                                     if (fileAttr.Key == KeyAttribute.Ident)
