@@ -183,7 +183,11 @@ namespace dortavel.geodesy.fileeditor
                             type = _fileFmt.GetLineTypeByDescription(frmList.InputKey);
                         }
                         else
+                        {
+                            grid.ResumeLayout();
+                            _history.EndGroup();
                             return;
+                        }
                     }
                     else
                         type = _fileFmt.GetLineTypeByDescription(lstTypes[0]);
@@ -694,6 +698,7 @@ namespace dortavel.geodesy.fileeditor
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     if (count != 0)
                         break;
+                    _history.EndGroup();
                     grid.ResumeLayout();
                     grid.Refresh();
                     Cursor.Current = Cursors.Default;
@@ -787,7 +792,8 @@ namespace dortavel.geodesy.fileeditor
 
             }
             _history.EndGroup();
-            RenumberRows(rows[0] - 1);
+            if (rows.Length > 0)
+                RenumberRows(rows[0] - 1);
             grid.Refresh();
             grid.ResumeLayout();
             // Focus returns to the first cell because the removed rows may have held the active
