@@ -248,7 +248,7 @@ namespace dortavel.geodesy.fileeditor
                         {
                             // GNSS observations are not regrouped; they stay in their order of
                             // appearance.
-                            lstGridRowPosToInsert.Add(i);
+                            lstGridRowPosToInsert.Add(iLineGridPosCurLine);
                         }
                         else if (curFileLine.Type.Name.CompareTo("TerrestrialObservation") == 0)
                         {
@@ -364,7 +364,7 @@ namespace dortavel.geodesy.fileeditor
                                     // S, HA.
                                     if (prevStationId != null && prevStationId.CompareTo("terrstation") != 0)
                                     {
-                                        if ((curMeasuredType == null && iPrevStationPos == -1) || lineType != prevStationId)
+                                        if ((iPrevStationPos == -1 && strMeasurementKindkey.CompareTo(curMeasuredType) != 0) || lineType != prevStationId)
                                         {
                                             FileLineType terrStationType = this._fileFmt.GetLineTypeByName("terrstation");
                                             newFileMan.Lines.Add(new FileLine(ref terrStationType));
@@ -394,7 +394,7 @@ namespace dortavel.geodesy.fileeditor
 
                         // Remembers the latest station line so it can be repeated ahead of a new
                         // measurement type.
-                        if (iLineGridPosCurLine > -1 && prevStationId.CompareTo("terrstation") == 0)
+                        if (iLineGridPosCurLine > -1 && prevStationId != null && prevStationId.CompareTo("terrstation") == 0)
                         {
                             iPrevStationPos = iLineGridPosCurLine;
                         }
@@ -583,11 +583,11 @@ namespace dortavel.geodesy.fileeditor
                     beginCol = cols[0];
                     endCol = cols[cols.Length - 1];
                     int[] rows = this.GetSelection().Rows;
-                    if (rows[0] > curPos.Row)
+                    beginRow = rows[0];
+                    if (rows[rows.Length - 1] < curPos.Row)
                     {
-                        beginRow = rows[0];
+                        endRow = rows[rows.Length - 1];
                     }
-                    endRow = rows[rows.Length - 1];
                 }
 
                 for (int iPosRow = endRow; iPosRow >= beginRow; iPosRow--)
