@@ -240,7 +240,8 @@ namespace dortavel.geodesy.fileeditor
                 }
                 if (((ToolStripSplitButton)parentCtrl).Name != "")
                 {
-                    ((ToolStripSplitButton)parentCtrl).ToolTipText = LangResx.GetString(namePrefix + ((ToolStripSplitButton)parentCtrl).Name, culture).Replace("&", "");
+                    string s = LangResx.GetString(namePrefix + ((ToolStripSplitButton)parentCtrl).Name, culture);
+                    if (s != null) ((ToolStripSplitButton)parentCtrl).ToolTipText = s.Replace("&", "");
                 }
             }
             else if ((parentCtrl.GetType() == typeof(TabControl)))
@@ -515,7 +516,7 @@ namespace dortavel.geodesy.fileeditor
         /// <summary>
         /// Loads with the current culture's number format first. On any failure it retries once
         /// with the invariant format, swapping the decimal separator to whichever of "." and ","
-        /// the invariant one is not. The loop runs at most twice: the first catch records the
+        /// the current culture's one is not. The loop runs at most twice: the first catch records the
         /// exception and continues, the second catch always throws.
         /// </summary>
         public void OpenFile(string filePath, string templatePath, string templateName, int maxLinesDisplayed, CultureInfo culture)
@@ -573,7 +574,7 @@ namespace dortavel.geodesy.fileeditor
                         // Clones because the invariant NumberFormatInfo is read-only, and setting
                         // NumberDecimalSeparator on it would throw.
                         numberFormat = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
-                        if (numberFormat.NumberDecimalSeparator == ".")
+                        if (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
                             numberFormat.NumberDecimalSeparator = ",";
                         else
                             numberFormat.NumberDecimalSeparator = ".";
