@@ -171,7 +171,7 @@ namespace dortavel.geodesy.fileeditor
                         // it.
                         _grid.InsertLine(gridRow, op.LineContent, true, true);
                     // update the operation in the list: swap the content
-                        _operations[_lastOp] = new HistoryOperation(op.OperationType, lineContent[0], op.LineIndex, op.ColIndex, op.Selection, op.GroupedOperations);
+                        _operations[_lastOp] = new HistoryOperation(op.OperationType, op.LineContent.Copy(), op.LineIndex, op.ColIndex, op.Selection, op.GroupedOperations);
                         break;
                     case HistoryOperationType.ProcessFile: // undo file transformation: load old content
                         // Each line is copied so that later edits in the grid do not change the
@@ -182,7 +182,8 @@ namespace dortavel.geodesy.fileeditor
                         _grid.FileManager.Lines = fileLines;
                         _grid.ReloadAllLines();
                     // update the operation in the list: swap the content
-                        _operations[_lastOp] = new HistoryOperation(op.OperationType, lineContent, op.Selection);
+                        op.LinesContent = lineContent;
+                        _operations[_lastOp] = op;
                         break;
                     default: break;
                 }
@@ -205,7 +206,7 @@ namespace dortavel.geodesy.fileeditor
                 // For example, the counter rises from 1 to 2, so the loop continues. It stops when
                 // it meets 0, an unrelated group starting again at a lower value, or an equal
                 // value.
-                if (nextGroupOpsCount >= prevGroupOpsCount)
+                if (nextGroupOpsCount <= prevGroupOpsCount)
                     break; // the last of the group was just undone
             } while (true);
 
@@ -265,7 +266,7 @@ namespace dortavel.geodesy.fileeditor
                     case HistoryOperationType.InsertRow: // redo insert row: re-insert row
                         _grid.InsertLine(gridRow, op.LineContent, true, true);
                     // update the operation in the list: swap the content
-                        _operations[_lastOp + 1] = new HistoryOperation(op.OperationType, lineContent[0], op.LineIndex, op.ColIndex, op.Selection, op.GroupedOperations);
+                        _operations[_lastOp + 1] = new HistoryOperation(op.OperationType, op.LineContent.Copy(), op.LineIndex, op.ColIndex, op.Selection, op.GroupedOperations);
                         break;
                     case HistoryOperationType.RemoveRow: // redo remove row: remove row
                         _grid.RemoveLine(gridRow, true);
@@ -279,7 +280,8 @@ namespace dortavel.geodesy.fileeditor
                         _grid.FileManager.Lines = fileLines;
                         _grid.ReloadAllLines();
                     // update the operation in the list: swap the content
-                        _operations[_lastOp + 1] = new HistoryOperation(op.OperationType, lineContent, op.Selection);
+                        op.LinesContent = lineContent;
+                        _operations[_lastOp + 1] = op;
                         break;
                     default:
                         break;
