@@ -186,7 +186,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 // delete all fields that have been deactivated
                 for (int i = 0; i < lvFields.Items.Count; i++)
                 {
-                    if (lvFields.Items[i].SubItems[1].Text != "" && lvFields.Items[i].SubItems[1].Text.StartsWith("\""))
+                    if (lvFields.Items[i].SubItems[1].Text != "" && !lvFields.Items[i].SubItems[1].Text.StartsWith("\""))
                     {
                         if (!lstColumns.Items.Contains(lvFields.Items[i].SubItems[1].Text))
                             lvFields.Items[i].SubItems[1].Text = "";
@@ -1150,7 +1150,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
         private void lvFavorites_SelectedIndexChanged(object sender, EventArgs e)
         {
             btnMoveUp.Enabled = lvFavorites.SelectedIndices.Count > 0 && lvFavorites.SelectedIndices[0] > 0;
-            btnMoveDown.Enabled = lvFavorites.SelectedIndices.Count > 0 && lvFavorites.SelectedIndices[0] < lvFavorites.Items.Count - 1;
+            btnMoveDown.Enabled = lvFavorites.SelectedIndices.Count > 0 && lvFavorites.SelectedIndices[lvFavorites.SelectedIndices.Count - 1] < lvFavorites.Items.Count - 1;
         }
 
         private void lvFavorites_ItemChecked(object sender, ItemCheckedEventArgs e)
