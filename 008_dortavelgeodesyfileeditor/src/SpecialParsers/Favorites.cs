@@ -56,7 +56,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             get
             {
                 var r = new Dictionary<string, Dictionary<string, string>>();
-                foreach (FieldLink link in _fieldLinks)
+                foreach (FieldLink link in _fieldLinks ?? new FieldLink[0])
                 {
                     // A link with a repeated line type or field name, or with fewer columns than
                     // fields, throws. The catch drops that whole line type from the result.
@@ -156,10 +156,11 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
         public Favorite(string name, string[] favoriteData)
         {
             _name = name;
-            // A backslash-separated list with one entry is a plain favourite's single worksheet,
-            // and one with several entries fills the macro worksheet list instead.
+            // A backslash-separated list with one entry, or any list stored without macro favourite
+            // names, gives a plain favourite's single worksheet from its first entry, and one with
+            // several entries fills the macro worksheet list instead.
             var excelWs = favoriteData[0].Split('\\');
-            if (excelWs.Length == 1)
+            if (excelWs.Length == 1 || favoriteData[2] == "")
             {
                 _excelWorksheet = excelWs[0];
             }
