@@ -228,9 +228,9 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 sWriter.Write("    <description><![CDATA[" + this._pointDescriptions[i] + "]]></description>\r\n");
                 sWriter.Write("    <Point>\r\n");
                 // KML reads coordinates as lon,lat,alt, so E must be longitude and N latitude
-                // here. ToString uses the current culture, so a culture with a decimal comma would
-                // also put commas inside the numbers.
-                sWriter.Write("      <coordinates>" + this._points[i].E.ToString("0.000000") + "," + this._points[i].N.ToString("0.000000") + "," + this._points[i].H.ToString("0.00") + "</coordinates>\r\n");
+                // here. ToString uses the invariant culture, so the numbers always use a decimal
+                // point.
+                sWriter.Write("      <coordinates>" + this._points[i].E.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._points[i].N.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._points[i].H.ToString("0.00", CultureInfo.InvariantCulture) + "</coordinates>\r\n");
                 sWriter.Write("    </Point>\r\n");
                 sWriter.Write("  </Placemark>\r\n");
             }
@@ -252,7 +252,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 sWriter.Write("      <coordinates>\r\n");
                 for (var j = 0; j < this._lines[i].Length; j++)
                 {
-                    sWriter.Write("        " + this._lines[i][j].E.ToString("0.000000") + "," + this._lines[i][j].N.ToString("0.000000") + "," + this._lines[i][j].H.ToString("0.00") + "\r\n");
+                    sWriter.Write("        " + this._lines[i][j].E.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._lines[i][j].N.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._lines[i][j].H.ToString("0.00", CultureInfo.InvariantCulture) + "\r\n");
                 }
 
                 sWriter.Write("      </coordinates>\r\n");
@@ -283,8 +283,8 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 // twice. An array with fewer than two points writes no coordinates at all.
                 for (var j = 0; j < this._polygons[i].Length - 1; j++)
                 {
-                    sWriter.Write("            " + this._polygons[i][j].E.ToString("0.000000") + "," + this._polygons[i][j].N.ToString("0.000000") + "," + this._polygons[i][j].H.ToString("0.00") +
-                                                  " " + this._polygons[i][j + 1].E.ToString("0.000000") + "," + this._polygons[i][j + 1].N.ToString("0.000000") + "," + this._polygons[i][j + 1].H.ToString("0.00") + "\r\n");
+                    sWriter.Write("            " + this._polygons[i][j].E.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._polygons[i][j].N.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._polygons[i][j].H.ToString("0.00", CultureInfo.InvariantCulture) +
+                                                  " " + this._polygons[i][j + 1].E.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._polygons[i][j + 1].N.ToString("0.000000", CultureInfo.InvariantCulture) + "," + this._polygons[i][j + 1].H.ToString("0.00", CultureInfo.InvariantCulture) + "\r\n");
                 }
 
                 sWriter.Write("            </coordinates>\r\n");
