@@ -395,7 +395,9 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             currentTerrStation.Measures.Add(measure);
             // A terrestrial observation closes any open satellite session, so a later satellite
             // observation starts a new placeholder session rather than appending to the earlier
-            // one; the closed session was already stored in the list when its object was created.
+            // one; the closed session is stored in the list here before it is cleared.
+            if (currentGnssSession != null)
+              gnssSessions.Add(currentGnssSession);
             currentGnssSession = null;
           }
 
@@ -419,8 +421,9 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                                                    "\r$$MISSING");
             currentGnssSession.Measures.Add(measure);
             // A satellite observation closes any open terrestrial station; the station object
-            // stays in the list only if it was added when a later header or the end of the file
-            // flushed it.
+            // is stored in the list here before it is cleared.
+            if (currentTerrStation != null)
+              terrStations.Add(currentTerrStation);
             currentTerrStation = null;
           }
         }
