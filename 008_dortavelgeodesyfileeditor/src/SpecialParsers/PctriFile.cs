@@ -403,6 +403,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 							newNode = xmldoc.CreateElement("measures");
 							measuresSetNode.AppendChild(newNode);
 
+							measuresSetsParent.AppendChild(measuresSetNode);
 							stationNode.AppendChild(measuresSetsParent);
 							stationsParent.AppendChild(stationNode);
 							// Target names restart at "1" for every station and count only measure
