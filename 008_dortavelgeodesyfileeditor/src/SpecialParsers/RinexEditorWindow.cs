@@ -919,7 +919,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             {   // search instruments.xml for antenna type linked to selected receiver (w/ default antenna)
                 for (int i = 0; i < _gnssReceivers.Length; i++)
                 {
-                    if (_gnssReceivers[i].Id.CompareTo(cboRecNum.Text) == 0)
+                    if (_gnssReceivers[i].Number.CompareTo(cboRecNum.Text) == 0)
                     {
                         selIdx = i;
                         txtRecType.Text = _gnssReceivers[i].Type;
@@ -966,7 +966,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             {   // search instruments.xml for antenna type
                 for (int i = 0; i < _gnssAntennas.Length; i++)
                 {
-                    if (_gnssAntennas[i].Id.CompareTo(cboAntNum.Text) == 0)
+                    if (_gnssAntennas[i].Number.CompareTo(cboAntNum.Text) == 0)
                     {
                         txtAntType.Text = _gnssAntennas[i].Type;
                         txtAntType.ReadOnly = true;
