@@ -365,14 +365,13 @@ namespace dortavel.geodesy.fileeditor.formats {
 							case DataType.Bool:
 							case DataType.Int32:    _valueMin = int.Parse(xnNode.InnerText); break;
 							case DataType.Double:
-							case DataType.DoubleOrF:_valueMin = double.Parse(xnNode.InnerText); break;
+							case DataType.DoubleOrF:_valueMin = double.Parse(xnNode.InnerText, CultureInfo.InvariantCulture); break;
 							// Dates use a fixed day.month.year pattern with an invariant-style
 							// culture, so limits parse the same regardless of the user's locale.
 							case DataType.Date:	    _valueMin = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy", new CultureInfo("en-US")); break;
-							// The "hh" pattern is the 12-hour clock, so an hour above 12 fails to
-							// parse.
-							case DataType.DateTime: _valueMin = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy hh:mm", new CultureInfo("en-US")); break;
-							case DataType.Time:     _valueMin = DateTime.ParseExact(xnNode.InnerText, "hh:mm", new CultureInfo("en-US")); break;
+							// The "HH" pattern is the 24-hour clock, so hours run from 00 to 23.
+							case DataType.DateTime: _valueMin = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy HH:mm", new CultureInfo("en-US")); break;
+							case DataType.Time:     _valueMin = DateTime.ParseExact(xnNode.InnerText, "HH:mm", new CultureInfo("en-US")); break;
 						}
 						break;
 					case "valueMax":
@@ -382,10 +381,10 @@ namespace dortavel.geodesy.fileeditor.formats {
 							case DataType.Bool:
 							case DataType.Int32:    _valueMax = int.Parse(xnNode.InnerText); break;
 							case DataType.Double:
-							case DataType.DoubleOrF:_valueMax = double.Parse(xnNode.InnerText); break;
+							case DataType.DoubleOrF:_valueMax = double.Parse(xnNode.InnerText, CultureInfo.InvariantCulture); break;
 							case DataType.Date:	    _valueMax = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy", new CultureInfo("en-US")); break;
-							case DataType.DateTime: _valueMax = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy hh:mm", new CultureInfo("en-US")); break;
-							case DataType.Time:     _valueMax = DateTime.ParseExact(xnNode.InnerText, "hh:mm", new CultureInfo("en-US")); break;
+							case DataType.DateTime: _valueMax = DateTime.ParseExact(xnNode.InnerText, "dd.MM.yyyy HH:mm", new CultureInfo("en-US")); break;
+							case DataType.Time:     _valueMax = DateTime.ParseExact(xnNode.InnerText, "HH:mm", new CultureInfo("en-US")); break;
 						}
 						break;
 					case "dataUnit":
