@@ -48,9 +48,9 @@ namespace dortavel.geodesy.geosuite.transformer
         #region Functions
 
         /// <summary>
-        /// Every probe reads from this one static stream, which DetectFileFormat opens. The probes
-        /// use no file path of their own, so the stream must be open before any Is... method runs,
-        /// and calls must not overlap.
+        /// Every probe reads from this one static stream, which DetectFileFormat opens. A probe
+        /// reopens it from its file path when an earlier probe has closed it, so the stream must be
+        /// open before the first Is... method runs, and calls must not overlap.
         /// </summary>
         private static FileStream fs;
 
@@ -457,6 +457,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <returns></returns>
         private static bool IsLasFile(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             BinaryReader largeReader = null;
 
@@ -500,6 +501,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <returns></returns>
         private static bool IsEcwImage(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             BinaryReader largeReader = null;
 
@@ -555,6 +557,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <returns></returns>
         private static bool IsGeotiffImage(string filenme)
         {
+            ReopenIfClosed(filenme);
             bool matches = false;
             BinaryReader largeReader = null;
 
@@ -661,6 +664,7 @@ namespace dortavel.geodesy.geosuite.transformer
         /// <returns></returns>
         private static bool IsEsriWorldFile(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -706,6 +710,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsDxf(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -759,6 +764,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsInterlisIli(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -813,6 +819,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsInterlis1(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -859,6 +866,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
 		private static bool IsAdalinOne(string filename)
 		{
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -920,6 +928,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsInterlis2(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -978,6 +987,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsTopobaseK(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -1018,6 +1028,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
 		private static bool IsLeicaGsi(string filename)
 		{
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -1060,6 +1071,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsGeoJson(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             StreamReader reader = null;
 
@@ -1090,6 +1102,8 @@ namespace dortavel.geodesy.geosuite.transformer
                 // "{ "properties": {..."
                 if (!matches)
                 {
+                    reader.BaseStream.Seek(0, SeekOrigin.Begin);
+                    reader.DiscardBufferedData();
                     while (reader.Peek() >= 0)
                     {
                         line2 = ReadLine(ref reader).Trim();
@@ -1120,6 +1134,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsShapefile(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             BinaryReader largeReader = null;
 
@@ -1167,6 +1182,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <returns></returns>
         private static bool IsGeoSuiteKoo(string filename)
         {
+            ReopenIfClosed(filename);
             bool matches = false;
             float version = 1f;
 
@@ -1202,6 +1218,15 @@ namespace dortavel.geodesy.geosuite.transformer
         #endregion
 
         #region Helper functions
+
+        /// <summary>
+        /// Opens the shared stream again from the start when an earlier probe has closed it.
+        /// </summary>
+        private static void ReopenIfClosed(string filename)
+        {
+            if (!fs.CanRead)
+                fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+        }
 
         /// <summary>
         /// Gets a line from a file.
