@@ -970,13 +970,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                 }
                                             }
 
-                                            if (aN != null)
+                                            if (aN != null && procPoint != null)
                                             {
                                                 // Compute OCS point - inverse from DXF - apply code proposed by Autodesk
                                                 ConvertFromOCS(ref procPoint, new[] { aX[0], aY[0], aN[0] }, new[] { aX[1], aY[1], aN[1] }, new[] { aX[2], aY[2], aN[2] });
                                             }
 
-                                            if (differencesfile != null)
+                                            if (differencesfile != null && procPoint != null)
                                             {
                                                 diffWriter.WriteLine((_procPoints + 1) + ";" + inputE + ";" + inputN + ";" +
                                                                      inputH + ";" + (procPoint.E - inputE) + ";" +
