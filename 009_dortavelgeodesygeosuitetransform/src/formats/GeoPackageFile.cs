@@ -295,9 +295,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       }
       catch (Exception e)
       {
-        // Errors end the processing and are only printed. The output file may then be left only
-        // partly converted.
+        // Errors end the processing and are reported as a warning. The output file may then be
+        // left only partly converted.
         Console.WriteLine(e.Message);
+        OnWarning(new WarningMessage(MessageType.FileAccessError, 
+          FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), 
+          _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
       }
       finally
       {
@@ -481,6 +484,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       catch (Exception e)
       {
         Console.WriteLine(e.Message);
+        OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
       }
       finally
       {
