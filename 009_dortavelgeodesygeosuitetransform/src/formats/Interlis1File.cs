@@ -237,6 +237,19 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 				{
 					OnWarning(new WarningMessage(MessageType.Unknown, ex.Message, _filename, MessageSource.Processing, null));
 				}
+				try
+				{
+					outputFile.CloseFile();
+					if (diffStreamWriter != null)
+					{
+						diffStreamWriter.Close();
+					}
+					if (diffStream != null)
+					{
+						diffStream.Close();
+					}
+				}
+				catch { }
 				return;
 			}
 			finally
