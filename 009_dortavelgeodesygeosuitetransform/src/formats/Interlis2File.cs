@@ -322,11 +322,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         objCtr++;
                     }
                 }
-                catch (Exception)
+                catch (Exception writeEx)
                 {
-                    // Any failure while writing is reported with only the output path. The outer
-                    // catch then swallows it, so the run skips the final 100% progress.
-                    throw new IOException(outputfile);
+                    // Any failure while writing is reported as a write error. The outer catch then
+                    // ends the run, so the run skips the final 100% progress.
+                    OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgFileWritingError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(outputfile)), _filename,
+                        MessageSource.Processing, null, MessageImportance.Error, -1));
+                    throw new IOException(outputfile, writeEx);
                 }
 
                 // progress to 100 %
@@ -479,6 +481,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // If processing was aborted while suspended after the import, reading,
                 // transforming and reporting are skipped. The temp file is still deleted further
                 // down.
+                bool processingFailed = false;
                 if (!_doAbort)
                 {
                     int objCtr = 0;
@@ -616,6 +619,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     catch (Exception ex)
                     {
                         Console.WriteLine(ex.Message);
+                        OnWarning(new WarningMessage(MessageType.FileAccessError, ex.Message,
+                            _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
+                        processingFailed = true;
                     }
                     finally
                     {
@@ -637,7 +643,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
 
                 // don't do reverse transformation if the thread was aborted before
-                if (!_doAbort)
+                if (!_doAbort && !processingFailed)
                 {
                     // reverse transformation
                     arguments = "--export --models DM01AV --dbfile \"" + tempfile + "\" \"" + outputfile + "\"";
@@ -659,7 +665,10 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     }
                 }
 
-                OnProgressing(100);
+                if (!processingFailed)
+                {
+                    OnProgressing(100);
+                }
                 // catch errors when closing
                 try
                 {
