@@ -237,7 +237,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     else
                     {
                         ltopLinesNENU.Add(_currentObjectId + ltopLinesNENU.Count);
-                        ltopF3NENUNHSeq.Add(txtLineId.ToString());
+                        ltopF3NENUNHSeq.Add("");
+                        if (ltopF3NENU == null) ltopF3N = ltopF3E = ltopF3H = null;
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
@@ -385,6 +386,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // transPoints holds only the non-scalar points in input order, so it is indexed by
                 // its own counter and not by i.
                 int ltopLinesMatchd = 0;
+                int ltopLinesTotal = _currentObjectId;
                 _currentObjectId = 0;
                 for (int i = 0; i < ltopPoints.Count; i++)
                 {
@@ -425,19 +427,27 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         fileMan.SetAttribute(_ltopF3_ObjId_L_H, "Measure", pIn.H);
                     }
 
-                    // Index i runs over points, not file lines, so replacement and output here are
-                    // keyed per point.
-                    ReplaceValues(ref fileMan, _currentObjectId, replaceRule);
-                    // writer is null when the transformer is "LTOP", because no output file was
-                    // opened for it.
-                    fileMan.WriteLine(ref writer, i);
+                    // All file lines up to the last line of this point are written in file order,
+                    // with replacement applied to each line.
+                    int ltopLastLine = Math.Max((int)ltopNENUNHattrs[i][1], Math.Max((int)ltopNENUNHattrs[i][3], (int)ltopNENUNHattrs[i][5]));
+                    for (; _currentObjectId <= ltopLastLine; _currentObjectId++)
+                    {
+                        ReplaceValues(ref fileMan, _currentObjectId, replaceRule);
+                        // writer is null when the transformer is "LTOP", because no output file was
+                        // opened for it.
+                        fileMan.WriteLine(ref writer, _currentObjectId);
+                    }
                     OnProgressing(lastPercent, -1);
                     if (lastPercent > lastDiffRecord)
                     {
                         OnProgressing(lastPercent, -1);
                         lastDiffRecord = lastPercent;
                     }
-                    _currentObjectId++;
+                }
+                for (; _currentObjectId < ltopLinesTotal; _currentObjectId++)
+                {
+                    ReplaceValues(ref fileMan, _currentObjectId, replaceRule);
+                    fileMan.WriteLine(ref writer, _currentObjectId);
                 }
             }
             // Close errors are ignored so the method still returns after partial processing.
@@ -514,7 +524,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             object ltopF3N = null;
             object ltopF3E = null;
             object ltopF3H = null;
-            while (reader.Peek() >= 0)
+            while (reader.Peek() >= 0 || !isTransformationFinished)
             {
                 if (isTransformationFinished)
                 {
@@ -630,7 +640,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     else
                     {
                         ltopLinesNENU.Add(_currentObjectId + ltopLinesNENU.Count);
-                        ltopF3NENUNHSeq.Add(txtLineId.ToString());
+                        ltopF3NENUNHSeq.Add("");
+                        if (ltopF3NENU == null) ltopF3N = ltopF3E = ltopF3H = null;
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
@@ -912,7 +923,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         else
                         {
                             ltopLinesNENU.Add(_currentObjectId + ltopLinesNENU.Count);
-                            ltopF3NENUNHSeq.Add(txtLineId.ToString());
+                            ltopF3NENUNHSeq.Add("");
+                            if (ltopF3NENU == null) ltopF3N = ltopF3E = ltopF3H = null;
                             ltopF3NENU = null;
                             isTransformationFinished = true;
                         }
