@@ -190,11 +190,11 @@ namespace dortavel.geodesy.parsers.geopackage
 					cn.Open();
 					using (var cmd = new SqliteCommand(sqlCommand, cn))
 					{
-						// Only the first row is needed because column metadata comes from the
-						// schema; on an empty table Read is false and the result stays null.
+						// Column metadata comes from the schema, so no row needs to be read and
+						// an empty table still yields its key column.
 						using (var reader = cmd.ExecuteReader(CommandBehavior.SingleRow))
 						{
-							while (reader.Read())
+							if (reader.FieldCount > 0)
 							{
 								var schema = reader.GetSchemaTable();
 								for (int i = 0; i < reader.FieldCount; i++)
@@ -305,10 +305,11 @@ namespace dortavel.geodesy.parsers.geopackage
 							catch (Exception ex)
 							{							
 								// A "no such function" error comes from a trigger that calls a
-								// function not registered on this connection. The table's AFTER
-								// UPDATE triggers are dropped and the same row is retried once;
+								// function not registered on this connection. When
+								// removeTriggersIfNecessary is set, the table's AFTER UPDATE
+								// triggers are dropped and the same row is retried once;
 								// any other error is rethrown.
-								if (ex.Message.ToLower().StartsWith("sqlite error") && ex.Message.ToLower().Contains("no such function"))
+								if (removeTriggersIfNecessary && ex.Message.ToLower().StartsWith("sqlite error") && ex.Message.ToLower().Contains("no such function"))
 								{
 									triggers = GetTriggers(new string[] { tableName }, cn);
 									removedTriggers = DeleteTriggers(triggers, "UPDATE", cn);
