@@ -164,6 +164,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
             BinaryWriter writer = null;
             bool ret = false;
 
+            _differences.Clear();
             if (_inputGridFile == null) {
                 _inputGridFile = Path.GetTempFileName() + ".gsc";
             } else {
