@@ -542,6 +542,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 			this.tsFavList.Name = "tsFavList";
 			this.tsFavList.Size = new System.Drawing.Size(200, 25);
 			this.tsFavList.Sorted = true;
+			this.tsFavList.SelectedIndexChanged += new System.EventHandler(this.tsFavList_SelectedIndexChanged);
 			// 
 			// tsFavDel
 			// 
@@ -1084,7 +1085,8 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 
 		private void tsFavList_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-            if (tsFavList.Enabled)
+            // Removing the selected entry (delete) raises this with no selection.
+            if (tsFavList.Enabled && tsFavList.SelectedItem != null)
             {
                 // Set favorite settings to GUI
                 var favorite = this._transformer.GetFavoriteByName(this.tsFavList.SelectedItem.ToString());
@@ -1589,7 +1591,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 				// Invoke blocks the worker thread until the UI thread has written the boxes.
 				txtEmin.Invoke(cb, new object[] { lowerLeft, upperRight});
 			}
-			else
+			else if (!this.txtEmin.Enabled)
 			{
 				// Values are formatted with "0" and so rounded to whole units; 460000.6 becomes
 				// "460001".
@@ -1611,7 +1613,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 					// dialog, and the details change only if the dialog returns OK. When
 					// SetSettingsToGui has disabled the box, the current _baseTransformer is
 					// shown.
-					if(!cboTransDataset.Enabled || CreateDataset())
+					if((!cboTransDataset.Enabled || CreateDataset()) && this._baseTransformer != null)
 						lblDatasetDetails.Text = this._baseTransformer.TransformerSettings.ToString();
 				}
 				// Get details of selected dataset
@@ -1680,7 +1682,7 @@ namespace dortavel.geodesy.geosuite.transformer.grid
                     case "REFRAME":
                         return (_reframeSettings[cboTransDataset.SelectedIndex]);
                     case "TRANSINT":
-                        return (_transintSettings[cboTransDataset.SelectedIndex]);
+                        return (cboTransDataset.SelectedIndex == cboTransDataset.Items.Count - 1 ? this._baseTransformer.TransformerSettings : _transintSettings[cboTransDataset.SelectedIndex]);
                     default:
                         return (null);
                 }
