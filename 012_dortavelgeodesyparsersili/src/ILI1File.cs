@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections;
+using System.Globalization;
 
 namespace dortavel.geodesy.parsers.ili
 {
@@ -216,7 +217,7 @@ namespace dortavel.geodesy.parsers.ili
 									// newExtents is read as {xmin, ymin, zmin, xmax, ymax, zmax};
 									// for COORD2 indices 2 and 5 are skipped, but the array must
 									// still hold at least five values.
-									fOutStreamWriter.Write(aLine.Substring(0, aLine.IndexOf("COORD2")) + "COORD2 " + newExtents[0].ToString(newExtentsFormat) + " " + newExtents[1].ToString(newExtentsFormat2) + " " + newExtents[3].ToString(newExtentsFormat) + " " + newExtents[4].ToString(newExtentsFormat2) + ";" + lineTerminator);
+									fOutStreamWriter.Write(aLine.Substring(0, aLine.IndexOf("COORD2")) + "COORD2 " + newExtents[0].ToString(newExtentsFormat, CultureInfo.InvariantCulture) + " " + newExtents[1].ToString(newExtentsFormat2, CultureInfo.InvariantCulture) + " " + newExtents[3].ToString(newExtentsFormat, CultureInfo.InvariantCulture) + " " + newExtents[4].ToString(newExtentsFormat2, CultureInfo.InvariantCulture) + ";" + lineTerminator);
 									break;
 								}
 								else if (words[i] == "COORD3")
@@ -254,7 +255,7 @@ namespace dortavel.geodesy.parsers.ili
 									// Everything before the COORD3 keyword, such as the domain
 									// name and "=", is kept; the rest of the statement is replaced
 									// by the new values and a ';'.
-									fOutStreamWriter.Write(aLine.Substring(0, aLine.IndexOf("COORD3")) + "COORD3 " + newExtents[0].ToString(newExtentsFormat) + " " + newExtents[1].ToString(newExtentsFormat2) + " " + newExtents[2].ToString(newExtentsFormat3) + " " + newExtents[3].ToString(newExtentsFormat) + " " + newExtents[4].ToString(newExtentsFormat2) + " " + newExtents[5].ToString(newExtentsFormat3) + ";" + lineTerminator);
+									fOutStreamWriter.Write(aLine.Substring(0, aLine.IndexOf("COORD3")) + "COORD3 " + newExtents[0].ToString(newExtentsFormat, CultureInfo.InvariantCulture) + " " + newExtents[1].ToString(newExtentsFormat2, CultureInfo.InvariantCulture) + " " + newExtents[2].ToString(newExtentsFormat3, CultureInfo.InvariantCulture) + " " + newExtents[3].ToString(newExtentsFormat, CultureInfo.InvariantCulture) + " " + newExtents[4].ToString(newExtentsFormat2, CultureInfo.InvariantCulture) + " " + newExtents[5].ToString(newExtentsFormat3, CultureInfo.InvariantCulture) + ";" + lineTerminator);
 									break;
 								}
 							}
@@ -385,10 +386,16 @@ namespace dortavel.geodesy.parsers.ili
 			while (tempS != "MODEL")
 			{
 				// Words are skipped until DOMAIN or MODEL turns up; an empty word from the end of
-				// the file never matches either, so a file without MODEL keeps this loop running.
+				// the file means MODEL is missing.
 				if (tempS != "DOMAIN")
 				{
 					tempS = GetNextWord();
+					if (tempS == "")
+					{
+						sr.Close();
+						f.Close();
+						throw new Exception("msgInterlisTagMissing", new Exception("MODEL"));
+					}
 				}
 				else
 				{
@@ -485,7 +492,7 @@ namespace dortavel.geodesy.parsers.ili
 									// If the parsed domain came back under a different name, for
 									// example as a copy of a referenced domain, it is renamed to
 									// the name declared here.
-									if (d.GetName() != input.TrimEnd('=')) { d.SetName(input); }
+									if (d.GetName() != input.Split('=')[0]) { d.SetName(input.Split('=')[0]); }
 									currentModel.AddDomain(d);
 								}
 							}
@@ -516,11 +523,12 @@ namespace dortavel.geodesy.parsers.ili
 						if (tempS != "DOMAIN")
 						{
 							tempS = GetNextWord();
+							if (tempS == "OPTIONAL") tableIsOptional = true;
 						}
 						else
 						{
-							// Always false in this branch; an OPTIONAL prefix in the first
-							// position after the topic is only caught through the "DOMAIN" path
+							// Always false in this branch; an OPTIONAL prefix is caught by the
+							// word-skipping branch above or through the "DOMAIN" path
 							// below.
 							if (tempS == "")
 							{
@@ -921,9 +929,10 @@ namespace dortavel.geodesy.parsers.ili
 			name = name.TrimEnd('=');
 			if (line.IndexOf("=") > 0 && line.IndexOf("LINEATTR") < 0)
 			{
-				// Removes the domain name and every '=' so that the type keyword comes first; this
-				// also removes the name wherever it appears elsewhere in the line.
-				line = line.Replace(name, "").Replace("=", "");
+				// Removes the first occurrence of the domain name and every '=' so that the type
+				// keyword comes first.
+				int nameIndex = line.IndexOf(name, StringComparison.Ordinal);
+				line = (nameIndex >= 0 ? line.Remove(nameIndex, name.Length) : line).Replace("=", "");
 			}
 
 			line = line.Replace("\t", " ").Trim();
@@ -1145,11 +1154,12 @@ namespace dortavel.geodesy.parsers.ili
 						input = GetNextWord();
 						if (input == "") return null;
 						if (input == "END") break;
-						// A word ending in ',' starts a new key; a word ending in ';' closes the
-						// current key and stores it, so "IDENT a, b c;" gives keys [a] and [b c].
+						// A word ending in ',' adds to the open key; a word ending in ';' closes the
+						// current key and stores it, so "IDENT a, b; c;" gives keys [a b] and [c].
 						if (input.Substring(input.Length - 1, 1) == ",") // if comma at the end
 						{
-							identEntry = new Ident(input.Replace(",", ""));
+							if (identEntry == null) identEntry = new Ident(input.Replace(",", ""));
+							else identEntry.AddIdentName(input.Replace(",", ""));
 						}
 						else if (input.Substring(input.Length - 1, 1) == ";")
 						{
