@@ -439,9 +439,8 @@ namespace dortavel.geodesy.parsers.ili
         ///      if true, simply replaces the existing rule with this rule</param>
         public static bool AddModelRule(ILITransformationRule rule, bool replace)
         {
-            // The loop only repeats after an unreadable or wrongly shaped file has been deleted,
-            // so the next pass recreates it empty; if the deletion fails the method gives up and
-            // returns false.
+            // The loop only repeats after an empty rule file has been deleted, so the next pass
+            // recreates it; any other error makes the method give up and return false.
             while (true)
             {
                 // CreateModelRulesFile is called only for a missing file, and a failure there ends
@@ -487,14 +486,13 @@ namespace dortavel.geodesy.parsers.ili
                                     {
                                         if (n2.Name == "name")
                                         {
-                                            // Only the "lv03" and "lv95" frames are read here, so
-                                            // models written with "input"/"output" frames are
-                                            // never matched and never replaced.
-                                            if (n2.Attributes["frame"].InnerText == "lv03")
+                                            // Both the "lv03"/"lv95" and the "input"/"output"
+                                            // frames are read here, as in the readers.
+                                            if (n2.Attributes["frame"].InnerText == "lv03" || n2.Attributes["frame"].InnerText == "input")
                                             {
                                                 nameInput = n2.InnerText;
                                             }
-                                            else if (n2.Attributes["frame"].InnerText == "lv95")
+                                            else if (n2.Attributes["frame"].InnerText == "lv95" || n2.Attributes["frame"].InnerText == "output")
                                             {
                                                 nameOutput = n2.InnerText;
                                             }
@@ -638,9 +636,9 @@ namespace dortavel.geodesy.parsers.ili
                 }
                 catch (Exception)
                 {
-                    // Any error, including a file that fails the layout check, deletes the rule
-                    // file and starts over, so the rules already stored in it are lost.
-                    try { File.Delete(rule.DefinitionFile); continue; } // do it again
+                    // Only an empty rule file is deleted and created again; any other error ends
+                    // the method with false and keeps the rules already stored in the file.
+                    try { if (new FileInfo(rule.DefinitionFile).Length == 0) { File.Delete(rule.DefinitionFile); continue; } } // do it again
                     catch (Exception) { }
                     break;
                 }
