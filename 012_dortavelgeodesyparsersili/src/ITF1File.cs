@@ -3,6 +3,7 @@ namespace dortavel.geodesy.parsers.ili
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Text;
     using dortavel.geodesy.geosuite.transformer;
@@ -925,6 +926,10 @@ namespace dortavel.geodesy.parsers.ili
                 do
                 {
                     line = GetLogicalLine();
+                    if (line == "" && sr.Peek() < 0)
+                    {
+                        throw new Exception("msgInterlisEmptyLineOrEOF", new Exception(itfTableName));
+                    }
                     if (modelFile.format == "FIX")
                     {
                         _contents.Add(new Content(ContentType.String, FixToFreeLine(line) + lineTerminator, lineId));
@@ -1034,7 +1039,7 @@ namespace dortavel.geodesy.parsers.ili
                             {
                                 try
                                 {
-                                    xCoord = Convert.ToDouble(currWord);
+                                    xCoord = Convert.ToDouble(currWord, CultureInfo.InvariantCulture);
                                 }
                                 catch
                                 {
@@ -1064,7 +1069,7 @@ namespace dortavel.geodesy.parsers.ili
 
                             try
                             {
-                                yCoord = Convert.ToDouble(currWord);
+                                yCoord = Convert.ToDouble(currWord, CultureInfo.InvariantCulture);
                             }
                             catch
                             {
@@ -1111,7 +1116,7 @@ namespace dortavel.geodesy.parsers.ili
                             bool ignoreHeight = false;
                             try
                             {
-                                zCoord = Convert.ToDouble(currWord);
+                                zCoord = Convert.ToDouble(currWord, CultureInfo.InvariantCulture);
                             }
                             catch
                             {
@@ -1169,11 +1174,11 @@ namespace dortavel.geodesy.parsers.ili
             {
                 try
                 {
-                    coords[0] = Convert.ToDouble(words[0]);
-                    coords[1] = Convert.ToDouble(words[1]);
+                    coords[0] = Convert.ToDouble(words[0], CultureInfo.InvariantCulture);
+                    coords[1] = Convert.ToDouble(words[1], CultureInfo.InvariantCulture);
                     coords[2] = 0.0;
-                    coords[3] = Convert.ToDouble(words[2]);
-                    coords[4] = Convert.ToDouble(words[3]);
+                    coords[3] = Convert.ToDouble(words[2], CultureInfo.InvariantCulture);
+                    coords[4] = Convert.ToDouble(words[3], CultureInfo.InvariantCulture);
                     coords[5] = 0.0;
                     string eastFormat = null;
                     string value = words[0].Replace("-", "");
@@ -1200,9 +1205,9 @@ namespace dortavel.geodesy.parsers.ili
                 }
                 catch (Exception) { }
             }
-            // The text carries no line terminator on this path, unlike the String content added in
+            // The text carries its line terminator on this path, like the String content added in
             // the else branch of ParseFile.
-            return new Content(ContentType.String, line, lineId);
+            return new Content(ContentType.String, line + lineTerminator, lineId);
         }
 
         /// <summary>
@@ -1241,13 +1246,13 @@ namespace dortavel.geodesy.parsers.ili
                             // The extents line is rebuilt with fixed spacing, not the original
                             // spacing, and the height slots 2 and 5 are omitted.
                             sw.Write("  " +
-                                data.Coordinates[0].ToString(data.Formats[0]) +
+                                data.Coordinates[0].ToString(data.Formats[0], CultureInfo.InvariantCulture) +
                                 "   " +
-                                data.Coordinates[1].ToString(data.Formats[1]) +
+                                data.Coordinates[1].ToString(data.Formats[1], CultureInfo.InvariantCulture) +
                                 "   " +
-                                data.Coordinates[3].ToString(data.Formats[3]) +
+                                data.Coordinates[3].ToString(data.Formats[3], CultureInfo.InvariantCulture) +
                                 "   " +
-                                data.Coordinates[4].ToString(data.Formats[4]) + lineTerminator
+                                data.Coordinates[4].ToString(data.Formats[4], CultureInfo.InvariantCulture) + lineTerminator
                             );
                             break;
                         }
@@ -1260,8 +1265,8 @@ namespace dortavel.geodesy.parsers.ili
                                 // ToString. This only matters when an {$H$} marker is present.
                                 if (data.LineData.IndexOf("{$E$}") > -1)
                                 {
-                                    sw.Write(data.LineData.Replace("{$E$}", data.Coordinates[0].ToString(data.Formats[0])).Replace("{$N$}",
-                                        data.Coordinates[1].ToString(data.Formats[1])).Replace("{$H$}", data.Coordinates[2].ToString(data.Formats[2])));
+                                    sw.Write(data.LineData.Replace("{$E$}", data.Coordinates[0].ToString(data.Formats[0], CultureInfo.InvariantCulture)).Replace("{$N$}",
+                                        data.Coordinates[1].ToString(data.Formats[1], CultureInfo.InvariantCulture)).Replace("{$H$}", data.Coordinates[2].ToString(data.Formats[2], CultureInfo.InvariantCulture)));
                                 }
                                 else if (data.LineData.IndexOf("{$E") > -1 && data.LineData.IndexOf("{$N") > -1)
                                 {
@@ -1270,8 +1275,8 @@ namespace dortavel.geodesy.parsers.ili
                                     // fill the matching N and H markers.
                                     int index = data.LineData.IndexOf("{$E") + 3;
                                     string suffix = data.LineData.Substring(index, data.LineData.IndexOf("$}") - data.LineData.IndexOf("{$E") - 3);
-                                    sw.Write(data.LineData.Replace("{$E" + suffix + "$}", data.Coordinates[0].ToString(data.Formats[0])).Replace("{$N" + suffix + "$}",
-                                        data.Coordinates[1].ToString(data.Formats[1])).Replace("{$H" + suffix + "$}", data.Coordinates[2].ToString(data.Formats[2])));
+                                    sw.Write(data.LineData.Replace("{$E" + suffix + "$}", data.Coordinates[0].ToString(data.Formats[0], CultureInfo.InvariantCulture)).Replace("{$N" + suffix + "$}",
+                                        data.Coordinates[1].ToString(data.Formats[1], CultureInfo.InvariantCulture)).Replace("{$H" + suffix + "$}", data.Coordinates[2].ToString(data.Formats[2], CultureInfo.InvariantCulture)));
                                 }
                                 else
                                 {
@@ -1298,8 +1303,8 @@ namespace dortavel.geodesy.parsers.ili
                                     if (data[j].GetType() == typeof(CoordinatesData))
                                     {
                                         CoordinatesData cdata = (CoordinatesData)data[j];
-                                        lineData = lineData.Replace("{$E" + j + "$}", cdata.Coordinates[0].ToString(cdata.Formats[0])).Replace("{$N" + j + "$}",
-                                            cdata.Coordinates[1].ToString(cdata.Formats[1])).Replace("{$H" + j + "$}", cdata.Coordinates[2].ToString(cdata.Formats[2]));
+                                        lineData = lineData.Replace("{$E" + j + "$}", cdata.Coordinates[0].ToString(cdata.Formats[0], CultureInfo.InvariantCulture)).Replace("{$N" + j + "$}",
+                                            cdata.Coordinates[1].ToString(cdata.Formats[1], CultureInfo.InvariantCulture)).Replace("{$H" + j + "$}", cdata.Coordinates[2].ToString(cdata.Formats[2], CultureInfo.InvariantCulture));
                                     }
                                 }
                                 sw.Write(lineData);
