@@ -73,9 +73,9 @@ namespace dortavel.geodesy.parsers.ili
                     headlines.Add(line);
 
                     // Everything up to and including the first TOPI line is kept as the header
-                    // that every output file starts with. A file with no TOPI line loops forever
-                    // on empty reads at end of stream.
-                    while (!line.StartsWith("TOPI"))
+                    // that every output file starts with. Reading stops at end of stream if the
+                    // file has no TOPI line.
+                    while (!line.StartsWith("TOPI") && sr.Peek() > -1)
                     {
                         line = ItfMergeSplit.ReadLine(ref sr);
                         headlines.Add(line);
@@ -147,6 +147,7 @@ namespace dortavel.geodesy.parsers.ili
 
                             sw.Close();
                             fsw.Close();
+                            sw = null;
                             Thread.Sleep(200);
                         }
                         else if (line.StartsWith("TOPI"))
@@ -167,10 +168,9 @@ namespace dortavel.geodesy.parsers.ili
                         else if (line.StartsWith("ETOP") || line.StartsWith("EMOD") || line.StartsWith("ENDE")) { }
                         else
                         {
-                            // Only lines after the first TABL reach a writer. A non-empty line
-                            // before any TABL, or after an ETAB that closed the writer, throws,
-                            // and the bare catch below turns it into a plain Exception.
-                            if (line != "" || sw != null)
+                            // Only lines inside a table reach a writer. Lines before any TABL,
+                            // or after an ETAB that closed the writer, are skipped.
+                            if (sw != null)
                             {
                                 sw.Write(line + ItfMergeSplit.lineTerminator);
                             }
@@ -202,6 +202,8 @@ namespace dortavel.geodesy.parsers.ili
 
                 string MTID0 = null;
                 string MODL0 = null;
+                string MTID1 = null;
+                string MODL1 = null;
                 string TOPI0 = null;
 
                 for (int i = 0; i < files.Length; i++)
@@ -210,8 +212,6 @@ namespace dortavel.geodesy.parsers.ili
                     sr = new StreamReader(fsr, System.Text.Encoding.Default);
 
                     List<string> headlines = new List<string>();
-                    string MTID1 = null;
-                    string MODL1 = null;
                     string topitag = null;
                     string tabltag = null;
 
