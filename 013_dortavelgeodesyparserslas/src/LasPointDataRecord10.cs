@@ -15,6 +15,10 @@ namespace dortavel.geodesy.parsers.las
         /// This field hides that one, so the base Write never emits it for this type.
         /// </summary>
         internal byte[] flags;
+        /// <summary>
+        /// Two bytes in layouts 6 to 10, stored after the user data byte.
+        /// </summary>
+        internal Int16 scanAngle;
         internal double gpsTime;
         internal UInt16 red;
         internal UInt16 green;
@@ -44,8 +48,8 @@ namespace dortavel.geodesy.parsers.las
             // Write would then emit a shorter record.
             pdr0.flags = br.ReadBytes(2);
             pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
             pdr0.userData = br.ReadByte();
+            pdr0.scanAngle = br.ReadInt16();
             pdr0.pointSourceId = br.ReadUInt16();
             pdr0.gpsTime = br.ReadDouble();
             pdr0.red = br.ReadUInt16();
@@ -74,8 +78,8 @@ namespace dortavel.geodesy.parsers.las
             bw.Write(intensity);
             bw.Write(flags);
             bw.Write(classification);
-            bw.Write(scanAngleRank);
             bw.Write(userData);
+            bw.Write(scanAngle);
             bw.Write(pointSourceId);
             bw.Write(gpsTime);
             bw.Write(red);
