@@ -9,6 +9,7 @@ namespace dortavel.geodesy.parsers.las
     public class LasPointDataRecord6 : LasPointDataRecord0
     {
         internal byte[] flags;
+        internal short scanAngle;
         internal double gpsTime;
 
         /// <summary>
@@ -25,8 +26,8 @@ namespace dortavel.geodesy.parsers.las
             // Two bytes replace the single inherited flags byte.
             pdr0.flags = br.ReadBytes(2);
             pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
             pdr0.userData = br.ReadByte();
+            pdr0.scanAngle = br.ReadInt16();
             pdr0.pointSourceId = br.ReadUInt16();
             pdr0.gpsTime = br.ReadDouble();
             return pdr0;
@@ -43,8 +44,8 @@ namespace dortavel.geodesy.parsers.las
             bw.Write(intensity);
             bw.Write(flags);
             bw.Write(classification);
-            bw.Write(scanAngleRank);
             bw.Write(userData);
+            bw.Write(scanAngle);
             bw.Write(pointSourceId);
             bw.Write(gpsTime);
         }
