@@ -299,10 +299,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
             if (settings.Results.ProtFile)
             {
-                success = WriteMeasProtocolFileHtml(protFile, htmlProtFile, out warnings, form);
+                success = WriteMeasProtocolFileHtml(protFile, htmlProtFile, out warnings, form) && (success || !settings.Results.FascFile);
             }
-            // The result reflects the last conversion that ran, and is false when neither output
-            // was requested.
+            // The result is true only when every requested conversion succeeded, and is false
+            // when neither output was requested.
             return success;
 		}
 	}
