@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor;
@@ -268,7 +269,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 // delete input files if existing
 
                 // input file
-                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile))
+                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile)
+                    && !string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(inputFile)));
                 }
@@ -293,13 +295,17 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)));
                 }
                 // interpolation file
-                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest))
+                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest)
+                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)));
                 }
 
                 // copy input file
-                File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
+                if (!string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
+                }
                 // check existence of topology file
                 if (File.Exists(topoFileDest))
                 {
@@ -339,7 +345,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     File.Copy(measLnausFileDest, Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)), true);
                 }
                 // check existence of interpolation file
-                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3)
+                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3
+                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(interpolFileDest, Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)), true);
                 }
@@ -360,8 +367,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception ex)
             {
                 // After a copy error the whole output directory is deleted recursively. Execution
-                // then goes on to write the option file unless deleting the directory also fails
-                // while warnings are shown.
+                // then stops; a warning is shown unless warnings are ignored.
                 Output.WriteError(true, ex.Message, ex.StackTrace);
                 if (Directory.Exists(optionTempDir))
                 {
@@ -380,6 +386,12 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         }
                     }
                 }
+                if (!ignoreWarningEvents)
+                {
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
+                        MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeError") + "\n " + ex.Message, -1));
+                }
+                return;
             }
                 // -----------------------------------------------------
                 // write option file
@@ -424,10 +436,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                             startInfo.Arguments =  "-f " + System.IO.Path.GetFileName(newOptionFileDest) + " -e *" + instDir + "*";
 
                             _lnausProc = Process.Start(startInfo);
-                            // The process is waited for at most 2000 ms. If it is still running,
-                            // or it has not produced the process log, this is treated as a failure
-                            // and reported through the catch below.
-                            _lnausProc.WaitForExit(2000);
+                            // The process is waited for until it exits. If it has not produced
+                            // the process log, this is treated as a failure and reported through
+                            // the catch below.
+                            _lnausProc.WaitForExit();
 
                             if (!_lnausProc.HasExited || !File.Exists(fileList.ProcessFile))
                             {
@@ -607,10 +619,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         lineCounter++;
                         string sEnd = lineRead.Substring(0, 3).Trim();
                         string sPkz = lineRead.Substring(4, 4).Trim();
-                        // double.Parse uses the current culture. A malformed or blank height
+                        // double.Parse uses the invariant culture. A malformed or blank height
                         // column throws and ends the whole parse through the catch below.
-                        double hOld = double.Parse(lineRead.Substring(18, 10).Trim());
-                        double hNew = double.Parse(lineRead.Substring(51, 10).Trim());
+                        double hOld = double.Parse(lineRead.Substring(18, 10).Trim(), CultureInfo.InvariantCulture);
+                        double hNew = double.Parse(lineRead.Substring(51, 10).Trim(), CultureInfo.InvariantCulture);
                         object[] srcCoord = new object[3];
                         srcCoord[0] = 0;
                         srcCoord[1] = 0;
