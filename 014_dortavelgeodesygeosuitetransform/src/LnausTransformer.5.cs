@@ -310,8 +310,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <summary>
         /// Walks the measurement protocol pages until the end marker. A new ProtocolPositionings
         /// starts at each "MESSPROTOKOLLSEITE" header, and the previous one is added to listPos
-        /// only when the next header appears. The page still open when the loop ends is not added
-        /// here. Returns false after logging the first exception. Objects already added stay in
+        /// only when the next header appears. The page still open when the loop ends is added after
+        /// the loop. Returns false after logging the first exception. Objects already added stay in
         /// listPos.
         /// </summary>
         private bool ParseMeasInProt(StreamReader sr, ref List<ProtocolPositionings> listPos, ref string line)
@@ -488,6 +488,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         }
                     }
                 }
+                if (posObj != null)
+                {
+                    listPos.Add(posObj);
+                }
             }
             catch (Exception exception)
             {
@@ -642,11 +646,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                             obs.Are = line.Substring(64, 2).Trim();
                             obs.Dist = int.Parse(line.Substring(68, 4));
                             // The page is read at columns 107 to 109 and the MeasId at 121 to 123.
-                            // The error code at 125 lies past the 124-character padding, so it
-                            // depends on the real line being long enough.
+                            // The error code at 125 lies past the 124-character padding, so the
+                            // line is padded further before it is read.
                             obs.Page = int.Parse(line.Substring(107, 3));
                             obs.MeasId = int.Parse(line.Substring(121, 3));
-                            obs.ErrCode = line.Substring(125, 6).Trim();
+                            obs.ErrCode = line.PadRight(131).Substring(125, 6).Trim();
                             this.SetErrorType<ProtocolObservations>(obs.ErrCode, obs);
                         }
                         else if (blockId == 3)
@@ -841,9 +845,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
         /// <summary>
         /// Faulty-section lines hold up to two entries side by side. The left entry has its
-        /// kilometrage at column 37 and the right entry at column 82. Only one entry is taken per
-        /// line: the left one when present, otherwise the right one. So a line with both keeps only
-        /// the left entry.
+        /// kilometrage at column 37 and the right entry at column 82. Each entry that is present
+        /// is taken, the left one first.
         /// </summary>
         private bool ParseErrSectInFasc(StreamReader sr, ref List<ProtocolErrorSections> listErr, ref string line)
         {
@@ -894,6 +897,18 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 break;
                         }
                        
+                        if (item.BlockId == 0 && double.TryParse(line.Substring(82, 4), out num))
+                        {
+                            listErr.Add(item);
+                            item = new ProtocolErrorSections();
+                            item.BlockId = 1;
+                            item.ObjId = int.Parse(line.Substring(50, 3));
+                            item.StartingPoint = line.Substring(57, 8).Trim();
+                            item.EndPoint = line.Substring(70, 8).Trim();
+                            item.Kilometrage = num;
+                            item.Operator = line.Substring(88, 3).Trim().ToUpper();
+                            item.Direction = line.Substring(94, 1)[0];
+                        }
                         if (item.BlockId >= 0)
                         {
                             listErr.Add(item);                        
