@@ -523,9 +523,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
             else if (window.radSaved.Checked && window.btnSavedEdit.Enabled)
             {
-                // SelectedIndices never holds a negative index, so with nothing selected the [0]
-                // access throws instead of taking this branch.
-                if (window.lvSaved.SelectedIndices[0] < 0)
+                // With nothing selected in the saved list, the local settings file is opened
+                // instead.
+                if (window.lvSaved.SelectedIndices.Count == 0)
                 {
                     // open first local settings file instead of general ones
                     window.OpenDataset(LnausSettings, false);
@@ -788,9 +788,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
             else
             {
-                // An existing window always gets "de" here, whatever langId was passed; only a
-                // newly created window receives langId.
-                MainForm.LangId = "de";
+                // An existing window is switched to the requested language.
+                MainForm.LangId = langId;
             }
 
             // The first measurement file's directory is the base used to check the input file
