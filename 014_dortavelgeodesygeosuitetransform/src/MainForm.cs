@@ -568,6 +568,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // export.
             if (IsKeyboardClick(sender, e)) return; // not keyup with space
             // Copy selected
+            if (lvSaved.SelectedIndices.Count == 0) return;
             string key = lvSaved.Items[lvSaved.SelectedIndices[0]].Text;
             LnausSettings settings = _transformer.GetDatasetById<LnausSettings>(key);
             string filename;
@@ -588,7 +589,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         return;
                     }
                     // only OPT files are accepted
-                    if (Path.GetExtension(dlgSave.FileName) != ".OPT")
+                    if (!string.Equals(Path.GetExtension(dlgSave.FileName), ".OPT", StringComparison.OrdinalIgnoreCase))
                     {
                         continue;
                     }
