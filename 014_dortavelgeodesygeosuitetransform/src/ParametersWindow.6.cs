@@ -451,14 +451,14 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
                 while (streamRdr.Peek() > -1)
                 {
-                    string line = streamRdr.ReadLine().PadRight(34);
+                    string line = streamRdr.ReadLine().PadRight(37);
 
                     // An "LN:" line sets the value stored with all following calibration lines
-                    // until the next such line; this needs the line to reach column 36.
+                    // until the next such line; the value is read from columns 33 to 36.
                     if (line.StartsWith("LN:"))
                     {
-                        // The line is padded only to 34 characters, so this four-character read
-                        // starting at 33 throws unless the line itself is long enough.
+                        // The line is padded to 37 characters, so this four-character read
+                        // starting at 33 is always in range.
                         dItemDouble = int.Parse(line.Substring(33, 4));
                     }
 
