@@ -735,7 +735,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     }
                     for (int row = grid.FixedRows; row < grid.Rows.Count; ++row)
                     {
-                        string point = (string)grid[row, 3].Value + "_" + (string)grid[row, 4].Value;
+                        string point = (string)grid[row, 3].Value + "_" + ((string)grid[row, 4].Value).Substring(((string)grid[row, 3].Value).Length + 1);
                         if (pointNames.Contains(point))
                         {
                             int index = pointNames.FindIndex(x => x == point);
