@@ -134,8 +134,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 grid.Rows.Insert(lineID);
                 for (int col = 0; col < grid.ColumnsCount; col++)
                 {
-                    //for the first 5 columns use Checkbox control
-                    if (col >= 1 && col <= 5)
+                    //for the flag columns 2 to 5 use Checkbox control
+                    if (col >= 2 && col <= 5)
                     {
                         grid[lineID, col] = new SourceGrid.Cells.CheckBox();
                     }
