@@ -181,10 +181,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
         private void LoadCalibrLevelPolesGridLine(SourceGrid.Grid grid, List<LnausSettings.LnausAdjustment.AdjSettings.CalibrLevelPole> listCalibr, bool usedByFilterOption)
         {
-            // The loop bound is always the settings list count, even when listCalibr is given, so
-            // a shorter listCalibr throws in the first try block, is logged, and leaves
-            // calibrLevelPole null; the second try then fails on it and the loop stops.
-            for (var i = 0; i < _adjustmentSettings.CalibrLevelPoles.Count; i++)
+            // The loop bound is the count of the list that supplies the records: listCalibr when
+            // it is non-empty, otherwise the settings list.
+            for (var i = 0; i < ((listCalibr != null && listCalibr.Count > 0) ? listCalibr.Count : _adjustmentSettings.CalibrLevelPoles.Count); i++)
             {
                 // The new row index is computed from the current row count each time, so skipped
                 // records leave no gaps: with one fixed row and two data rows, Rows.Count is 3 and
@@ -195,8 +194,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 {
                     if (listCalibr != null && listCalibr.Count > 0)
                     {
-                        // A non-empty listCalibr takes precedence over the settings list, which is
-                        // still what bounds the loop.
+                        // A non-empty listCalibr takes precedence over the settings list.
                         calibrLevelPole = listCalibr[i];
                     }
                     else
@@ -525,9 +523,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
         private void LoadMeasSelGridLine(SourceGrid.Grid grid, List<LnausSettings.LnausAdjustment.AdjSettings.AcceptedMeasures> listMeas, bool usedByFilterOption)
         {
-            // As with the calibration grid, the loop runs over the settings list count even when
-            // listMeas is supplied.
-            for (var i = 0; i < _adjustmentSettings.AcceptedMeas.Count; i++)
+            // As with the calibration grid, the loop runs over listMeas when it is non-empty,
+            // otherwise over the settings list.
+            for (var i = 0; i < ((listMeas != null && listMeas.Count > 0) ? listMeas.Count : _adjustmentSettings.AcceptedMeas.Count); i++)
             {
                 // Rows are appended after the last existing row, so filtered-out records leave no
                 // empty rows.
