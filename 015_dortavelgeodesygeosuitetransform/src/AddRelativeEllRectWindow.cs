@@ -8,6 +8,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
     public class AddRelativeEllRectWindow : Form
     {
         private InputMode _inputMode;
+        private string[] _variablePoints;
         private IContainer components = null;
         private ComboBox cboPoint1;
         private ComboBox cboPoint2;
@@ -25,6 +26,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         {
             this.InitializeComponent();
             this._inputMode = inputMode;
+            this._variablePoints = variablePoints;
             this.cboPoint1.Items.AddRange(variablePoints);
             this.cboPoint2.Items.AddRange(variablePoints);
         }
@@ -41,7 +43,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         {
             // Keeps the point chosen as first out of the second list, so the pair cannot share a
             // point.
+            string point2 = this.cboPoint2.Text;
+            this.cboPoint2.Items.Clear();
+            this.cboPoint2.Items.AddRange(this._variablePoints);
             this.cboPoint2.Items.Remove(this.cboPoint1.SelectedItem);
+            this.cboPoint2.Text = point2;
         }
 
         private void cboPoint1_TextChanged(object sender, EventArgs e)
