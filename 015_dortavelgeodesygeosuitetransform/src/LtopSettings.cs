@@ -257,11 +257,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         if (v1.FunctionalModel.AzimuthReduction == v2.FunctionalModel.AzimuthReduction &&
                             v1.FunctionalModel.ConsiderVerDevGeoidQuotes == v2.FunctionalModel.ConsiderVerDevGeoidQuotes &&
                             v1.FunctionalModel.DistanceReductionMode == v2.FunctionalModel.DistanceReductionMode &&
-                            v1.FunctionalModel.GnssSessionParam.Length == v2.FunctionalModel.GnssSessionParam.Length) // [1]
+                            (v1.FunctionalModel.GnssSessionParam == null ? 0 : v1.FunctionalModel.GnssSessionParam.Length) == (v2.FunctionalModel.GnssSessionParam == null ? 0 : v2.FunctionalModel.GnssSessionParam.Length)) // [1]
                         {
                             // GNSS sessions and the groups below are compared by index, so the
                             // order of the entries matters.
-                            for (int i = 0; i < v1.FunctionalModel.GnssSessionParam.Length; ++i)
+                            for (int i = 0; i < (v1.FunctionalModel.GnssSessionParam == null ? 0 : v1.FunctionalModel.GnssSessionParam.Length); ++i)
                             {
                                 if (v1.FunctionalModel.GnssSessionParam[i].Name != v2.FunctionalModel.GnssSessionParam[i].Name ||
                                     v1.FunctionalModel.GnssSessionParam[i].TranslationE != v2.FunctionalModel.GnssSessionParam[i].TranslationE ||
@@ -1563,7 +1563,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         else
                         {
                             _datum.SetReferenceSystemCode(null);
-                            double eccentricity = 0; double.TryParse("0.00" + s.Substring(34, 11).TrimEnd(new char[0]), out eccentricity);
+                            double eccentricity = 0; double.TryParse("0." + s.Substring(34, 12).TrimEnd(new char[0]), out eccentricity);
                             _datum.SetEllipsoidDefinition(new double[] { FloatStringToValue(s.Substring(22, 11), 7), eccentricity });
                         }
                     }
@@ -1894,7 +1894,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     ret.Add(pt);
                 }
             }
-            catch (Exception) { ret.Clear(); }
+            catch (Exception) { ret = null; }
             return ret;
         }
 
