@@ -157,11 +157,16 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         // add points observed from this point
                         List<string> pointsMeasured = GetPointsMeasuredFromPoint(str1);
                         string[] points1 = GetPointNames(false, true, false, true);
+                        for (int i = 0; i < points1.Length; i++)
+                        {
+                            // The names are put in the "name\rtype" form of the measured points.
+                            points1[i] = points1[i].PadRight(10).Substring(0, 10).TrimEnd() + "\r" + points1[i].PadRight(13).Substring(10).TrimEnd();
+                        }
                         for (int i = 0; i < pointsMeasured.Count; i++)
                         {
-                            // A pair is added only when neither the station nor the observed point
-                            // is in this second name list.
-                            if (!points1.Contains(str1) && !points1.Contains(pointsMeasured[i]))
+                            // A pair is added only when the observed point is in this second name
+                            // list, which the station was picked from.
+                            if (points1.Contains(pointsMeasured[i]))
                             {
                                 // A trailing CR from the measurement data is dropped, and any
                                 // inner CR is replaced by '\0'.
