@@ -2823,6 +2823,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 						}
 					}
 				}
+				for (int i = 0; i < _measuresUsedDistGroups.Count; i++) {
+					if (!groupDistsRead.Contains(_measuresUsedDistGroups[i])) {
+						groupDistNotFound.Add(_measuresUsedDistGroups[i]);
+					}
+				}
 				if (groupDistNotFound.Count > 0) {
 					txtGroups += "- " + MainForm.LangResx.GetString("para_tabGroupDist", MainForm.LangCulture) + ": ";
 					for (int i = 0; i < groupDistNotFound.Count - 1; i++) {
