@@ -91,7 +91,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 			{
 				// The same key format as line 69 is used to find every station block with the
 				// fixed point name; a point can occupy several blocks in the file.
-				MeasuresFile.TerrestrialStation[] tsSameName = terrStations.Where(st => (st.PointName.PadRight(10) + (st.PointType == null ? "" : st.PointType).TrimEnd(new char[0])).CompareTo(stationNamePla) == 0).ToArray();
+				MeasuresFile.TerrestrialStation[] tsSameName = terrStations.Where(st => (st.PointName.PadRight(10) + (st.PointType == null ? "" : st.PointType)).TrimEnd(new char[0]).CompareTo(stationNamePla) == 0).ToArray();
 				if (tsSameName.Length > 0)
 				{
 					foreach (MeasuresFile.TerrestrialStation TerrStationSameName in tsSameName)
@@ -217,10 +217,6 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 				}
 				else
 				{ //Edit adjustement line
-					mesFileMgr.SetAttribute(terrObsFreeDef.SourceFileLine, "LineId", freeAdjTypeAziPla);
-					mesFileMgr.SetAttribute(terrObsFreeDef.SourceFileLine, "Measure", freeAdjValueAziPla); //mesFile converter converts back to source unit for azimuth & angle
-					mesFileMgr.SetAttribute(terrObsFreeDef.SourceFileLine, "RMS", "F");
-
 					// The existing definition line is edited in place, and its index is shifted
 					// down by the deleted lines so that the tag comment is checked or inserted
 					// directly above it.
@@ -232,6 +228,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 						insertAtLine--;
 					}
+
+					mesFileMgr.SetAttribute(insertAtLine, "LineId", freeAdjTypeAziPla);
+					mesFileMgr.SetAttribute(insertAtLine, "Measure", freeAdjValueAziPla); //mesFile converter converts back to source unit for azimuth & angle
+					mesFileMgr.SetAttribute(insertAtLine, "RMS", "F");
 				}
 
 				//Insert comment
@@ -411,6 +411,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 													searchId++;
 
 												gridGroupsDist[unkGroup, 3].Value = searchId;
+												knowScaleGroups.Add(searchId);
 											}
 										}
 
