@@ -99,7 +99,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                 if (sender.Position.Column == 0)
                 {
-                    sender.Grid.Selection.SelectRange(new Range(0, 0, sender.Grid.Rows.Count, sender.Grid.Columns.Count), true);
+                    sender.Grid.Selection.SelectRange(new Range(0, 0, sender.Grid.Rows.Count - 1, sender.Grid.Columns.Count - 1), true);
                 }
                 else // Range starts in a column (not the first)
                 {
