@@ -383,7 +383,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                   if (tmpStReturn.Length == 0)
                   {
                     tmpStReturn = new string[] {
-                      (((DevAge.Windows.Forms.DevAgeComboBox)sender).Value).ToString()};
+                      Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
                   }
                   // The handler reads the array slot when it runs, not when it is created. The
                   // slot is filled further down, before any dropdown can open, and this handler
@@ -405,7 +405,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                   if (tmpStReturn.Length == 0)
                   {
                     tmpStReturn = new string[] {
-                      (((DevAge.Windows.Forms.DevAgeComboBox)sender).Value).ToString()};
+                      Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
                   }
                   // The second point column updates its own editor, slot 2, by the same rule.
                   cellEditorsRelEll[2].StandardValues = (System.Collections.ICollection)tmpStReturn;
