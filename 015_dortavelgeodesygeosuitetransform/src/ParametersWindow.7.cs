@@ -547,9 +547,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                                 processHoriz = "-";
                                                             }
 
-                                                            // Rot is overwritten with "-", and Surv stays null.
+                                                            // Alti and Surv are set to "-".
                                                             processAlti = "-";
-                                                            processRot = "-";
+                                                            processSurv = "-";
 
                                                             if (sessionName.Substring(6, 1) == "M" || sessionName.Substring(6, 1) == "F" || sessionName.Substring(6, 1) == "-")
                                                             {
