@@ -152,9 +152,15 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						List<string> measuredPoints = GetPointsMeasuredFromPoint(point1);
 
 						string[] pts = GetPointNames(false, true, false, true);
+						for (int j = 0; j < pts.Length; j++)
+						{
+							pts[j] = pts[j].PadRight(10).Substring(0, 10).TrimEnd() + "\r" + pts[j].PadRight(13).Substring(10).TrimEnd();
+						}
+
 						for (int j = 0; j < measuredPoints.Count; j++)
 						{
-							if (!pts.Contains(point1) && !pts.Contains(measuredPoints[j]))
+							// Only the new points of the list that point1 was picked from are paired.
+							if (pts.Contains(measuredPoints[j]))
 							{
 								rows.Add(new string[] { point1, measuredPoints[j].TrimEnd('\r').Replace('\r', (char)0) });
 							}
