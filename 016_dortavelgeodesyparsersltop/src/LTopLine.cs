@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 
 namespace dortavel.geodesy.parsers.ltop {
     /// <summary>
@@ -22,9 +23,9 @@ namespace dortavel.geodesy.parsers.ltop {
         }
 
         protected object ToDouble(string text) {
-            // Parsing uses the current culture, so the decimal separator depends on the machine.
+            // Parsing uses the invariant culture, so the decimal separator is always a point.
             if (text.Trim() != "")
-                return Convert.ToDouble(text);
+                return Convert.ToDouble(text, CultureInfo.InvariantCulture);
             else
                 return null;
         }
@@ -32,14 +33,14 @@ namespace dortavel.geodesy.parsers.ltop {
         protected string ToString(object text) {
             // Null prints as an empty string, which callers pad into a blank field.
             if (text != null)
-                return Convert.ToDouble(text).ToString();
+                return Convert.ToDouble(text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
             else
                 return "";
         }
 
         protected string ToString(object text, string format) {
             if (text != null)
-                return Convert.ToDouble(text).ToString(format);
+                return Convert.ToDouble(text, CultureInfo.InvariantCulture).ToString(format, CultureInfo.InvariantCulture);
             else
                 return "";
         }
@@ -294,20 +295,23 @@ namespace dortavel.geodesy.parsers.ltop {
             double min = 0.0;
             double sec = 0.0;
             if (format == "EL") {
-                deg = Math.Floor(dms);
-                // EL packs degrees.MMSS, e.g. 30.1160 gives 30°, 11', 60". Floor goes toward
-                // negative infinity, so negative input is split differently from positive.
-                min = Math.Floor((dms - deg) * 100);
-                sec = (((dms - deg) * 100) - min) * 100;
+                // EL packs degrees.MMSS, e.g. 30.1160 gives 30°, 11', 60". The split works on the
+                // absolute value in decimal arithmetic, and the sign is applied to the result.
+                decimal packed = (decimal)Math.Abs(dms);
+                decimal wholeDeg = Math.Floor(packed);
+                decimal mmss = (packed - wholeDeg) * 100;
+                deg = (double)wholeDeg;
+                min = (double)Math.Floor(mmss);
+                sec = (double)((mmss - Math.Floor(mmss)) * 100);
             }
             else if (format == "EM") {
-                deg = Math.Floor(dms);
+                deg = Math.Floor(Math.Abs(dms));
                 // EM packs degrees.MM with decimal minutes, e.g. 30.115 gives 30° 11.5'.
-                min = (dms - deg) * 100;
+                min = (Math.Abs(dms) - deg) * 100;
                 sec = 0.0;
             }
             // For any format other than EL or EM, deg, min and sec stay zero and dec becomes 0.
-            dec = deg + (min / 60.0) + (sec / 3600.0);
+            dec = (dms < 0 ? -1.0 : 1.0) * (deg + (min / 60.0) + (sec / 3600.0));
         }
 
         protected static void DecToSexAngle(double dec, ref double deg, ref double min, ref double sec) {
@@ -337,15 +341,15 @@ namespace dortavel.geodesy.parsers.ltop {
             int deg = (int)Math.Floor(dec);
             int min = (int)Math.Floor((dec - deg) * 60);
             double sec = (((dec - deg) * 60) - min) * 60;
-            // Example: 30.2 gives 30 + 12/100 + 0/10000 = 30.12. Minutes and seconds are always
-            // added positively, so negative angles are not inverses of SexToDecAngle.
-            dms = (sign * deg) + min / (100.0) + sec / 10000.0;
+            // Example: 30.2 gives 30 + 12/100 + 0/10000 = 30.12. The sign applies to the whole
+            // packed value.
+            dms = sign * (deg + min / (100.0) + sec / 10000.0);
             }
             else if (format == "EM") {
                 int deg = (int)Math.Floor(dec);
                 double min = (dec - deg) * 60;
                 // With any other format, dms is left unchanged.
-                dms = (sign * deg) + min / (100.0);
+                dms = sign * (deg + min / (100.0));
             }
         }
     }
