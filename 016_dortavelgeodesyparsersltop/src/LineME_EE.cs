@@ -213,9 +213,9 @@ namespace dortavel.geodesy.parsers.ltop {
             LTopLine oLine = this.NextLine(ref lines);
             if(oLine != null)
             {
-                // Unlike GetCoordinates this checks only the record type, not the point ID, so the
-                // next NN and HH records get Y and Z whatever point they belong to.
-                if(oLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_NN")
+                // Like GetCoordinates this checks the record type and the point ID, so the next NN
+                // and HH records get Y and Z only when they belong to this point.
+                if((oLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_NN") && (oLine.GetPointID() == this.GetPointID()))
                 {
                     oLine.SetMeasure(y);
                     //----------
@@ -223,7 +223,7 @@ namespace dortavel.geodesy.parsers.ltop {
                     LTopLine nxtLine = oLine.NextLine(ref lines);
                     if(nxtLine != null)
                     {
-                        if(nxtLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_HH")
+                        if((nxtLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_HH") && (this.GetPointID() == nxtLine.GetPointID()))
                         {
                             nxtLine.SetMeasure(z);
                         }
