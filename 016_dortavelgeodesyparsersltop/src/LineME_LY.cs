@@ -154,21 +154,21 @@ namespace dortavel.geodesy.parsers.ltop {
         /// </summary>
         /// <param name="lines">noch nicht abgearbeitete Zeilen (nach der letzten abgearbeiteten)</param>
         public override void SetCoordinates(ref ArrayList lines, object x, object y, object z) {
-            // Only the record types are checked here, not the point IDs, so the next LX and LH
-            // records are overwritten even when they belong to another point.
+            // The record types and point IDs are checked here, so the next LX and LH records are
+            // overwritten only when they belong to the same point.
             SetMeasure(x);
             //----------
             // nächste Zeile holen
             LTopLine oLine = this.NextLine(ref lines);
             if(oLine != null)
             {
-                if(oLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_LX"){
+                if(oLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_LX" && this.GetPointID() == oLine.GetPointID()){
                     oLine.SetMeasure(y);
                     //----------
                     // nächste Zeile holen (höhen?)
                     LTopLine nxtLine = oLine.NextLine(ref lines);
                     if(nxtLine != null){
-                        if(nxtLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_LH"){
+                        if(nxtLine.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineME_LH" && this.GetPointID() == nxtLine.GetPointID()){
                             nxtLine.SetMeasure(z);
                         }
                     }
