@@ -750,7 +750,7 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 				{
 					if (outPointObj.GetDimension() == Dimension.PositionAndHeight_3D)
 					{
-						if (this.ReframeSettings.InputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93 && this.ReframeSettings.OutputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93)
+						if (this.ReframeSettings.InputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93 && this.ReframeSettings.OutputPlaFrame != ReframeSettings.PlanimetricFrame.ETRF93 && this.ReframeSettings.InputPlaFrame != ReframeSettings.PlanimetricFrame.WGS84 && this.ReframeSettings.OutputPlaFrame != ReframeSettings.PlanimetricFrame.WGS84)
 						{
 							outCoordinates[2] = pointObj.H;
 						}
