@@ -135,7 +135,10 @@ namespace dortavel.geodesy.fineltra
 				if (!m_FileAlreadyRead)
 				{
 					// Read of the file of triangle (default is CHENyx06.bin)
-					ReadInputFineltra();
+					if (ReadInputFineltra() != 0)
+					{
+						throw new FileLoadException("FINELTRA dataset file (CHENyx06.bin) could not be read");
+					}
 					// Search min and max values on X and Y
 					GetCoordExtents();
 					// Grid dimension calculation
@@ -582,6 +585,7 @@ namespace dortavel.geodesy.fineltra
 						try
 						{
 							File.Delete(binFile);
+							IsFreshBin = false;
 						}
 						catch (Exception)
 						{
