@@ -679,6 +679,8 @@ namespace dortavel.geodesy.grid
 		{
 			// Q01 is the node at the cell's south-east corner, Q11 one column west, Q02 one row
 			// north, Q12 both.
+			grid_col = Math.Min(grid_col, sub_grids[subGridId].c_count - 2);
+			grid_line = Math.Min(grid_line, sub_grids[subGridId].l_count - 2);
 			NodeValues Q12 = sub_grids[subGridId].GetNode(grid_col+1, grid_line+1);
 			NodeValues Q02 = sub_grids[subGridId].GetNode(grid_col, grid_line+1);
 			NodeValues Q11 = sub_grids[subGridId].GetNode(grid_col+1, grid_line);
