@@ -144,6 +144,11 @@ namespace dortavel.geodesy.reframe {
 								bFinlertraError = ! computeFineltra.computeFineltra(ref east, ref north, CFineltra.FineltraTransformation.LV03toLV95);
 							}
 						}
+						if (plaFrameOut == PlanimetricFrame.LV03_Civil)
+						{
+							east -= 600000.0;
+							north -= 200000.0;
+						}
 					}
 				}
 				else														// no height transformation, planimetric transform only
