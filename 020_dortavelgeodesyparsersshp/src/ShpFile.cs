@@ -389,7 +389,7 @@ namespace dortavel.geodesy.parsers.shp
                 if (this.dbfDataTable.Columns[col].DataType == typeof(decimal))
                     return ((decimal)val).ToString(format);
                 else if (this.dbfDataTable.Columns[col].DataType == typeof(double) || this.dbfDataTable.Columns[col].DataType == typeof(float))
-                    return ((double)val).ToString(format);
+                    return Convert.ToDouble(val).ToString(format);
                 else
                     return val.ToString();
             }
