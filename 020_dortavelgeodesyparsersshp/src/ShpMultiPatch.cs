@@ -2,6 +2,7 @@ namespace dortavel.geodesy.parsers.shp
 {
     using System;
     using System.Collections;
+    using System.Globalization;
     using System.IO;
     using dortavel.geodesy.geosuite.transformer;
 
@@ -335,7 +336,7 @@ namespace dortavel.geodesy.parsers.shp
                         sw.Write("          <coordinates>\r\n");
                         for (int j = 0; j < plist.Count; j++)
                         {
-                            sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                            sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                             if (((Point)plist[j]).z != 0)
                             {
                                 flat = false;
@@ -348,12 +349,12 @@ namespace dortavel.geodesy.parsers.shp
                     }
                     else if (pType == PartType.InnerRing || (pType == PartType.Ring && hasOuterRing == true))
                     {
-                        sw.Write("      <InnerBoundaryIs>\r\n");
+                        sw.Write("      <innerBoundaryIs>\r\n");
                         sw.Write("        <LinearRing>\r\n");
                         sw.Write("          <coordinates>\r\n");
                         for (int j = 0; j < plist.Count; j++)
                         {
-                            sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                            sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                             if (((Point)plist[j]).z != 0)
                             {
                                 flat = false;
@@ -361,7 +362,7 @@ namespace dortavel.geodesy.parsers.shp
                         }
                         sw.Write("          </coordinates>\r\n");
                         sw.Write("        </LinearRing>\r\n");
-                        sw.Write("      </InnerBoundaryIs>\r\n");
+                        sw.Write("      </innerBoundaryIs>\r\n");
                     }
                     else if (pType == PartType.TriangleFan)
                     {
@@ -370,7 +371,7 @@ namespace dortavel.geodesy.parsers.shp
                         sw.Write("          <coordinates>\r\n");
                         for (int j = 0; j < plist.Count; j++)
                         {
-                            sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                            sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                             if (((Point)plist[j]).z != 0)
                             {
                                 flat = false;
@@ -380,7 +381,7 @@ namespace dortavel.geodesy.parsers.shp
                             // vertex.
                             if (j > 1)
                             {
-                                sw.Write(((Point)plist[j - 2]).x.ToString("0.000000") + "," + ((Point)plist[j - 2]).y.ToString("0.000000") + "," + ((Point)plist[j - 2]).z.ToString("0.000000") + "\r\n");
+                                sw.Write(((Point)plist[0]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[0]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[0]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                                 sw.Write("          </coordinates>\r\n");
                                 sw.Write("        </LinearRing>\r\n");
                                 sw.Write("      </outerBoundaryIs>\r\n");
@@ -399,8 +400,8 @@ namespace dortavel.geodesy.parsers.shp
                                     sw.Write("      <outerBoundaryIs>\r\n");
                                     sw.Write("        <LinearRing>\r\n");
                                     sw.Write("          <coordinates>\r\n");
-                                    sw.Write(((Point)plist[0]).x.ToString("0.000000") + "," + ((Point)plist[0]).y.ToString("0.000000") + "," + ((Point)plist[0]).z.ToString("0.000000") + "\r\n");
-                                    sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                                    sw.Write(((Point)plist[0]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[0]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[0]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
+                                    sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                                 }
                             }
                         }
@@ -412,7 +413,7 @@ namespace dortavel.geodesy.parsers.shp
                         sw.Write("          <coordinates>\r\n");
                         for (int j = 0; j < plist.Count; j++)
                         {
-                            sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                            sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                             if (((Point)plist[j]).z != 0)
                             {
                                 flat = false;
@@ -422,7 +423,7 @@ namespace dortavel.geodesy.parsers.shp
                             // points A B C D this gives rings A B C A and B C D B.
                             if (j > 1)
                             {
-                                sw.Write(((Point)plist[j - 2]).x.ToString("0.000000") + "," + ((Point)plist[j - 2]).y.ToString("0.000000") + "," + ((Point)plist[j - 2]).z.ToString("0.000000") + "\r\n");
+                                sw.Write(((Point)plist[j - 2]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j - 2]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j - 2]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                                 sw.Write("          </coordinates>\r\n");
                                 sw.Write("        </LinearRing>\r\n");
                                 sw.Write("      </outerBoundaryIs>\r\n");
@@ -441,8 +442,8 @@ namespace dortavel.geodesy.parsers.shp
                                     sw.Write("      <outerBoundaryIs>\r\n");
                                     sw.Write("        <LinearRing>\r\n");
                                     sw.Write("          <coordinates>\r\n");
-                                    sw.Write(((Point)plist[j-1]).x.ToString("0.000000") + "," + ((Point)plist[j - 1]).y.ToString("0.000000") + "," + ((Point)plist[j - 1]).z.ToString("0.000000") + "\r\n");
-                                    sw.Write(((Point)plist[j]).x.ToString("0.000000") + "," + ((Point)plist[j]).y.ToString("0.000000") + "," + ((Point)plist[j]).z.ToString("0.000000") + "\r\n");
+                                    sw.Write(((Point)plist[j-1]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j - 1]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j - 1]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
+                                    sw.Write(((Point)plist[j]).x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + ((Point)plist[j]).z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                                 }
                             }
                         }
