@@ -106,7 +106,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     /*Note: if the cells have not been edited, they do not exist and null
                       will be returned -> we cannot get the type. Therefore */
                     object cell = grid[rows.First(), cols.First()];
-                    Type type = cell.GetType();
+                    Type type = cell?.GetType();
                 }
                 else
                 {
@@ -114,7 +114,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     Type type = cell.GetType();
                 }
             }
-            else if (grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column] != null)
+            else if (grid.Selection.ActivePosition != new Position(-1, -1) && grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column] != null)
             {
                 Type type = grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column].GetType();
             }
@@ -308,6 +308,7 @@ namespace dortavel.geodesy.geosuite.transformer
             grid.SuspendLayout();
 
             int[] indexAll = grid.Selection.GetSelectionRegion().GetRowsIndex();
+            bool numberSerially = FirstColIsNumberSerially(grid, indexAll[0]);
             // Same back-to-front order as in insert: removing the higher index first keeps the
             // lower ones valid, so rows 3 and 5 go as 5 then 3, not 3 and then a shifted 5.
             for (int i = indexAll.Length - 1; i >= 0; i--)
@@ -323,7 +324,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
             // After removal indexAll[0] points at the row that moved up into the first gap, so
             // numbering restarts there.
-            if (FirstColIsNumberSerially(grid, indexAll[0]))
+            if (numberSerially)
                 for (int i = indexAll[0]; i < grid.Rows.Count; i++)
                     grid[i, 0].Value = i.ToString(); // lists in swiss grid start at index 1
 
@@ -342,7 +343,8 @@ namespace dortavel.geodesy.geosuite.transformer
 
             foreach (Position gridPosition in grid.Selection.GetSelectionRegion().GetCellsPositions())
             {
-                if (grid[gridPosition].GetType() == typeof(SourceGrid.Cells.ColumnHeader) ||
+                if (grid[gridPosition] == null ||
+                    grid[gridPosition].GetType() == typeof(SourceGrid.Cells.ColumnHeader) ||
                     grid[gridPosition].GetType() == typeof(RowHeader) ||
                     grid[gridPosition].GetType() == typeof(SourceGrid.Cells.CheckBox))
                     continue;
