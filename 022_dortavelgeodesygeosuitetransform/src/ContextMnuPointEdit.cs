@@ -196,7 +196,7 @@ namespace dortavel.geodesy.geosuite.transformer
                 }
             }
 
-            for (int col = grid.FixedColumns - 1; col < grid.ColumnsCount; col++)
+            for (int col = Math.Max(0, grid.FixedColumns - 1); col < grid.ColumnsCount; col++)
             {
                 curPos = new SourceGrid.Position(curPos.Row, col);
                 // True as soon as one editable CheckBox cell is found in that row.
