@@ -329,11 +329,13 @@ namespace dortavel.geodesy.geosuite.transformer {
             Output.WriteInfo(_debug, "call GridBase_MouseLeave(object sender, EventArgs e)");
             
             // The grid keeps its scroll position for the next MouseEnter and hands focus back.
-            // _previousFocus must have been set by an earlier MouseEnter, Click or scroll event,
-            // otherwise the Focus call fails on null.
+            // _previousFocus is set by an earlier MouseEnter, Click or scroll event; without one,
+            // focus is not handed back.
             if (!parameters.ActiveControl.Parent.GetType().IsSubclassOf(typeof(Grid)) && AllCellsInRangeAreSelected() && ActiveCellIsEditable(sender)) {
                 _previousScroll = VScrollBar.Value;
-                _previousFocus.Focus();
+                if (_previousFocus != null) {
+                    _previousFocus.Focus();
+                }
             }
 
         }
@@ -729,12 +731,12 @@ namespace dortavel.geodesy.geosuite.transformer {
             }
 
             // The result is true only when EnableEdit is set and the editor's type is exactly
-            // EditorBase or DateTimePicker, or its TextBox control is not read-only. In every
-            // other case isEditable ends up true and the method returns false. The TextBox cast
-            // runs only when neither exact-type test matched, so any other editor type throws
-            // InvalidCastException here.
+            // EditorBase or DateTimePicker, or it is not a TextBox with a read-only control. In
+            // every other case isEditable ends up true and the method returns false. The read-only
+            // test applies only to TextBox editors.
             var isEditable = (Equals(grid[cellPos].Editor.GetType(), typeof(EditorBase))
                              || Equals(grid[cellPos].Editor.GetType(), typeof(SourceGrid.Cells.Editors.DateTimePicker))
+                             || !(grid[cellPos].Editor is SourceGrid.Cells.Editors.TextBox)
                              || !((SourceGrid.Cells.Editors.TextBox) grid[cellPos].Editor).Control.ReadOnly)
                              && grid[cellPos].Editor.EnableEdit
                              ? Equals(grid[cellPos].Editor.GetType(), typeof(EditorBase)) &&
