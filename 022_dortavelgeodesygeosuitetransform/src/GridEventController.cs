@@ -64,7 +64,7 @@ namespace dortavel.geodesy.geosuite.transformer
         public static void InitSelectionChangedEvent(GridBase grid, Selection_SelectionChanged_Callback selection_SelectionChanged_Callback)
         {
             RangeRegionChangedEventHandler rangeRegionChangedEventHandler = null;
-            if (grid.CtxtMnu.GetType() == typeof(CtxtMnuPointsGridAdapter))
+            if (grid.CtxtMnu?.GetType() == typeof(CtxtMnuPointsGridAdapter))
             {
                 if ((CtxtMnuPointsGridAdapter)grid.CtxtMnu == null)
                 {
@@ -83,11 +83,13 @@ namespace dortavel.geodesy.geosuite.transformer
 
             if (selection_SelectionChanged_Callback != null)
             {
+                grid.Selection.SelectionChanged -= selection_SelectionChanged_Callback.Invoke;
                 grid.Selection.SelectionChanged += selection_SelectionChanged_Callback.Invoke;
             }
             else
             {
-                grid.Selection.SelectionChanged += rangeRegionChangedEventHandler.Invoke;
+                grid.Selection.SelectionChanged -= rangeRegionChangedEventHandler;
+                grid.Selection.SelectionChanged += rangeRegionChangedEventHandler;
             }
         }
 
