@@ -221,7 +221,7 @@ namespace dortavel.geodesy.parsers.ili
                     string line = ItfMergeSplit.ReadLineAndDetectLineTerminator(ref sr, out lineTerminator);
                     headlines.Add(line);
 
-                    while (!line.StartsWith("TOPI"))
+                    while (!line.StartsWith("TOPI") && sr.Peek() > -1)
                     {
                         line = ItfMergeSplit.ReadLine(ref sr);
                         headlines.Add(line);
