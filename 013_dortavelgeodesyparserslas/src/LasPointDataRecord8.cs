@@ -9,6 +9,7 @@ namespace dortavel.geodesy.parsers.las
     public class LasPointDataRecord8 : LasPointDataRecord0
     {
         internal byte[] flags;
+        internal short scanAngle;
         internal double gpsTime;
         internal UInt16 red;
         internal UInt16 green;
@@ -29,8 +30,8 @@ namespace dortavel.geodesy.parsers.las
             // the record is then written back short.
             pdr0.flags = br.ReadBytes(2);
             pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
             pdr0.userData = br.ReadByte();
+            pdr0.scanAngle = br.ReadInt16();
             pdr0.pointSourceId = br.ReadUInt16();
             pdr0.gpsTime = br.ReadDouble();
             pdr0.red = br.ReadUInt16();
@@ -51,8 +52,8 @@ namespace dortavel.geodesy.parsers.las
             bw.Write(intensity);
             bw.Write(flags);
             bw.Write(classification);
-            bw.Write(scanAngleRank);
             bw.Write(userData);
+            bw.Write(scanAngle);
             bw.Write(pointSourceId);
             bw.Write(gpsTime);
             bw.Write(red);

@@ -10,6 +10,7 @@ namespace dortavel.geodesy.parsers.las
     public class LasPointDataRecord9 : LasPointDataRecord0
     {
         internal byte[] flags;
+        internal short scanAngle;
         internal double gpsTime;
         internal byte wavePacketDescriptorIndex;
         internal UInt64 byteOffsetToWaveformData;
@@ -34,8 +35,8 @@ namespace dortavel.geodesy.parsers.las
             // zero and is never written for this layout.
             pdr0.flags = br.ReadBytes(2);
             pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
             pdr0.userData = br.ReadByte();
+            pdr0.scanAngle = br.ReadInt16();
             pdr0.pointSourceId = br.ReadUInt16();
             pdr0.gpsTime = br.ReadDouble();
             pdr0.wavePacketDescriptorIndex = br.ReadByte();
@@ -60,8 +61,8 @@ namespace dortavel.geodesy.parsers.las
             bw.Write(intensity);
             bw.Write(flags);
             bw.Write(classification);
-            bw.Write(scanAngleRank);
             bw.Write(userData);
+            bw.Write(scanAngle);
             bw.Write(pointSourceId);
             bw.Write(gpsTime);
             bw.Write(wavePacketDescriptorIndex);
