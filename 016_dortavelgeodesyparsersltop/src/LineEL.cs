@@ -173,7 +173,7 @@ namespace dortavel.geodesy.parsers.ltop
             this.gpsContNumber= gpsContNumber;
             this.gpsFlag      = gpsFlag.PadRight(2, ' ');
             this.gpsSession   = gpsSession;
-            this.reserve      = reserve.PadRight(22, ' ');
+            this.reserve      = reserve.PadRight(13, ' ');
         }
 
         public override bool GetPLDAttributes(ref Object pldETA, ref Object pldXI, 
