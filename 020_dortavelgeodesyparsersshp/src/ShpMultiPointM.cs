@@ -1,6 +1,7 @@
 namespace dortavel.geodesy.parsers.shp
 {
     using System.Collections;
+    using System.Globalization;
     using System.IO;
     using dortavel.geodesy.geosuite.transformer;
 
@@ -188,7 +189,7 @@ namespace dortavel.geodesy.parsers.shp
             {
                 sw.Write("      <Point>\r\n");
                 // Height is always written as 0 and clamped to the ground.
-                sw.Write("        <coordinates>" + point.x.ToString("0.000000") + "," + point.y.ToString("0.000000") + ",0.000000</coordinates>\r\n");
+                sw.Write("        <coordinates>" + point.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + point.y.ToString("0.000000", CultureInfo.InvariantCulture) + ",0.000000</coordinates>\r\n");
                 sw.Write("        <altitudeMode>clampToGround</altitudeMode>\r\n");
                 sw.Write("      </Point>\r\n");
             }

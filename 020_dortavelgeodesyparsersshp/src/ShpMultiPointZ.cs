@@ -1,6 +1,7 @@
 namespace dortavel.geodesy.parsers.shp
 {
     using System.Collections;
+    using System.Globalization;
     using System.IO;
 
     /// <summary>
@@ -120,7 +121,7 @@ namespace dortavel.geodesy.parsers.shp
             foreach (Point point in points)
             {
                 sw.Write("      <Point>\r\n");
-                sw.Write("        <coordinates>" + point.x.ToString("0.000000") + "," + point.y.ToString("0.000000") + "," + point.z.ToString("0.000000") + "</coordinates>\r\n");
+                sw.Write("        <coordinates>" + point.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + point.y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + point.z.ToString("0.000000", CultureInfo.InvariantCulture) + "</coordinates>\r\n");
                 sw.Write("        <altitudeMode>" + (point.z != 0 ? "absolute" : "clampToGround") + "</altitudeMode>\r\n");
                 sw.Write("      </Point>\r\n");
             }

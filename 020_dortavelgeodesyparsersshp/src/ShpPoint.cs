@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 
 namespace dortavel.geodesy.parsers.shp
@@ -54,7 +55,7 @@ namespace dortavel.geodesy.parsers.shp
             if (name != null) sw.Write("    <name>" + System.Security.SecurityElement.Escape(name) + "</name>\r\n");
             if (description != null) sw.Write("    <description><![CDATA[" + description.Replace("]]>", "]]]]><![CDATA[>") + "]]></description>\r\n");
             sw.Write("    <Point>\r\n");
-            sw.Write("      <coordinates>" + point.x.ToString("0.000000") + "," + point.y.ToString("0.000000") + "," + point.z.ToString("0.000000") + "</coordinates>\r\n");
+            sw.Write("      <coordinates>" + point.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + point.y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + point.z.ToString("0.000000", CultureInfo.InvariantCulture) + "</coordinates>\r\n");
             sw.Write("      <altitudeMode>" + (point.z != 0 ? "absolute" : "clampToGround") + "</altitudeMode>\r\n");
             sw.Write("    </Point>\r\n");
             sw.Write("  </Placemark>\r\n");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections;
 using dortavel.geodesy.geosuite.transformer;
@@ -139,7 +140,7 @@ namespace dortavel.geodesy.parsers.shp
                     sw.Write("      <coordinates>\r\n");
                 }
 
-                sw.Write(item.x.ToString("0.000000") + "," + item.y.ToString("0.000000") + ",0.000000\r\n");
+                sw.Write(item.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + item.y.ToString("0.000000", CultureInfo.InvariantCulture) + ",0.000000\r\n");
                 currentPoint += 1;
 
                 if (i == points.Count - 1 ||

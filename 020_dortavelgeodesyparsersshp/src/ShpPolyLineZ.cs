@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections;
 using dortavel.geodesy.geosuite.transformer;
@@ -201,7 +202,7 @@ namespace dortavel.geodesy.parsers.shp
                 if (item.z != 0)
                     isClamped = false;
 
-                sw.Write(item.x.ToString("0.000000") + "," + item.y.ToString("0.000000") + "," + item.z.ToString("0.000000") + "\r\n");
+                sw.Write(item.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + item.y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + item.z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                 currentPoint += 1;
 
                 if (i == points.Count - 1 ||

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using dortavel.geodesy.geosuite.transformer;
 
@@ -152,7 +153,7 @@ namespace dortavel.geodesy.parsers.shp
                 string boundary = outer ? "outerBoundaryIs" : "innerBoundaryIs";
                 sw.Write("      <" + boundary + "><LinearRing><coordinates>\r\n");
                 foreach (Point pt in ring)
-                    sw.Write(pt.x.ToString("0.000000") + "," + pt.y.ToString("0.000000") + "," + pt.z.ToString("0.000000") + "\r\n");
+                    sw.Write(pt.x.ToString("0.000000", CultureInfo.InvariantCulture) + "," + pt.y.ToString("0.000000", CultureInfo.InvariantCulture) + "," + pt.z.ToString("0.000000", CultureInfo.InvariantCulture) + "\r\n");
                 sw.Write("      </coordinates></LinearRing></" + boundary + ">\r\n");
             }
             if (parts.Count > 0) sw.Write("    </Polygon>\r\n");
