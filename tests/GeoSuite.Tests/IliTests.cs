@@ -60,6 +60,29 @@ namespace GeoSuite.Tests
             string model95 = File.ReadAllText(Tmp("test95.ili"));
             Assert.Contains("COORD2 2480000.000 1070000.000 2850000.000 1310000.000;", model95);
             Assert.Contains("MODEL Test95", model95);
+
+            // the same transfer on a machine whose culture writes a decimal comma
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var de = new ITF1File(Tmp("test.itf"), ref ili);
+                de.OpenFile(FileMode.Open, FileAccess.Read);
+                de.ParseFile(false);
+                de.CloseFile();
+                Assert.Equal(new[] { 600000.123, 600000.0, 600010.0 }, de.GetCoordinates(int.MaxValue, out limited).Select(p => p.E));
+                var deOut = new ITF1File(Tmp("out_de.itf"), ref ili);
+                deOut.OpenFile(FileMode.Create, FileAccess.Write);
+                deOut.SetContents(de.GetContents());
+                deOut.SetCoordinates(points.Select(p => new Point(p.E + 2000000, p.N + 1000000, p.H)).ToArray());
+                deOut.SaveFile();
+                deOut.CloseFile();
+                Assert.Contains("OBJE 1 A1 2600000.123 1200000.456\r\n", File.ReadAllText(Tmp("out_de.itf")));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
