@@ -33,6 +33,7 @@ namespace GeoSuite.Tests
 
             Assert.Equal(0, mes.ToCoordinatesFile("$$EM", Tmp("a.em")));
             Assert.Contains("7.3000000000", File.ReadAllText(Tmp("a.em")));    // 7 deg 30 min
+            Assert.Equal(160, File.ReadAllLines(Tmp("a.em"))[1].Length);           // records keep their 160 columns
             Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("a.em")), new DoubleTolerance());
             Assert.Equal(0, mes.ToCoordinatesFile("$$EN", Tmp("a.en")));
             Assert.Equal(new[] { 7.5 / 0.9, 46.25 / 0.9, 500 }, Coords(Tmp("a.en")), new DoubleTolerance());
@@ -60,6 +61,20 @@ namespace GeoSuite.Tests
             Assert.Equal(0, mes.ToCoordinatesFile("$$PE", Tmp("c.pe"), 2));
             Assert.StartsWith("$$PE", File.ReadAllText(Tmp("c.pe")));
             Assert.Equal(new[] { 2600000.12, 1200000.5, 0 }, Coords(Tmp("c.pe")), new DoubleTolerance());
+
+            // the same files on a machine whose culture writes a decimal comma
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { 2600000.12, 1200000.5, 0 }, Coords(Tmp("c.pe")), new DoubleTolerance());
+                Assert.Equal(0, mes.ToCoordinatesFile("$$PE", Tmp("c_de.pe"), 2));
+                Assert.Contains("2600000.12", File.ReadAllText(Tmp("c_de.pe")));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
