@@ -99,7 +99,7 @@ namespace dortavel.geodesy.geosuite
                 if (lineId != null && !double.IsNaN(newValue))
                 {
                     // search for station with any LibE observation
-                    TerrestrialStation[] optStations = (from st in terrStations where (st.PointName.PadRight(10) + (st.PointType == null ? "" : st.PointType).TrimEnd()).CompareTo(stationName) == 0 select st).ToArray();
+                    TerrestrialStation[] optStations = (from st in terrStations where (st.PointName.PadRight(10) + (st.PointType == null ? "" : st.PointType)).TrimEnd().CompareTo(stationName) == 0 select st).ToArray();
                     
                     if (optStations.Length > 0)
                     {
