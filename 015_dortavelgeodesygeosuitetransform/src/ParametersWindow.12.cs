@@ -87,6 +87,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 			#region Find terrestrial station & observation where to insert adjust def (if needed)
 			int insertAtLine = -1;
+			// Station lines inserted above the existing observations.
+			int insertedLines = 0;
 			if (freeAdjTypeAziPla != null && !double.IsNaN(freeAdjValueAziPla))
 			{
 				// The same key format as line 69 is used to find every station block with the
@@ -145,6 +147,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 					// After this, insertAtLine points just below the new ST line, so the
 					// observation inserted later belongs to that station.
 					insertAtLine++;
+					insertedLines = 1;
 				}
 			}
 			#endregion
@@ -157,18 +160,21 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 				for (int i = 0; i < terrStationsOtherObs.Count; i++)
 				{
 					MeasuresFile.TerrestrialMeasure termObsRef = (MeasuresFile.TerrestrialMeasure)terrStationsOtherObs[i][1];
+					// Its current line: shifted down by an inserted station line and up by the lines
+					// removed above it.
+					int obsLine = termObsRef.SourceFileLine + insertedLines - linesToDel.Count;
 					// A definition written earlier by this code is recognised by the comment line
 					// just before it ending in " GeoSuite)"; both lines are removed, and
 					// linesToDel records their original indices for the index shifts below.
-					if (mesFileMgr.GetLineType(termObsRef.SourceFileLine - 1) == "comment" && mesFileMgr.GetAttribute(termObsRef.SourceFileLine - 1, "Text").ToString().EndsWith(prevGuiTag))
+					if (mesFileMgr.GetLineType(obsLine - 1) == "comment" && mesFileMgr.GetAttribute(obsLine - 1, "Text").ToString().EndsWith(prevGuiTag))
 					{ //Remove comment & adjust def if matching
 						linesToDel.Add(termObsRef.SourceFileLine - 1);
 						linesToDel.Add(termObsRef.SourceFileLine);
 						// The observation line is removed before its comment because removing the
 						// comment first would shift the observation up by one and the second call
 						// would hit the wrong line.
-						mesFileMgr.RemoveLine(termObsRef.SourceFileLine);
-						mesFileMgr.RemoveLine(termObsRef.SourceFileLine - 1);
+						mesFileMgr.RemoveLine(obsLine);
+						mesFileMgr.RemoveLine(obsLine - 1);
 					}
 					else
 					{ //Make inactive if other observation
@@ -176,9 +182,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						// original text; the insert is done before the remove, so the line count
 						// stays the same and later SourceFileLine values keep pointing at the
 						// right lines.
-						string prevInactObsLine = mesFileMgr.GetLineText(termObsRef.SourceFileLine);
-						mesFileMgr.InsertLine(termObsRef.SourceFileLine, "comment", new object[] { "**", prevInactObsLine });
-						mesFileMgr.RemoveLine(termObsRef.SourceFileLine + 1);
+						string prevInactObsLine = mesFileMgr.GetLineText(obsLine);
+						mesFileMgr.InsertLine(obsLine, "comment", new object[] { "**", prevInactObsLine });
+						mesFileMgr.RemoveLine(obsLine + 1);
 					}
 				}
 			}
@@ -223,7 +229,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 					insertAtLine = terrObsFreeDef.SourceFileLine;
 					for (int i = 0; i < linesToDel.Count; i++)
 					{ //Keep epoch inserted previously at the LTOP GUI start
-						if (linesToDel[i] >= insertAtLine)
+						if (linesToDel[i] >= terrObsFreeDef.SourceFileLine)
 							break;
 
 						insertAtLine--;
