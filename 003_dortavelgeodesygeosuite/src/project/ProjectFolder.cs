@@ -832,7 +832,10 @@ namespace dortavel.geodesy.geosuite.project {
 					File newFile = this.AddFile(newpath, this._files[i].FormatTemplate, this._files[i].FileType, true);
 					if (newFile == null) { return hasToBeChanged; }
 					newpath = newFile.Path;
-					try { System.IO.File.Delete(oldpath); } catch (Exception) { }
+					// a new name that differs only in case is the same file on Windows: it is not deleted
+					if (string.Compare(oldpath, newpath, StringComparison.OrdinalIgnoreCase) != 0) {
+						try { System.IO.File.Delete(oldpath); } catch (Exception) { }
+					}
 					this.RemoveFile(oldpath);
 					hasToBeChanged = true;
 				}
