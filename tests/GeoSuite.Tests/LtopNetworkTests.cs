@@ -183,6 +183,27 @@ namespace GeoSuite.Tests
             window.Dispose();
         }
 
+        /// <summary>A free adjustment on a fixed point without a station in the measures file: the parameters window writes its station and fictive azimuth
+        /// after the title and comments out the other fixed azimuth, not the line above it.</summary>
+        [Fact]
+        public void FreeAdjustmentDefinitionIsWrittenIntoTheMeasuresFile()
+        {
+            string mes = Path.Combine(Folder("free"), "net.mes");
+            File.WriteAllLines(mes, new[] { "$$MEtest measures", "STA1", "RIA2".PadRight(23) + "37.5000".PadLeft(13), "AZA3".PadRight(23) + "100.0000".PadLeft(13) + "F".PadLeft(6) });
+            var definition = new LtopSettings.LtopAdjustment.FreeAdjustDef(false, true, LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi,
+                                                                           LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt, new[] { "N1", "N1" }, "A2", "AZ", 50.0);
+            var main = (MainForm)Activator.CreateInstance(typeof(MainForm), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { new LtopTransformer(), "en", false }, null);
+            var window = new ParametersWindow(main);
+            Assert.True((bool)typeof(ParametersWindow).GetMethod("SetLtopFreeAdjustDefInMeasFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { definition, mes, mes }));
+            window.Dispose();
+
+            string[] lines = File.ReadAllLines(mes);
+            Assert.Equal(new[] { "STN1", "**Definition of the free adjustment (AZ)", "AZA2", "STA1", "RIA2", "**AZA3" },
+                         lines.Skip(1).Select(l => l.StartsWith("**D") ? l : l.Substring(0, l.StartsWith("**") ? 6 : 4)));
+            Assert.EndsWith("F", lines[3]);
+            Assert.Equal(7, lines.Length);
+        }
+
         /// <summary>Runs the call, closing the message boxes it shows (Mono's MessageBoxForm); gives its result and their texts.</summary>
         static object[] Answering(Func<object> call)
         {
