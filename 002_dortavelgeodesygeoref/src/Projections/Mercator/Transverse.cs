@@ -38,8 +38,8 @@ namespace dortavel.geodesy.georef.Projections.Mercator
 			// Determine the Zone from the formula
 			if (zone == 0) {
 				string zoneFormula = defaultZone.geoToProj;
-				zoneFormula = zoneFormula.Replace("LONGITUDE", (l*180.0/Math.PI).ToString());
-				zoneFormula = zoneFormula.Replace("LATITUDE", (b*180.0/Math.PI).ToString());
+				zoneFormula = zoneFormula.Replace("LONGITUDE", (l*180.0/Math.PI).ToString(System.Globalization.CultureInfo.InvariantCulture));
+				zoneFormula = zoneFormula.Replace("LATITUDE", (b*180.0/Math.PI).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				zone = Convert.ToInt32(MathExp.Evaluate(zoneFormula));
 			}
 
