@@ -230,7 +230,7 @@ namespace dortavel.geodesy.georef.Projections
 							{
 								// A projection element without a name attribute throws
 								// NullReferenceException here. This aborts the whole read and
-								// lands in the outer catch.
+								// lands in the outer catch, which returns null.
 								if (reader.GetAttribute("name").ToString() == projectionName) 
 								{
 									actionProjectionName = reader.GetAttribute("name").ToString();
@@ -378,9 +378,9 @@ namespace dortavel.geodesy.georef.Projections
 			}
 			catch(System.Exception )
 			{
+				return null;
 			}
-			// If reading threw before the name check, projType may still be set and an object with
-			// a null name is returned.
+			// Reached only when the name was found.
 			if (projType == "TransMerc")
 				return new dortavel.geodesy.georef.Projections.Mercator.Transverse(actionProjectionName, projType, projDefaultZone, projZones);
 			else if (projType == "LambertCCTan") 
