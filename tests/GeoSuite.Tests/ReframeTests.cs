@@ -58,6 +58,11 @@ namespace GeoSuite.Tests
             p = Run(settings, new Point(600000, 200000, 500), warnings, out info);
             Assert.Equal(502.5, p.H, 6);
             Assert.Equal(new object[] { " 04R", 2.5 }, (object[])info);
+            // LV03 military to civil with a height change: the civil origin is taken off too
+            p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_C, OutputAltFrame = ReframeSettings.AltimetricFrame.LHN95 }, new Point(600000, 200000, 500), warnings, out info);
+            Assert.Equal(0.0, p.E, 3);
+            Assert.Equal(0.0, p.N, 3);
+            Assert.Equal(500.175, p.H, 6);
             Assert.Empty(warnings);
             // outside both the network and the height grids: one warning for each
             p = Run(settings, new Point(950000, 200000, 500), warnings, out info);
@@ -72,6 +77,9 @@ namespace GeoSuite.Tests
             Point p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.UTM32 }, new Point(2600000, 1200000, 500), warnings, out info);
             Assert.InRange(p.E, 381000.0, 382000.0);
             Assert.InRange(p.N, 5200000.0, 5202000.0);
+            // WGS84 XYZ without height transformation keeps its geocentric Z
+            p = Run(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV95, OutputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, OutputAltFrame = ReframeSettings.AltimetricFrame.LN02 }, new Point(2600000, 1200000, 500), warnings, out info);
+            Assert.InRange(p.H, 4600000.0, 4700000.0);
             Assert.Empty(warnings);
         }
 
