@@ -14,6 +14,9 @@ namespace GeoSuite.Tests
         {
             Assert.Equal(7.0, MathExp.Evaluate("2*3+1"), 9);
             Assert.Equal(46.9524055555, MathExp.Evaluate("46+57/60+8.66/3600"), 8);
+            // western Norway east of 3° E lies in zone 32, west of it in zone 31
+            Assert.Equal(32.0, MathExp.Evaluate("GetUtmZone(5.3, 60.4)"), 9);
+            Assert.Equal(31.0, MathExp.Evaluate("GetUtmZone(2.5, 60.4)"), 9);
         }
 
         [Fact]
