@@ -189,6 +189,11 @@ namespace GeoSuite.Tests
             grid.CheckFileContent(true, true, out warnings);
             Assert.Contains(warnings, w => w.Type == MessageType.PlanimetryMissing);
             Assert.DoesNotContain(warnings, w => w.Type == MessageType.AltimetryMissing);
+            // the point of an LY/LX/LH set takes each value from its own line, also past a comment line
+            grid = Open(Write("g.mes", "$$ME", "SL" + "".PadRight(40) + "SESSION1", "LYP2".PadRight(23) + "1.50000".PadLeft(13), "** comment",
+                "LXP2".PadRight(23) + "2.50000".PadLeft(13), "LHP2".PadRight(23) + "3.00000".PadLeft(13)));
+            Point point = grid.FileManager.GetGeometry(2).GetPoints()[0];
+            Assert.Equal(new[] { 1.5, 2.5, 3.0 }, new[] { point.E, point.N, point.H });
         }
 
         [Fact]
@@ -221,6 +226,10 @@ namespace GeoSuite.Tests
             Assert.True(grid.History.Undo() && grid.History.Redo());
             where = "true";
             Assert.Equal(new[] { 1, 2, 3 }, grid.SelectRows("Point", ref where, "[Height] = 0", true, out changes));
+            // an update of several rows is one undo step, also when written without a space before "="
+            grid.SelectRows("Point", ref where, "[Height]=0", false, out changes);
+            Assert.True(grid.History.Undo());
+            Assert.Equal(new object[] { 10.0, 21.0, 30.0 }, new[] { 1, 2, 3 }.Select(line => grid.FileManager.GetAttribute(line, "Height")));
             where = "[East] >";
             Assert.ThrowsAny<Exception>(() => grid.SelectRows("Point", ref where, "[Height] = 1", true, out changes));
         }
