@@ -60,7 +60,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
 						for (int j = 0; j < measuredPoints.Count; j++)
 						{
-							if (!pts.Contains(point1) && !pts.Contains(measuredPoints[j]))
+							// Only the new points of the list that point1 was picked from are paired.
+							if (pts.Contains(measuredPoints[j]))
 							{
 								// The trailing '\r' left by an empty point type is removed, and a
 								// '\r' inside the name is swapped for a NUL character before the

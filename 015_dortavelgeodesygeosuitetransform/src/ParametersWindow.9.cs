@@ -513,22 +513,21 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         string[] pointNames = GetPointNames(false, true, true, false);
                         for (int i = 0; i < pointNames.Length; i++)
                         {
-                            // Point names are rewritten into the same padded "name\rtype" form
-                            // that GetPointsMeasuredFromPoint returns, so the Contains checks
-                            // below compare like with like. Characters 0 to 9 are the name and
+                            // Point names are rewritten into the same "name\rtype" form that
+                            // GetPointsMeasuredFromPoint returns, so the Contains check below
+                            // compares like with like. Characters 0 to 9 are the name and
                             // characters 10 to 12 are the type, with trailing spaces trimmed. For
-                            // example "P1" becomes "P1" plus eight spaces, then '\r' and an empty
-                            // type.
-                            pointNames[i] = pointNames[i].PadRight(10).Substring(0, 10) + '\r' + pointNames[i].PadRight(13).Substring(10).TrimEnd();
+                            // example "P1" becomes "P1", then '\r' and an empty type.
+                            pointNames[i] = pointNames[i].PadRight(10).Substring(0, 10).TrimEnd() + '\r' + pointNames[i].PadRight(13).Substring(10).TrimEnd();
                         }
 
                         for (int i = 0; i < pointsRef.Count; i++)
                         {
-                            // A couple is added only when neither point1 nor the measured point is
-                            // found among the names from GetPointNames(false, true, true, false).
-                            if (!pointNames.Contains(point1) && !pointNames.Contains(pointsRef[i]))
+                            // A couple is added only when the measured point is found among the
+                            // new points from GetPointNames(false, true, true, false).
+                            if (pointNames.Contains(pointsRef[i]))
                             {
-                                // Points not id in coordinates file so add it
+                                // New point measured from point1, so add it
                                 pointsCouples.Add(new string[2] { point1, pointsRef[i].TrimEnd('\r').Replace('\r', '\0') });
                             }
                         }
