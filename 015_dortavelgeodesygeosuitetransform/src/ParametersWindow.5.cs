@@ -75,7 +75,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 							// The drop-down list is never left empty. With no matching points it
 							// offers just the cell's current value, which fits AllowNull = false
 							// on this editor.
-							if(pointNames.Length == 0) pointNames = new string[] { ((DevAge.Windows.Forms.DevAgeComboBox)sender).Value.ToString()};
+							if(pointNames.Length == 0) pointNames = new string[] { Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
 							cellEditorsRelErrAlt[1].StandardValues = pointNames;
 						};
 						view.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
@@ -88,7 +88,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 						// when the drop down is open, the available point names have to be looked up.
 						((SourceGrid.Cells.Editors.ComboBox)editor).Control.DropDown += delegate (Object sender, EventArgs e) {
 							string[] pointNames = GetPointNames(false, true, true, false);
-							if(pointNames.Length == 0) pointNames = new string[] { ((DevAge.Windows.Forms.DevAgeComboBox)sender).Value.ToString() };
+							if(pointNames.Length == 0) pointNames = new string[] { Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value) };
 							cellEditorsRelErrAlt[2].StandardValues = pointNames;
 						};
 						view.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
