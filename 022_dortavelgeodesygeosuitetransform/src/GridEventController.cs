@@ -592,7 +592,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     if (sender.Position.Column < sender.Grid.FixedColumns)
                     {
                         sender.Grid.Selection.ResetSelection(false);
-                        sender.Grid.Selection.SelectRange(new Range(0, 0, sender.Grid.Rows.Count, sender.Grid.Columns.Count), true);
+                        sender.Grid.Selection.SelectRange(new Range(0, 0, sender.Grid.Rows.Count - 1, sender.Grid.Columns.Count - 1), true);
                         sender.Grid.Selection.Focus(new Position(sender.Grid.FixedRows, sender.Grid.FixedColumns - 1), false);
                     }
                     else

@@ -1880,7 +1880,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 				// grid.
 				if (sender.Position.Column == 0)
 				{
-					sender.Grid.Selection.SelectRange(new SourceGrid.Range(0, 0, sender.Grid.Rows.Count, sender.Grid.Columns.Count), true);
+					sender.Grid.Selection.SelectRange(new SourceGrid.Range(0, 0, sender.Grid.Rows.Count - 1, sender.Grid.Columns.Count - 1), true);
 				}
 				else
 				{
