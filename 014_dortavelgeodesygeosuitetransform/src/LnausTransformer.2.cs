@@ -275,22 +275,26 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(inputFile)));
                 }
                 // topology file
-                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest))
+                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest)
+                    && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)));
                 }
                 // calibration z-file
-                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest))
+                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest)
+                    && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)));
                 }
                 // level test file
-                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest))
+                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest)
+                    && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)));
                 }
                 // measurement selection file
-                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest))
+                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest)
+                    && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)));
                 }
@@ -307,16 +311,16 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
                 }
                 // check existence of topology file
-                if (File.Exists(topoFileDest))
+                if (File.Exists(topoFileDest) && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(topoFileDest, Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)), true);
                 }
                 // check existence of calibration z-file
-                if (File.Exists(calZFileDest))
+                if (File.Exists(calZFileDest) && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(calZFileDest, Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)), true);
                 } 
-                else // to be created
+                else if (!File.Exists(calZFileDest)) // to be created
                 {
                     // If no calibration file exists, one is built from the instrument XML and
                     // written to the output directory. A failure stops execution only when
@@ -335,12 +339,12 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     }
                 }
                 // check existence of level test file
-                if (File.Exists(levTestFileDest))
+                if (File.Exists(levTestFileDest) && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(levTestFileDest, Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)), true);
                 }
                 // measurement selection file
-                if (File.Exists(measLnausFileDest))
+                if (File.Exists(measLnausFileDest) && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(measLnausFileDest, Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)), true);
                 }
