@@ -121,6 +121,7 @@ namespace GeoSuite.Tests
             Assert.Contains("berbestimmung</td>\n\t\t<td width=\"15%\">4</td>", results[1]);   // redundancy, from the statistics
             Assert.Contains("Ne;A12 03;0;0;451.7765;0;0;0;", results[2]);
             Assert.Equal("1", results[3]);
+            Assert.Equal("True True True", results[4]);                      // output in the measurement folder: the inputs stay, the report is written
         }
 
         static void Run()
@@ -143,8 +144,15 @@ namespace GeoSuite.Tests
             lnaus.WriteDifferencesFile(differences, settings.Files.ResultFile, ref warnings);
             var window = new ParametersWindow(new MainForm());
             window.ParseFascicleOrSelFile(settings.Files.FascicleFile);
-            AppDomain.CurrentDomain.SetData("results", new[] { File.ReadAllText(settings.Files.MeasureProtFileHtml), File.ReadAllText(report),
-                File.ReadAllText(differences), window.AdjustmentSettings.AcceptedMeas.Count.ToString() });
+            string[] results = new[] { File.ReadAllText(settings.Files.MeasureProtFileHtml), File.ReadAllText(report),
+                File.ReadAllText(differences), window.AdjustmentSettings.AcceptedMeas.Count.ToString(), null };
+
+            settings = new LnausSettings();
+            settings.ParseOptionFile(Path.Combine(dir, "lnaus.OPT"));
+            report = Path.Combine(dir, "report.html");
+            new LnausTransformer(settings).Execute(report, null, new object[] { Path.Combine(dir, "lnaus.inp"), report }, true, out points, out info);
+            results[4] = File.Exists(Path.Combine(dir, "lnaus.inp")) + " " + File.Exists(Path.Combine(dir, "lnaus.stf")) + " " + File.Exists(report);
+            AppDomain.CurrentDomain.SetData("results", results);
         }
     }
 }
