@@ -98,6 +98,13 @@ namespace GeoSuite.Tests
             string[] given = Dat.Split('\n');
             foreach (string line in given.Where(l => !l.StartsWith("00") && !l.StartsWith("OF")))
                 Assert.Contains(File.ReadAllLines(copy), l => l.StartsWith(line.TrimEnd()));
+
+            // a user ellipsoid (Bessel: a 6377397.155 m, e² 0.006674372231) as ToDat writes it
+            string bessel = "17ELLIPSOI      1     6377397155  006674372231";
+            settings = ReadDat(WriteNetwork(dir, Dat.Replace("17ELLIPSOI      0" + new string(' ', 31) + "CH", bessel)));
+            Assert.Equal(new[] { 6377397.155, 0.006674372231 }, settings.Datum.EllipsoidDefinition);
+            Assert.True(settings.ToDat(copy, null, null, Path.Combine(dir, "net.res"), false));
+            Assert.Contains(bessel, File.ReadAllLines(copy));
         }
 
         /// <summary>The job as the main program runs it: the file processor on the measures file, LTOP adjusting them into the result file, the report (HTML and PDF) and the drawing;
