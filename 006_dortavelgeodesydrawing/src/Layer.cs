@@ -471,11 +471,12 @@ namespace dortavel.geodesy.drawing
 				sw.WriteLine("  2");
 				sw.WriteLine("ENTITIES");
 
+				// A duplicate layer exports the entities of its source layer.
+				ArrayList entities = GetEntities();
 				for (int j = 0; j < entities.Count; j++)
 				{
 					Layer layer = this;
-					// The layer name is computed again for every entity. Entities are cast
-					// directly to DrawEntity, so a duplicate layer would fail here.
+					// The layer name is computed again for every entity.
 					string layerName = dortavel.geodesy.drawing.formats.Autocad.ToLayerName(ref oView, ref layer);
 					DrawEntity item = (DrawEntity)entities[j];
 					if (item.CheckFilter(layer.filter, layer.GetTranslation()))
