@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 namespace dortavel.geodesy.drawing
@@ -99,17 +100,17 @@ namespace dortavel.geodesy.drawing
             sw.WriteLine( "  8" );
             sw.WriteLine( outputLayerName );
             sw.WriteLine( " 10" );
-            sw.WriteLine( anchor.x.ToString() );
+            sw.WriteLine( anchor.x.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 20" );
-            sw.WriteLine( anchor.y.ToString() );
+            sw.WriteLine( anchor.y.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 30" );
-            sw.WriteLine( anchor.z.ToString() );
+            sw.WriteLine( anchor.z.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 11" );
-            sw.WriteLine( end.x.ToString() );
+            sw.WriteLine( end.x.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 21" );
-            sw.WriteLine( end.y.ToString() );
+            sw.WriteLine( end.y.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 31" );
-            sw.WriteLine( end.z.ToString() );
+            sw.WriteLine( end.z.ToString( CultureInfo.InvariantCulture ) );
             // The label sits at the end point, as on screen.
             string labelValue = GetLabelValue( layer.GetStyle().GetLabelContent() );
             if( labelValue != null )
@@ -119,17 +120,17 @@ namespace dortavel.geodesy.drawing
                 sw.WriteLine( "  8" );
                 sw.WriteLine( outputLayerName + "-TEXT" );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( end.x.ToString() );
+                sw.WriteLine( end.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( end.y.ToString() );
+                sw.WriteLine( end.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
-                sw.WriteLine( end.z.ToString() );
+                sw.WriteLine( end.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 40" );
-                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00" ) );
+                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00", CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  1" );
                 sw.WriteLine( labelValue );
                 sw.WriteLine( " 50" );
-                sw.WriteLine( GetAzimuth().ToString( "0.000" ) );
+                sw.WriteLine( GetAzimuth().ToString( "0.000", CultureInfo.InvariantCulture ) );
             }
         }
     }

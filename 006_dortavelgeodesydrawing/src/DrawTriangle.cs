@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 namespace dortavel.geodesy.drawing
@@ -61,11 +62,11 @@ namespace dortavel.geodesy.drawing
             {
                 DrawPoint vertex = vertices[Math.Min( i, 2 )].Translate( layer.GetTranslation() );
                 sw.WriteLine( " 1" + i );
-                sw.WriteLine( vertex.x.ToString() );
+                sw.WriteLine( vertex.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 2" + i );
-                sw.WriteLine( vertex.y.ToString() );
+                sw.WriteLine( vertex.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 3" + i );
-                sw.WriteLine( vertex.z.ToString() );
+                sw.WriteLine( vertex.z.ToString( CultureInfo.InvariantCulture ) );
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 namespace dortavel.geodesy.drawing
@@ -300,20 +301,20 @@ namespace dortavel.geodesy.drawing
             sw.WriteLine( "  8" );
             sw.WriteLine( outputLayerName );
             sw.WriteLine( " 10" );
-            sw.WriteLine( translatedDrawVector.x.ToString() );
+            sw.WriteLine( translatedDrawVector.x.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 20" );
-            sw.WriteLine( translatedDrawVector.y.ToString() );
+            sw.WriteLine( translatedDrawVector.y.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 30" );
-            sw.WriteLine( translatedDrawVector.z.ToString() );
+            sw.WriteLine( translatedDrawVector.z.ToString( CultureInfo.InvariantCulture ) );
             // The end point is scaled by the layer factor, so the DXF line length is not the true
             // vector length unless the factor is 1.
             DrawPoint endPoint = translatedDrawVector.GetEndPoint( layer.GetScaleFactor() );
             sw.WriteLine( " 11" );
-            sw.WriteLine( endPoint.x.ToString() );
+            sw.WriteLine( endPoint.x.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 21" );
-            sw.WriteLine( endPoint.y.ToString() );
+            sw.WriteLine( endPoint.y.ToString( CultureInfo.InvariantCulture ) );
             sw.WriteLine( " 31" );
-            sw.WriteLine( endPoint.z.ToString() );
+            sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
             // A zero vector has no direction, so no arrow head is written for it.
             if( translatedDrawVector.dX != 0 || translatedDrawVector.dY != 0 || translatedDrawVector.dZ != 0 )
             {
@@ -341,33 +342,33 @@ namespace dortavel.geodesy.drawing
                 sw.WriteLine( "  8" );
                 sw.WriteLine( outputLayerName );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( endPoint.x.ToString() );
+                sw.WriteLine( endPoint.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( endPoint.y.ToString() );
+                sw.WriteLine( endPoint.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
-                sw.WriteLine( endPoint.z.ToString() );
+                sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  0" );
                 sw.WriteLine( "VERTEX" );
                 sw.WriteLine( "  8" );
                 sw.WriteLine( outputLayerName );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( pointArrowLeft.X.ToString() );
+                sw.WriteLine( pointArrowLeft.X.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( pointArrowLeft.Y.ToString() );
+                sw.WriteLine( pointArrowLeft.Y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
                 // Both arrow arm points reuse the tip's z, so the head lies flat at the end
                 // height.
-                sw.WriteLine( endPoint.z.ToString() );
+                sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  0" );
                 sw.WriteLine( "VERTEX" );
                 sw.WriteLine( "  8" );
                 sw.WriteLine( outputLayerName );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( pointArrowRight.X.ToString() );
+                sw.WriteLine( pointArrowRight.X.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( pointArrowRight.Y.ToString() );
+                sw.WriteLine( pointArrowRight.Y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
-                sw.WriteLine( endPoint.z.ToString() );
+                sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  0" );
                 sw.WriteLine( "SEQEND" );
             }
@@ -380,23 +381,23 @@ namespace dortavel.geodesy.drawing
                 // Labels go on a separate layer named with the "-TEXT" suffix.
                 sw.WriteLine( outputLayerName + "-TEXT" );
                 sw.WriteLine( " 10" );
-                sw.WriteLine( endPoint.x.ToString() );
+                sw.WriteLine( endPoint.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 20" );
-                sw.WriteLine( endPoint.y.ToString() );
+                sw.WriteLine( endPoint.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 30" );
-                sw.WriteLine( endPoint.z.ToString() );
+                sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 // Group codes 11/21/31 give the alignment point; DXF uses it when the
                 // justification flags 72/73 are not zero.
                 sw.WriteLine( " 11" );
-                sw.WriteLine( endPoint.x.ToString() );
+                sw.WriteLine( endPoint.x.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 21" );
-                sw.WriteLine( endPoint.y.ToString() );
+                sw.WriteLine( endPoint.y.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 31" );
-                sw.WriteLine( endPoint.z.ToString() );
+                sw.WriteLine( endPoint.z.ToString( CultureInfo.InvariantCulture ) );
                 sw.WriteLine( " 40" );
                 // Text height is the label font size converted to map units; e.g. size 10 at 0.5
                 // m/px gives "5.00".
-                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00" ) );
+                sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00", CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  1" );
                 sw.WriteLine( labelValue );
                 // Horizontal and vertical justification follow the sign of the untranslated dX and
