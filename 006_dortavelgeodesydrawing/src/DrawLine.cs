@@ -128,7 +128,7 @@ namespace dortavel.geodesy.drawing
                 sw.WriteLine( " 40" );
                 sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00", CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  1" );
-                sw.WriteLine( labelValue );
+                sw.WriteLine( labelValue.Replace( "\r", "" ).Replace( "\n", " " ) );
                 sw.WriteLine( " 50" );
                 sw.WriteLine( GetAzimuth().ToString( "0.000", CultureInfo.InvariantCulture ) );
             }

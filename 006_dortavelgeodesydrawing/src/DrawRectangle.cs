@@ -471,7 +471,7 @@ namespace dortavel.geodesy.drawing
                 // units.
                 sw.WriteLine((layer.GetStyle().GetLabelFont().Size * pixelSize).ToString("0.00", CultureInfo.InvariantCulture));
                 sw.WriteLine("  1");
-                sw.WriteLine(label);
+                sw.WriteLine(label.Replace("\r", "").Replace("\n", " "));
                 // Horizontal justification 2 and vertical justification 2 place the text
                 // right-aligned and middle-aligned on the alignment point.
                 sw.WriteLine(" 72");

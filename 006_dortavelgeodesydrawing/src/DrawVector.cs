@@ -399,7 +399,7 @@ namespace dortavel.geodesy.drawing
                 // m/px gives "5.00".
                 sw.WriteLine( ( layer.GetStyle().GetLabelFont().Size * pixelSize ).ToString( "0.00", CultureInfo.InvariantCulture ) );
                 sw.WriteLine( "  1" );
-                sw.WriteLine( labelValue );
+                sw.WriteLine( labelValue.Replace( "\r", "" ).Replace( "\n", " " ) );
                 // Horizontal and vertical justification follow the sign of the untranslated dX and
                 // dY. Left/bottom is used for non-negative values and right/top for negative ones,
                 // which keeps the text off the line.
