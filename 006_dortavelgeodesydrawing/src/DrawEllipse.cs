@@ -421,7 +421,7 @@ namespace dortavel.geodesy.drawing
                 // -TEXT.
                 sw.WriteLine(outputLayerName + "-TEXT");
                 double angle = azimuthXy;
-                if (azimuthXy > 90.0 || azimuthXy < 270.0) angle -= 180;
+                if (azimuthXy > 90.0 && azimuthXy < 270.0) angle -= 180;
                 // The anchor is staked out from the center by the unscaled major semi axis, so it
                 // does not follow the layer scale factor.
                 PointD p = Drawing2D.GetPointByStakeOut(cog, angle, semiMajorAxis);
