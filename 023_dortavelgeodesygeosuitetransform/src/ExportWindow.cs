@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Text;
@@ -343,61 +344,61 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             sw.WriteLine("  9");
                             sw.WriteLine("$EXTMIN");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[0].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[0].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[1].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[1].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine("  9");
                             sw.WriteLine("$EXTMAX");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[2].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[2].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[3].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[3].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine("  9");
                             sw.WriteLine("$LIMMIN");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[0].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[0].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[1].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[1].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine("  9");
                             sw.WriteLine("$LIMMAX");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[2].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[2].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[3].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem1[3].ToString("0.000", CultureInfo.InvariantCulture));
                         }
                         else  {
                             sw.WriteLine("  9");
                             sw.WriteLine("$EXTMIN");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[0].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[0].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[1].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[1].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine("  9");
                             sw.WriteLine("$EXTMAX");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[2].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[2].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[3].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[3].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine("  9");
                             sw.WriteLine("$LIMMIN");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[0].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[0].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[1].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[1].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine("  9");
                             sw.WriteLine("$LIMMAX");
                             sw.WriteLine(" 10");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[2].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[2].ToString("0.000", CultureInfo.InvariantCulture));
                             sw.WriteLine(" 20");
-                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[3].ToString("0.000"));
+                            sw.WriteLine(this._fineltraDataset.CoordinatesExtentsSystem2[3].ToString("0.000", CultureInfo.InvariantCulture));
                         }
                         sw.WriteLine("  0");
                         sw.WriteLine("ENDSEC");
@@ -485,15 +486,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             // drawing x is Y. Group 30 is always 0.
                             if (system == 0) {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -510,16 +511,16 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -533,15 +534,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             sw.WriteLine(LAYER_TSP_NAME);
                             if (system == 0) {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -555,21 +556,21 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             sw.WriteLine(LAYER_TSP_TEXT_NAME);
                             if (system == 0) {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             // Group 40 is the text height and group 1 is the text.
                             sw.WriteLine(" 40");
-                            sw.WriteLine(POINT_RADIUS.ToString("0.0"));
+                            sw.WriteLine(POINT_RADIUS.ToString("0.0", CultureInfo.InvariantCulture));
                             sw.WriteLine("  1");
                             sw.WriteLine(triangles[t].T1);
 
@@ -583,21 +584,21 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine(" 40");
-                            sw.WriteLine(POINT_RADIUS.ToString("0.0"));
+                            sw.WriteLine(POINT_RADIUS.ToString("0.0", CultureInfo.InvariantCulture));
                             sw.WriteLine("  1");
                             sw.WriteLine(triangles[t].T2);
 
@@ -611,21 +612,21 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine(" 40");
-                            sw.WriteLine(POINT_RADIUS.ToString("0.0"));
+                            sw.WriteLine(POINT_RADIUS.ToString("0.0", CultureInfo.InvariantCulture));
                             sw.WriteLine("  1");
                             sw.WriteLine(triangles[t].T3);
 
@@ -660,15 +661,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -683,15 +684,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             sw.WriteLine(LAYER_TRIANGLE_NAME);
                             if (system == 0){
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else  {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG2.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG2.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG2.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -707,16 +708,16 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             else
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG3.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG3.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG3.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -734,14 +735,14 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YL1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XL1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XL1.ToString("0.000", CultureInfo.InvariantCulture));
                             } else {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(triangles[t].YG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].YG1.ToString("0.000", CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(triangles[t].XG1.ToString("0.000"));
+                                sw.WriteLine(triangles[t].XG1.ToString("0.000", CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
@@ -765,25 +766,24 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             if (system == 0)
                             {
                                 sw.WriteLine(" 10");
-                                // The centroid is written with Convert.ToString, in full precision
-                                // and current-culture format, unlike the "0.000" used for the
-                                // corners.
-                                sw.WriteLine(System.Convert.ToString((triangles[t].YL1 + triangles[t].YL2 + triangles[t].YL3) / 3.0));
+                                // The centroid is written with Convert.ToString, in full precision,
+                                // unlike the "0.000" used for the corners.
+                                sw.WriteLine(System.Convert.ToString((triangles[t].YL1 + triangles[t].YL2 + triangles[t].YL3) / 3.0, CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(System.Convert.ToString((triangles[t].XL1 + triangles[t].XL2 + triangles[t].XL3) / 3.0));
+                                sw.WriteLine(System.Convert.ToString((triangles[t].XL1 + triangles[t].XL2 + triangles[t].XL3) / 3.0, CultureInfo.InvariantCulture));
                             }
                             else
                             {
                                 sw.WriteLine(" 10");
-                                sw.WriteLine(System.Convert.ToString((triangles[t].YG1 + triangles[t].YG2 + triangles[t].YG3) / 3.0));
+                                sw.WriteLine(System.Convert.ToString((triangles[t].YG1 + triangles[t].YG2 + triangles[t].YG3) / 3.0, CultureInfo.InvariantCulture));
                                 sw.WriteLine(" 20");
-                                sw.WriteLine(System.Convert.ToString((triangles[t].XG1 + triangles[t].XG2 + triangles[t].XG3) / 3.0));
+                                sw.WriteLine(System.Convert.ToString((triangles[t].XG1 + triangles[t].XG2 + triangles[t].XG3) / 3.0, CultureInfo.InvariantCulture));
                             }
                             sw.WriteLine(" 30");
                             sw.WriteLine("0.000");
                             sw.WriteLine(" 40");
                             // For example, a height of 30.0 gives 45.0 for the name.
-                            sw.WriteLine((1.5 * POINT_RADIUS).ToString("0.0"));
+                            sw.WriteLine((1.5 * POINT_RADIUS).ToString("0.0", CultureInfo.InvariantCulture));
                             sw.WriteLine("  1");
                             sw.WriteLine(triangles[t].TIN);
 						}
