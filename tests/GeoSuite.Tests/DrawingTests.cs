@@ -200,6 +200,24 @@ namespace GeoSuite.Tests
             int point = Array.IndexOf(lines, "POINT");
             Assert.Equal(new[] { "  8", "points_koo_POINTS", " 10", "2600100", " 20", "1200050", " 30", "500" }, lines.Skip(point + 1).Take(8));
             Assert.Equal("EOF", lines[lines.Length - 1]);
+
+            // Under a culture with a decimal comma the numbers keep DXF's decimal point.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            _f.View.SetTranslation(2000000.5, 1000000.25);
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                _f.Drawing.ExportToFile(file);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                _f.View.SetTranslation(2000000, 1000000);
+            }
+            lines = File.ReadAllLines(file);
+            File.Delete(file);
+            point = Array.IndexOf(lines, "POINT");
+            Assert.Equal(new[] { " 10", "2600100.5", " 20", "1200050.25" }, lines.Skip(point + 3).Take(4));
         }
 
         [Fact]
