@@ -314,6 +314,15 @@ namespace GeoSuite.Tests
                 Assert.NotEqual(Color.White.ToArgb(), colour.ToArgb());
                 Assert.Equal(255, colour.A);
             }
+
+            // Switched off, the base maps leave the tree; switched on again, they are drawn as before.
+            _f.Call("btnDortavel_Click", null, EventArgs.Empty);
+            Assert.Null(_f.Drawing.GetNode("ch.dortavel.pixelkarte"));
+            _f.Call("btnDortavel_Click", null, EventArgs.Empty);
+            using (Bitmap view = _f.ShowAlone("ch.dortavel.pixelkarte"))
+            {
+                Assert.NotEqual(Color.White.ToArgb(), view.GetPixel(view.Width / 2 + 40, view.Height / 2 + 40).ToArgb());
+            }
         }
 
         [Fact]
