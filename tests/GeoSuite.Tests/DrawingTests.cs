@@ -233,6 +233,27 @@ namespace GeoSuite.Tests
                 Assert.Equal(Color.White.ToArgb(), image.GetPixel(p4.X + 20, p4.Y + 20).ToArgb());
             }
             File.Delete(file);
+
+            // A square of another file window, shown in LV95 by its view's translation too, is outlined where it is.
+            using (var window = new Form())
+            {
+                Layer squares = _f.Drawing.AddLayer(window.Handle + "_DrawRectangle", typeof(DrawRectangle), new LayerStyle(Color.Red, 3, DashStyle.Solid, null, Color.Red,
+                    Color.Transparent, LayerStyle.GetDefaultFontStyle(typeof(DrawRectangle)), new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.None), 1), true, false);
+                squares.AddEntity(new DrawRectangle(1, "S1", 600250, 200200, 30, 30, 0));
+                _f.Drawing.AddView(window, "squares.koo", new[] { squares }, null).SetTranslation(2000000, 1000000);
+                _f.Drawing.ShowView(window, false, false, false);
+                Application.DoEvents();
+                _f.Drawing.ExportToFile(file);
+                _f.Drawing.RemoveView(window, true);
+            }
+            using (var image = new Bitmap(file))
+            {
+                // The middle of the square's western side.
+                Point side = _f.ToScreen(2600220, 1200200);
+                Color[] around = Enumerable.Range(-2, 5).Select(dx => image.GetPixel(side.X + dx, side.Y)).ToArray();
+                Assert.Contains(around, c => c.R > 200 && c.G < 80 && c.B < 80);
+            }
+            File.Delete(file);
         }
     }
 
