@@ -181,6 +181,18 @@ namespace GeoSuite.Tests
             string text = File.ReadAllText(Tmp("fp_out.mes"));
             Assert.Contains("YYA1" + "2600000.12340".PadLeft(32), text);
             Assert.Contains("XXA1" + "1200000.50000".PadLeft(32), text);
+
+            // the batch run writes every line too, each in its place
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
+            Assert.Equal(text, File.ReadAllText(Tmp("fp_out.mes")));
+
+            // a distance on the last line after a 2D pair is kept
+            File.AppendAllText(Tmp("fp.mes"), "YYA2" + new string(' ', 19) + "600100.0".PadLeft(13) + "\r\nXXA2" + new string(' ', 19) + "200100.0".PadLeft(13) + "\r\nDSA2" + new string(' ', 19) + "141.4".PadLeft(13) + "\r\n");
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes")));
+            string[] lines = File.ReadAllLines(Tmp("fp_out.mes"));
+            Assert.Equal(8, lines.Length);
+            Assert.Contains("YYA2" + "2600100.00000".PadLeft(32), lines[5]);
+            Assert.StartsWith("DSA2", lines[7]);
         }
     
         [Fact]
