@@ -108,7 +108,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             Point[] transPoints;
             // The loop runs once per physical line, except after a broken pair, when the same
             // parsed line is run through again.
-            while (reader.Peek() >= 0)
+            while (reader.Peek() >= 0 || !isTransformationFinished)
             {
                 if (isTransformationFinished)
                 {
