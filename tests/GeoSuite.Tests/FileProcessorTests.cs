@@ -89,7 +89,14 @@ namespace GeoSuite.Tests
         {
             foreach (bool onTheFly in new[] { true, false })
             {
-                Assert.Empty(Process(GeoPackageTests.CreateGeoPackage("fp.gpkg", true), Tmp("fp_out.gpkg"), null, onTheFly));
+                string input = GeoPackageTests.CreateGeoPackage("fp.gpkg", true);
+                // a layer without features beside it
+                using (var cn = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + input + ";version=3;"))
+                {
+                    cn.Open();
+                    new Mono.Data.Sqlite.SqliteCommand("CREATE TABLE empty (fid INTEGER PRIMARY KEY, geom BLOB); INSERT INTO gpkg_geometry_columns VALUES ('empty', 'geom', 'GEOMETRY', 2056, 2, 0);", cn).ExecuteNonQuery();
+                }
+                Assert.Empty(Process(input, Tmp("fp_out.gpkg"), null, onTheFly));
                 var gpkg = new GeoPackage(Tmp("fp_out.gpkg"));
                 var geometries = gpkg.GetGeometries("pts", "geom", gpkg.GetPrimaryKeyColumn("pts"));
                 Assert.Equal(new[] { 4600000.0, 2200000.0, 500.0 }, new[] { geometries[0].GetCoordinates()[0].X, geometries[0].GetCoordinates()[0].Y, geometries[0].GetCoordinates()[0].Z });
