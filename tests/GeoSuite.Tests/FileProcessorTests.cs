@@ -170,6 +170,11 @@ namespace GeoSuite.Tests
             string text = File.ReadAllText(Tmp("fp_out.geojson"));
             Assert.Contains("\"coordinates\": [[2600000.5, 1200000.25], [2600010, 1200010, 450.5]]", text);
             Assert.Contains("\"size\": [1, 2]", text);
+
+            // pretty-printed, as editors save it: the type is on a line of its own
+            File.WriteAllText(Tmp("fp.geojson"), "{\n  \"type\": \"FeatureCollection\",\n  \"features\": [\n    {\n      \"type\": \"Feature\",\n      \"properties\": {},\n      \"geometry\": {\n        \"type\": \"Point\",\n        \"coordinates\": [600000.5, 200000.25]\n      }\n    }\n  ]\n}\n");
+            Assert.Empty(Process(Tmp("fp.geojson"), Tmp("fp_out.geojson")));
+            Assert.Contains("2600000.5", File.ReadAllText(Tmp("fp_out.geojson")));
         }
     
         [Fact]
