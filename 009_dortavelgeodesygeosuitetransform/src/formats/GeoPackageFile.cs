@@ -594,6 +594,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       catch (Exception e)
       {
         Console.WriteLine(e.Message);
+        OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgFileAccessError", FileProcessor.LangCulture).Replace("{FILE}", Path.GetFileName(_filename)), _filename, MessageSource.Processing, null, MessageImportance.Error, -1));
       }
       finally
       {
