@@ -438,11 +438,11 @@ namespace dortavel.geodesy.geosuite
 					else
 					{
 						int lastRow = gridEdit1.GetFixedRowsCount() + gridEdit1.GetNotFixedRowsCount() - 1;
-						changeSel = lastRow - 1;
+						changeSel = lastRow;
 						string[] last = gridEdit1.GetRowAttributes(lastRow);
 						changeAttr = last[last.Length - 1];
 					}
-					gridEdit1.SetSelection(changeSel, changeAttr, true, false);
+					gridEdit1.SetSelection(gridEdit1.GetFileLineFromGridRow(changeSel), changeAttr, true, false);
 				}
 				catch (System.Exception) { }
 			}
