@@ -425,11 +425,9 @@ namespace dortavel.geodesy.geosuite
                                                                     if (coords.Length >= 2)
                                                                     {
                                                                         if (line == null) line = "";
-                                                                        // The values go through Double.Parse and ToString
-                                                                        // without a fixed culture, so both the parsing and
-                                                                        // the output use the current culture's decimal
-                                                                        // separator.
-                                                                        line += Double.Parse(coords[0]).ToString() + "," + Double.Parse(coords[1]).ToString() + ";";
+                                                                        // The values are read and written with a dot as the
+                                                                        // decimal separator, as KML has them.
+                                                                        line += Double.Parse(coords[0], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + Double.Parse(coords[1], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                                                                     }
                                                                 }
                                                             }
@@ -456,7 +454,7 @@ namespace dortavel.geodesy.geosuite
                                                                                     if (coords.Length >= 2)
                                                                                     {
                                                                                         if (polyo == null) polyo = "";
-                                                                                        polyo += Double.Parse(coords[0]).ToString() + "," + Double.Parse(coords[1]).ToString() + ";";
+                                                                                        polyo += Double.Parse(coords[0], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + Double.Parse(coords[1], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                                                                                     }
                                                                                 }
                                                                             }
@@ -485,7 +483,7 @@ namespace dortavel.geodesy.geosuite
                                                                                         if (polyi == null) polyi = "{ ";
                                                                                         else if (!ringStarted) polyi += " { ";
                                                                                         ringStarted = true;
-                                                                                        polyi += Double.Parse(coords[0]).ToString() + "," + Double.Parse(coords[1]).ToString() + ";";
+                                                                                        polyi += Double.Parse(coords[0], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + Double.Parse(coords[1], System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
                                                                                     }
                                                                                 }
                                                                                 // This closing brace ends the ring of this
