@@ -448,7 +448,7 @@ namespace dortavel.geodesy.geosuite
                                                                         {
                                                                             if (coordNode.Name.ToLower() == "coordinates")
                                                                             {
-                                                                                foreach (string coord in coordNode.InnerText.Split('\n'))
+                                                                                foreach (string coord in coordNode.InnerText.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                                                                                 {
                                                                                     string[] coords = coord.Replace(" ", "").Replace("\r", "").Split(',');
                                                                                     if (coords.Length >= 2)
@@ -472,7 +472,7 @@ namespace dortavel.geodesy.geosuite
                                                                         {
                                                                             if (coordNode.Name.ToLower() == "coordinates")
                                                                             {
-                                                                                foreach (string coord in coordNode.InnerText.Split('\n'))
+                                                                                foreach (string coord in coordNode.InnerText.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                                                                                 {
                                                                                     string[] coords = coord.Replace(" ", "").Replace("\r", "").Split(',');
                                                                                     if (coords.Length >= 2)
