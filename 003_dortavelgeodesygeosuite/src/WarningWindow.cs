@@ -105,10 +105,12 @@ namespace dortavel.geodesy.geosuite
 			if (Properties.Settings.Default.WarningsColWith != null)
             {
                 // Applies one saved width per column in the order flvMessages_ColumnWidthChanged
-                // wrote them.
-                for (int c = 0; c < Properties.Settings.Default.WarningsColWith.Count; c++)
+                // wrote them. The saved list is kept aside, as each width set here makes that
+                // handler store a new list.
+                StringCollection savedWidths = Properties.Settings.Default.WarningsColWith;
+                for (int c = 0; c < savedWidths.Count; c++)
                 {
-                    flvMessages.Columns[c].Width = int.Parse(Properties.Settings.Default.WarningsColWith[c]);
+                    flvMessages.Columns[c].Width = int.Parse(savedWidths[c]);
                 }
             }
             InitializeFastListView();
