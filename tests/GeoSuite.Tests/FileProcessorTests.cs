@@ -252,6 +252,19 @@ namespace GeoSuite.Tests
             WarningMessage[] warnings = Process(Tmp("fp.tfw"), Tmp("fp_out.tfw"), new object[] { "ESRI World file", raster });
             Assert.DoesNotContain(warnings, w => w.Importance == MessageImportance.Error);
             Assert.Equal(new[] { "0.5", "0.0", "0.0", "-0.5", "2600000.25", "1200000.25" }, File.ReadAllLines(Tmp("fp_out.tfw")).Select(l => l.Trim()));
+
+            // the batch's raster options (003 RasterOptionsWindow) centre a mosaic on the images read: one that fails to parse is left out
+            string[] worlds = { Tmp("fp_m1.pgw"), Tmp("fp_m2.pgw"), Tmp("fp_m3.pgw") };
+            File.WriteAllText(worlds[0], "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            File.WriteAllText(worlds[1], "0.5\r\n0\r\n0\r\n-0.5\r\n600100.25\r\n200100.25\r\n");
+            File.WriteAllText(worlds[2], "0.5\r\n0\r\n0\r\n-0.5\r\nno\r\nnumber\r\n");
+            foreach (string world in worlds)
+                using (var image = new System.Drawing.Bitmap(40, 20)) image.Save(Path.ChangeExtension(world, ".png"), System.Drawing.Imaging.ImageFormat.Png);
+            using (var options = new dortavel.geodesy.geosuite.RasterOptionsWindow(new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 })))
+            {
+                options.SetSettingsToGui(worlds);
+                Assert.Equal(new[] { 600060.0, 200045.5 }, options.GetSettingsFromGui(worlds[0]).MosaicCenter);
+            }
         }
     
         [Fact]
