@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using dortavel.geodesy.geosuite;
+using dortavel.geodesy.geosuite.transformer;
+using dortavel.geodesy.geosuite.transformer.reframe;
 using Xunit;
+using MainForm = dortavel.geodesy.geosuite.MainForm;
 
 namespace GeoSuite.Tests
 {
@@ -60,6 +65,21 @@ namespace GeoSuite.Tests
             Assert.False(main.GetActiveFileWindow().SaveFile(Path.Combine(dir, "none", "notes.txt"), false, false, true, false));
             ListView warnings = Get<FastObjectListView>(main.WarningsWindow, "flvMessages");
             Assert.Contains(Path.Combine(dir, "none", "notes.txt"), Row(warnings, warnings.Items.Count - 1)[3]);
+
+            // a calculation's result window lists every file, also one after an error (missing input) and a warning (a line of w.k not read)
+            File.WriteAllText(Path.Combine(dir, "w.k"), "* points\r\n" + " K A1".PadRight(30) + "600000.000".PadLeft(11) + "!" + "200000.000".PadLeft(11) + new string(' ', 10) + "500.000".PadLeft(8) + "\r\n" + " K A2".PadRight(30) + "60x000.000".PadLeft(11) + "!" + "200000.000".PadLeft(11) + "\r\n");
+            File.WriteAllText(Path.Combine(dir, "a.csv"), "P1;600000.0;200000.0;500.0\r\n");
+            var reframe = new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 });
+            var calc = new CalculationResultWindow(main, reframe);
+            Assert.NotEqual(IntPtr.Zero, calc.Handle);   // the results are shown through Invoke
+            foreach (string input in new[] { "missing.csv", "w.k", "a.csv" })
+            {
+                var fp = new FileProcessor("REFRAME", Path.Combine(dir, input), null, Path.Combine(dir, "out_" + input), false, new List<Transformer> { reframe }, null, null, null, CultureInfo.InvariantCulture, false);
+                calc.AttachFileProcessor(ref fp, false, true);
+                fp.Run();
+            }
+            Assert.Equal(3, Get<FastObjectListView>(calc, "flvResults").Items.Count);
+            calc.Close();
 
             // Mono's WebBrowser hands in no document, so the HTML view's find ends without a hit
             main.OpenFiles(new[] { html });
