@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.fileeditor;
@@ -268,49 +269,58 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 // delete input files if existing
 
                 // input file
-                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile))
+                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile)
+                    && !string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(inputFile)));
                 }
                 // topology file
-                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest))
+                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest)
+                    && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)));
                 }
                 // calibration z-file
-                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest))
+                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest)
+                    && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)));
                 }
                 // level test file
-                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest))
+                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest)
+                    && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)));
                 }
                 // measurement selection file
-                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest))
+                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest)
+                    && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)));
                 }
                 // interpolation file
-                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest))
+                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest)
+                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)));
                 }
 
                 // copy input file
-                File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
+                if (!string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
+                }
                 // check existence of topology file
-                if (File.Exists(topoFileDest))
+                if (File.Exists(topoFileDest) && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(topoFileDest, Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)), true);
                 }
                 // check existence of calibration z-file
-                if (File.Exists(calZFileDest))
+                if (File.Exists(calZFileDest) && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(calZFileDest, Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)), true);
                 } 
-                else // to be created
+                else if (!File.Exists(calZFileDest)) // to be created
                 {
                     // If no calibration file exists, one is built from the instrument XML and
                     // written to the output directory. A failure stops execution only when
@@ -329,17 +339,18 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     }
                 }
                 // check existence of level test file
-                if (File.Exists(levTestFileDest))
+                if (File.Exists(levTestFileDest) && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(levTestFileDest, Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)), true);
                 }
                 // measurement selection file
-                if (File.Exists(measLnausFileDest))
+                if (File.Exists(measLnausFileDest) && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(measLnausFileDest, Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)), true);
                 }
                 // check existence of interpolation file
-                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3)
+                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3
+                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
                 {
                     File.Copy(interpolFileDest, Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)), true);
                 }
@@ -360,8 +371,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception ex)
             {
                 // After a copy error the whole output directory is deleted recursively. Execution
-                // then goes on to write the option file unless deleting the directory also fails
-                // while warnings are shown.
+                // then stops; a warning is shown unless warnings are ignored.
                 Output.WriteError(true, ex.Message, ex.StackTrace);
                 if (Directory.Exists(optionTempDir))
                 {
@@ -380,6 +390,12 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         }
                     }
                 }
+                if (!ignoreWarningEvents)
+                {
+                    OnExecutionWarning(new TransformerWarningEventArgs(this, null, MessageType.CalculationNotPossible, MessageImportance.Error,
+                        MainWindowBase.TranslateTextUI(mainWin, "para_msgLnausExeError") + "\n " + ex.Message, -1));
+                }
+                return;
             }
                 // -----------------------------------------------------
                 // write option file
@@ -424,10 +440,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                             startInfo.Arguments =  "-f " + System.IO.Path.GetFileName(newOptionFileDest) + " -e *" + instDir + "*";
 
                             _lnausProc = Process.Start(startInfo);
-                            // The process is waited for at most 2000 ms. If it is still running,
-                            // or it has not produced the process log, this is treated as a failure
-                            // and reported through the catch below.
-                            _lnausProc.WaitForExit(2000);
+                            // The process is waited for until it exits. If it has not produced
+                            // the process log, this is treated as a failure and reported through
+                            // the catch below.
+                            _lnausProc.WaitForExit();
 
                             if (!_lnausProc.HasExited || !File.Exists(fileList.ProcessFile))
                             {
@@ -607,10 +623,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         lineCounter++;
                         string sEnd = lineRead.Substring(0, 3).Trim();
                         string sPkz = lineRead.Substring(4, 4).Trim();
-                        // double.Parse uses the current culture. A malformed or blank height
+                        // double.Parse uses the invariant culture. A malformed or blank height
                         // column throws and ends the whole parse through the catch below.
-                        double hOld = double.Parse(lineRead.Substring(18, 10).Trim());
-                        double hNew = double.Parse(lineRead.Substring(51, 10).Trim());
+                        double hOld = double.Parse(lineRead.Substring(18, 10).Trim(), CultureInfo.InvariantCulture);
+                        double hNew = double.Parse(lineRead.Substring(51, 10).Trim(), CultureInfo.InvariantCulture);
                         object[] srcCoord = new object[3];
                         srcCoord[0] = 0;
                         srcCoord[1] = 0;

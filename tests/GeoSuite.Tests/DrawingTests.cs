@@ -200,6 +200,24 @@ namespace GeoSuite.Tests
             int point = Array.IndexOf(lines, "POINT");
             Assert.Equal(new[] { "  8", "points_koo_POINTS", " 10", "2600100", " 20", "1200050", " 30", "500" }, lines.Skip(point + 1).Take(8));
             Assert.Equal("EOF", lines[lines.Length - 1]);
+
+            // Under a culture with a decimal comma the numbers keep DXF's decimal point.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            _f.View.SetTranslation(2000000.5, 1000000.25);
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                _f.Drawing.ExportToFile(file);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                _f.View.SetTranslation(2000000, 1000000);
+            }
+            lines = File.ReadAllLines(file);
+            File.Delete(file);
+            point = Array.IndexOf(lines, "POINT");
+            Assert.Equal(new[] { " 10", "2600100.5", " 20", "1200050.25" }, lines.Skip(point + 3).Take(4));
         }
 
         [Fact]
@@ -213,6 +231,27 @@ namespace GeoSuite.Tests
                 Color centre = image.GetPixel(p4.X, p4.Y);
                 Assert.True(centre.B > 200 && centre.R < 80 && centre.G < 80, centre.ToString());
                 Assert.Equal(Color.White.ToArgb(), image.GetPixel(p4.X + 20, p4.Y + 20).ToArgb());
+            }
+            File.Delete(file);
+
+            // A square of another file window, shown in LV95 by its view's translation too, is outlined where it is.
+            using (var window = new Form())
+            {
+                Layer squares = _f.Drawing.AddLayer(window.Handle + "_DrawRectangle", typeof(DrawRectangle), new LayerStyle(Color.Red, 3, DashStyle.Solid, null, Color.Red,
+                    Color.Transparent, LayerStyle.GetDefaultFontStyle(typeof(DrawRectangle)), new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.None), 1), true, false);
+                squares.AddEntity(new DrawRectangle(1, "S1", 600250, 200200, 30, 30, 0));
+                _f.Drawing.AddView(window, "squares.koo", new[] { squares }, null).SetTranslation(2000000, 1000000);
+                _f.Drawing.ShowView(window, false, false, false);
+                Application.DoEvents();
+                _f.Drawing.ExportToFile(file);
+                _f.Drawing.RemoveView(window, true);
+            }
+            using (var image = new Bitmap(file))
+            {
+                // The middle of the square's western side.
+                Point side = _f.ToScreen(2600220, 1200200);
+                Color[] around = Enumerable.Range(-2, 5).Select(dx => image.GetPixel(side.X + dx, side.Y)).ToArray();
+                Assert.Contains(around, c => c.R > 200 && c.G < 80 && c.B < 80);
             }
             File.Delete(file);
         }
@@ -295,6 +334,15 @@ namespace GeoSuite.Tests
                 Color colour = view.GetPixel(view.Width / 2 + 40, view.Height / 2 + 40);
                 Assert.NotEqual(Color.White.ToArgb(), colour.ToArgb());
                 Assert.Equal(255, colour.A);
+            }
+
+            // Switched off, the base maps leave the tree; switched on again, they are drawn as before.
+            _f.Call("btnDortavel_Click", null, EventArgs.Empty);
+            Assert.Null(_f.Drawing.GetNode("ch.dortavel.pixelkarte"));
+            _f.Call("btnDortavel_Click", null, EventArgs.Empty);
+            using (Bitmap view = _f.ShowAlone("ch.dortavel.pixelkarte"))
+            {
+                Assert.NotEqual(Color.White.ToArgb(), view.GetPixel(view.Width / 2 + 40, view.Height / 2 + 40).ToArgb());
             }
         }
 

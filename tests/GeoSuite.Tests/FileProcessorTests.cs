@@ -89,7 +89,14 @@ namespace GeoSuite.Tests
         {
             foreach (bool onTheFly in new[] { true, false })
             {
-                Assert.Empty(Process(GeoPackageTests.CreateGeoPackage("fp.gpkg", true), Tmp("fp_out.gpkg"), null, onTheFly));
+                string input = GeoPackageTests.CreateGeoPackage("fp.gpkg", true);
+                // a layer without features beside it
+                using (var cn = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + input + ";version=3;"))
+                {
+                    cn.Open();
+                    new Mono.Data.Sqlite.SqliteCommand("CREATE TABLE empty (fid INTEGER PRIMARY KEY, geom BLOB); INSERT INTO gpkg_geometry_columns VALUES ('empty', 'geom', 'GEOMETRY', 2056, 2, 0);", cn).ExecuteNonQuery();
+                }
+                Assert.Empty(Process(input, Tmp("fp_out.gpkg"), null, onTheFly));
                 var gpkg = new GeoPackage(Tmp("fp_out.gpkg"));
                 var geometries = gpkg.GetGeometries("pts", "geom", gpkg.GetPrimaryKeyColumn("pts"));
                 Assert.Equal(new[] { 4600000.0, 2200000.0, 500.0 }, new[] { geometries[0].GetCoordinates()[0].X, geometries[0].GetCoordinates()[0].Y, geometries[0].GetCoordinates()[0].Z });
@@ -163,6 +170,11 @@ namespace GeoSuite.Tests
             string text = File.ReadAllText(Tmp("fp_out.geojson"));
             Assert.Contains("\"coordinates\": [[2600000.5, 1200000.25], [2600010, 1200010, 450.5]]", text);
             Assert.Contains("\"size\": [1, 2]", text);
+
+            // pretty-printed, as editors save it: the type is on a line of its own
+            File.WriteAllText(Tmp("fp.geojson"), "{\n  \"type\": \"FeatureCollection\",\n  \"features\": [\n    {\n      \"type\": \"Feature\",\n      \"properties\": {},\n      \"geometry\": {\n        \"type\": \"Point\",\n        \"coordinates\": [600000.5, 200000.25]\n      }\n    }\n  ]\n}\n");
+            Assert.Empty(Process(Tmp("fp.geojson"), Tmp("fp_out.geojson")));
+            Assert.Contains("2600000.5", File.ReadAllText(Tmp("fp_out.geojson")));
         }
     
         [Fact]
@@ -181,6 +193,18 @@ namespace GeoSuite.Tests
             string text = File.ReadAllText(Tmp("fp_out.mes"));
             Assert.Contains("YYA1" + "2600000.12340".PadLeft(32), text);
             Assert.Contains("XXA1" + "1200000.50000".PadLeft(32), text);
+
+            // the batch run writes every line too, each in its place
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
+            Assert.Equal(text, File.ReadAllText(Tmp("fp_out.mes")));
+
+            // a distance on the last line after a 2D pair is kept
+            File.AppendAllText(Tmp("fp.mes"), "YYA2" + new string(' ', 19) + "600100.0".PadLeft(13) + "\r\nXXA2" + new string(' ', 19) + "200100.0".PadLeft(13) + "\r\nDSA2" + new string(' ', 19) + "141.4".PadLeft(13) + "\r\n");
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes")));
+            string[] lines = File.ReadAllLines(Tmp("fp_out.mes"));
+            Assert.Equal(8, lines.Length);
+            Assert.Contains("YYA2" + "2600100.00000".PadLeft(32), lines[5]);
+            Assert.StartsWith("DSA2", lines[7]);
         }
     
         [Fact]
@@ -228,6 +252,19 @@ namespace GeoSuite.Tests
             WarningMessage[] warnings = Process(Tmp("fp.tfw"), Tmp("fp_out.tfw"), new object[] { "ESRI World file", raster });
             Assert.DoesNotContain(warnings, w => w.Importance == MessageImportance.Error);
             Assert.Equal(new[] { "0.5", "0.0", "0.0", "-0.5", "2600000.25", "1200000.25" }, File.ReadAllLines(Tmp("fp_out.tfw")).Select(l => l.Trim()));
+
+            // the batch's raster options (003 RasterOptionsWindow) centre a mosaic on the images read: one that fails to parse is left out
+            string[] worlds = { Tmp("fp_m1.pgw"), Tmp("fp_m2.pgw"), Tmp("fp_m3.pgw") };
+            File.WriteAllText(worlds[0], "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            File.WriteAllText(worlds[1], "0.5\r\n0\r\n0\r\n-0.5\r\n600100.25\r\n200100.25\r\n");
+            File.WriteAllText(worlds[2], "0.5\r\n0\r\n0\r\n-0.5\r\nno\r\nnumber\r\n");
+            foreach (string world in worlds)
+                using (var image = new System.Drawing.Bitmap(40, 20)) image.Save(Path.ChangeExtension(world, ".png"), System.Drawing.Imaging.ImageFormat.Png);
+            using (var options = new dortavel.geodesy.geosuite.RasterOptionsWindow(new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 })))
+            {
+                options.SetSettingsToGui(worlds);
+                Assert.Equal(new[] { 600060.0, 200045.5 }, options.GetSettingsFromGui(worlds[0]).MosaicCenter);
+            }
         }
     
         [Fact]
