@@ -283,7 +283,7 @@ namespace dortavel.geodesy.geosuite
 					// every later file in this loop is added to the same calculation and folder.
 					if (calcObj != null)
 						calcID = calcObj.Id;
-					else if (_projectWindow != null && _projectWindow.ProjectFolder != null)   // Create a new calculation in the project
+					else if (_projectWindow.ProjectFolder != null)   // Create a new calculation in the project
 					{
 						string calcFolder = (ProjectWindow.ProjectFolder).GetNewCalculationFolder(transObj.ToString());
 						calcID = _projectWindow.AddCalculation(transObj.ToString(), transObj.GetType()?.ToString() + ", " + transObj.GetType().Assembly.GetName().Name, DateTime.Now, calcFolder, transObj.TransformerSettings);
@@ -298,7 +298,7 @@ namespace dortavel.geodesy.geosuite
 					}
 					else
 						return DialogResult.Abort;
-					ProjectWindow?.AddUnsavedChange();
+					ProjectWindow.AddUnsavedChange();
 
 					// Create temp and out files
 					string extension = Path.GetExtension(toPreProcessFilename);

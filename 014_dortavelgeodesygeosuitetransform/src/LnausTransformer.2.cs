@@ -264,59 +264,55 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // copy/create needed input files in the output directory
             // ------------------------------------------------------
             string optionTempDir = destDir2;
+            // a file already in the output directory is neither deleted there nor copied onto itself
+            Func<string, bool> inOutputDir = file => string.Equals(Path.GetFullPath(file), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(file))), StringComparison.OrdinalIgnoreCase);
             try
             {
                 // delete input files if existing
 
                 // input file
-                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile)
-                    && !string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(inputFile) && !Directory.Exists(inputFile) && !inOutputDir(inputFile))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(inputFile)));
                 }
                 // topology file
-                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest)
-                    && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(topoFileDest) && !Directory.Exists(topoFileDest) && !inOutputDir(topoFileDest))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)));
                 }
                 // calibration z-file
-                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest)
-                    && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(calZFileDest) && !Directory.Exists(calZFileDest) && !inOutputDir(calZFileDest))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)));
                 }
                 // level test file
-                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest)
-                    && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(levTestFileDest) && !Directory.Exists(levTestFileDest) && !inOutputDir(levTestFileDest))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)));
                 }
                 // measurement selection file
-                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest)
-                    && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(measLnausFileDest) && !Directory.Exists(measLnausFileDest) && !inOutputDir(measLnausFileDest))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)));
                 }
                 // interpolation file
-                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest)
-                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (Path.IsPathRooted(interpolFileDest) && !Directory.Exists(interpolFileDest) && !inOutputDir(interpolFileDest))
                 {
                     File.Delete(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)));
                 }
 
                 // copy input file
-                if (!string.Equals(Path.GetFullPath(inputFile), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(inputFile))), StringComparison.OrdinalIgnoreCase))
+                if (!inOutputDir(inputFile))
                 {
                     File.Copy(inputFile, Path.Combine(optionTempDir, Path.GetFileName(inputFile)), true);
                 }
                 // check existence of topology file
-                if (File.Exists(topoFileDest) && !string.Equals(Path.GetFullPath(topoFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(topoFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (File.Exists(topoFileDest) && !inOutputDir(topoFileDest))
                 {
                     File.Copy(topoFileDest, Path.Combine(optionTempDir, Path.GetFileName(topoFileDest)), true);
                 }
                 // check existence of calibration z-file
-                if (File.Exists(calZFileDest) && !string.Equals(Path.GetFullPath(calZFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(calZFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (File.Exists(calZFileDest) && !inOutputDir(calZFileDest))
                 {
                     File.Copy(calZFileDest, Path.Combine(optionTempDir, Path.GetFileName(calZFileDest)), true);
                 } 
@@ -339,18 +335,17 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     }
                 }
                 // check existence of level test file
-                if (File.Exists(levTestFileDest) && !string.Equals(Path.GetFullPath(levTestFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (File.Exists(levTestFileDest) && !inOutputDir(levTestFileDest))
                 {
                     File.Copy(levTestFileDest, Path.Combine(optionTempDir, Path.GetFileName(levTestFileDest)), true);
                 }
                 // measurement selection file
-                if (File.Exists(measLnausFileDest) && !string.Equals(Path.GetFullPath(measLnausFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (File.Exists(measLnausFileDest) && !inOutputDir(measLnausFileDest))
                 {
                     File.Copy(measLnausFileDest, Path.Combine(optionTempDir, Path.GetFileName(measLnausFileDest)), true);
                 }
                 // check existence of interpolation file
-                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3
-                    && !string.Equals(Path.GetFullPath(interpolFileDest), Path.GetFullPath(Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest))), StringComparison.OrdinalIgnoreCase))
+                if (File.Exists(interpolFileDest) && optPar.AdjustmentSettings.InterpolAltType == 3 && !inOutputDir(interpolFileDest))
                 {
                     File.Copy(interpolFileDest, Path.Combine(optionTempDir, Path.GetFileName(interpolFileDest)), true);
                 }

@@ -885,7 +885,15 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 // The direction is the single character at the given column, and
                                 // it may be a space.
                                 item.Direction = line.Substring(49, 1)[0];
-                                break;
+                                // a right entry beside it is taken too
+                                if (!double.TryParse(line.Substring(82, 4), out num))
+                                {
+                                    break;
+                                }
+                                listErr.Add(item);
+                                item = new ProtocolErrorSections();
+                                item.BlockId = 1;
+                                goto case 1;
 
                             case 1:
                                 item.ObjId = int.Parse(line.Substring(50, 3));
@@ -897,18 +905,6 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 break;
                         }
                        
-                        if (item.BlockId == 0 && double.TryParse(line.Substring(82, 4), out num))
-                        {
-                            listErr.Add(item);
-                            item = new ProtocolErrorSections();
-                            item.BlockId = 1;
-                            item.ObjId = int.Parse(line.Substring(50, 3));
-                            item.StartingPoint = line.Substring(57, 8).Trim();
-                            item.EndPoint = line.Substring(70, 8).Trim();
-                            item.Kilometrage = num;
-                            item.Operator = line.Substring(88, 3).Trim().ToUpper();
-                            item.Direction = line.Substring(94, 1)[0];
-                        }
                         if (item.BlockId >= 0)
                         {
                             listErr.Add(item);                        
