@@ -498,7 +498,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     RemoveDataset(settings.GetDatasetName(), false);
 
                     // delete old dataset before saving a dataset with new name
-                    if (this.GetDatasetById(settings.GetDatasetName()) == null)
+                    if (this.GetDatasetById(settings.GetDatasetName()) != null)
                     {
                         var dialogResult = Output.ShowMessageBox(
                             window,
@@ -1141,7 +1141,15 @@ namespace dortavel.geodesy.geosuite.transformer
    
              // The last line of the changed log is passed on as progress text. ReadAllLines can
              // throw if the writer still holds the file locked.
-             string[] lines = File.ReadAllLines(e.FullPath);
+             string[] lines;
+             try
+             {
+                 lines = File.ReadAllLines(e.FullPath);
+             }
+             catch (IOException)
+             {
+                 return;
+             }
 
              if (lines.Length == 0)
              {
@@ -1219,9 +1227,9 @@ namespace dortavel.geodesy.geosuite.transformer
             Position startSearchPosition = (grid.GetVerticesOfSelectionRegion() != null) ?
                 grid.GetVerticesOfSelectionRegion()[0] : new Position(0, 0);
 
-            // The search starts at the first selected row so that repeated searches move down the
+            // The search starts below the first selected row so that repeated searches move down the
             // grid. It never starts inside the fixed header rows.
-            firstRow = (startSearchPosition.Row >= grid.FixedRows) ? startSearchPosition.Row : grid.FixedRows;
+            firstRow = (startSearchPosition.Row >= grid.FixedRows) ? startSearchPosition.Row + 1 : grid.FixedRows;
             lastRow = grid.RowsCount - 1;
 
             try
@@ -1241,13 +1249,12 @@ namespace dortavel.geodesy.geosuite.transformer
                         firstCol = (columnToSearch[0] >= 0) ? columnToSearch[0] : grid.FixedColumns;
                         lastCol = (columnToSearch[1] <= grid.Columns.Count - 1) ? columnToSearch[1] : grid.Columns.Count - 1;
 
-                        // Each pass overwrites wasFound, so only the result of the last pass is
-                        // returned. A hit in the first pass is followed by a second pass from the
-                        // fixed rows, which can move the focus back up to an earlier match.
+                        // A second pass from the fixed rows runs only when the first pass finds
+                        // nothing, so a hit in the first pass keeps the focus.
                         wasFound = SearchElement(grid, firstRow, lastRow, firstCol, lastCol, valueToFind);
 
                         // search in the first lines too
-                        if (firstRow <= grid.FixedRows)
+                        if (wasFound || firstRow <= grid.FixedRows)
                         {
                             break;
                         }
@@ -1269,7 +1276,7 @@ namespace dortavel.geodesy.geosuite.transformer
                         wasFound = SearchElement(grid, firstRow, lastRow, firstCol, lastCol, valueToFind);
 
                         // search in the first lines too
-                        if (firstRow <= grid.FixedRows)
+                        if (wasFound || firstRow <= grid.FixedRows)
                         {
                             break;
                         }
@@ -1301,7 +1308,7 @@ namespace dortavel.geodesy.geosuite.transformer
                         string searchKey = valueToFind;
 
                         // word boundary match
-                        searchKey = @"\b" + searchKey + @"\b";
+                        searchKey = @"\b" + Regex.Escape(searchKey) + @"\b";
 
                         RegexOptions options = RegexOptions.None;
                         options = RegexOptions.IgnoreCase;
