@@ -894,7 +894,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
         {
             // Only user picks load a favourite. A name without a stored favourite is dropped from
             // the list.
-            if (tsFavList.Enabled)
+            if (tsFavList.Enabled && tsFavList.SelectedItem != null)
             {
                 Favorite fav = _transformer.GetFavoriteByName(tsFavList.SelectedItem.ToString());
                 if (fav != null)
@@ -1078,11 +1078,11 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 string filename;
                 // Replacing an existing file is only asked about when the name was changed. A new
                 // dataset (settings null) is never asked about here.
-                if (SaveDataset(ref name, (settings != null && name.CompareTo(settings.DatasetName) != 0), out filename))
+                if (SaveDataset(ref name, (settings != null && settings.DatasetName != null && string.Compare(name, settings.DatasetName) != 0), out filename))
                 {
                     // A rename saves under the new name first and then removes the old file
                     // without confirmation.
-                    if (settings != null && name.CompareTo(settings.DatasetName) != 0)
+                    if (settings != null && settings.DatasetName != null && name.CompareTo(settings.DatasetName) != 0)
                     {
                         RemoveDataset(settings.DatasetName, false); 
                     }
@@ -1190,7 +1190,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 if (_transformer.TransintSettings.DatasetName != null && _transformer.TransintSettings.DatasetName.CompareTo(name) != 0)
                 {
                     RemoveDataset(_transformer.TransintSettings.DatasetName, false); 
-                    if (GetDatasetById(_transformer.TransintSettings.DatasetName) == null)
+                    if (GetDatasetById(_transformer.TransintSettings.DatasetName) != null)
                     {
                         DialogResult result = MessageBox.Show(this, MainForm.LangResx.GetString("main_msgDatasetDeleteError", LangCulture).Replace("{DIR}", CommonSettings.Default.DirSettings).Replace("\\n", "\n"), MainForm.LangResx.GetString("main_msgDatasetDeleteTitle", LangCulture), MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         if (result == DialogResult.Retry)
