@@ -271,7 +271,9 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								settInt.NQ = int.Parse(((IntShepardPanel)ctrl).txtNq.Text);
 							// Transint and Shepard share the Radius setting, so a reload puts the
 							// same value into both panels.
-							settInt.Radius = double.Parse(((IntShepardPanel)ctrl).txtRadius.Text);
+							double shepardRadius;
+							double.TryParse(((IntShepardPanel)ctrl).txtRadius.Text, out shepardRadius);
+							settInt.Radius = shepardRadius;
 						}
 						else
 						{
@@ -1136,15 +1138,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 			}
 			if (this.DoCurrentSettingsRequireSupportPoints())
 			{
-				// RowsCount 0 means the grid was never built; InitGrid always leaves one header
-				// row. Yes builds the list from the points common to both files, and the check
-				// fails only if that still leaves no rows.
-				if (this.gridSupportPts.RowsCount == 0)
+				// RowsCount 0 means the grid was never built, and 1 means it holds only the header
+				// row that InitGrid leaves. Yes builds the list from the points common to both
+				// files, and the check fails only if that still leaves no data rows.
+				if (this.gridSupportPts.RowsCount <= 1)
 				{
 					if (MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputSupportPointsError", MainForm.LangCulture).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
 					{
 						ctxtMnuSuppPtsCommon_Click(this, null);
-						if (this.gridSupportPts.RowsCount == 0)
+						if (this.gridSupportPts.RowsCount <= 1)
 						{
 							this.tabParameters.SelectedTab = this.tabSupportPts;
 							this.gridSupportPts.Focus();
