@@ -646,7 +646,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 if (!this.Transformation.ParametersFixed) {
                     retVal += "\r\n" +
                               new string(' ', 2 * padLeft) + MainForm.LangResx.GetString("log_msgSupportPts", culture).PadRight(padLeft * 4) +
-                              this.SupportPoints.Length.ToString();
+                              (this.SupportPoints == null ? 0 : this.SupportPoints.Length).ToString();
                 }
                 retVal += "\r\n\r\n";
             } else {
