@@ -867,7 +867,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 if (_transformer.LtopSettings.DatasetName != null && _transformer.LtopSettings.DatasetName.CompareTo(name) != 0)
                 {
                     RemoveDataset(_transformer.LtopSettings.DatasetName, false);
-                    if (GetDatasetById(_transformer.LtopSettings.DatasetName) == null)
+                    if (GetDatasetById(_transformer.LtopSettings.DatasetName) != null)
                     {
                         DialogResult answer = MessageBox.Show(this, LangResx.GetString("main_msgDatasetDeleteError", LangCulture).Replace("{DIR}", (dortavel.geodesy.geosuite.transformer.Properties.Settings.Default.DirSettings)).Replace("\\n", "\n"), LangResx.GetString("main_msgDatasetDeleteTitle", LangCulture), MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         if (answer == DialogResult.Retry) continue;
