@@ -454,7 +454,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // from code, such as clearing the selection in lvSaved_SelectedIndexChanged, stop
             // here.
             if (!tsFavList.Focused) return;
-            if (tsFavList.Enabled)
+            if (tsFavList.Enabled && tsFavList.SelectedItem != null)
             {
                 Favorite fav = _transformer.GetFavoriteByName(tsFavList.SelectedItem.ToString());
                 if (fav != null)

@@ -413,7 +413,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
         private void tsFavList_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (tsFavList.Enabled)
+            if (tsFavList.Enabled && tsFavList.SelectedItem != null)
             {
                 Favorite favorite = _transformer.GetFavoriteByName(tsFavList.SelectedItem.ToString());
                 if (favorite != null) SetSettingsToGui((LtopSettings)favorite.TransformerSettings, true);
