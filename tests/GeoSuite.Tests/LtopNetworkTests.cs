@@ -212,7 +212,7 @@ namespace GeoSuite.Tests
         }
 
         /// <summary>Runs the call, closing the message boxes it shows (Mono's MessageBoxForm); gives its result and their texts.</summary>
-        static object[] Answering(Func<object> call)
+        internal static object[] Answering(Func<object> call)
         {
             List<string> texts = new List<string>();
             var timer = new Timer { Interval = 200 };

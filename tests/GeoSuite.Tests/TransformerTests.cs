@@ -2,9 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using dortavel.geodesy.geosuite.transformer;
 using dortavel.geodesy.geosuite.transformer.reframe;
 using dortavel.geodesy.geosuite.transformer.transint;
+using MainForm = dortavel.geodesy.geosuite.transformer.transint.MainForm;
 using Xunit;
 
 namespace GeoSuite.Tests
@@ -41,6 +45,23 @@ namespace GeoSuite.Tests
                 Assert.Equal(new[] { "LV95 to ETRF93" }, Array.ConvertAll(again.GetFavorites(), f => f.Name));
                 Assert.Equal(0, again.GetFavoriteByName("LV95 to ETRF93").TransformerSettings.CompareTo(settings));
                 Assert.Equal(new[] { "Helmert" }, Array.ConvertAll(new TransintTransformer().GetFavorites(), f => f.Name));
+
+                // TRANSINT's window: a second Save-as under a new name replaces the first dataset without a delete error,
+                // and deleting the selected favourite empties the list
+                var transint = new TransintTransformer { TransintSettings = new TransintSettings() };
+                var main = (MainForm)Activator.CreateInstance(typeof(MainForm), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { transint, "en", false }, null);
+                Func<string, object[], object> call = (name, args) => typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
+                Assert.Equal(new object[] { true, "" }, LtopNetworkTests.Answering(() => call("SaveDataset", new object[] { "First", false, null })));
+                Assert.Equal(new object[] { true, "" }, LtopNetworkTests.Answering(() => call("SaveDataset", new object[] { "Second", false, null })));
+                Assert.Equal(new[] { "Bern.dat", "Favorites.dat", "Second.dat" }, Array.ConvertAll(Directory.GetFiles(dir, "*.dat"), Path.GetFileName).OrderBy(f => f));
+                var favorites = (ToolStripComboBox)typeof(MainForm).GetField("tsFavList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                favorites.Items.Add("Helmert");
+                favorites.Enabled = false;
+                favorites.SelectedIndex = 0;
+                favorites.Enabled = true;
+                call("tsFavDel_Click", new object[] { null, EventArgs.Empty });
+                Assert.Empty(favorites.Items);
+                main.Dispose();
             }
             finally
             {
