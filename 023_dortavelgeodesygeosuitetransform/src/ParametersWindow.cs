@@ -2543,7 +2543,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 									string val = gridSupportPts[row, col].Value.ToString();
 									// this is what we need to test
 									string pattern = findWords;		// text to find
-									pattern = "\\b" + pattern + "\\b";
+									pattern = "\\b" + System.Text.RegularExpressions.Regex.Escape(pattern) + "\\b";
 									System.Text.RegularExpressions.RegexOptions opt = System.Text.RegularExpressions.RegexOptions.None;
 									opt = System.Text.RegularExpressions.RegexOptions.IgnoreCase;
 									// is the Regex result true?
