@@ -1077,8 +1077,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 string name = _transformer.TransintSettings.DatasetName;
                 string filename;
                 // Replacing an existing file is only asked about when the name was changed. A new
-                // dataset (settings null) is never asked about here.
-                if (SaveDataset(ref name, (settings != null && settings.DatasetName != null && string.Compare(name, settings.DatasetName) != 0), out filename))
+                // dataset (settings null, or the user's defaults, which carry no name) is never asked about here.
+                if (SaveDataset(ref name, (settings != null && settings.DatasetName != null && name.CompareTo(settings.DatasetName) != 0), out filename))
                 {
                     // A rename saves under the new name first and then removes the old file
                     // without confirmation.
