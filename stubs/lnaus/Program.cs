@@ -1,8 +1,8 @@
 // Stand-in for LNAUS.exe, the outside levelling-adjustment program (a Windows program that is not part of this
-// repository). 014's LnausTransformer starts it in the output folder as
+// repository). LnausTransformer starts it in the output folder as
 //     lnaus.exe -f <option file> -e *<bin folder>*
 // This is no copy of that program. It reads the option file and the input files the code writes (the measurement
-// file as 008's PCNIV export writes it, the topology file .stf, the selection file .sel), adjusts the levelled
+// file as the file editor's PCNIV export writes it, the topology file .stf, the selection file .sel), adjusts the levelled
 // height differences of the runs by least squares (weights from the a-priori error per station, MFAPRI) and writes
 // the process log (.log), measurement protocol (.pro), fascicle (.fas) and result file (.res) in the fixed-column
 // layouts that LnausTransformer and ParametersWindow parse. Level pole, instrument, sinking and interpolation

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>The batch front ends: the console program (004) and GeoSuite.exe -batch (003 BatchWindow).</summary>
+    /// <summary>The batch front ends: the console program (GeoSuiteConsole.exe) and GeoSuite.exe -batch (BatchWindow).</summary>
     public class BatchTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "batch-" + Guid.NewGuid().ToString("N"));

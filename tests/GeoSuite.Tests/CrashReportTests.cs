@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>The crash report (003 CrashReportWindow) is posted to the report server, here the loopback stand-in. It
+    /// <summary>The crash report (CrashReportWindow) is posted to the report server, here the loopback stand-in. It
     /// sets the program's proxy, as the graphical view's map tests do: they don't run at the same time.</summary>
     [Collection("graphical view")]
     public class CrashReportTests

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>017: HtmlToPdf.exe type input output [left center right], as Transformer.ConvertHtmlDocToPdf runs it.</summary>
+    /// <summary>HtmlToPdf.exe type input output [left center right], as Transformer.ConvertHtmlDocToPdf runs it.</summary>
     public class HtmlToPdfTests
     {
         private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "htmltopdf-tests")).FullName;

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    // The grid files under 019_*/data/datasets are made up: LV95 = LV03 + 2000000/1000000, plain height grids.
+    // The grid files under src/dortavel/geodesy/data/datasets are made up: LV95 = LV03 + 2000000/1000000, plain height grids.
     public class ReframeTests
     {
         private static Point Run(ReframeSettings settings, Point input, List<MessageType> warnings, out object info)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>023 ExportWindow: the triangle network as shapefiles, written through the MapTools stand-in (libshp).</summary>
+    /// <summary>TRANSINT's ExportWindow: the triangle network as shapefiles, written through the MapTools stand-in (libshp).</summary>
     public class TriangleExportTests
     {
         [Fact]

@@ -1,4 +1,4 @@
-"""The crash report server (003 CrashReportWindow, https://reports.example/crashreport).
+"""The crash report server (CrashReportWindow, https://reports.example/crashreport).
 
 Takes the report the program posts as multipart/form-data (a file part "file") and answers "0" when it was
 received; a post without a report is answered "1". Each report received is kept as STATE/crashreports/N.log

@@ -1,4 +1,4 @@
-"""The map servers of the graphical view (006 Drawing2D): the federal geodata services (WMTS tiles, WMS images,
+"""The map servers of the graphical view (Drawing2D): the federal geodata services (WMTS tiles, WMS images,
 legends, location search, feature query, and the online check on https://api3.geo.admin.ch/) and the example WMS
 server offered in "Add WMS layers" (http://wms.mapserver.example/).
 
