@@ -25,218 +25,218 @@ namespace dortavel.geodesy.drawing
 			// Types are compared exactly, so a subclass of any listed type falls through to the
 			// last branch and is handled as a plain Control. Children are visited last to first,
 			// and each branch returns once it has set the parent's own text.
-			if (((object)parentCtrl).GetType() == typeof(MenuStrip))
+			if (parentCtrl.GetType() == typeof(MenuStrip))
 			{
-				for (int i = ((ToolStrip)((object)parentCtrl)).Items.Count - 1; i >= 0; i--)
+				for (int i = ((ToolStrip)parentCtrl).Items.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((ToolStrip)((object)parentCtrl)).Items[i], namePrefix);
+					Drawing2D.UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
 				}
 				// The resource key is the prefix plus the control name. A control with an empty
 				// name keeps its designer text.
-				if (((Control)((object)parentCtrl)).Name != "")
+				if (((Control)parentCtrl).Name != "")
 				{
-					((Control)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name, Drawing2D._language);
+					((Control)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ContextMenuStrip))
+			else if (parentCtrl.GetType() == typeof(ContextMenuStrip))
 			{
-				for (int i = ((ToolStrip)((object)parentCtrl)).Items.Count - 1; i >= 0; i--)
+				for (int i = ((ToolStrip)parentCtrl).Items.Count - 1; i >= 0; i--)
 				{
 					// Separators are skipped here; the final branch also excludes them from the
 					// Control cast.
-					if (((object)(((ToolStrip)((object)parentCtrl)).Items[i])).GetType() != typeof(ToolStripSeparator))
+					if (((ToolStrip)parentCtrl).Items[i].GetType() != typeof(ToolStripSeparator))
 					{
-						Drawing2D.UpdateUIControl(((ToolStrip)((object)parentCtrl)).Items[i], namePrefix);
+						Drawing2D.UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
 					}
 				}
-				if (((Control)((object)parentCtrl)).Name != "")
+				if (((Control)parentCtrl).Name != "")
 				{
-					((Control)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name, Drawing2D._language);
+					((Control)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStripDropDownButton))
+			else if (parentCtrl.GetType() == typeof(ToolStripDropDownButton))
 			{
-				for (int i = ((ToolStripDropDownItem)((object)parentCtrl)).DropDownItems.Count - 1; i >= 0; i--)
+				for (int i = ((ToolStripDropDownItem)parentCtrl).DropDownItems.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((ToolStripDropDownItem)((object)parentCtrl)).DropDownItems[i], namePrefix);
+					Drawing2D.UpdateUIControl(((ToolStripDropDownItem)parentCtrl).DropDownItems[i], namePrefix);
 				}
-				if (((ToolStripDropDownItem)((object)parentCtrl)).Name != "")
+				if (((ToolStripDropDownItem)parentCtrl).Name != "")
 				{
-					((ToolStripDropDownItem)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripDropDownItem)((object)parentCtrl)).Name, Drawing2D._language);
-					((ToolStripDropDownItem)((object)parentCtrl)).ToolTipText = ((ToolStripDropDownItem)((object)parentCtrl)).Text;
+					((ToolStripDropDownItem)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripDropDownItem)parentCtrl).Name, Drawing2D._language);
+					((ToolStripDropDownItem)parentCtrl).ToolTipText = ((ToolStripDropDownItem)parentCtrl).Text;
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStripMenuItem))
+			else if (parentCtrl.GetType() == typeof(ToolStripMenuItem))
 			{
-				for (int i = ((ToolStripDropDownItem)((object)parentCtrl)).DropDownItems.Count - 1; i >= 0; i--)
+				for (int i = ((ToolStripDropDownItem)parentCtrl).DropDownItems.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((ToolStripDropDownItem)((object)parentCtrl)).DropDownItems[i], namePrefix);
+					Drawing2D.UpdateUIControl(((ToolStripDropDownItem)parentCtrl).DropDownItems[i], namePrefix);
 				}
-				if (((ToolStripMenuItem)((object)parentCtrl)).Name != "")
+				if (((ToolStripMenuItem)parentCtrl).Name != "")
 				{
-					((ToolStripMenuItem)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripMenuItem)((object)parentCtrl)).Name, Drawing2D._language);
+					((ToolStripMenuItem)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripMenuItem)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStripPanel))
+			else if (parentCtrl.GetType() == typeof(ToolStripPanel))
 			{
-				for (int i = ((Control)((object)parentCtrl)).Controls.Count - 1; i >= 0; i--)
+				for (int i = ((Control)parentCtrl).Controls.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((Control)((object)parentCtrl)).Controls[i], namePrefix);
+					Drawing2D.UpdateUIControl(((Control)parentCtrl).Controls[i], namePrefix);
 				}
-				if (((ToolStripPanel)((object)parentCtrl)).Name != "")
+				if (((ToolStripPanel)parentCtrl).Name != "")
 				{
-					((ToolStripPanel)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripPanel)((object)parentCtrl)).Name, Drawing2D._language);
+					((ToolStripPanel)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripPanel)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStrip))
+			else if (parentCtrl.GetType() == typeof(ToolStrip))
 			{
-				for (int i = ((ToolStrip)((object)parentCtrl)).Items.Count - 1; i >= 0; i--)
+				for (int i = ((ToolStrip)parentCtrl).Items.Count - 1; i >= 0; i--)
 				{
 					// Only buttons, drop-down buttons and combo boxes are translated on a plain
 					// ToolStrip; other item types keep their text.
-					if (((object)(((ToolStrip)((object)parentCtrl)).Items[i])).GetType() == typeof(ToolStripButton))
+					if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripButton))
 					{
-						Drawing2D.UpdateUIControl(((ToolStrip)((object)parentCtrl)).Items[i], namePrefix);
+						Drawing2D.UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
 					}
-					else if (((object)(((ToolStrip)((object)parentCtrl)).Items[i])).GetType() == typeof(ToolStripDropDownButton))
+					else if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripDropDownButton))
 					{
-						Drawing2D.UpdateUIControl(((ToolStrip)((object)parentCtrl)).Items[i], namePrefix);
+						Drawing2D.UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
 					}
-					else if (((object)(((ToolStrip)((object)parentCtrl)).Items[i])).GetType() == typeof(ToolStripComboBox))
+					else if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripComboBox))
 					{
-						Drawing2D.UpdateUIControl(((ToolStrip)((object)parentCtrl)).Items[i], namePrefix);
+						Drawing2D.UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
 					}
 				}
-				if (((ToolStrip)((object)parentCtrl)).Name != "")
+				if (((ToolStrip)parentCtrl).Name != "")
 				{
-					((ToolStrip)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStrip)((object)parentCtrl)).Name, Drawing2D._language);
+					((ToolStrip)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStrip)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStripButton))
+			else if (parentCtrl.GetType() == typeof(ToolStripButton))
 			{
-				if (((ToolStripButton)((object)parentCtrl)).Name != "")
+				if (((ToolStripButton)parentCtrl).Name != "")
 				{
-					((ToolStripButton)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripButton)((object)parentCtrl)).Name, Drawing2D._language);
-					((ToolStripButton)((object)parentCtrl)).ToolTipText = ((ToolStripButton)((object)parentCtrl)).Text;
+					((ToolStripButton)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripButton)parentCtrl).Name, Drawing2D._language);
+					((ToolStripButton)parentCtrl).ToolTipText = ((ToolStripButton)parentCtrl).Text;
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ToolStripComboBox))
+			else if (parentCtrl.GetType() == typeof(ToolStripComboBox))
 			{
-				if (((ToolStripComboBox)((object)parentCtrl)).Name != "")
+				if (((ToolStripComboBox)parentCtrl).Name != "")
 				{
-					((ToolStripComboBox)((object)parentCtrl)).ToolTipText = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripComboBox)((object)parentCtrl)).Name, Drawing2D._language);
+					((ToolStripComboBox)parentCtrl).ToolTipText = Drawing2D.LangResx.GetString(namePrefix + ((ToolStripComboBox)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(TabControl))
+			else if (parentCtrl.GetType() == typeof(TabControl))
 			{
-				for (int i = ((TabControl)((object)parentCtrl)).TabPages.Count - 1; i >= 0; i--)
+				for (int i = ((TabControl)parentCtrl).TabPages.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((TabControl)((object)parentCtrl)).TabPages[i], namePrefix);
+					Drawing2D.UpdateUIControl(((TabControl)parentCtrl).TabPages[i], namePrefix);
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(TabPage) || ((object)parentCtrl).GetType() == typeof(GroupBox))
+			else if (parentCtrl.GetType() == typeof(TabPage) || parentCtrl.GetType() == typeof(GroupBox))
 			{
-				for (int i = ((Control.ControlCollection)((Control)((object)parentCtrl)).Controls).Count - 1; i >= 0; i--)
+				for (int i = ((Control)parentCtrl).Controls.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((Control.ControlCollection)((Control)((object)parentCtrl)).Controls)[i], namePrefix);
+					Drawing2D.UpdateUIControl(((Control)parentCtrl).Controls[i], namePrefix);
 				}
 				// This checks for null rather than empty, so an unnamed tab page or group box
 				// still looks up the bare prefix.
-				if (((Control)((object)parentCtrl)).Name != null)
+				if (((Control)parentCtrl).Name != null)
 				{
-					((Control)((object)parentCtrl)).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name, Drawing2D._language);
+					((Control)parentCtrl).Text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
 					return;
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(Panel))
+			else if (parentCtrl.GetType() == typeof(Panel))
 			{
-				for (int i = ((Control.ControlCollection)((Panel)((object)parentCtrl)).Controls).Count - 1; i >= 0; i--)
+				for (int i = ((Panel)parentCtrl).Controls.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((Control.ControlCollection)((Panel)((object)parentCtrl)).Controls)[i], namePrefix);
+					Drawing2D.UpdateUIControl(((Panel)parentCtrl).Controls[i], namePrefix);
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ListBox))
+			else if (parentCtrl.GetType() == typeof(ListBox))
 			{
 				// Items are keyed by name plus index, e.g. "lstUnits0", "lstUnits1". An item with
 				// no resource keeps its text.
-				for (int i = ((ListBox.ObjectCollection)((ListBox)((object)parentCtrl)).Items).Count - 1; i >= 0; i--)
+				for (int i = ((ListBox)parentCtrl).Items.Count - 1; i >= 0; i--)
 				{
-					if (((Control)((object)parentCtrl)).Name != "")
+					if (((Control)parentCtrl).Name != "")
 					{
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name + i.ToString(), Drawing2D._language);
+						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
 						if (text != null)
 						{
-							((ListBox.ObjectCollection)((ListBox)((object)parentCtrl)).Items)[i] = text;
+							((ListBox)parentCtrl).Items[i] = text;
 						}
 					}
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ComboBox))
+			else if (parentCtrl.GetType() == typeof(ComboBox))
 			{
-				for (int i = ((ComboBox.ObjectCollection)((ComboBox)((object)parentCtrl)).Items).Count - 1; i >= 0; i--)
+				for (int i = ((ComboBox)parentCtrl).Items.Count - 1; i >= 0; i--)
 				{
-					if (((Control)((object)parentCtrl)).Name != "")
+					if (((Control)parentCtrl).Name != "")
 					{
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name + i.ToString(), Drawing2D._language);
+						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
 						if (text != null)
 						{
-							((ComboBox.ObjectCollection)((ComboBox)((object)parentCtrl)).Items)[i] = text;
+							((ComboBox)parentCtrl).Items[i] = text;
 						}
 					}
 				}
 			}
-			else if (((object)parentCtrl).GetType() == typeof(ListView))
+			else if (parentCtrl.GetType() == typeof(ListView))
 			{
-				for (int i = ((ListView)((object)parentCtrl)).Columns.Count - 1; i >= 0; i--)
+				for (int i = ((ListView)parentCtrl).Columns.Count - 1; i >= 0; i--)
 				{
-					Drawing2D.UpdateUIControl(((ListView)((object)parentCtrl)).Columns[i], namePrefix);
+					Drawing2D.UpdateUIControl(((ListView)parentCtrl).Columns[i], namePrefix);
 				}
-				if (((Control)((object)parentCtrl)).ContextMenuStrip != null)
+				if (((Control)parentCtrl).ContextMenuStrip != null)
 				{
-					Drawing2D.UpdateUIControl(((Control)((object)parentCtrl)).ContextMenuStrip, namePrefix);
+					Drawing2D.UpdateUIControl(((Control)parentCtrl).ContextMenuStrip, namePrefix);
 				}
 			}
-			else if (!(((object)parentCtrl).GetType() == typeof(ColumnHeader)))
+			else if (!(parentCtrl.GetType() == typeof(ColumnHeader)))
 			{
-				if (((object)parentCtrl).GetType() != typeof(TextBox) && ((object)parentCtrl).GetType() != typeof(ToolStripSeparator))
+				if (parentCtrl.GetType() != typeof(TextBox) && parentCtrl.GetType() != typeof(ToolStripSeparator))
 				{
-					if (((Control)((object)parentCtrl)).Name != "")
+					if (((Control)parentCtrl).Name != "")
 					{
 						// Only this branch and the item and column branches keep the old text when
 						// the lookup returns null.
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)((object)parentCtrl)).Name, Drawing2D._language);
+						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
 						if (text != null)
 						{
-							((Control)((object)parentCtrl)).Text = text;
+							((Control)parentCtrl).Text = text;
 						}
 					}
-					if (((Control)((object)parentCtrl)).ContextMenuStrip != null)
+					if (((Control)parentCtrl).ContextMenuStrip != null)
 					{
-						Drawing2D.UpdateUIControl(((Control)((object)parentCtrl)).ContextMenuStrip, namePrefix);
+						Drawing2D.UpdateUIControl(((Control)parentCtrl).ContextMenuStrip, namePrefix);
 					}
 				}
 			}
-			else if (((ColumnHeader)((object)parentCtrl)).Tag != null)
+			else if (((ColumnHeader)parentCtrl).Tag != null)
 			{
-				text = Drawing2D.LangResx.GetString(namePrefix + ((ColumnHeader)((object)parentCtrl)).Tag.ToString(), Drawing2D._language);
+				text = Drawing2D.LangResx.GetString(namePrefix + ((ColumnHeader)parentCtrl).Tag.ToString(), Drawing2D._language);
 				if (text != null)
 				{
-					((ColumnHeader)((object)parentCtrl)).Text = text;
+					((ColumnHeader)parentCtrl).Text = text;
 				}
 			}
 		}
 
 		public Color GetDrawingBackColor()
 		{
-			return ((Control)this.picDraw).BackColor;
+			return this.picDraw.BackColor;
 		}
 
 		public string GetInstallDir()
