@@ -21,7 +21,7 @@ namespace dortavel.geodesy.drawing
 	{
 		private static void UpdateUIControl(object parentCtrl, string namePrefix)
 		{
-			string text = null;
+			string translatedText = null;
 			// Types are compared exactly, so a subclass of any listed type falls through to the
 			// last branch and is handled as a plain Control. Children are visited last to first,
 			// and each branch returns once it has set the parent's own text.
@@ -171,10 +171,10 @@ namespace dortavel.geodesy.drawing
 				{
 					if (((Control)parentCtrl).Name != "")
 					{
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
-						if (text != null)
+						translatedText = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
+						if (translatedText != null)
 						{
-							((ListBox)parentCtrl).Items[i] = text;
+							((ListBox)parentCtrl).Items[i] = translatedText;
 						}
 					}
 				}
@@ -185,10 +185,10 @@ namespace dortavel.geodesy.drawing
 				{
 					if (((Control)parentCtrl).Name != "")
 					{
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
-						if (text != null)
+						translatedText = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name + i.ToString(), Drawing2D._language);
+						if (translatedText != null)
 						{
-							((ComboBox)parentCtrl).Items[i] = text;
+							((ComboBox)parentCtrl).Items[i] = translatedText;
 						}
 					}
 				}
@@ -212,10 +212,10 @@ namespace dortavel.geodesy.drawing
 					{
 						// Only this branch and the item and column branches keep the old text when
 						// the lookup returns null.
-						text = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
-						if (text != null)
+						translatedText = Drawing2D.LangResx.GetString(namePrefix + ((Control)parentCtrl).Name, Drawing2D._language);
+						if (translatedText != null)
 						{
-							((Control)parentCtrl).Text = text;
+							((Control)parentCtrl).Text = translatedText;
 						}
 					}
 					if (((Control)parentCtrl).ContextMenuStrip != null)
@@ -226,10 +226,10 @@ namespace dortavel.geodesy.drawing
 			}
 			else if (((ColumnHeader)parentCtrl).Tag != null)
 			{
-				text = Drawing2D.LangResx.GetString(namePrefix + ((ColumnHeader)parentCtrl).Tag.ToString(), Drawing2D._language);
-				if (text != null)
+				translatedText = Drawing2D.LangResx.GetString(namePrefix + ((ColumnHeader)parentCtrl).Tag.ToString(), Drawing2D._language);
+				if (translatedText != null)
 				{
-					((ColumnHeader)parentCtrl).Text = text;
+					((ColumnHeader)parentCtrl).Text = translatedText;
 				}
 			}
 		}
@@ -406,23 +406,23 @@ namespace dortavel.geodesy.drawing
 					int processed = 0;
 					for (int i = this.tvLayers.Nodes.Count - 1; i >= 0; i--)
 					{
-						TreeNode treeNode = this.tvLayers.Nodes[i];
-						if (treeNode != null && this.views.ContainsKey(treeNode.Name))
+						TreeNode viewNode = this.tvLayers.Nodes[i];
+						if (viewNode != null && this.views.ContainsKey(viewNode.Name))
 						{
-							view = (View)this.views[treeNode.Name];
-							string name = treeNode.Name;
+							view = (View)this.views[viewNode.Name];
+							string name = viewNode.Name;
 							// exportView is null in this branch, so every view in the tree is
 							// exported.
 							if (exportView == null || exportView.GetName().CompareTo(name) == 0)
 							{
-								for (int j = treeNode.Nodes.Count - 1; j >= 0; j--)
+								for (int j = viewNode.Nodes.Count - 1; j >= 0; j--)
 								{
-									TreeNode treeNode2 = treeNode.Nodes[j];
-									if (exportLayer == null || exportLayer.GetName().CompareTo(treeNode2.Name) == 0)
+									TreeNode layerNode = viewNode.Nodes[j];
+									if (exportLayer == null || exportLayer.GetName().CompareTo(layerNode.Name) == 0)
 									{
 										try
 										{
-											((Layer)this.layers[treeNode2.Name]).ExportToDxf(ref streamWriter, ref view, pixelSize);
+											((Layer)this.layers[layerNode.Name]).ExportToDxf(ref streamWriter, ref view, pixelSize);
 										}
 										catch (Exception)
 										{
@@ -444,12 +444,12 @@ namespace dortavel.geodesy.drawing
 					TreeNode viewNode = this.GetNode(view.GetName());
 					for (int k = viewNode.Nodes.Count - 1; k >= 0; k--)
 					{
-						TreeNode treeNode3 = viewNode.Nodes[k];
-						if (exportLayer == null || exportLayer.GetName().CompareTo(treeNode3.Name) == 0)
+						TreeNode layerNode = viewNode.Nodes[k];
+						if (exportLayer == null || exportLayer.GetName().CompareTo(layerNode.Name) == 0)
 						{
 							try
 							{
-								((Layer)this.layers[treeNode3.Name]).ExportToDxf(ref streamWriter, ref view, pixelSize);
+								((Layer)this.layers[layerNode.Name]).ExportToDxf(ref streamWriter, ref view, pixelSize);
 							}
 							catch (Exception)
 							{
