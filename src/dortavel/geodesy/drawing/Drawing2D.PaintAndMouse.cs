@@ -23,13 +23,13 @@ namespace dortavel.geodesy.drawing
         {
             if (oSelection.Count > 0)
             {
-                Color dc = picDraw.BackColor;
-                Color lc = picDraw.BackColor;
+                Color drawColor = picDraw.BackColor;
+                Color labelColor = picDraw.BackColor;
 
-                PointD ptp1 = new PointD();
-                PointD ptp2 = new PointD();
+                PointD lowerLeft = new PointD();
+                PointD upperRight = new PointD();
 
-                GetCurrentMapExtents(ref ptp1, ref ptp2);
+                GetCurrentMapExtents(ref lowerLeft, ref upperRight);
                 foreach (SearchResult sr in entities)
                 {
                     // The exact type is compared, so subclasses of DrawPoint are skipped.
@@ -47,21 +47,21 @@ namespace dortavel.geodesy.drawing
                                 // constant size on screen as the zoom changes.
                                 float width = 2 + Convert.ToSingle(layer.GetStyle().GetDrawWidth());
                                 float draw_width = (float)pixelsToReal(width * 50, g);
-                                Font f1 = layer.GetStyle().GetLabelFont();
+                                Font labelFont = layer.GetStyle().GetLabelFont();
                                 // The label font size is converted from screen points into world
                                 // units, so the text stays the same size on screen under the world
                                 // transform.
-                                Font f2 = new Font(f1.FontFamily, (float)pixelsToReal(f1.Size * 25.4f, g), f1.Style);
+                                Font worldFont = new Font(labelFont.FontFamily, (float)pixelsToReal(labelFont.Size * 25.4f, g), labelFont.Style);
 
                                 if (style == DrawStyle.Normal)
                                 {
-                                    dc = layer.GetStyle().GetDrawColor();
-                                    lc = layer.GetStyle().GetLabelColor();
+                                    drawColor = layer.GetStyle().GetDrawColor();
+                                    labelColor = layer.GetStyle().GetLabelColor();
                                 }
                                 else if (style == DrawStyle.Highlighted)
                                 {
-                                    dc = layer.GetStyle().GetDrawHighlightColor();
-                                    lc = layer.GetStyle().GetLabelHighlightColor();
+                                    drawColor = layer.GetStyle().GetDrawHighlightColor();
+                                    labelColor = layer.GetStyle().GetLabelHighlightColor();
                                 }
 
                                 if (style != DrawStyle.Hidden)
@@ -72,7 +72,7 @@ namespace dortavel.geodesy.drawing
                                         // GDI+ can throw on degenerate sizes at extreme zoom
                                         // levels. Such a point is skipped and the rest are still
                                         // drawn.
-                                        g.DrawEllipse(new Pen(dc, (float)pixelsToReal(layer.GetStyle().GetDrawWidth() * 30, g)), (float)ptScaled.X - draw_width / 2, (float)ptScaled.Y - draw_width / 2, draw_width, draw_width);
+                                        g.DrawEllipse(new Pen(drawColor, (float)pixelsToReal(layer.GetStyle().GetDrawWidth() * 30, g)), (float)ptScaled.X - draw_width / 2, (float)ptScaled.Y - draw_width / 2, draw_width, draw_width);
                                     }
                                     catch (Exception) { }
 
@@ -80,17 +80,17 @@ namespace dortavel.geodesy.drawing
                                     {
                                         try
                                         {
-                                            string str = pt.GetLabelValue(layer.GetStyle().GetLabelContent());
-                                            if (str != null)
+                                            string labelText = pt.GetLabelValue(layer.GetStyle().GetLabelContent());
+                                            if (labelText != null)
                                             {
                                                 StringFormat strFormat = new StringFormat();
                                                 strFormat.Alignment = StringAlignment.Near;
                                                 // The label is anchored at its bottom-left corner,
                                                 // next to the upper-right edge of the marker ring.
                                                 strFormat.LineAlignment = StringAlignment.Far;
-                                                g.DrawString(str,
-                                                    f2,
-                                                    new SolidBrush(lc),
+                                                g.DrawString(labelText,
+                                                    worldFont,
+                                                    new SolidBrush(labelColor),
                                                     (float)ptScaled.X + draw_width / 2,
                                                     (float)ptScaled.Y - draw_width / 2,
                                                     strFormat
@@ -100,7 +100,7 @@ namespace dortavel.geodesy.drawing
                                         catch (Exception) { }
                                     }
                                 }
-                                f2.Dispose();
+                                worldFont.Dispose();
                             }
                         }
                     }
@@ -592,46 +592,46 @@ namespace dortavel.geodesy.drawing
                     {
                         PointD pt1 = ptTemp[0];
                         PointD pt2 = ptTemp[1];
-                        double dx_temp1, dx_temp2, dy_temp1, dy_temp2;
+                        double minX, maxX, minY, maxY;
                         if (pt2.X < pt1.X)
                         {
-                            dx_temp1 = pt2.X;
-                            dx_temp2 = pt1.X;
+                            minX = pt2.X;
+                            maxX = pt1.X;
                         }
                         else
                         {
-                            dx_temp1 = pt1.X;
-                            dx_temp2 = pt2.X;
+                            minX = pt1.X;
+                            maxX = pt2.X;
                         }
                         if (pt2.Y < pt1.Y)
                         {
-                            dy_temp1 = pt2.Y;
-                            dy_temp2 = pt1.Y;
+                            minY = pt2.Y;
+                            maxY = pt1.Y;
                         }
                         else
                         {
-                            dy_temp1 = pt1.Y;
-                            dy_temp2 = pt2.Y;
+                            minY = pt1.Y;
+                            maxY = pt2.Y;
                         }
 
                         // A box smaller than minSize, as with a plain click, is widened around its
                         // centre to 2*minSize. For example, at scale 0.001 this is 2 world units
                         // each way, so a click can still hit a point.
                         float minSize = 0.002F / scale;
-                        if (dx_temp2 - dx_temp1 < minSize)
+                        if (maxX - minX < minSize)
                         {
-                            double dx_mid = (dx_temp1 + dx_temp2) / 2;
-                            dx_temp1 = dx_mid - minSize;
-                            dx_temp2 = dx_mid + minSize;
+                            double xMid = (minX + maxX) / 2;
+                            minX = xMid - minSize;
+                            maxX = xMid + minSize;
                         }
-                        if (dy_temp2 - dy_temp1 < minSize)
+                        if (maxY - minY < minSize)
                         {
-                            double dy_mid = (dy_temp1 + dy_temp2) / 2;
-                            dy_temp1 = dy_mid - minSize;
-                            dy_temp2 = dy_mid + minSize;
+                            double yMid = (minY + maxY) / 2;
+                            minY = yMid - minSize;
+                            maxY = yMid + minSize;
                         }
 
-                        RectangleF box = new RectangleF((float)dx_temp1, (float)dy_temp1, (float)dx_temp2 - (float)dx_temp1, (float)dy_temp2 - (float)dy_temp1);
+                        RectangleF box = new RectangleF((float)minX, (float)minY, (float)maxX - (float)minX, (float)maxY - (float)minY);
                         ptTemp.Clear();
                         // Holding Ctrl or Shift adds the box contents to the current selection.
                         // Without either key, the selection is replaced.
@@ -793,45 +793,45 @@ namespace dortavel.geodesy.drawing
 
         private ArrayList GetEntitiesAtCoordinates(PointF pt1, PointF pt2)
         {
-            float temp1, temp2, temp3, temp4;
+            float minX, minY, maxX, maxY;
             if (pt2.X < pt1.X)
             {
-                temp1 = pt2.X;
-                temp3 = pt1.X;
+                minX = pt2.X;
+                maxX = pt1.X;
             }
             else
             {
-                temp1 = pt1.X;
-                temp3 = pt2.X;
+                minX = pt1.X;
+                maxX = pt2.X;
             }
             if (pt2.Y < pt1.Y)
             {
-                temp2 = pt2.Y;
-                temp4 = pt1.Y;
+                minY = pt2.Y;
+                maxY = pt1.Y;
             }
             else
             {
-                temp2 = pt1.Y;
-                temp4 = pt2.Y;
+                minY = pt1.Y;
+                maxY = pt2.Y;
             }
 
             // A zero-size query is widened to 2*minSize on each axis so that entities exactly at
             // the point can be found.
             float minSize = 0.002F / scale;
-            if (temp3 - temp1 < minSize)
+            if (maxX - minX < minSize)
             {
-                float xMid = (temp1 + temp3) / 2;
-                temp1 = xMid - minSize;
-                temp3 = xMid + minSize;
+                float xMid = (minX + maxX) / 2;
+                minX = xMid - minSize;
+                maxX = xMid + minSize;
             }
-            if (temp4 - temp2 < minSize)
+            if (maxY - minY < minSize)
             {
-                float yMid = (temp2 + temp4) / 2;
-                temp2 = yMid - minSize;
-                temp4 = yMid + minSize;
+                float yMid = (minY + maxY) / 2;
+                minY = yMid - minSize;
+                maxY = yMid + minSize;
             }
 
-            RectangleF box = new RectangleF(temp1, temp2, temp3 - temp1, temp4 - temp2);
+            RectangleF box = new RectangleF(minX, minY, maxX - minX, maxY - minY);
 
             // This selects every DrawEntity type, unlike box selection, which returns only
             // DrawPoint entities.
