@@ -601,15 +601,15 @@ namespace dortavel.geodesy.drawing
                                     {
                                         if (conv.Value.ToString().IndexOf(":") > -1)        //Conversion from number ratio to number
                                         {
-                                            string[] num = conv.Value.ToString().Replace(" ", "").Split(':');
-                                            if (num.Length == 2)
+                                            string[] ratios = conv.Value.ToString().Replace(" ", "").Split(':');
+                                            if (ratios.Length == 2)
                                             {
                                                 // A ratio typed as "a:b" becomes a / b divided by
                                                 // _parent.GetScale(). For "1 : 500" the spaces are
                                                 // removed and 1 / 500 = 0.002 is divided by the
                                                 // scale; with a scale of 0.004 the factor stored in
                                                 // the cell is 0.5.
-                                                conv.Value = double.Parse(num[0]) / double.Parse(num[1]) / _parent.GetScale();
+                                                conv.Value = double.Parse(ratios[0]) / double.Parse(ratios[1]) / _parent.GetScale();
                                             }
                                             else
                                             {
