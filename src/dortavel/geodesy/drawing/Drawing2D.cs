@@ -205,7 +205,7 @@ namespace dortavel.geodesy.drawing
 
             this._pageSettings = new PageSettings();
             
-            this._pageSettings.Landscape = dortavel.geodesy.drawing.Properties.Settings.Default.PrintPageOrientation == 1;
+            this._pageSettings.Landscape = dortavel.geodesy.drawing.Properties.Settings.Default.PrintPageOrientation == (int)PrintOrientation.Landscape;
             
             // Any list that is missing or not exactly four entries falls back to 200 on every
             // side, which is two inches, since Margins are in hundredths of an inch.
