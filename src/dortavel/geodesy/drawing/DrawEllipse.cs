@@ -394,15 +394,15 @@ namespace dortavel.geodesy.drawing
                 // the rotated angle. This rotates it about the center while keeping its radius.
                 double distance = Drawing2D.GetDistance(cog, tmpPoint);
                 double angle = Drawing2D.GetAzimuth(cog, tmpPoint);
-                PointD _p = Drawing2D.GetPointByStakeOut(cog, angle + rotationAngle, distance);
+                PointD vertex = Drawing2D.GetPointByStakeOut(cog, angle + rotationAngle, distance);
                 sw.WriteLine("  0");
                 sw.WriteLine("VERTEX");
                 sw.WriteLine("  8");
                 sw.WriteLine(outputLayerName);
                 sw.WriteLine(" 10");
-                sw.WriteLine(_p.X.ToString(CultureInfo.InvariantCulture));
+                sw.WriteLine(vertex.X.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(_p.Y.ToString(CultureInfo.InvariantCulture));
+                sw.WriteLine(vertex.Y.ToString(CultureInfo.InvariantCulture));
                 sw.WriteLine(" 30");
                 // Every vertex takes the center's z, so the outline is flat.
                 sw.WriteLine(cog.z.ToString(CultureInfo.InvariantCulture));
