@@ -426,9 +426,9 @@ namespace dortavel.geodesy.geosuite.console
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + altframes[1]);
                                    }
                                 }
-                            ReframeTransformer ct1 = new ReframeTransformer(settings);
-                            ct1.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
-                            _transformers.Add(ct1);
+                            ReframeTransformer reframeTransformer = new ReframeTransformer(settings);
+                            reframeTransformer.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
+                            _transformers.Add(reframeTransformer);
                             break;
                         case "TRANSINT":
                             argument = "dataset";
@@ -486,9 +486,9 @@ namespace dortavel.geodesy.geosuite.console
                                 // Both transformers are built with GenerateDifferencesFile set to
                                 // false, so only the output files are written.
                                 transintSettings.GenerateDifferencesFile = false;
-                                TransintTransformer traa = new TransintTransformer(transintSettings);
-                                traa.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
-                                _transformers.Add(traa);
+                                TransintTransformer transintTransformer = new TransintTransformer(transintSettings);
+                                transintTransformer.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
+                                _transformers.Add(transintTransformer);
 
                                 #region AWS changes
                                 if (_awsOnlineCalculationMode)
