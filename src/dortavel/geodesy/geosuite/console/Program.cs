@@ -639,7 +639,7 @@ namespace dortavel.geodesy.geosuite.console
                                 // Mode 2 means a user value of 3. This is the only mode that gets
                                 // a start position. It is the fixed offset between the two Swiss
                                 // planimetric frames, taken from ReframeSettings.
-                                if (_imgMode == 2)
+                                if (_imgMode == (int)RasterTransformationSettings.RasterTransformationMode.GlobalMosaic)
                                     {
                                     // Provides RasterTransformationSettings.StartPosition from current ReframeSettings
                                     ReframeSettings rs = (ReframeSettings)_transformers[0].TransformerSettings;
