@@ -26,17 +26,17 @@ namespace dortavel.geodesy.parsers.las
 
         internal static LasPointDataRecord0 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord0 pdr0 = new LasPointDataRecord0();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
-            pdr0.flags = br.ReadByte();
-            pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.pointSourceId = br.ReadUInt16();
-            return pdr0;
+            LasPointDataRecord0 record = new LasPointDataRecord0();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
+            record.flags = br.ReadByte();
+            record.classification = br.ReadByte();
+            record.scanAngleRank = br.ReadSByte();
+            record.userData = br.ReadByte();
+            record.pointSourceId = br.ReadUInt16();
+            return record;
         }
         /// <summary>
         /// Subclasses override this to append their own fields after the shared prefix.

@@ -14,18 +14,18 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord1 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord1 pdr0 = new LasPointDataRecord1();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
-            pdr0.flags = br.ReadByte();
-            pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            return pdr0;
+            LasPointDataRecord1 record = new LasPointDataRecord1();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
+            record.flags = br.ReadByte();
+            record.classification = br.ReadByte();
+            record.scanAngleRank = br.ReadSByte();
+            record.userData = br.ReadByte();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            return record;
         }
 
         /// <summary>

@@ -18,21 +18,21 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord3 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord3 pdr0 = new LasPointDataRecord3();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
-            pdr0.flags = br.ReadByte();
-            pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            pdr0.red = br.ReadUInt16();
-            pdr0.green = br.ReadUInt16();
-            pdr0.blue = br.ReadUInt16();
-            return pdr0;
+            LasPointDataRecord3 record = new LasPointDataRecord3();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
+            record.flags = br.ReadByte();
+            record.classification = br.ReadByte();
+            record.scanAngleRank = br.ReadSByte();
+            record.userData = br.ReadByte();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            record.red = br.ReadUInt16();
+            record.green = br.ReadUInt16();
+            record.blue = br.ReadUInt16();
+            return record;
         }
 
         /// <summary>

@@ -23,26 +23,26 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord4 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord4 pdr0 = new LasPointDataRecord4();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
+            LasPointDataRecord4 record = new LasPointDataRecord4();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
             // Stores into the inherited single flags byte.
-            pdr0.flags = br.ReadByte();
-            pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            pdr0.wavePacketDescriptorIndex = br.ReadByte();
-            pdr0.byteOffsetToWaveformData = br.ReadUInt64();
-            pdr0.waveformPacketSize = br.ReadUInt32();
-            pdr0.returnPointWaveformLocation = br.ReadSingle();
-            pdr0.xT = br.ReadSingle();
-            pdr0.yT = br.ReadSingle();
-            pdr0.zT = br.ReadSingle();
-            return pdr0;
+            record.flags = br.ReadByte();
+            record.classification = br.ReadByte();
+            record.scanAngleRank = br.ReadSByte();
+            record.userData = br.ReadByte();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            record.wavePacketDescriptorIndex = br.ReadByte();
+            record.byteOffsetToWaveformData = br.ReadUInt64();
+            record.waveformPacketSize = br.ReadUInt32();
+            record.returnPointWaveformLocation = br.ReadSingle();
+            record.xT = br.ReadSingle();
+            record.yT = br.ReadSingle();
+            record.zT = br.ReadSingle();
+            return record;
         }
 
         /// <summary>

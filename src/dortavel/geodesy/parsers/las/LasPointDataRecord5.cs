@@ -26,31 +26,31 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord5 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord5 pdr0 = new LasPointDataRecord5();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
+            LasPointDataRecord5 record = new LasPointDataRecord5();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
             // Stores into the inherited single flags byte, unlike layouts 6 to 10.
-            pdr0.flags = br.ReadByte();
-            pdr0.classification = br.ReadByte();
-            pdr0.scanAngleRank = br.ReadSByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            pdr0.red = br.ReadUInt16();
-            pdr0.green = br.ReadUInt16();
-            pdr0.blue = br.ReadUInt16();
+            record.flags = br.ReadByte();
+            record.classification = br.ReadByte();
+            record.scanAngleRank = br.ReadSByte();
+            record.userData = br.ReadByte();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            record.red = br.ReadUInt16();
+            record.green = br.ReadUInt16();
+            record.blue = br.ReadUInt16();
             // The waveform fields are copied through unchanged. The byte offset and packet size
             // refer to waveform data elsewhere in the file, so reprojection does not touch them.
-            pdr0.wavePacketDescriptorIndex = br.ReadByte();
-            pdr0.byteOffsetToWaveformData = br.ReadUInt64();
-            pdr0.waveformPacketSize = br.ReadUInt32();
-            pdr0.returnPointWaveformLocation = br.ReadSingle();
-            pdr0.xT = br.ReadSingle();
-            pdr0.yT = br.ReadSingle();
-            pdr0.zT = br.ReadSingle();
-            return pdr0;
+            record.wavePacketDescriptorIndex = br.ReadByte();
+            record.byteOffsetToWaveformData = br.ReadUInt64();
+            record.waveformPacketSize = br.ReadUInt32();
+            record.returnPointWaveformLocation = br.ReadSingle();
+            record.xT = br.ReadSingle();
+            record.yT = br.ReadSingle();
+            record.zT = br.ReadSingle();
+            return record;
         }
 
         /// <summary>

@@ -18,19 +18,19 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord6 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord6 pdr0 = new LasPointDataRecord6();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
+            LasPointDataRecord6 record = new LasPointDataRecord6();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
             // Two bytes replace the single inherited flags byte.
-            pdr0.flags = br.ReadBytes(2);
-            pdr0.classification = br.ReadByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.scanAngle = br.ReadInt16();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            return pdr0;
+            record.flags = br.ReadBytes(2);
+            record.classification = br.ReadByte();
+            record.userData = br.ReadByte();
+            record.scanAngle = br.ReadInt16();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            return record;
         }
 
         /// <summary>

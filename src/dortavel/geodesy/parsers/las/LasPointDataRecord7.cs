@@ -21,22 +21,22 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord7 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord7 pdr0 = new LasPointDataRecord7();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
+            LasPointDataRecord7 record = new LasPointDataRecord7();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
             // These two flag bytes hide the single inherited flags byte.
-            pdr0.flags = br.ReadBytes(2);
-            pdr0.classification = br.ReadByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.scanAngle = br.ReadInt16();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            pdr0.red = br.ReadUInt16();
-            pdr0.green = br.ReadUInt16();
-            pdr0.blue = br.ReadUInt16();
-            return pdr0;
+            record.flags = br.ReadBytes(2);
+            record.classification = br.ReadByte();
+            record.userData = br.ReadByte();
+            record.scanAngle = br.ReadInt16();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            record.red = br.ReadUInt16();
+            record.green = br.ReadUInt16();
+            record.blue = br.ReadUInt16();
+            return record;
         }
 
         /// <summary>

@@ -26,27 +26,27 @@ namespace dortavel.geodesy.parsers.las
         /// </summary>
         internal static LasPointDataRecord9 Parse(ref BinaryReader br)
         {
-            LasPointDataRecord9 pdr0 = new LasPointDataRecord9();
-            pdr0.x = br.ReadInt32();
-            pdr0.y = br.ReadInt32();
-            pdr0.z = br.ReadInt32();
-            pdr0.intensity = br.ReadUInt16();
+            LasPointDataRecord9 record = new LasPointDataRecord9();
+            record.x = br.ReadInt32();
+            record.y = br.ReadInt32();
+            record.z = br.ReadInt32();
+            record.intensity = br.ReadUInt16();
             // Two flag bytes replace the single inherited byte. The base flags field is left at
             // zero and is never written for this layout.
-            pdr0.flags = br.ReadBytes(2);
-            pdr0.classification = br.ReadByte();
-            pdr0.userData = br.ReadByte();
-            pdr0.scanAngle = br.ReadInt16();
-            pdr0.pointSourceId = br.ReadUInt16();
-            pdr0.gpsTime = br.ReadDouble();
-            pdr0.wavePacketDescriptorIndex = br.ReadByte();
-            pdr0.byteOffsetToWaveformData = br.ReadUInt64();
-            pdr0.waveformPacketSize = br.ReadUInt32();
-            pdr0.returnPointWaveformLocation = br.ReadSingle();
-            pdr0.xT = br.ReadSingle();
-            pdr0.yT = br.ReadSingle();
-            pdr0.zT = br.ReadSingle();
-            return pdr0;
+            record.flags = br.ReadBytes(2);
+            record.classification = br.ReadByte();
+            record.userData = br.ReadByte();
+            record.scanAngle = br.ReadInt16();
+            record.pointSourceId = br.ReadUInt16();
+            record.gpsTime = br.ReadDouble();
+            record.wavePacketDescriptorIndex = br.ReadByte();
+            record.byteOffsetToWaveformData = br.ReadUInt64();
+            record.waveformPacketSize = br.ReadUInt32();
+            record.returnPointWaveformLocation = br.ReadSingle();
+            record.xT = br.ReadSingle();
+            record.yT = br.ReadSingle();
+            record.zT = br.ReadSingle();
+            return record;
         }
 
         /// <summary>
