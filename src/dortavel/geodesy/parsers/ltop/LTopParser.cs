@@ -270,43 +270,43 @@ namespace dortavel.geodesy.parsers.ltop {
                         LTopLine outputLine1 = null;
                         LTopLine outputLine2 = null;
                         LTopLine outputLine3 = null;
-                        double val1 = 0, val2 = 0, val3 = 0;
+                        double x = 0, y = 0, z = 0;
                         bool only2d = true;
-                        line.GetCoordinates(ref val1, ref val2, ref val3, ref only2d);
+                        line.GetCoordinates(ref x, ref y, ref z, ref only2d);
                         if (line.GetType().ToString() == "dortavel.geodesy.parsers.ltop.LineEN") {
                             // Scales EN values by 0.9, the inverse of the 10/9 factor used on
                             // export.
-                            val1 *= 0.9;
-                            val2 *= 0.9;
+                            x *= 0.9;
+                            y *= 0.9;
                         }
                         if (format == "$$ME_LY") {
                             outputLine1 = line.ToME("LY");
-                            outputLine1.SetMeasure(val1);
+                            outputLine1.SetMeasure(x);
                             outputLine2 = line.ToME("LX");
-                            outputLine2.SetMeasure(val2);
+                            outputLine2.SetMeasure(y);
                             if (!only2d) {
                                 outputLine3 = line.ToME("LH");
-                                outputLine3.SetMeasure(val3);
+                                outputLine3.SetMeasure(z);
                             }
                         }
                         else if (format == "$$ME_YY") {
                             outputLine1 = line.ToME("YY");
-                            outputLine1.SetMeasure(val1);
+                            outputLine1.SetMeasure(x);
                             outputLine2 = line.ToME("XX");
-                            outputLine2.SetMeasure(val2);
+                            outputLine2.SetMeasure(y);
                             if (!only2d) {
                                 outputLine3 = line.ToME("HH");
-                                outputLine3.SetMeasure(val3);
+                                outputLine3.SetMeasure(z);
                             }
                         }
                         else {
                             outputLine1 = line.ToME("EE");
-                            outputLine1.SetMeasure(val1);
+                            outputLine1.SetMeasure(x);
                             outputLine2 = line.ToME("NN");
-                            outputLine2.SetMeasure(val2);
+                            outputLine2.SetMeasure(y);
                             if (!only2d) {
                                 outputLine3 = line.ToME("HH");
-                                outputLine3.SetMeasure(val3);
+                                outputLine3.SetMeasure(z);
                             }
                         }
                         measFile.Lines.Add(outputLine1);
