@@ -531,18 +531,18 @@ namespace dortavel.geodesy.parsers.shp
         {
             try
             {
-                int recod = 0;
+                int recordIndex = 0;
                 // Stops once the word count reaches the header length. The n-th .shx entry is
                 // paired with the n-th record, and a short or missing index gives null entries.
                 while (fileReadLength < shpHeader.fileLength)
                 {
                     ShpRecord rec = new ShpRecord(ref br);
                     ShxFile.ShxRecord shxRec = null;
-                    if (shxRecords != null && shxRecords.Length > recod)
-                        shxRec = shxRecords[recod];
+                    if (shxRecords != null && shxRecords.Length > recordIndex)
+                        shxRec = shxRecords[recordIndex];
                     fileReadLength += rec.ParseRecord(shxRec);
                     ShpRecords.Add(rec);
-                    recod++;
+                    recordIndex++;
                 }
             }
             catch (Exception ex)
