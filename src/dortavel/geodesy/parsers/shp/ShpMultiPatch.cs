@@ -291,18 +291,18 @@ namespace dortavel.geodesy.parsers.shp
             }
 
             // Copies the part start indexes into an Int32 array for the part boundary checks.
-            ArrayList tp = new ArrayList();
+            ArrayList partList = new ArrayList();
             foreach (Int32 part in parts)
             {
-                tp.Add(part);
+                partList.Add(part);
             }
-            Int32[] tpl = tp.ToArray(System.Type.GetType("System.Int32")) as Int32[];
+            Int32[] partStarts = partList.ToArray(System.Type.GetType("System.Int32")) as Int32[];
 
             Int32 p = 0;
             Int32 cnt = 0;
 
             // The MultiGeometry wrapper is written only when there is more than one part.
-            if (tpl.Length > 1)
+            if (partStarts.Length > 1)
             {
                 sw.Write("    <MultiGeometry>\r\n");
             }
@@ -320,7 +320,7 @@ namespace dortavel.geodesy.parsers.shp
                 // p always equals i + 1, so a part ends when the next part's start index is
                 // reached or at the last point. With starts {0, 4} and 7 points, points 0-3 form
                 // the first polygon and 4-6 the second.
-                if ((i == points.Count - 1) || ((tpl.Length > (cnt + 1)) && p == Convert.ToInt32(tpl[cnt + 1])))
+                if ((i == points.Count - 1) || ((partStarts.Length > (cnt + 1)) && p == Convert.ToInt32(partStarts[cnt + 1])))
                 {
                     cnt++;
                     Point[] plist2 = (Point[])plist.ToArray(typeof(Point));
@@ -463,7 +463,7 @@ namespace dortavel.geodesy.parsers.shp
                     plist.Clear();
                 }
             }
-            if (tpl.Length > 1)
+            if (partStarts.Length > 1)
             {
                 sw.Write("    </MultiGeometry>\r\n");
             }
