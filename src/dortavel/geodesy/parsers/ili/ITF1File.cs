@@ -319,32 +319,32 @@ namespace dortavel.geodesy.parsers.ili
 
             for (int i = 0; i < _contents.Count; i++)
             {
-                Content lof = (Content)_contents[i];
-                if (lof != null && lof.Type == ContentType.Point)
+                Content content = (Content)_contents[i];
+                if (content != null && content.Type == ContentType.Point)
                 {
                     // ObjectId counts OBJE lines from 1, so maxObjectsProcessed = 100 keeps
                     // objects 1 to 99. Because the loop breaks on the first Point over the limit,
                     // all later contents are skipped.
-                    if (lof.ObjectId >= maxObjectsProcessed)
+                    if (content.ObjectId >= maxObjectsProcessed)
                     {
                         objectsCountLimited = true;
                         break;
                     }
-                    if (lof.Data.GetType() == typeof(CoordinatesData))
+                    if (content.Data.GetType() == typeof(CoordinatesData))
                     {
-                        CoordinatesData cd = (CoordinatesData)lof.Data;
-                        Point pt = new Point(lof.ObjectId, cd.Coordinates[0], cd.Coordinates[1], cd.Coordinates[2]);
+                        CoordinatesData cd = (CoordinatesData)content.Data;
+                        Point pt = new Point(content.ObjectId, cd.Coordinates[0], cd.Coordinates[1], cd.Coordinates[2]);
                         coords.Add(pt);
                     }
-                    else if (lof.Data.GetType() == typeof(object[]))
+                    else if (content.Data.GetType() == typeof(object[]))
                     {
-                        object[] oa = (object[])lof.Data;
-                        for (int j = 0; j < oa.Length; j++)
+                        object[] data = (object[])content.Data;
+                        for (int j = 0; j < data.Length; j++)
                         {
-                            if (oa[j].GetType() == typeof(CoordinatesData))
+                            if (data[j].GetType() == typeof(CoordinatesData))
                             {
-                                CoordinatesData cd = (CoordinatesData)oa[j];
-                                Point pt = new Point(lof.ObjectId, cd.Coordinates[0], cd.Coordinates[1], cd.Coordinates[2]);
+                                CoordinatesData cd = (CoordinatesData)data[j];
+                                Point pt = new Point(content.ObjectId, cd.Coordinates[0], cd.Coordinates[1], cd.Coordinates[2]);
                                 coords.Add(pt);
                             }
                         }
@@ -359,34 +359,34 @@ namespace dortavel.geodesy.parsers.ili
             int pointIndex = 0;
             for (int i = 0; i < _contents.Count; i++)
             {
-                Content lof = (Content)_contents[i];
-                if (lof != null && lof.Type == ContentType.Point)
+                Content content = (Content)_contents[i];
+                if (content != null && content.Type == ContentType.Point)
                 {
-                    if (lof.Data.GetType() == typeof(CoordinatesData))
+                    if (content.Data.GetType() == typeof(CoordinatesData))
                     {
-                        CoordinatesData cd = (CoordinatesData)lof.Data;
+                        CoordinatesData cd = (CoordinatesData)content.Data;
                         // Points must arrive in the same order and count that GetCoordinates
                         // produced, one per CoordinatesData in content order. E, N and H are
                         // copied; the original array is replaced, not modified.
                         cd.Coordinates = new double[] { points[pointIndex].E, points[pointIndex].N, points[pointIndex].H };
-                        lof.Data = cd;
+                        content.Data = cd;
                         pointIndex++;
                     }
-                    else if (lof.Data.GetType() == typeof(object[]))
+                    else if (content.Data.GetType() == typeof(object[]))
                     {
-                        object[] oa = (object[])lof.Data;
+                        object[] data = (object[])content.Data;
                         int indexCorrection = 0;
-                        for (int j = 0; j < oa.Length; j++)
+                        for (int j = 0; j < data.Length; j++)
                         {
-                            if (oa[j].GetType() == typeof(CoordinatesData))
+                            if (data[j].GetType() == typeof(CoordinatesData))
                             {
-                                CoordinatesData cd = (CoordinatesData)oa[j];
+                                CoordinatesData cd = (CoordinatesData)data[j];
                                 cd.Coordinates = new double[] { points[pointIndex + indexCorrection].E, points[pointIndex + indexCorrection].N, points[pointIndex + indexCorrection].H };
-                                oa[j] = cd;
+                                data[j] = cd;
                                 indexCorrection++;
                             }
                         }
-                        lof.Data = oa;
+                        content.Data = data;
                         pointIndex += indexCorrection;
                     }
                 }
@@ -411,10 +411,10 @@ namespace dortavel.geodesy.parsers.ili
         {
             for (int i = 0; i < _contents.Count; i++)
             {
-                Content lof = (Content)_contents[i];
-                if (lof != null && lof.Type == ContentType.Extents)
+                Content content = (Content)_contents[i];
+                if (content != null && content.Type == ContentType.Extents)
                 {
-                    CoordinatesData cd = (CoordinatesData)lof.Data;
+                    CoordinatesData cd = (CoordinatesData)content.Data;
                     Point min = new Point(cd.Coordinates[0], cd.Coordinates[1], cd.Coordinates[2]);
                     Point max = new Point(cd.Coordinates[3], cd.Coordinates[4], cd.Coordinates[5]);
                     return new Point[] { min, max };
@@ -433,10 +433,10 @@ namespace dortavel.geodesy.parsers.ili
             {
                 for (int i = 0; i < _contents.Count; i++)
                 {
-                    Content lof = (Content)_contents[i];
-                    if (lof != null && lof.Type == ContentType.Extents)
+                    Content content = (Content)_contents[i];
+                    if (content != null && content.Type == ContentType.Extents)
                     {
-                        CoordinatesData cd = (CoordinatesData)lof.Data;
+                        CoordinatesData cd = (CoordinatesData)content.Data;
                         cd.Coordinates[0] = points[0].E;
                         cd.Coordinates[1] = points[0].N;
                         cd.Coordinates[2] = points[0].H;
@@ -1218,8 +1218,8 @@ namespace dortavel.geodesy.parsers.ili
         {
             for (int i = 0; i < _contents.Count; i++)
             {
-                Content lof = (Content)_contents[i];
-                switch (lof.Type)
+                Content content = (Content)_contents[i];
+                switch (content.Type)
                 {
                     case ContentType.ModelName:
                         {
@@ -1231,18 +1231,18 @@ namespace dortavel.geodesy.parsers.ili
                             }
                             else
                             {
-                                sw.Write((string)lof.Data);
+                                sw.Write((string)content.Data);
                             }
                             break;
                         }
                     case ContentType.String:
                         {
-                            sw.Write((string)lof.Data);
+                            sw.Write((string)content.Data);
                             break;
                         }
                     case ContentType.Extents:
                         {
-                            CoordinatesData data = (CoordinatesData)lof.Data;
+                            CoordinatesData data = (CoordinatesData)content.Data;
                             // The extents line is rebuilt with fixed spacing, not the original
                             // spacing, and the height slots 2 and 5 are omitted.
                             sw.Write("  " +
@@ -1258,9 +1258,9 @@ namespace dortavel.geodesy.parsers.ili
                         }
                     case ContentType.Point:
                         {
-                            if (lof.Data.GetType() == typeof(CoordinatesData))
+                            if (content.Data.GetType() == typeof(CoordinatesData))
                             {
-                                CoordinatesData data = (CoordinatesData)lof.Data;
+                                CoordinatesData data = (CoordinatesData)content.Data;
                                 // If Formats[2] is null the height is formatted with the default
                                 // ToString. This only matters when an {$H$} marker is present.
                                 if (data.LineData.IndexOf("{$E$}") > -1)
@@ -1283,12 +1283,12 @@ namespace dortavel.geodesy.parsers.ili
                                     sw.Write(data.LineData);
                                 }
                             }
-                            else if (lof.Data.GetType() == typeof(object[]))
+                            else if (content.Data.GetType() == typeof(object[]))
                             {
                                 // The last CoordinatesData holds the line with every placeholder,
                                 // and each element then fills in its own numbered {$E j$}, {$N j$}
                                 // and {$H j$} markers.
-                                object[] data = (object[])lof.Data;
+                                object[] data = (object[])content.Data;
                                 string lineData = "";
                                 for (int j = data.Length - 1; j >= 0; j--)
                                 {
