@@ -606,26 +606,26 @@ namespace dortavel.geodesy.parsers.ili
                         xmlNode.AppendChild(xmlSubNode);
 
                         // insert given node into list of models, if list exists
-                        XmlNodeList nl = xmlDoc.GetElementsByTagName("models");
-                        for (int i = 0; i < nl.Count; i++)
+                        XmlNodeList modelsNodes = xmlDoc.GetElementsByTagName("models");
+                        for (int i = 0; i < modelsNodes.Count; i++)
                         {
                             // The model goes into the first models list whose software element
                             // carries the rule's context name, compared without case.
-                            if (nl[i].ParentNode.ParentNode.Attributes["name"].InnerText.ToLower().CompareTo(rule.CalculationContext.ToLower()) == 0)
+                            if (modelsNodes[i].ParentNode.ParentNode.Attributes["name"].InnerText.ToLower().CompareTo(rule.CalculationContext.ToLower()) == 0)
                             {
-                                nl[i].AppendChild(xmlNode);
+                                modelsNodes[i].AppendChild(xmlNode);
                                 xmlDoc.Save(rule.DefinitionFile);
                                 return true;
                             }
                         }
                         // otherwise insert new item for appropriate context ...
-                        XmlNode sn = nl[0].ParentNode.ParentNode.ParentNode.AppendChild(
+                        XmlNode softwareNode = modelsNodes[0].ParentNode.ParentNode.ParentNode.AppendChild(
                                         xmlDoc.CreateNode(XmlNodeType.Element, "software", null));
                         xmlSubAtt = xmlDoc.CreateAttribute("name");
                         xmlSubAtt.Value = rule.CalculationContext.ToLower();
-                        sn.Attributes.Append(xmlSubAtt);
+                        softwareNode.Attributes.Append(xmlSubAtt);
 
-                        sn.AppendChild(xmlDoc.CreateNode(XmlNodeType.Element, "interlis", null))
+                        softwareNode.AppendChild(xmlDoc.CreateNode(XmlNodeType.Element, "interlis", null))
                             .AppendChild(xmlDoc.CreateNode(XmlNodeType.Element, "models", null)).AppendChild(xmlNode);
 
                         xmlDoc.Save(rule.DefinitionFile);
