@@ -38,7 +38,6 @@ namespace dortavel.geodesy.georef
         public static double Evaluate(string expression)
         {
             ExpressionParser parser = new ExpressionParser();
-            System.Collections.Hashtable h1 = new System.Collections.Hashtable();            
 
             // Helper calls are matched case-sensitively, so they are replaced before the
             // lowercasing below. Only the first occurrence of each helper is replaced.
