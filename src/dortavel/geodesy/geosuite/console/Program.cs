@@ -804,12 +804,12 @@ namespace dortavel.geodesy.geosuite.console
                                         string paralts = "0";
                                         if (_calcParameters.ContainsKey("pframes"))
                                             {
-                                            paralts = (string)_calcParameters["pframes"];
+                                            paralts = _calcParameters["pframes"];
                                             }
                                         string altalts = "0";
                                         if (_calcParameters.ContainsKey("aframes"))
                                             {
-                                            altalts = (string)_calcParameters["aframes"];
+                                            altalts = _calcParameters["aframes"];
                                             }
                                         parameters = paralts + "," + altalts;
                                         }
@@ -818,7 +818,7 @@ namespace dortavel.geodesy.geosuite.console
                                         {
                                         if (_calcParameters.ContainsKey("dataset"))
                                             {
-                                            parameters = (string)_calcParameters["dataset"];
+                                            parameters = _calcParameters["dataset"];
                                             }
                                         }
                                     break;
