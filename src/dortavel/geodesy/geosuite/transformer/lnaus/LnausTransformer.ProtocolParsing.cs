@@ -17,38 +17,38 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private string GetLineHeader(ProtocolPosMeasures record)
         {
-            string text2;
+            string lineHeader;
             if (record.ErrType == -99)
             {
-                text2 = "\n\t<tr>";
+                lineHeader = "\n\t<tr>";
             }
             else if (record.ErrType < 100)
             {
-                text2 = "\n\t<tr bgcolor=#FFE1E1>";
+                lineHeader = "\n\t<tr bgcolor=#FFE1E1>";
             }
             else
             {
-                text2 = "\n\t<tr bgcolor=\"yellow\">";
+                lineHeader = "\n\t<tr bgcolor=\"yellow\">";
             }
-            return text2;
+            return lineHeader;
         }
 
         private string GetLineHeader(ProtocolPosSum record)
         {
-            string text2;
+            string lineHeader;
             if (record.ErrType == -99)
             {
-                text2 = "\t<tr class=\"header\">";
+                lineHeader = "\t<tr class=\"header\">";
             }
             else if (record.ErrType < 100)
             {
-                text2 = "\t<tr bgcolor=#FFE1E1>";
+                lineHeader = "\t<tr bgcolor=#FFE1E1>";
             }
             else
             {
-                text2 = "\t<tr bgcolor=\"yellow\">";
+                lineHeader = "\t<tr bgcolor=\"yellow\">";
             }
-            return text2;
+            return lineHeader;
         }
 
         /// <summary>
@@ -59,36 +59,36 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private string GetLineHeader(ProtocolObservations record)
         {
-            string text2;
+            string lineHeader;
             int[] matches = this.LnausSettings.AdjustmentSettings.GetRejectedMeasId();
             if (record.ErrType == -99)
             {
                 if (record.Observation == 0.0)
                 {
-                    text2 = "\n\t<tr bgcolor=\"cyan\">";
+                    lineHeader = "\n\t<tr bgcolor=\"cyan\">";
                 }
                 else if (record.Are != null && record.Are.Contains("A"))
                 {
-                    text2 = "\n\t<tr bgcolor=#00FF00 id=\"MeasId" + record.MeasId.ToString() + "\">";
+                    lineHeader = "\n\t<tr bgcolor=#00FF00 id=\"MeasId" + record.MeasId.ToString() + "\">";
                 }
                 else if ((matches != null) && (matches.Length != 0) && matches.Contains<int>(record.MeasId))
                 {
-                    text2 = "\n\t<tr bgcolor=\"yellow\" id=\"MeasId" + record.MeasId.ToString() + "\">";
+                    lineHeader = "\n\t<tr bgcolor=\"yellow\" id=\"MeasId" + record.MeasId.ToString() + "\">";
                 }
                 else
                 {
-                    text2 = "\n\t<tr>";
+                    lineHeader = "\n\t<tr>";
                 }
             }
             else if (record.ErrType < 100)
             {
-                text2 = "\n\t<tr bgcolor=#FFE1E1>";
+                lineHeader = "\n\t<tr bgcolor=#FFE1E1>";
             }
             else
             {
-                text2 = "\n\t<tr bgcolor=\"yellow\">";
+                lineHeader = "\n\t<tr bgcolor=\"yellow\">";
             }
-            return text2;
+            return lineHeader;
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private bool ParseMeasInProt(StreamReader sr, ref List<ProtocolPositionings> listPos, ref string line)
         {
-            bool flag = false;
+            bool errorOccurred = false;
             try
             {
                 ProtocolPositionings posObj = null;
@@ -496,9 +496,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception exception)
             {
                 Output.WriteError(true, exception.Message + "\n   parsed line : " + line, exception.StackTrace);
-                flag = true;
+                errorOccurred = true;
             }
-            return !flag;
+            return !errorOccurred;
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private bool ParseObsInFasc(StreamReader sr, ref List<ProtocolObservations> listObs, ref string line)
         {
-            bool flag = false;
+            bool errorOccurred = false;
             try
             {
                 double height = 0.0;
@@ -517,7 +517,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 double value = 0.0;
                 double obsSum = 0.0;
                 int i = 0;
-                int num3 = 0;
+                int measId = 0;
                 // These three-character tags at column 1 mark point lines that may lack a numeric
                 // adjusted height. Without the tag, such lines would not be recognised as BlockId
                 // 1.
@@ -548,7 +548,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                             obs.BlockId = 1;
                         }
                         else if (double.TryParse(line.Substring(24, 4), out height) && 
-                            int.TryParse(line.Substring(120, 4), out num3))
+                            int.TryParse(line.Substring(120, 4), out measId))
                         {
                             obs.BlockId = 2;
                         }
@@ -679,9 +679,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception exception)
             {
                 Output.WriteError(true, exception.Message + "\n   parsed line : " + line, exception.StackTrace);
-                flag = true;
+                errorOccurred = true;
             }
-            return !flag;
+            return !errorOccurred;
         }
 
 
@@ -692,7 +692,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private bool ParseStatisticInFasc(StreamReader sr, ref ProtocolStatistic statisticObj, ref string line)
         {
-            bool flag = false;
+            bool errorOccurred = false;
             int lineLimiter = 0;
             try
             {
@@ -772,9 +772,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception exception)
             {
                 Output.WriteError(true, exception.Message + "\n   parsed line : " + line, exception.StackTrace);
-                flag = true;
+                errorOccurred = true;
             }
-            return !flag;
+            return !errorOccurred;
         }
 
         /// <summary>
@@ -850,10 +850,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private bool ParseErrSectInFasc(StreamReader sr, ref List<ProtocolErrorSections> listErr, ref string line)
         {
-            bool flag = false;
+            bool errorOccurred = false;
             try
             {
-                double num = 0.0;
+                double kilometrage = 0.0;
                 while (sr.Peek() > -1)
                 {
                     line = sr.ReadLine().PadRight(124);
@@ -862,14 +862,14 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         break;
                     }
                     
-                    if (double.TryParse(line.Substring(37, 4), out num) || double.TryParse(line.Substring(82, 4), out num))
+                    if (double.TryParse(line.Substring(37, 4), out kilometrage) || double.TryParse(line.Substring(82, 4), out kilometrage))
                     {
                         ProtocolErrorSections item = new ProtocolErrorSections();
-                        if (double.TryParse(line.Substring(37, 4), out num))
+                        if (double.TryParse(line.Substring(37, 4), out kilometrage))
                         {                          
                             item.BlockId = 0;                          
                         }
-                        else if (double.TryParse(line.Substring(82, 4), out num))
+                        else if (double.TryParse(line.Substring(82, 4), out kilometrage))
                         {
                             item.BlockId = 1;
                         }
@@ -880,13 +880,13 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 item.ObjId = int.Parse(line.Substring(4, 3));
                                 item.StartingPoint = line.Substring(11, 8).Trim();
                                 item.EndPoint = line.Substring(24, 8).Trim();
-                                item.Kilometrage = num;
+                                item.Kilometrage = kilometrage;
                                 item.Operator = line.Substring(43, 3).Trim().ToUpper();
                                 // The direction is the single character at the given column, and
                                 // it may be a space.
                                 item.Direction = line.Substring(49, 1)[0];
                                 // a right entry beside it is taken too
-                                if (!double.TryParse(line.Substring(82, 4), out num))
+                                if (!double.TryParse(line.Substring(82, 4), out kilometrage))
                                 {
                                     break;
                                 }
@@ -899,7 +899,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 item.ObjId = int.Parse(line.Substring(50, 3));
                                 item.StartingPoint = line.Substring(57, 8).Trim();
                                 item.EndPoint = line.Substring(70, 8).Trim();
-                                item.Kilometrage = num;
+                                item.Kilometrage = kilometrage;
                                 item.Operator = line.Substring(88, 3).Trim().ToUpper();
                                 item.Direction = line.Substring(94, 1)[0];
                                 break;
@@ -915,9 +915,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             catch (Exception exception)
             {
                 Output.WriteError(true, exception.Message + "\n   parsed line : " + line, exception.StackTrace);
-                flag = true;
+                errorOccurred = true;
             }
-            return !flag;
+            return !errorOccurred;
         }
 
         private static bool _debug = true;
