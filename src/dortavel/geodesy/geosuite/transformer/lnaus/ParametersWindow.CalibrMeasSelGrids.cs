@@ -239,7 +239,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             var ctrlRowHeaderClickEvent = new RowHeaderClickEvent(grid, GetCallbackMethod_SelectionChanged());
             var ctrlCellClickEvent = new CellClickEvent(grid, GetCallbackMethod_SelectionChanged());
-            var ct1 = new ToolTipText();
+            var toolTipController = new ToolTipText();
             for (var j = 0; j < grid.ColumnsCount; j++)
             {
                 // Every cell shares the per-column editor and view built in
@@ -273,7 +273,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 }
                 if (j > 0)
                 {
-                    grid[lineId, j].AddController(ct1);
+                    grid[lineId, j].AddController(toolTipController);
                 }
             }
             // Values are cast by position: index 0 is the pole id (int), 1 to 3 are doubles for
