@@ -57,7 +57,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
             set
             {
-                TransformerSettings = (TransformerSettings) value;
+                TransformerSettings = value;
             }
         }
 
@@ -491,7 +491,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="settings">The settings.</param>
         public override void SetSettingToFile(string filename, TransformerSettings settings)
         {
-            Serialization.SetSettingToFile((string)filename, (LnausSettings)settings);
+            Serialization.SetSettingToFile(filename, (LnausSettings)settings);
         }
 
         /// <summary>
@@ -502,7 +502,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <param name="localAppSettingsPath">The local application settings path.</param>
         public override void SetSettingToFile(string filename, TransformerSettings settings, string localAppSettingsPath)
         {
-            Serialization.SetSettingToFile((string)filename, (LnausSettings)settings, localAppSettingsPath);
+            Serialization.SetSettingToFile(filename, (LnausSettings)settings, localAppSettingsPath);
         }
 
         /// <summary>

@@ -837,7 +837,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 Cursor = Cursors.WaitCursor;
                 // Lets the wait cursor appear before reading the settings and saving them.
                 Application.DoEvents();
-                _transformer.LnausSettings = (LnausSettings)_parametersWin.GetSettingsFromGui(true); // true => resultFile must exist if create plot is checked
+                _transformer.LnausSettings = _parametersWin.GetSettingsFromGui(true); // true => resultFile must exist if create plot is checked
                 _transformer.SaveDataset(_transformer.LnausSettings, true);
                 Cursor = Cursors.Default;
                 return true;
@@ -862,7 +862,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             {
                 Cursor = Cursors.WaitCursor;
                 Application.DoEvents();
-                settings = (LnausSettings)paramsWin.GetSettingsFromGui(true); // true => result files must exist, if create checkboxes are checked
+                settings = paramsWin.GetSettingsFromGui(true); // true => result files must exist, if create checkboxes are checked
                 // Saving goes to local editing when temporary mode is on or the current settings
                 // carry no dataset name.
                 bool isLocalEditingMode = radTemp.Checked || _transformer.GetSettings().GetDatasetName() == null;
@@ -970,7 +970,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     item.Text = item.Text + " ¤";
                 }
                 ListViewItem.ListViewSubItem subItem = new ListViewItem.ListViewSubItem();
-                int adjType = ((LnausSettings)settings).AdjustmentSettings.AdjustmentType;
+                int adjType = settings.AdjustmentSettings.AdjustmentType;
                 // The label comes from a resource key built from the adjustment type. Type 2, for
                 // example, uses "para_cboAdjTypeOut2".
                 subItem.Text = TranslateTextUI(this, "para_cboAdjTypeOut" + adjType.ToString());
@@ -980,11 +980,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
 
                 // A null or empty topology file, or a path that Path.GetFileName rejects, is shown
                 // as "-".
-                if ((((LnausSettings)settings).Files.TopologyFile != null) && (((LnausSettings)settings).Files.TopologyFile != ""))
+                if ((settings.Files.TopologyFile != null) && (settings.Files.TopologyFile != ""))
                 {
                     try
                     {
-                        subItem.Text = Path.GetFileName(((LnausSettings)settings).Files.TopologyFile);
+                        subItem.Text = Path.GetFileName(settings.Files.TopologyFile);
                     }
                     catch (Exception)
                     {
@@ -998,7 +998,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 item.SubItems.Add(subItem);
 
                 subItem = new ListViewItem.ListViewSubItem();
-                subItem.Text = ((LnausSettings)settings).AdjustmentSettings.NumberOfFixedPoints.ToString();
+                subItem.Text = settings.AdjustmentSettings.NumberOfFixedPoints.ToString();
                 item.SubItems.Add(subItem);
                 return item;
             }
@@ -1023,7 +1023,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 {
                     if (_parametersWin != null)
                     {
-                        settings = (LnausSettings)_parametersWin.GetSettingsFromGui();
+                        settings = _parametersWin.GetSettingsFromGui();
                     }
                     else
                     {
@@ -1033,7 +1033,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         {
                             _transformer = new LnausTransformer();
                         }
-                        settings = (LnausSettings)_transformer.LnausSettings;
+                        settings = _transformer.LnausSettings;
                     }
                 }
                 else

@@ -508,7 +508,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             if (!grid.IsSuspended())
             {
                 Thread analyzeThread = null;
-                if (((Control)grid).Name == ((Control)gridPoints).Name)
+                if (grid.Name == gridPoints.Name)
                 { analyzeThread = new Thread(new ParameterizedThreadStart(AnalyzePointsCount)); }
                 else
                 { throw new ParamWindowException(this, "unknown grid in method UpdatePointsCount"); }

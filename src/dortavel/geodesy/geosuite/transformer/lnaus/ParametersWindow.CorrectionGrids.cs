@@ -200,7 +200,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                     // flags, then a translated note chosen by row index. If an attribute is
                     // missing, the exception is logged, the rest of that row keeps its defaults,
                     // and loading continues with the next node.
-                    grid[lineID, 1].Value = (string)nodeInstrument.Attributes["Id"].InnerText;
+                    grid[lineID, 1].Value = nodeInstrument.Attributes["Id"].InnerText;
                     // A flag is true only for the exact text "True". Any other casing or value
                     // counts as false.
                     grid[lineID, 2].Value = nodeInstrument.Attributes["Fussfehler"].Value == "True" ? true : false;

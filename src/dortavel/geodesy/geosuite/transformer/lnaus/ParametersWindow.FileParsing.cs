@@ -891,7 +891,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         // when its value has the same sign as this accepted one.
                         for (int j = listRejMeas.Count - 1; j >= 0; j--)
                         {
-                            if (((string)listRejMeas[j][3].ToString() == pointP) && (bool)listRejMeas[j][2] == true)
+                            if ((listRejMeas[j][3].ToString() == pointP) && (bool)listRejMeas[j][2] == true)
                             {
                                 if ((bool)listRejMeas[j][1] == false && Math.Sign((double)listRejMeas[j][4]) == Math.Sign(gonKmKpKm))
                                 {
@@ -939,7 +939,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         // the same point with the same sign already exists in this batch.
                         for (int j = 0; j < listPrevKmKpKm.Count; j++)
                         {
-                            if ((string)listPrevKmKpKm[j][3].ToString() == pointP && Math.Sign((double)listPrevKmKpKm[j][4]) == Math.Sign(gonKmKpKm))
+                            if (listPrevKmKpKm[j][3].ToString() == pointP && Math.Sign((double)listPrevKmKpKm[j][4]) == Math.Sign(gonKmKpKm))
                             {
                                 listRejMeas.RemoveAt(listRejMeas.Count - 1);
                                 break;

@@ -249,14 +249,14 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 {
                     // The final false argument is passed the same way by all three forwarding
                     // calls in this method.
-                    parentWindow.GridPoints_OnValueChanged((SourceGrid.Grid)_gridControl, 
+                    parentWindow.GridPoints_OnValueChanged(_gridControl, 
                                                            sender.Position, 
                                                            false);
                 }
                 else if (_gridControl.Enabled  && 
                     _gridControl.Name == parentWindow.gridCorrInstr.Name)
                 {
-                    parentWindow.GridCorrInstr_OnValueChanged((SourceGrid.Grid)_gridControl, sender.Position, false);
+                    parentWindow.GridCorrInstr_OnValueChanged(_gridControl, sender.Position, false);
                 }
                 else if (_gridControl.Enabled && _gridControl.Name == parentWindow.gridCalibrLevelPoles.Name)
                 {
@@ -266,7 +266,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 else if (_gridControl.Enabled  &&
                           _gridControl.Name == parentWindow.gridMeasSel.Name)
                 {
-                    parentWindow.GridMeasSel_OnValueChanged((SourceGrid.Grid)_gridControl, 
+                    parentWindow.GridMeasSel_OnValueChanged(_gridControl, 
                                                              sender.Position, 
                                                              false);
                 }
