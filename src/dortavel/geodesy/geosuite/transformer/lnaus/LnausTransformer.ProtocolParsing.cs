@@ -98,14 +98,12 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// </summary>
         private string GetDataLineErrSection(ProtocolErrorSections record, string numericFormat, string emptyRecord)
         {
-            string dataLine = "\t<tr bgcolor=#FFE1E1>\n\t\t<td class=\"number\">" + record.ObjId.ToString() + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.StartingPoint) + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.EndPoint) + "</td>\n\t\t<td class=\"number\">" + record.Kilometrage.ToString(numericFormat) + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.Operator) + "</td>\n\t\t<td align=\"right\" class=\"warning\">" + HtmlEncode(record.Direction.ToString()) + "</td>\n" + emptyRecord;
-            return dataLine;
+            return "\t<tr bgcolor=#FFE1E1>\n\t\t<td class=\"number\">" + record.ObjId.ToString() + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.StartingPoint) + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.EndPoint) + "</td>\n\t\t<td class=\"number\">" + record.Kilometrage.ToString(numericFormat) + "</td>\n\t\t<td class=\"number\">" + HtmlEncode(record.Operator) + "</td>\n\t\t<td align=\"right\" class=\"warning\">" + HtmlEncode(record.Direction.ToString()) + "</td>\n" + emptyRecord;
         }
 
         private string GetDataLineErrSect(ProtocolErrorSections record, string numericFormat, string emptyRecord)
         {
-            string dataLine = "\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\">" + record.ObjId.ToString() + "</td>\n\t\t<td align=\"center\"> " + HtmlEncode(record.StartingPoint) + "</td>\n\t\t<td align=\"center\">" + HtmlEncode(record.EndPoint) + "</td>\n\t\t<td align=\"center\">" + record.Kilometrage.ToString(numericFormat) + "</td>\n\t\t<td align=\"center\">" + HtmlEncode(record.Operator) + "</td>\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(record.Direction.ToString()) + "</td>\n" + emptyRecord;
-            return dataLine;
+            return "\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\">" + record.ObjId.ToString() + "</td>\n\t\t<td align=\"center\"> " + HtmlEncode(record.StartingPoint) + "</td>\n\t\t<td align=\"center\">" + HtmlEncode(record.EndPoint) + "</td>\n\t\t<td align=\"center\">" + record.Kilometrage.ToString(numericFormat) + "</td>\n\t\t<td align=\"center\">" + HtmlEncode(record.Operator) + "</td>\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(record.Direction.ToString()) + "</td>\n" + emptyRecord;
         }
 
         /// <summary>
