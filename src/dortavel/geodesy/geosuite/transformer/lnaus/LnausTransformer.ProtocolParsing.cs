@@ -18,7 +18,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         private string GetLineHeader(ProtocolPosMeasures record)
         {
             string lineHeader;
-            if (record.ErrType == -99)
+            if (record.ErrType == (int)ErrorWarningTypeOfMeasure.Undefined)
             {
                 lineHeader = "\n\t<tr>";
             }
@@ -36,7 +36,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         private string GetLineHeader(ProtocolPosSum record)
         {
             string lineHeader;
-            if (record.ErrType == -99)
+            if (record.ErrType == (int)ErrorWarningTypeOfMeasure.Undefined)
             {
                 lineHeader = "\t<tr class=\"header\">";
             }
@@ -61,7 +61,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         {
             string lineHeader;
             int[] matches = this.LnausSettings.AdjustmentSettings.GetRejectedMeasId();
-            if (record.ErrType == -99)
+            if (record.ErrType == (int)ErrorWarningTypeOfMeasure.Undefined)
             {
                 if (record.Observation == 0.0)
                 {
