@@ -39,7 +39,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 // affected by this.
                 swHtml = new StreamWriter(fileHtml);
 
-                string tp = null;
+                string html = null;
                 this.WriteHeaderToHTML(swHtml, form);
 
                 // Peek() returns -1 at the end of the stream. ParseMeasInProt reads from the same
@@ -89,11 +89,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 List<ProtocolPositionings> listProtPosNivTests = ProtocolPositionings.GetLevelTests(listProtPos);
                                 if (listProtPosNivTests.Count > 0)
                                 {   // Write Table "Auswertung der Nivellierproben"
-                                    tp = "<div id=\"block_levelTests\" class=\"nobreak\">\n" + "<p id=\"levelTests\" class=\"title2\">" +
+                                    html = "<div id=\"block_levelTests\" class=\"nobreak\">\n" + "<p id=\"levelTests\" class=\"title2\">" +
                                           HtmlEncode("Auswertung der Nivellierproben") + "</p>\n";
-                                    swHtml.Write(tp);
+                                    swHtml.Write(html);
 
-                                    tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                    html = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
                                          "<thead>\n\t<tr>\n" +
                                          "\t\t<th width=\"15%\" align=\"left\">" + HtmlEncode("Instrument Typ") + "</th>\n" +
                                          "\t\t<th width=\"10%\" align=\"center\">" + HtmlEncode("Instr. Nr.") + "</th>\n" +
@@ -106,7 +106,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                          "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Fehler Code") + "</th>\n" +
                                          "\t\t<th></th>\n\t</tr>\n</thead>";
 
-                                    tp += _initTableBody;
+                                    html += _initTableBody;
                                     foreach (ProtocolPositionings pProt in listProtPosNivTests)
                                     {
                                         // A test whose absolute tilt is at or above the instrument
@@ -115,13 +115,13 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                         // comes from the test summary. For example, with a limit
                                         // of 20 ppm, a tilt of -20.00 is flagged.
                                         if (Math.Abs(pProt.LevelTestSum.Tilt) >= LnausSettings.LnausAdjustment.AdjSettings.CorrInstrument.GetLimitOfTilt())
-                                        { tp += "\t<tr bgcolor=\"yellow\">"; }
-                                        else { tp += GetLineHeader(pProt.Summary); }
+                                        { html += "\t<tr bgcolor=\"yellow\">"; }
+                                        else { html += GetLineHeader(pProt.Summary); }
 
                                         // Instrument type and number are inserted without
                                         // HtmlEncode, while text from the protocol such as
                                         // Operator is encoded.
-                                        tp += "\n\t\t<td align=\"left\">" + pProt.LevelTestSum.InstrType + "</td>\n" +
+                                        html += "\n\t\t<td align=\"left\">" + pProt.LevelTestSum.InstrType + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + pProt.LevelTestSum.InstrId.ToString() + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + pProt.LevelTestSum.DateOfTest.ToString("dd.MM.yyyy HH:mm") + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + HtmlEncode(pProt.Operator) + "</td>\n" +
@@ -133,48 +133,48 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                         // tilt cell is highlighted in exactly the same cases as
                                         // the row.
                                         if (Math.Abs(pProt.LevelTestSum.Tilt) >= LnausSettings.LnausAdjustment.AdjSettings.CorrInstrument.GetLimitOfTilt())
-                                        { tp += "\t\t<td align=\"center\" class=\"warning\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
-                                        else { tp += "\t\t<td align=\"center\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
+                                        { html += "\t\t<td align=\"center\" class=\"warning\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
+                                        else { html += "\t\t<td align=\"center\"><b>" + pProt.LevelTestSum.Tilt.ToString(_numericFormat2Digits) + "</b></td>\n"; }
 
                                         // ErrCode is always wrapped in the warning class. An empty
                                         // code gives an empty but styled cell.
-                                        tp += "\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n";
-                                        tp += _emptyRecord;
+                                        html += "\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n";
+                                        html += _emptyRecord;
                                     }
-                                    tp += _endTableBody;
-                                    tp += _endTable;
+                                    html += _endTableBody;
+                                    html += _endTable;
 
-                                    swHtml.Write(tp);
+                                    swHtml.Write(html);
                                 }
 
                                 // Write Table "Nivellierte Streckenabschnitte (Linie und Zweige)"
                                 List<ProtocolPositionings> listProtPosNivPoles = ProtocolPositionings.GetLevelSections(listProtPos);
                                 if (listProtPosNivPoles.Count > 0)
                                 {
-                                    tp = "<div id=\"block_levelingSections\" class=\"nobreak\">\n" + "<p id=\"levelingSections\" class=\"title2\">" +
+                                    html = "<div id=\"block_levelingSections\" class=\"nobreak\">\n" + "<p id=\"levelingSections\" class=\"title2\">" +
                                           HtmlEncode("Nivellierte Streckenabschnitte (Linie und Zweige)") + "</p>\n";
-                                    swHtml.Write(tp);
+                                    swHtml.Write(html);
 
                                     for (int i = 0; i < listProtPosNivPoles.Count; i++)
                                     {
                                         ProtocolPositionings pProt = listProtPosNivPoles[i];
 
                                         // Abschnitt Info
-                                        tp = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                        html = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
                                               "\t<tr bgcolor=\"gray\" id=\"ProtId" + pProt.PageOfProtocol.ToString() + "\">\n" +
                                               "\t\t<td width=\"40%\"><b>" + HtmlEncode(pProt.Title) + "</b></td>\n" +
                                               "\t</tr>\n</table><br />\n";
-                                        tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                        html += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
                                               "\t<tr>\n\t\t<td width=\"40%\"><b>" + HtmlEncode(pProt.Section) + "</b></td>\n" +
                                               "\t</tr>\n";
-                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.Header) + "</td>\n" + "\t</tr>\n";
-                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_start) + "</td>\n" + "\t</tr>\n";
-                                        tp += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_end) + "</td>\n" + "\t</tr>\n</table><br />\n";
-                                        swHtml.Write(tp);
+                                        html += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.Header) + "</td>\n" + "\t</tr>\n";
+                                        html += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_start) + "</td>\n" + "\t</tr>\n";
+                                        html += "\t<tr>\n\t\t<td width=\"40%\">" + HtmlEncode(pProt.FP_end) + "</td>\n" + "\t</tr>\n</table><br />\n";
+                                        swHtml.Write(html);
 
                                         // Abschnitt Messdaten
                                         // Abschnitt Kopf
-                                        tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                                        html = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
                                               "\t<tr>\n" +
                                               "\t\t<th width=\"7%\" align=\"center\">" + HtmlEncode("Stat.") + "<br />Nr.</th>\n" +
                                               "\t\t<th width=\"4%\" align=\"center\">" + HtmlEncode("Messtyp") + "<br />" + "&nbsp;" + "</th>\n" +
@@ -193,15 +193,15 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                               "\t</tr>\n</thead>";
 
                                         // Abschnitt Positionings
-                                        tp += _initTableBody.Replace(">\n", ">");
+                                        html += _initTableBody.Replace(">\n", ">");
                                         // _initTableBody has its ">\n" sequences removed here.
                                         // Each measurement row starts with GetLineHeader and ends
                                         // with "</tr>" without a trailing newline, and every cell
                                         // string begins with "\n".
                                         foreach (ProtocolPosMeasures pMeasure in pProt.Measures)
                                         {
-                                            tp += GetLineHeader(pMeasure);
-                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.CounterPos.ToString() + "</td>\n" +
+                                            html += GetLineHeader(pMeasure);
+                                            html += "\n\t\t<td align=\"center\">" + pMeasure.CounterPos.ToString() + "</td>\n" +
                                                     "\t\t<td align=\"center\">" + pMeasure.ObsType + "</td>\n" +
                                                     "\t\t<td align=\"center\">" + pMeasure.LevelPoleId.ToString() + "</td>\n" +
                                                     "\t\t<td align=\"center\">" + pMeasure.ObsH1.ToString(_numericFormat3Digits) + "</td>\n" +
@@ -215,28 +215,28 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                             // instead, so every row keeps the same 14 columns as
                                             // the header.
                                             if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
-                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DH_M.ToString(_numericFormat3Digits) + "</td>"; }
-                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            { html += "\n\t\t<td align=\"center\">" + pMeasure.DH_M.ToString(_numericFormat3Digits) + "</td>"; }
+                                            else { html += "\n\t\t<td colspan=\"1\"></td>"; }
                                             if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
-                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DiffH.ToString(_numericFormat0Digit) + "</td>"; }
-                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
-                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.CorrLG.ToString(_numericFormat0Digit) + "</td>";
-                                            tp += "\n\t\t<td align=\"center\">" + pMeasure.Dist.ToString(_numericFormat1Digit) + "</td>";
+                                            { html += "\n\t\t<td align=\"center\">" + pMeasure.DiffH.ToString(_numericFormat0Digit) + "</td>"; }
+                                            else { html += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            html += "\n\t\t<td align=\"center\">" + pMeasure.CorrLG.ToString(_numericFormat0Digit) + "</td>";
+                                            html += "\n\t\t<td align=\"center\">" + pMeasure.Dist.ToString(_numericFormat1Digit) + "</td>";
                                             if (pMeasure.ObsType == ProtocolPositionings.ObsType.R.ToString())
-                                            { tp += "\n\t\t<td align=\"center\">" + pMeasure.DiffDist.ToString(_numericFormat1Digit) + "</td>"; }
-                                            else { tp += "\n\t\t<td colspan=\"1\"></td>"; }
-                                            tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pMeasure.ErrCode) + "</td>\n\t</tr>";
+                                            { html += "\n\t\t<td align=\"center\">" + pMeasure.DiffDist.ToString(_numericFormat1Digit) + "</td>"; }
+                                            else { html += "\n\t\t<td colspan=\"1\"></td>"; }
+                                            html += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pMeasure.ErrCode) + "</td>\n\t</tr>";
                                         }
                                         // The tbody is closed by hand here, not with
                                         // _endTableBody, because the rows above are built with
                                         // their own newline layout.
-                                        tp += "\n</tbody>\n";
+                                        html += "\n</tbody>\n";
 
                                         // Abschnitt Summenzeile
-                                        tp += _endTableInBlock;
-                                        swHtml.Write(tp);
+                                        html += _endTableInBlock;
+                                        swHtml.Write(html);
 
-                                        tp = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                                        html = "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
                                              "\t<tr>\n" +
                                              "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Anz. Stat.") + "<br />" + "&nbsp;" + "</th>\n" +
                                              "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("DH 1") + "<br /><font style=\"font-weight: normal;\">[cm]</font></th>\n" +
@@ -250,30 +250,30 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                              "\t\t<th width=\"5%\" align=\"center\">" + HtmlEncode("Fehler Code") + "<br />" + "&nbsp;" + "</th>\n" +
                                              "\t</tr>\n</thead>";
 
-                                        tp += _initTableBody;
-                                        tp += GetLineHeader(pProt.Summary);
-                                        tp += "\n\t\t<td align=\"center\">" + pProt.Summary.NumberOfPos.ToString() + "</td>\n" +
+                                        html += _initTableBody;
+                                        html += GetLineHeader(pProt.Summary);
+                                        html += "\n\t\t<td align=\"center\">" + pProt.Summary.NumberOfPos.ToString() + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + pProt.Summary.DH_H1.ToString(_numericFormat3Digits) + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + pProt.Summary.DH_H2.ToString(_numericFormat3Digits) + "</td>";
                                         // A correction whose absolute value is 1 cm or more is
                                         // shown in the warning style. For example, 0.999 is shown
                                         // plainly and -1.000 is flagged.
-                                        if (Math.Abs(pProt.Summary.Corr) < 1) { tp += "\n\t\t<td align=\"center\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
-                                        else { tp += "\n\t\t<td align=\"center\" class=\"warning\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
-                                        tp += "\n\t\t<td align=\"center\"><b>" + pProt.Summary.DH_Corr.ToString(_numericFormat3Digits) + "</b></td>" +
+                                        if (Math.Abs(pProt.Summary.Corr) < 1) { html += "\n\t\t<td align=\"center\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
+                                        else { html += "\n\t\t<td align=\"center\" class=\"warning\">" + pProt.Summary.Corr.ToString(_numericFormat3Digits) + "</td>"; }
+                                        html += "\n\t\t<td align=\"center\"><b>" + pProt.Summary.DH_Corr.ToString(_numericFormat3Digits) + "</b></td>" +
                                               "\n\t\t<td align=\"center\">" + pProt.Summary.DH_Diff.ToString(_numericFormat3Digits) + "</td>" +
                                               "\n\t\t<td align=\"center\">" + pProt.Summary.DH_Tol.ToString(_numericFormat3Digits) + "</td>" +
                                               "\n\t\t<td align=\"center\">" + pProt.Summary.SumDist.ToString(_numericFormat1Digit) + "</td>" +
                                               "\n\t\t<td align=\"center\">" + pProt.Summary.DiffDist.ToString(_numericFormat1Digit) + "</td>";
-                                        tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n\t</tr>";
-                                        tp += "\n</tbody>\n";
+                                        html += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(pProt.Summary.ErrCode) + "</td>\n\t</tr>";
+                                        html += "\n</tbody>\n";
 
                                         // Abschnitt Endzeile
-                                        tp += _endTableInBlock;
-                                        swHtml.Write(tp);
+                                        html += _endTableInBlock;
+                                        swHtml.Write(html);
                                     }
-                                    tp = "</div>\n";
-                                    swHtml.Write(tp);
+                                    html = "</div>\n";
+                                    swHtml.Write(html);
                                 }
 
                                 // Write Table "Warnungen, Fehler und Hinweise"
@@ -284,10 +284,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 {
                                     this.WriteWarningsHeaderToHTML(swHtml, form);
 
-                                    tp = String.Empty;
+                                    html = String.Empty;
                                     if (ProtocolPositionings.CounterErrorC > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("# C #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorC.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("LATTENTEMPERATUR AUSSERHALB " +
@@ -295,7 +295,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterErrorF > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("# F #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorF.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("GROBER FEHLER: DIFFERENZ DER DH " +
@@ -304,7 +304,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterErrorL > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("# L #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorL.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("FALSCHE LATTENNUMMER (BEI START, " +
@@ -313,7 +313,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterErrorR > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("# R #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorR.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("FALSCHE RECORD-REIHENFOLGE IN " +
@@ -321,7 +321,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterErrorZ > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=#FFE1E1>\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("# Z #") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Error") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterErrorZ.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("ANZ. ZIELUNGEN IM LATTEN-ENDBEREICH > 1") +
@@ -329,7 +329,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterWarningE > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("* E *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningE.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("MIRENEICHWERT FEHLT FUER DIE " +
@@ -337,7 +337,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterWarningT > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("* T *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningT.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("MESS-TOLERANZ: DIFFERENZ DER DH " +
@@ -346,7 +346,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     }
                                     if (ProtocolPositionings.CounterWarningZ > 0)
                                     {
-                                        tp += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
+                                        html += "\n\t<tr bgcolor=\"yellow\">\n\t\t<td align=\"center\" class=\"warning\">" +
                                               HtmlEncode("* Z *") + "</td>\n" + "\t\t<td align=\"center\">" + HtmlEncode("Warn") +
                                               "</td>\n" + "\t\t<td align=\"center\">" + ProtocolPositionings.CounterWarningZ.ToString() +
                                               "</td>\n" + "\t\t<td align=\"left\">" + HtmlEncode("ZIELUNG IM LATTEN-ENDBEREICH " +
@@ -356,8 +356,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                     // This closes the tbody, table and div that
                                     // WriteWarningsHeaderToHTML is expected to open. That header
                                     // call and this line must stay paired.
-                                    tp += "\n</tbody>\n</table><br />\n</div>\n";
-                                    swHtml.Write(tp);
+                                    html += "\n</tbody>\n</table><br />\n</div>\n";
+                                    swHtml.Write(html);
 
                                     // fuer die neue Berechnung die counters muessen neu intilaisiert werden.
                                     ProtocolPositionings.InitCounter();
@@ -367,11 +367,11 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 List<ProtocolPositionings> listProtPosCorLevelSection = ProtocolPositionings.GetLevelSectionsWithCorr(listProtPos);
                                 if (listProtPosCorLevelSection.Count > 0)
                                 {
-                                    tp = "<div id=\"block_corrLevelingSections\" class=\"nobreak\">\n" + "<p id=\"corrLevelingSections\" class=\"title2\">" +
+                                    html = "<div id=\"block_corrLevelingSections\" class=\"nobreak\">\n" + "<p id=\"corrLevelingSections\" class=\"title2\">" +
                                           HtmlEncode("Streckenabschnitte mit spez. Lattenaufstellung") + "</p>\n";
-                                    swHtml.Write(tp);
+                                    swHtml.Write(html);
 
-                                    tp = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+                                    html = "<table class=\"sortierbar\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
                                           "<thead>\n\t<tr>\n" +
                                           "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Von") + "</th>\n" +
                                           "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Nach") + "</th>\n" +
@@ -381,10 +381,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                           "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Seite") + "</th>\n" +
                                           "\t\t<th></th>\n\t</tr>\n</thead>";
 
-                                    tp += _initTableBody;
+                                    html += _initTableBody;
                                     foreach (ProtocolPositionings pProt in listProtPosCorLevelSection)
                                     {
-                                        tp += "\t<tr>\n" +
+                                        html += "\t<tr>\n" +
                                                 "\t\t<td align=\"center\">" + HtmlEncode(pProt.StartPoint) + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + HtmlEncode(pProt.EndPoint) + "</td>\n" +
                                                 "\t\t<td align=\"center\">" + pProt.Kilometrage.ToString(_numericFormat1Digit) + "</td>\n" +
@@ -394,10 +394,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                                 pProt.PageOfProtocol.ToString() + "</a></td>\n" +
                                                 "\t\t<td></td>\n\t</tr>\n";
                                     }
-                                    tp += _endTableBody;
-                                    tp += _endTable;
+                                    html += _endTableBody;
+                                    html += _endTable;
 
-                                    swHtml.Write(tp);
+                                    swHtml.Write(html);
                                 }
                             }
                         }
@@ -407,8 +407,8 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         // line, the file is written without closing tags.
                         if (line.Contains("ENDE DER PROTOKOLL-VERARBEITUNG"))
                         {
-                            tp = "</body>\n</html>";
-                            swHtml.Write(tp);
+                            html = "</body>\n</html>";
+                            swHtml.Write(html);
                         }
                     }
                 }
@@ -455,7 +455,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                 fileHtml = new FileStream(fascFileHtml, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 swHtml = new StreamWriter(fileHtml);
 
-                string tp = null;
+                string html = null;
                 this.WriteHeaderToHTML(swHtml, form);
 
                 while (srFas.Peek() > -1)
@@ -472,9 +472,9 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         ProtocolObservations.InitCounter();
                         if (this.ParseObsInFasc(srFas, ref listObs, ref line) && listObs.Count > 0)
                         {
-                            tp = "<div id=\"block_observations\">\n" + "<p id=\"observations\" class=\"title2\">" +
+                            html = "<div id=\"block_observations\">\n" + "<p id=\"observations\" class=\"title2\">" +
                                  HtmlEncode("Beobachtungen und ausgeglichene Höhen") + "</p>\n";
-                            tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
+                            html += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n<thead>\n" +
                                   "\t<tr>\n" +
                                   "\t\t<th align=\"left\">" + HtmlEncode("Punkt") + "</th>\n" +
                                   "\t\t<th align=\"center\">" + HtmlEncode("Datum") + "</th>\n" +
@@ -496,7 +496,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                   "\t\t<th align=\"center\">" + HtmlEncode("Höhe") + "<br /><font style=\"font-weight: normal;\">[m]</font></th>\n" +
                                   "\t\t<th align=\"center\">" + HtmlEncode("Fehler") + "<br />Code</th>\n" +
                                   "\t</tr>\n</thead>";
-                            tp += _initTableBody.Replace(">\n", ">");
+                            html += _initTableBody.Replace(">\n", ">");
                             foreach (ProtocolObservations obs in listObs)
                             {
                                 // A point repeated without values only marks the start of the next section.
@@ -506,14 +506,14 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 }
                                 if (obs.BlockId == (int)ProtocolObservations.BlockType.TitleSection)
                                 {
-                                    tp += "\n\t<tr bgcolor=\"gray\">\n\t\t<td colspan=\"19\"><b>" + HtmlEncode(obs.TitleSection) + "</b>, KM " +
+                                    html += "\n\t<tr bgcolor=\"gray\">\n\t\t<td colspan=\"19\"><b>" + HtmlEncode(obs.TitleSection) + "</b>, KM " +
                                           obs.Kilometrage.ToString(_numericFormat1Digit) + "</td>\n\t</tr>";
                                     continue;
                                 }
-                                tp += GetLineHeader(obs);
+                                html += GetLineHeader(obs);
                                 if (obs.BlockId == (int)ProtocolObservations.BlockType.StartEndPoint)
                                 {
-                                    tp += "\n\t\t<td align=\"left\"><b>" + HtmlEncode(obs.Point) + "</b> " + HtmlEncode(obs.Fixed) + "</td>" +
+                                    html += "\n\t\t<td align=\"left\"><b>" + HtmlEncode(obs.Point) + "</b> " + HtmlEncode(obs.Fixed) + "</td>" +
                                           "\n\t\t<td colspan=\"13\"></td>" +
                                           "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.Sum, _numericFormat3Digits) + "</td>" +
                                           "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.Observation, _numericFormat5Digits) + "</td>" +
@@ -523,19 +523,19 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 else
                                 {
                                     // Measures of a section (BlockId 2 with date, 3 without).
-                                    tp += "\n\t\t<td></td>";
+                                    html += "\n\t\t<td></td>";
                                     if (obs.BlockId == (int)ProtocolObservations.BlockType.Measure)
                                     {
-                                        tp += "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Day + "." + obs.Month) + "</td>" +
+                                        html += "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Day + "." + obs.Month) + "</td>" +
                                               "\n\t\t<td align=\"center\">" + HtmlEncode(obs.Operator) + "</td>" +
                                               "\n\t\t<td align=\"center\">" + obs.InstrId.ToString() + "</td>" +
                                               "\n\t\t<td align=\"center\">" + obs.Kilometrage.ToString(_numericFormat1Digit) + "</td>";
                                     }
                                     else
                                     {
-                                        tp += "\n\t\t<td colspan=\"4\"></td>";
+                                        html += "\n\t\t<td colspan=\"4\"></td>";
                                     }
-                                    tp += "\n\t\t<td align=\"center\">" + obs.PosN.ToString() + "</td>" +
+                                    html += "\n\t\t<td align=\"center\">" + obs.PosN.ToString() + "</td>" +
                                           "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.MeasH, _numericFormat5Digits) + "</td>" +
                                           "\n\t\t<td align=\"center\">" + GetValueInFasc(obs.MeasR, _numericFormat5Digits) + "</td>" +
                                           "\n\t\t<td align=\"center\">" + obs.V.ToString() + "</td>" +
@@ -544,23 +544,23 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                           "\n\t\t<td align=\"center\">" + obs.Dist.ToString() + "</td>";
                                     if (obs.BlockId == (int)ProtocolObservations.BlockType.Measure)
                                     {
-                                        tp += "\n\t\t<td align=\"center\">" + obs.Page.ToString() + "</td>" +
+                                        html += "\n\t\t<td align=\"center\">" + obs.Page.ToString() + "</td>" +
                                               "\n\t\t<td align=\"center\">" + obs.MeasId.ToString() + "</td>";
                                     }
                                     else
                                     {
-                                        tp += "\n\t\t<td colspan=\"2\"></td>";
+                                        html += "\n\t\t<td colspan=\"2\"></td>";
                                     }
-                                    tp += "\n\t\t<td colspan=\"4\"></td>";
+                                    html += "\n\t\t<td colspan=\"4\"></td>";
                                 }
-                                tp += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(obs.ErrCode) + "</td>\n\t</tr>";
+                                html += "\n\t\t<td align=\"center\" class=\"warning\">" + HtmlEncode(obs.ErrCode) + "</td>\n\t</tr>";
                             }
-                            tp += "\n</tbody>\n";
-                            tp += _endTable;
-                            swHtml.Write(tp);
+                            html += "\n</tbody>\n";
+                            html += _endTable;
+                            swHtml.Write(html);
 
                             // Write Table "Warnungen, Fehler und Hinweise"
-                            tp = GetWarningLineFasc("# C #", ProtocolObservations.CounterErrorC, "LATTENTEMPERATUR AUSSERHALB ANNAHMEBEREICH") +
+                            html = GetWarningLineFasc("# C #", ProtocolObservations.CounterErrorC, "LATTENTEMPERATUR AUSSERHALB ANNAHMEBEREICH") +
                                  GetWarningLineFasc("# F #", ProtocolObservations.CounterErrorF, "GROBER FEHLER: DIFFERENZ DER DH EINER STATION ODER DH DES GANZEN ABSCHNITTS > 2 * TOLERANZ") +
                                  GetWarningLineFasc("# L #", ProtocolObservations.CounterErrorL, "FALSCHE LATTENNUMMER (BEI START, ENDE ODER STATION) ODER FALSCHER AUFSTELLCODE BEI INVERSER ABLESUNG") +
                                  GetWarningLineFasc("# R #", ProtocolObservations.CounterErrorR, "FALSCHE RECORD-REIHENFOLGE IN BEOB.-FILE") +
@@ -571,10 +571,10 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                  GetWarningLineFasc("* E *", ProtocolObservations.CounterWarningE, "MIRENEICHWERT FEHLT FUER DIE BETR. LATTENNUMMER") +
                                  GetWarningLineFasc("* T *", ProtocolObservations.CounterWarningT, "MESS-TOLERANZ: DIFFERENZ DER DH EINER STATION ODER DH DES GANZEN ABSCHNITTS AUSSERHALB TOLERANZWERT") +
                                  GetWarningLineFasc("* Z *", ProtocolObservations.CounterWarningZ, "ZIELUNG IM LATTEN-ENDBEREICH (OBEN/UNTEN)");
-                            if (tp.Length > 0)
+                            if (html.Length > 0)
                             {
                                 this.WriteWarningsHeaderToHTML(swHtml, form);
-                                swHtml.Write(tp + "\n</tbody>\n</table><br />\n</div>\n");
+                                swHtml.Write(html + "\n</tbody>\n</table><br />\n</div>\n");
                             }
                         }
 
@@ -582,23 +582,23 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         ProtocolStatistic statistic = new ProtocolStatistic();
                         if (line.Contains("STATISTIK (LINIE UND ZWEIGE):") && this.ParseStatisticInFasc(srFas, ref statistic, ref line))
                         {
-                            tp = "<div id=\"block_statistic\" class=\"nobreak\">\n" + "<p id=\"statistic\" class=\"title2\">" +
+                            html = "<div id=\"block_statistic\" class=\"nobreak\">\n" + "<p id=\"statistic\" class=\"title2\">" +
                                  HtmlEncode("Statistik (Linie und Zweige)") + "</p>\n" + _initTable;
-                            tp += GetStatisticLineFasc("Summe DH unkorrigiert (Anzahl, Wert [m])", statistic.SumUncorr_count.ToString(), statistic.SumUncorr_value.ToString(_numericFormat5Digits));
-                            tp += GetStatisticLineFasc("Summe DH korrigiert (Anzahl, Wert [m])", statistic.SumCorr_count.ToString(), statistic.SumCorr_value.ToString(_numericFormat5Digits));
-                            tp += GetStatisticLineFasc("Summe DH korrigiert mit Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithAsph_count.ToString(), statistic.SumCorrWithAsph_value.ToString(_numericFormat5Digits));
-                            tp += GetStatisticLineFasc("Summe DH korrigiert ohne Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithoutAsph_count.ToString(), statistic.SumCorrWithoutAsph_value.ToString(_numericFormat5Digits));
-                            tp += GetStatisticLineFasc("Anzahl Umstellpunkte (UP, Asphalt-UP)", statistic.CountUP.ToString(), statistic.CountAsph.ToString());
-                            tp += GetStatisticLineFasc("Mittlerer Fehler a priori (UP, Asphalt-UP) [mm]", statistic.MF_aPriori_UP.ToString(_numericFormat2Digits), statistic.MF_aPriori_Asph.ToString(_numericFormat2Digits));
-                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori (UP) [mm]", statistic.MF_aPost_UP.ToString(_numericFormat2Digits), "");
-                            tp += GetStatisticLineFasc("Beobachtungen (angenommen, verworfen)", statistic.CountAcceptedObs.ToString(), statistic.CountRejectedObs.ToString());
-                            tp += GetStatisticLineFasc("Ausreisser [%]", statistic.OutlierPercentage.ToString(_numericFormat1Digit), "");
-                            tp += GetStatisticLineFasc("Anzahl unbekannte Höhen", statistic.CountUnknownDH.ToString(), "");
-                            tp += GetStatisticLineFasc("Überbestimmung", statistic.Variance.ToString(), "");
-                            tp += GetStatisticLineFasc("Summe PVV", statistic.SumPVV.ToString(_numericFormat3Digits), "");
-                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori [mm]", statistic.MF_aPost.ToString(_numericFormat3Digits), "");
-                            tp += _endTable;
-                            swHtml.Write(tp);
+                            html += GetStatisticLineFasc("Summe DH unkorrigiert (Anzahl, Wert [m])", statistic.SumUncorr_count.ToString(), statistic.SumUncorr_value.ToString(_numericFormat5Digits));
+                            html += GetStatisticLineFasc("Summe DH korrigiert (Anzahl, Wert [m])", statistic.SumCorr_count.ToString(), statistic.SumCorr_value.ToString(_numericFormat5Digits));
+                            html += GetStatisticLineFasc("Summe DH korrigiert mit Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithAsph_count.ToString(), statistic.SumCorrWithAsph_value.ToString(_numericFormat5Digits));
+                            html += GetStatisticLineFasc("Summe DH korrigiert ohne Asphalt (Anzahl, Wert [m])", statistic.SumCorrWithoutAsph_count.ToString(), statistic.SumCorrWithoutAsph_value.ToString(_numericFormat5Digits));
+                            html += GetStatisticLineFasc("Anzahl Umstellpunkte (UP, Asphalt-UP)", statistic.CountUP.ToString(), statistic.CountAsph.ToString());
+                            html += GetStatisticLineFasc("Mittlerer Fehler a priori (UP, Asphalt-UP) [mm]", statistic.MF_aPriori_UP.ToString(_numericFormat2Digits), statistic.MF_aPriori_Asph.ToString(_numericFormat2Digits));
+                            html += GetStatisticLineFasc("Mittlerer Fehler a posteriori (UP) [mm]", statistic.MF_aPost_UP.ToString(_numericFormat2Digits), "");
+                            html += GetStatisticLineFasc("Beobachtungen (angenommen, verworfen)", statistic.CountAcceptedObs.ToString(), statistic.CountRejectedObs.ToString());
+                            html += GetStatisticLineFasc("Ausreisser [%]", statistic.OutlierPercentage.ToString(_numericFormat1Digit), "");
+                            html += GetStatisticLineFasc("Anzahl unbekannte Höhen", statistic.CountUnknownDH.ToString(), "");
+                            html += GetStatisticLineFasc("Überbestimmung", statistic.Variance.ToString(), "");
+                            html += GetStatisticLineFasc("Summe PVV", statistic.SumPVV.ToString(_numericFormat3Digits), "");
+                            html += GetStatisticLineFasc("Mittlerer Fehler a posteriori [mm]", statistic.MF_aPost.ToString(_numericFormat3Digits), "");
+                            html += _endTable;
+                            swHtml.Write(html);
                         }
                     }
                     else if (line.Contains("FEHLERANALYSE"))
@@ -606,18 +606,18 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                         ProtocolErrorAnalysis errAnalysis = new ProtocolErrorAnalysis();
                         if (this.ParseErrorAnalysisInFasc(srFas, ref errAnalysis, ref line))
                         {
-                            tp = "<div id=\"block_errorAnalysis\" class=\"nobreak\">\n" + "<p id=\"errorAnalysis\" class=\"title2\">" +
+                            html = "<div id=\"block_errorAnalysis\" class=\"nobreak\">\n" + "<p id=\"errorAnalysis\" class=\"title2\">" +
                                  HtmlEncode("Fehleranalyse aus Hin- und Rückmessung") + "</p>\n" + _initTable;
-                            tp += GetStatisticLineFasc("Anzahl Nivellementsabschnitte", errAnalysis.CountLevelingSections.ToString(), "");
-                            tp += GetStatisticLineFasc("Summe DH Hin [m]", errAnalysis.SumMeasH.ToString(_numericFormat5Digits), "");
-                            tp += GetStatisticLineFasc("Summe DH Rück [m]", errAnalysis.SumMeasR.ToString(_numericFormat5Digits), "");
-                            tp += GetStatisticLineFasc("Summe DH Mittel [m]", errAnalysis.SumMeasM.ToString(_numericFormat5Digits), "");
-                            tp += GetStatisticLineFasc("Summe Differenzen Hin-Rück [mm]", errAnalysis.SumDiff.ToString(_numericFormat2Digits), "");
-                            tp += GetStatisticLineFasc("Summe Distanzen [km]", errAnalysis.SumDist.ToString(_numericFormat3Digits), "");
-                            tp += GetStatisticLineFasc("Summe [dd/R] [mm²/km]", errAnalysis.SumQ.ToString(_numericFormat3Digits), "");
-                            tp += GetStatisticLineFasc("Mittlerer Fehler a posteriori für 1 km [mm]", errAnalysis.MF_aPost_1KM.ToString(_numericFormat3Digits), "");
-                            tp += _endTable;
-                            swHtml.Write(tp);
+                            html += GetStatisticLineFasc("Anzahl Nivellementsabschnitte", errAnalysis.CountLevelingSections.ToString(), "");
+                            html += GetStatisticLineFasc("Summe DH Hin [m]", errAnalysis.SumMeasH.ToString(_numericFormat5Digits), "");
+                            html += GetStatisticLineFasc("Summe DH Rück [m]", errAnalysis.SumMeasR.ToString(_numericFormat5Digits), "");
+                            html += GetStatisticLineFasc("Summe DH Mittel [m]", errAnalysis.SumMeasM.ToString(_numericFormat5Digits), "");
+                            html += GetStatisticLineFasc("Summe Differenzen Hin-Rück [mm]", errAnalysis.SumDiff.ToString(_numericFormat2Digits), "");
+                            html += GetStatisticLineFasc("Summe Distanzen [km]", errAnalysis.SumDist.ToString(_numericFormat3Digits), "");
+                            html += GetStatisticLineFasc("Summe [dd/R] [mm²/km]", errAnalysis.SumQ.ToString(_numericFormat3Digits), "");
+                            html += GetStatisticLineFasc("Mittlerer Fehler a posteriori für 1 km [mm]", errAnalysis.MF_aPost_1KM.ToString(_numericFormat3Digits), "");
+                            html += _endTable;
+                            swHtml.Write(html);
                         }
                     }
                     else if (line.Contains("FEHLERHAFTE ABSCHNITTE"))
@@ -633,30 +633,30 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
                                 {
                                     continue;
                                 }
-                                tp = "<div id=\"block_errorSections" + i.ToString() + "\" class=\"nobreak\">\n" + "<p id=\"errorSections" + i.ToString() + "\" class=\"title2\">" +
+                                html = "<div id=\"block_errorSections" + i.ToString() + "\" class=\"nobreak\">\n" + "<p id=\"errorSections" + i.ToString() + "\" class=\"title2\">" +
                                      HtmlEncode(titles[i]) + "</p>\n";
-                                tp += _initSortTable + _initTableHead + "\t<tr>\n" +
+                                html += _initSortTable + _initTableHead + "\t<tr>\n" +
                                       "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Nr.") + "</th>\n" +
                                       "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Von") + "</th>\n" +
                                       "\t\t<th width=\"12%\" align=\"center\">" + HtmlEncode("Nach") + "</th>\n" +
                                       "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("KM") + "</th>\n" +
                                       "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Beob.") + "</th>\n" +
                                       "\t\t<th width=\"8%\" align=\"center\">" + HtmlEncode("Richtung") + _emptyColumn + _endTableHead;
-                                tp += _initTableBody;
+                                html += _initTableBody;
                                 foreach (ProtocolErrorSections errSect in blocks[i])
                                 {
-                                    tp += GetDataLineErrSection(errSect, _numericFormat1Digit, _emptyRecord);
+                                    html += GetDataLineErrSection(errSect, _numericFormat1Digit, _emptyRecord);
                                 }
-                                tp += _endTableBody + _endTable;
-                                swHtml.Write(tp);
+                                html += _endTableBody + _endTable;
+                                swHtml.Write(html);
                             }
                         }
                     }
                     // As in the protocol, the end line closes the body and html tags.
                     if (line.Contains("ENDE DER FASZIKEL-BERECHNUNG"))
                     {
-                        tp = "</body>\n</html>";
-                        swHtml.Write(tp);
+                        html = "</body>\n</html>";
+                        swHtml.Write(html);
                     }
                 }
             }
@@ -725,16 +725,16 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             }
             catch (Exception exec) { Output.WriteError(true, exec.Message, exec.StackTrace); }
 
-            string tp = "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\n<html xmlns=\"http://www.w3.org/1999/xhtml\">\n<!-- dortavel GeoSuite Report 1.0 -->\n" +
+            string html = "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\n<html xmlns=\"http://www.w3.org/1999/xhtml\">\n<!-- dortavel GeoSuite Report 1.0 -->\n" +
                         "<head>\n\t<title>dortavel LNAUS</title>\n\t<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\" />\n" +
                         "\t<meta http-equiv=\"X-UA-Compatible\" content=\"IE=11\" >\n\t<style type=\"text/css\">\n";
             // The CSS is embedded line by line, so the report shows its styles without the
             // stylesheet file being present.
-            if (lines != null) { for (int i = 0; i < lines.Length; i++) { tp += "\t\t" + lines[i] + "\n"; } }
+            if (lines != null) { for (int i = 0; i < lines.Length; i++) { html += "\t\t" + lines[i] + "\n"; } }
             // This uses file, which is set before the read is attempted, so the script path is
             // still built when only the read fails. The src is an absolute local path, so the
             // sorting script works only on a machine that has that directory.
-            tp += "\t</style>\n<script type=\"text/javascript\" src=\"" + Path.Combine(Path.GetDirectoryName(file), "TableSort.js") + "\"></script>\n</head>\n\n<body>\n";
+            html += "\t</style>\n<script type=\"text/javascript\" src=\"" + Path.Combine(Path.GetDirectoryName(file), "TableSort.js") + "\"></script>\n</head>\n\n<body>\n";
 
             string appName = null;
             // objAttrs is read but not used; the product name comes from the literal on the next
@@ -755,26 +755,26 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             // A separator is added only to a non-empty location, so that no dangling comma appears
             // before the date.
             if (location != "") { location = location + ", "; }
-            tp += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
+            html += "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n" +
                   "\t<tr>\n\t\t<td width=\"50%\" align=\"left\">" + appName + " " + appVersion + "</td>\n" +
                   "\t\t<td width=\"50%\" align=\"right\">" + location + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString() + "</td>\n" +
                   "\t</tr>\n" +
                   "\t<tr>\n\t\t<td align=\"left\">" + customer + "</td>\n" +
                   "\t\t<td align=\"right\">" + Environment.UserName + "</td>\n" +
                   "\t</tr>\n</table><br />\n";
-            sw.Write(tp);
+            sw.Write(html);
         }
         //------------------------------------------------------------------//
         private void WriteTitleToHTML(string line, StreamWriter sw, MainForm form)
         {   // Titelzeile im PRO-File gefunden!
-            string tp = "<div id=\"block_param\">\n<p id=\"param\" class=\"title2\">" + MainWindowBase.TranslateTextUI(form, "html_title") + "</p>\n" +
+            string html = "<div id=\"block_param\">\n<p id=\"param\" class=\"title2\">" + MainWindowBase.TranslateTextUI(form, "html_title") + "</p>\n" +
                         "<table class=\"list\" width=\"100%\" border=\"0\" cellspacing=\"0\" cellpadding=\"3\">\n";
             // The title line from the protocol is inserted with TrimEnd only, not HtmlEncode,
             // which removes the padding added at 44.
-            tp += "\t<tr>\n\t\t<td width=\"40%\">" + line.TrimEnd() + "</td>\n\t</tr>\n";
+            html += "\t<tr>\n\t\t<td width=\"40%\">" + line.TrimEnd() + "</td>\n\t</tr>\n";
             // _endTable closes both the table and the div "block_param" opened above.
-            tp += _endTable;
-            sw.Write(tp);
+            html += _endTable;
+            sw.Write(html);
         }
 
 
