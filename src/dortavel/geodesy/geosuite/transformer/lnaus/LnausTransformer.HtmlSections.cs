@@ -22,7 +22,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             string topologyFile = HtmlEncode(settings.Files.TopologyFile);
             string levelTestsFile = HtmlEncode(settings.Files.LevelTestsFile);
             string calibrLevelPoleFile = HtmlEncode(settings.Files.CalibrLevelPoleFile);
-            string measSeselectionFile = HtmlEncode(settings.Files.MeasSelFileLnaus);
+            string measSelectionFile = HtmlEncode(settings.Files.MeasSelFileLnaus);
             string interpolFile = HtmlEncode(settings.Files.InterpolFile);
             string measProtFile = HtmlEncode(settings.Files.MeasureProtFile);
             string fascFile = HtmlEncode(settings.Files.FascicleFile);
@@ -52,7 +52,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             
             if (settings.AdjustmentSettings.SelectionType > 0)
             {
-                html += "\t<tr>\n\t\t<td width=\"40%\">SEL.-FILE</td>\n\t\t<td>" + measSeselectionFile + "</td>\n\t</tr>\n";
+                html += "\t<tr>\n\t\t<td width=\"40%\">SEL.-FILE</td>\n\t\t<td>" + measSelectionFile + "</td>\n\t</tr>\n";
             }
 
             // The interpolation file is needed only for interpolation type 3, so other types omit
