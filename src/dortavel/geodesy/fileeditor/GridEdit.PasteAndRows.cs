@@ -581,7 +581,7 @@ namespace dortavel.geodesy.fileeditor
             grid.SuspendLayout();
 
             bool removedOrInsertedOnlyOne = false;
-            // If the rows are contiguous, every new line goes at rows[0] + c and the block grows
+            // If the rows are contiguous, every new line goes at rows[0] + rowOffset and the block grows
             // in place; otherwise one line goes at each selected row.
             for (int i = 1; i < rows.Length; i++)
             {
@@ -591,9 +591,9 @@ namespace dortavel.geodesy.fileeditor
                     break;
                 }
             }
-            int c = 0;
+            int rowOffset = 0;
             if (insertBelow)
-                c = 1;
+                rowOffset = 1;
             FileLineType fType = _fileFmt.GetLineTypeByDescription(lineTypeDescr);
             if (fType == null)
                 fType = _fileFmt.GetMainLineType();
@@ -628,22 +628,22 @@ namespace dortavel.geodesy.fileeditor
                 if (fType != null)
                     nFl = new FileLine(ref fType);
                 GridHistory.HistoryOperation operation = new GridHistory.HistoryOperation(GridHistory.HistoryOperationType.InsertRow, nFl.Copy(),
-                    GetFileLineFromGridRow(rows[i] + c), 0, grid.Selection.GetSelectionRegion(), rows.Length - count);
+                    GetFileLineFromGridRow(rows[i] + rowOffset), 0, grid.Selection.GetSelectionRegion(), rows.Length - count);
                 _history.AddOperation(operation);
                 if (removedOrInsertedOnlyOne)
                 {
-                    InsertLine(rows[i] + c, nFl, false, false);
-                    OnRowInserted(new GridRowEventArgs(rows[i] + c, fType.Description));
+                    InsertLine(rows[i] + rowOffset, nFl, false, false);
+                    OnRowInserted(new GridRowEventArgs(rows[i] + rowOffset, fType.Description));
                 }
                 else
                 {
-                    InsertLine(rows[0] + c, nFl, false, false);
-                    OnRowInserted(new GridRowEventArgs(rows[0] + c, fType.Description));
+                    InsertLine(rows[0] + rowOffset, nFl, false, false);
+                    OnRowInserted(new GridRowEventArgs(rows[0] + rowOffset, fType.Description));
                 }
             }
             // Renumbering starts just above the first affected row, so the line numbers in column
             // 0 stay consecutive.
-            RenumberRows(rows[0] - 1 + c);
+            RenumberRows(rows[0] - 1 + rowOffset);
             grid.ResumeLayout();
             grid.Refresh();
             // After a single insert below a single cell, focus moves down onto the new line.

@@ -89,11 +89,11 @@ namespace dortavel.geodesy.fileeditor
 					if (_fileMan.Lines[i].Type.Name == fileLineType.Name)
 					{
 						Object fileLineShouldBeSelected = queryDelegate.DynamicInvoke(new Object[] { _fileMan.Lines[i] });
-						Boolean b = false;
-						// A result that is not a boolean (or is "False") leaves b false, so the
+						Boolean selected = false;
+						// A result that is not a boolean (or is "False") leaves selected false, so the
 						// line is not selected rather than raising an error.
-						Boolean.TryParse(fileLineShouldBeSelected.ToString(), out b);
-						if (b)
+						Boolean.TryParse(fileLineShouldBeSelected.ToString(), out selected);
+						if (selected)
 							selRows.Add(i);
 					}
 				}
@@ -137,11 +137,11 @@ namespace dortavel.geodesy.fileeditor
 					updEqn[0] = updates[i].Substring(0, updates[i].IndexOf("="));
 					updEqn[1] = updates[i].Substring(updates[i].IndexOf("=") + 1);
 
-					int value0 = updEqn[0].IndexOf("[");
-					int value1 = updEqn[0].IndexOf("]");
+					int openBracket = updEqn[0].IndexOf("[");
+					int closeBracket = updEqn[0].IndexOf("]");
 					// Only the text between the first "[" and "]" is kept, e.g. " [Height] " gives
 					// "Height".
-					string attrName = updEqn[0].Substring(value0 + 1, value1 - value0 - 1);
+					string attrName = updEqn[0].Substring(openBracket + 1, closeBracket - openBracket - 1);
 					attrNames.Add(attrName);
 
 					// modify the update expression
