@@ -136,29 +136,29 @@ namespace dortavel.geodesy.fileeditor
             }
             // The join starts from the first match even when it is null, and once it holds a
             // value, later null values are left out.
-            object val2 = null;
+            object joined = null;
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
                 if (((FileAttribute)_type.Attributes[i]).Key == key)
                 {
-                    if (val2 == null)
+                    if (joined == null)
                     {
-                        val2 = _attrValues[i];
+                        joined = _attrValues[i];
                         if (unique)
                         {
-                            return val2;
+                            return joined;
                         }
                     }
                     else
                     {
                         if (_attrValues[i] != null)
                         {
-                            val2 = val2.ToString() + _attrValues[i].ToString();
+                            joined = joined.ToString() + _attrValues[i].ToString();
                         }
                     }
                 }
             }
-            return val2;
+            return joined;
         }
 
         /// <summary>
@@ -207,10 +207,10 @@ namespace dortavel.geodesy.fileeditor
                                         double fValue = Convert.ToDouble(value);
                                         // Math.Floor rounds down, so a negative value such as
                                         // -12.5 gives -13 deg and 30 min.
-                                        int iTemp = (int)Math.Floor(fValue);
-                                        double fritten = (fValue - iTemp) * 60;
-                                        _attrValues[i] = fritten;
-                                        _attrValues[iDeg] = iTemp;
+                                        int degrees = (int)Math.Floor(fValue);
+                                        double minutes = (fValue - degrees) * 60;
+                                        _attrValues[i] = minutes;
+                                        _attrValues[iDeg] = degrees;
                                     }
                                     catch (Exception) { _attrValues[i] = null; }
                                     break;
@@ -218,12 +218,12 @@ namespace dortavel.geodesy.fileeditor
                                     try
                                     {
                                         double fValue = Convert.ToDouble(value);
-                                        int iTemp2 = (int)Math.Floor(fValue);
-                                        int iTemp = (int)Math.Floor((fValue - iTemp2) * 60);
-                                        double fritten = (((fValue - iTemp2) * 60) - iTemp) * 60;
-                                        _attrValues[i] = fritten;
-                                        _attrValues[iDeg] = iTemp2;
-                                        _attrValues[iMin] = iTemp;
+                                        int degrees = (int)Math.Floor(fValue);
+                                        int minutes = (int)Math.Floor((fValue - degrees) * 60);
+                                        double seconds = (((fValue - degrees) * 60) - minutes) * 60;
+                                        _attrValues[i] = seconds;
+                                        _attrValues[iDeg] = degrees;
+                                        _attrValues[iMin] = minutes;
                                     }
                                     catch (Exception) { _attrValues[i] = null; }
                                     break;
