@@ -202,7 +202,7 @@ namespace dortavel.geodesy.fileeditor
                                     {
                                         // Despite its name, emptyLine is set to true when some
                                         // attribute differs from its default. Such a row is kept.
-                                        if (line.Attributes[i] is not null && line.Attributes[i].ToString() != ((FileAttribute)line.Type.Attributes[i]).DefaultValue)
+                                        if (line.Attributes[i] is not null && line.Attributes[i].ToString() != line.Type.Attributes[i].DefaultValue)
                                         {
                                             emptyLine = true;
                                             break;
@@ -253,7 +253,7 @@ namespace dortavel.geodesy.fileeditor
                                                 object[] attrObjects = new object[lineType.Attributes.Count];
                                                 for (int i = 0; i < attrObjects.Length; i++)
                                                 {
-                                                    FileAttribute lineAttr = (FileAttribute)lineType.Attributes[i];
+                                                    FileAttribute lineAttr = lineType.Attributes[i];
 
                                                     if (lineAttr.DefaultValue is not null)
                                                         attrObjects[i] = _grid.FileManager.ToType(lineAttr.DefaultValue, lineAttr.DataType);
@@ -485,7 +485,7 @@ namespace dortavel.geodesy.fileeditor
                             bool emptyLine = false;
                             for (int i = 0; i < line.Attributes.Length; i++)
                             {
-                                if (line.Attributes[i] is not null && line.Attributes[i].ToString() != ((FileAttribute)line.Type.Attributes[i]).DefaultValue)
+                                if (line.Attributes[i] is not null && line.Attributes[i].ToString() != line.Type.Attributes[i].DefaultValue)
                                 {
                                     emptyLine = true;
                                     break;
@@ -804,7 +804,7 @@ namespace dortavel.geodesy.fileeditor
                             bool emptyLine = false;
                             for (int i = 0; i < line.Attributes.Length; i++)
                             {
-                                if (line.Attributes[i] is not null && line.Attributes[i].ToString() != ((FileAttribute)line.Type.Attributes[i]).DefaultValue)
+                                if (line.Attributes[i] is not null && line.Attributes[i].ToString() != line.Type.Attributes[i].DefaultValue)
                                 {
                                     emptyLine = true;
                                     break;

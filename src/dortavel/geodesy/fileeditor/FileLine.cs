@@ -62,11 +62,11 @@ namespace dortavel.geodesy.fileeditor
                     object val = null;
                     for (int i = 0; i < _type.Attributes.Count; i++)
                     {
-                        if (((FileAttribute)_type.Attributes[i]).Key == key)
+                        if (_type.Attributes[i].Key == key)
                         {
                             // A part that is null or not a number is skipped, so the result is
                             // null only when no part could be read.
-                            switch (((FileAttribute)_type.Attributes[i]).DataUnit)
+                            switch (_type.Attributes[i].DataUnit)
                             {
                                 case DataUnit.deg:
                                     if (_attrValues[i] != null)
@@ -139,7 +139,7 @@ namespace dortavel.geodesy.fileeditor
             object joined = null;
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Key == key)
+                if (_type.Attributes[i].Key == key)
                 {
                     if (joined == null)
                     {
@@ -168,7 +168,7 @@ namespace dortavel.geodesy.fileeditor
         {
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Name == name)
+                if (_type.Attributes[i].Name == name)
                 {
                     return _attrValues[i];
                 }
@@ -192,9 +192,9 @@ namespace dortavel.geodesy.fileeditor
                     int iMin = -1;
                     for (int i = 0; i < _type.Attributes.Count; i++)
                     {
-                        if (((FileAttribute)_type.Attributes[i]).Key == key)
+                        if (_type.Attributes[i].Key == key)
                         {
-                            switch (((FileAttribute)_type.Attributes[i]).DataUnit)
+                            switch (_type.Attributes[i].DataUnit)
                             {
                                 case DataUnit.deg:
                                     iDeg = i;
@@ -243,7 +243,7 @@ namespace dortavel.geodesy.fileeditor
             // format has no length (0) and takes any text whole.
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                FileAttribute fa = (FileAttribute)_type.Attributes[i];
+                FileAttribute fa = _type.Attributes[i];
                 if (fa.Key == key)
                 {
                     if (value != null && fa.ValueLength > 0 &&
@@ -269,7 +269,7 @@ namespace dortavel.geodesy.fileeditor
         {
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Name == name)
+                if (_type.Attributes[i].Name == name)
                 {
                     _attrValues[i] = value;
                     return;
@@ -288,9 +288,9 @@ namespace dortavel.geodesy.fileeditor
             _attrValues = new object[type.Attributes.Count];
             for (int i = 0; i < type.Attributes.Count; i++)
             {
-                if (((FileAttribute)type.Attributes[i]).DefaultValue != null)
+                if (type.Attributes[i].DefaultValue != null)
                 {
-                    _attrValues[i] = ((FileAttribute)type.Attributes[i]).DefaultValue.Replace("{DATE}", DateTime.Now.ToShortDateString()).Replace("{TIME}", DateTime.Now.ToShortTimeString()).Replace("{UID}", DateTime.Now.ToString("ddMMyyyyHHmmssff"));
+                    _attrValues[i] = type.Attributes[i].DefaultValue.Replace("{DATE}", DateTime.Now.ToShortDateString()).Replace("{TIME}", DateTime.Now.ToShortTimeString()).Replace("{UID}", DateTime.Now.ToString("ddMMyyyyHHmmssff"));
                 }
                 else
                 {

@@ -259,7 +259,7 @@ namespace dortavel.geodesy.fileeditor
             object[] arrAttr = new object[fileLineType.Attributes.Count];
             for (int currAttrId = 0; currAttrId < arrAttr.Length; currAttrId++)
             {
-                FileAttribute currAttr = (FileAttribute)fileLineType.Attributes[currAttrId];
+                FileAttribute currAttr = fileLineType.Attributes[currAttrId];
                 if (currAttr.DataType != DataType.Null)
                 {
                     XmlNode attr = null;
@@ -521,7 +521,7 @@ namespace dortavel.geodesy.fileeditor
                         xmlParentNode.AppendChild(lineNode);
                         for (int j = 0; j < currFileLine.Type.Attributes.Count; j++)
                         {
-                            FileAttribute currAttr = (FileAttribute)currFileLine.Type.Attributes[j];
+                            FileAttribute currAttr = currFileLine.Type.Attributes[j];
                             string value = ToUnformattedString(currFileLine.Attributes[j], currAttr);
 
                             switch (currAttr.XmlType)
@@ -636,7 +636,7 @@ namespace dortavel.geodesy.fileeditor
             //transfer all old values to the new line settings at this point
             for (int attIndex = 0; attIndex < newlyCreatedLine.Type.Attributes.Count; attIndex++)
             {
-                FileAttribute newAtt = ((FileAttribute)newlyCreatedLine.Type.Attributes[attIndex]);
+                FileAttribute newAtt = newlyCreatedLine.Type.Attributes[attIndex];
                 // Coordinates are left out here because SetGeometry writes them afterwards from
                 // the geometry taken before the replacement.
                 if (
@@ -660,7 +660,7 @@ namespace dortavel.geodesy.fileeditor
             FileLine newLine = new FileLine(ref exportLineType);
             for (int attId = 0; attId < newLine.Type.Attributes.Count; attId++)
             {
-                FileAttribute newAttr = (FileAttribute)newLine.Type.Attributes[attId];
+                FileAttribute newAttr = newLine.Type.Attributes[attId];
                 // Read-only target attributes are filled only when replaceReadonly is set.
                 if (replaceReadonly || !newAttr.Readonly)
                 {
@@ -778,7 +778,7 @@ namespace dortavel.geodesy.fileeditor
                     try
                     {
                         fiArrData = arrFile.ToArray(typeof(FileLine)) as FileLine[];
-                        switch (((FileAttribute)_lines[currRow].Type.Attributes[column]).DataType)
+                        switch (_lines[currRow].Type.Attributes[column].DataType)
                         {
                             case DataType.Bool:
                                 // Empty numeric or boolean keys are replaced by 0 so that the
@@ -1250,28 +1250,28 @@ namespace dortavel.geodesy.fileeditor
                     {
                         // A value equal to the attribute's EmptyString marker is stored as null,
                         // not as text.
-                        if (((FileAttribute)lineType.Attributes[i]).EmptyString != null && lineAttrs[i] != null &&
-                            lineAttrs[i].ToString().CompareTo(((FileAttribute)lineType.Attributes[i]).EmptyString) == 0)
+                        if (lineType.Attributes[i].EmptyString != null && lineAttrs[i] != null &&
+                            lineAttrs[i].ToString().CompareTo(lineType.Attributes[i].EmptyString) == 0)
                         {
                             lineAttrs[i] = null;
                         }
 
                         if (lineAttrs[i] != null &&
-                            (((FileAttribute)lineType.Attributes[i]).DataType == DataType.Date ||
-                            ((FileAttribute)lineType.Attributes[i]).DataType == DataType.DateTime ||
-                            ((FileAttribute)lineType.Attributes[i]).DataType == DataType.Time) &&
-                            ((FileAttribute)lineType.Attributes[i]).DataFormat != null)
+                            (lineType.Attributes[i].DataType == DataType.Date ||
+                            lineType.Attributes[i].DataType == DataType.DateTime ||
+                            lineType.Attributes[i].DataType == DataType.Time) &&
+                            lineType.Attributes[i].DataFormat != null)
                         {
                             // Dates with an explicit DataFormat are parsed exactly in the current
                             // culture. A mismatch throws, and ReadFile turns that into a
                             // FileParsingException.
                             lineAttrs[i] = DateTime.ParseExact(lineAttrs[i].ToString(),
-                                    ((FileAttribute)lineType.Attributes[i]).DataFormat,
+                                    lineType.Attributes[i].DataFormat,
                                     System.Globalization.CultureInfo.CurrentCulture);
                         }
                         else
                         {
-                            lineAttrs[i] = ToType(lineAttrs[i], ((FileAttribute)lineType.Attributes[i]).DataType);
+                            lineAttrs[i] = ToType(lineAttrs[i], lineType.Attributes[i].DataType);
                         }
 
                     }
@@ -1280,11 +1280,11 @@ namespace dortavel.geodesy.fileeditor
                 {
                     for (int i = 0; i < lineAttrs.Length; i++)
                     {
-                        if (((FileAttribute)lineType.Attributes[i]).DataType != DataType.Null)
+                        if (lineType.Attributes[i].DataType != DataType.Null)
                         {
 
-                            int start = ((FileAttribute)lineType.Attributes[i]).ValueStartIndex - 1;
-                            int length = ((FileAttribute)lineType.Attributes[i]).ValueLength;
+                            int start = lineType.Attributes[i].ValueStartIndex - 1;
+                            int length = lineType.Attributes[i].ValueLength;
                             // A value length of 0 means the attribute runs to the end of the line.
                             if (length == 0)
                             {
@@ -1299,10 +1299,10 @@ namespace dortavel.geodesy.fileeditor
                                 val = line.PadRight(start + length).Substring(start, length);
                             }
 
-                            if (((FileAttribute)lineType.Attributes[i]).TrimLeft) val = val.TrimStart(new char[0]);
+                            if (lineType.Attributes[i].TrimLeft) val = val.TrimStart(new char[0]);
 
-                            if (((FileAttribute)lineType.Attributes[i]).EmptyString != null && val != null &&
-                                val.CompareTo(((FileAttribute)lineType.Attributes[i]).EmptyString) == 0)
+                            if (lineType.Attributes[i].EmptyString != null && val != null &&
+                                val.CompareTo(lineType.Attributes[i].EmptyString) == 0)
                             {
                                 val = null;
                             }
@@ -1310,12 +1310,12 @@ namespace dortavel.geodesy.fileeditor
                             // Scaling is skipped when the value is empty, or when the attribute is
                             // flexible and the text already holds a decimal separator after its first character.
                             // Otherwise the digits are always read as scaled.
-                            if (val != null && (!((FileAttribute)lineType.Attributes[i]).FloatDecimalPositionFlexible || (val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) <= 0)))
+                            if (val != null && (!lineType.Attributes[i].FloatDecimalPositionFlexible || (val.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) <= 0)))
                             {
-                                if (((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition > 0)
+                                if (lineType.Attributes[i].FloatDecimalPosition > 0)
                                 {
                                     //decimal position of > 0 means that the value is scaled towards decimals
-                                    val = val.Substring(0, ((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition).TrimEnd(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.ToCharArray()) + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + (val).Substring(((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition).Replace(" ", "0");
+                                    val = val.Substring(0, lineType.Attributes[i].FloatDecimalPosition).TrimEnd(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.ToCharArray()) + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + (val).Substring(lineType.Attributes[i].FloatDecimalPosition).Replace(" ", "0");
                                     // A negative value that lost its leading zero, such as "-.5",
                                     // is rewritten as "-0.5" so that Double.Parse accepts it.
                                     val = val.Trim().Replace("-" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "-0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
@@ -1329,28 +1329,28 @@ namespace dortavel.geodesy.fileeditor
                                         val = val.TrimEnd(' ');
                                     }
                                 }
-                                else if (((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition < 0)
+                                else if (lineType.Attributes[i].FloatDecimalPosition < 0)
                                 {
                                     //decimal position of < 0 means that the value is scaled 1:10 towards decimals
 
-                                    val = "0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + new string('0', Math.Abs(((FileAttribute)lineType.Attributes[i]).FloatDecimalPosition)) + (val).Replace(" ", "0");
+                                    val = "0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + new string('0', Math.Abs(lineType.Attributes[i].FloatDecimalPosition)) + (val).Replace(" ", "0");
                                     if (val.StartsWith("-"))
                                     {
                                         val = "-" + val.Replace("-", "");
                                     }
                                 }
                             }
-                            if (((FileAttribute)lineType.Attributes[i]).TrimRight && val != null) val = val.TrimEnd(new char[0]);
+                            if (lineType.Attributes[i].TrimRight && val != null) val = val.TrimEnd(new char[0]);
 
-                            if ((((FileAttribute)lineType.Attributes[i]).DataType == DataType.Date ||
-                                ((FileAttribute)lineType.Attributes[i]).DataType == DataType.DateTime ||
-                                ((FileAttribute)lineType.Attributes[i]).DataType == DataType.Time) && ((FileAttribute)lineType.Attributes[i]).DataFormat != null)
+                            if ((lineType.Attributes[i].DataType == DataType.Date ||
+                                lineType.Attributes[i].DataType == DataType.DateTime ||
+                                lineType.Attributes[i].DataType == DataType.Time) && lineType.Attributes[i].DataFormat != null)
                             {
-                                lineAttrs[i] = DateTime.ParseExact(val, ((FileAttribute)lineType.Attributes[i]).DataFormat, System.Globalization.CultureInfo.CurrentCulture);
+                                lineAttrs[i] = DateTime.ParseExact(val, lineType.Attributes[i].DataFormat, System.Globalization.CultureInfo.CurrentCulture);
                             }
                             else
                             {
-                                lineAttrs[i] = ToType(val, ((FileAttribute)lineType.Attributes[i]).DataType);
+                                lineAttrs[i] = ToType(val, lineType.Attributes[i].DataType);
                             }
 
                         }
@@ -1901,14 +1901,14 @@ namespace dortavel.geodesy.fileeditor
                 {
                     for (int i = 0; i < fileLine.Attributes.Length; i++)
                     {
-                        strAttrs[i] = ToPaddedString(fileLine.Attributes[i], (FileAttribute)fileLine.Type.Attributes[i]);
+                        strAttrs[i] = ToPaddedString(fileLine.Attributes[i], fileLine.Type.Attributes[i]);
                     }
                 }
                 else
                 {
                     for (int i = 0; i < fileLine.Attributes.Length; i++)
                     {
-                        strAttrs[i] = ToUnformattedString(fileLine.Attributes[i], (FileAttribute)fileLine.Type.Attributes[i]);
+                        strAttrs[i] = ToUnformattedString(fileLine.Attributes[i], fileLine.Type.Attributes[i]);
                     }
                 }
 
@@ -1932,22 +1932,22 @@ namespace dortavel.geodesy.fileeditor
 
                     for (int i = 0; i < fileLine.Attributes.Length; i++)
                     {
-                        if (((FileAttribute)fileLine.Type.Attributes[i]).DataType != DataType.Null)
+                        if (fileLine.Type.Attributes[i].DataType != DataType.Null)
                         {
                             try
                             {
-                                flatLine = flatLine.Substring(0, ((FileAttribute)fileLine.Type.Attributes[i]).ValueStartIndex - 1)
+                                flatLine = flatLine.Substring(0, fileLine.Type.Attributes[i].ValueStartIndex - 1)
                                                 + strAttrs[i]
-                                                + flatLine.Substring(((FileAttribute)fileLine.Type.Attributes[i]).ValueStartIndex - 1 + ((FileAttribute)fileLine.Type.Attributes[i]).ValueLength);
+                                                + flatLine.Substring(fileLine.Type.Attributes[i].ValueStartIndex - 1 + fileLine.Type.Attributes[i].ValueLength);
                             }
                             catch (Exception)
                             {
                                 // If the template is too short for a field, it is padded to the
                                 // type length and the splice is tried again.
                                 flatLine = flatLine.PadRight(fileLine.Type.Length);
-                                flatLine = flatLine.Substring(0, ((FileAttribute)fileLine.Type.Attributes[i]).ValueStartIndex - 1)
+                                flatLine = flatLine.Substring(0, fileLine.Type.Attributes[i].ValueStartIndex - 1)
                                                 + strAttrs[i]
-                                                + flatLine.Substring(((FileAttribute)fileLine.Type.Attributes[i]).ValueStartIndex - 1 + ((FileAttribute)fileLine.Type.Attributes[i]).ValueLength);
+                                                + flatLine.Substring(fileLine.Type.Attributes[i].ValueStartIndex - 1 + fileLine.Type.Attributes[i].ValueLength);
                             }
                         }
                     }

@@ -219,7 +219,7 @@ namespace dortavel.geodesy.fileeditor
                     else
                         ident = "";
 				}
-				FileAttribute attr = ((FileAttribute)line.Type.Attributes[iAttribute]);
+				FileAttribute attr = line.Type.Attributes[iAttribute];
 				object attrName = attr.Description;
 				if (attrName == null)
 				{
@@ -289,7 +289,7 @@ namespace dortavel.geodesy.fileeditor
 
                     if (iAttribute > -1 && iAttribute < line.Type.Attributes.Count)
                     {
-                        string sAttr = ((FileAttribute)line.Type.Attributes[iAttribute]).Description;
+                        string sAttr = line.Type.Attributes[iAttribute].Description;
                         _gridControl.OnCellFocusChanged(new GridCellEventArgs(sender.Position.Row, sender.Position.Column, sLine, sAttr, line.Type.Description, iLine, sender.Value));
                     }
                 }

@@ -72,7 +72,7 @@ namespace dortavel.geodesy.fileeditor
                         {
                             // Throws when the line has more values than its line type defines
                             // attributes for; fileAttr then stays null.
-                            fileAttr = (FileAttribute)line.Type.Attributes[j];
+                            fileAttr = line.Type.Attributes[j];
                         }
                         catch (Exception) { }
                         //Die Space Attribute kommen daher nicht in die Csv-Datei
@@ -202,7 +202,7 @@ namespace dortavel.geodesy.fileeditor
                                         FileAttribute fileAttr = null;
                                         try
                                         {
-                                            fileAttr = (FileAttribute)line.Type.Attributes[i];
+                                            fileAttr = line.Type.Attributes[i];
                                         }
                                         catch (Exception) { }
                                         // Unlike the CSV export, attributes without a type

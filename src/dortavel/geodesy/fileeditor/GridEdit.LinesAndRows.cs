@@ -911,7 +911,7 @@ namespace dortavel.geodesy.fileeditor
                         {
                             if (fileLine.Attributes[i] != null)
                             {
-                                if (fileLine.Attributes[i].ToString() != ((FileAttribute)fileLine.Type.Attributes[i]).DefaultValue)
+                                if (fileLine.Attributes[i].ToString() != fileLine.Type.Attributes[i].DefaultValue)
                                 {
                                     empty = true;
                                     break;
@@ -944,7 +944,7 @@ namespace dortavel.geodesy.fileeditor
 
                         for (int j = 0; j < fileLineTypeAttrs.Length; j++)
                         {
-                            FileAttribute attr = (FileAttribute)currLineType.Attributes[j];
+                            FileAttribute attr = currLineType.Attributes[j];
 
                             // Only the first identifier attribute is filled; later ones fall
                             // through to the default value path.

@@ -60,19 +60,19 @@ namespace dortavel.geodesy.fileeditor
 					// Attribute names are replaced with positional accessors, so a query
 					// references attributes as "[Name]"; "\"[Name]\"" (quoted) compares the
 					// attribute's raw ToString() text without trimming.
-					if (whereStatement.IndexOf("[" + ((FileAttribute)fileLineType.Attributes[i]).Name + "]") > -1)
+					if (whereStatement.IndexOf("[" + fileLineType.Attributes[i].Name + "]") > -1)
 					{
 						// The quoted form must be replaced first; otherwise the unquoted
 						// replacement below would rewrite the inner "[Name]" and leave stray
 						// quotes around the accessor.
-						whereStatement = whereStatement.Replace("\"[" + ((FileAttribute)fileLineType.Attributes[i]).Name + "]\"", "FileLine.Attributes[" + i.ToString() + "].ToString()");
+						whereStatement = whereStatement.Replace("\"[" + fileLineType.Attributes[i].Name + "]\"", "FileLine.Attributes[" + i.ToString() + "].ToString()");
 
 						// String-like attributes are trimmed so that padding from fixed-width file
 						// fields does not break equality tests in the query.
-						if (((FileAttribute)fileLineType.Attributes[i]).DataType == DataType.EditableStringList || ((FileAttribute)fileLineType.Attributes[i]).DataType == DataType.String || ((FileAttribute)fileLineType.Attributes[i]).DataType == DataType.StringList)
-							whereStatement = whereStatement.Replace("[" + ((FileAttribute)fileLineType.Attributes[i]).Name + "]", "FileLine.Attributes[" + i.ToString() + "].ToString().Trim()");
+						if (fileLineType.Attributes[i].DataType == DataType.EditableStringList || fileLineType.Attributes[i].DataType == DataType.String || fileLineType.Attributes[i].DataType == DataType.StringList)
+							whereStatement = whereStatement.Replace("[" + fileLineType.Attributes[i].Name + "]", "FileLine.Attributes[" + i.ToString() + "].ToString().Trim()");
 						else
-							whereStatement = whereStatement.Replace("[" + ((FileAttribute)fileLineType.Attributes[i]).Name + "]", "FileLine.Attributes[" + i.ToString() + "]");
+							whereStatement = whereStatement.Replace("[" + fileLineType.Attributes[i].Name + "]", "FileLine.Attributes[" + i.ToString() + "]");
 					}
 				}
 
@@ -149,14 +149,14 @@ namespace dortavel.geodesy.fileeditor
 					{
 						// Same rewriting as for the WHERE clause: quoted references stay
 						// untrimmed, unquoted string references are trimmed.
-						if (updEqn[1].IndexOf("[" + ((FileAttribute)fileLineType.Attributes[j]).Name + "]") > -1)
+						if (updEqn[1].IndexOf("[" + fileLineType.Attributes[j].Name + "]") > -1)
 						{
-							updEqn[1] = updEqn[1].Replace("\"[" + ((FileAttribute)fileLineType.Attributes[j]).Name + "]\"", "FileLine.Attributes[" + j.ToString() + "].ToString()");
+							updEqn[1] = updEqn[1].Replace("\"[" + fileLineType.Attributes[j].Name + "]\"", "FileLine.Attributes[" + j.ToString() + "].ToString()");
 
-							if (((FileAttribute)fileLineType.Attributes[j]).DataType == DataType.EditableStringList || ((FileAttribute)fileLineType.Attributes[j]).DataType == DataType.String || ((FileAttribute)fileLineType.Attributes[j]).DataType == DataType.StringList)
-								updEqn[1] = updEqn[1].Replace("[" + ((FileAttribute)fileLineType.Attributes[j]).Name + "]", "FileLine.Attributes[" + j.ToString() + "].ToString().Trim()");
+							if (fileLineType.Attributes[j].DataType == DataType.EditableStringList || fileLineType.Attributes[j].DataType == DataType.String || fileLineType.Attributes[j].DataType == DataType.StringList)
+								updEqn[1] = updEqn[1].Replace("[" + fileLineType.Attributes[j].Name + "]", "FileLine.Attributes[" + j.ToString() + "].ToString().Trim()");
 							else
-								updEqn[1] = updEqn[1].Replace("[" + ((FileAttribute)fileLineType.Attributes[j]).Name + "]", "FileLine.Attributes[" + j.ToString() + "]");
+								updEqn[1] = updEqn[1].Replace("[" + fileLineType.Attributes[j].Name + "]", "FileLine.Attributes[" + j.ToString() + "]");
 						}
 					}
 
@@ -597,7 +597,7 @@ namespace dortavel.geodesy.fileeditor
 					// shift; e.g. with attribute 1 hidden, [1] takes Attributes[1].
 					for (int i=1; i<=_fileMan.Lines[fileLine].Attributes.Length; i++)
 					{
-						while (shift < _fileMan.Lines[fileLine].Attributes.Length && ((FileAttribute)_fileMan.Lines[fileLine].Type.Attributes[shift]).Visibility == Visibility.Hidden)
+						while (shift < _fileMan.Lines[fileLine].Attributes.Length && _fileMan.Lines[fileLine].Type.Attributes[shift].Visibility == Visibility.Hidden)
 							shift++;
 
 						if (shift > _fileMan.Lines[fileLine].Attributes.Length - 1)

@@ -496,7 +496,7 @@ namespace dortavel.geodesy.fileeditor
                                         // Forward search matches the file's textual form of the
                                         // value; FindReverse and Replace use the cell editor's
                                         // form.
-                                        string cellString = this._fileMan.ToString(grid[iPosRow, iPosCol].Value, (FileAttribute)line.Type.Attributes[iAttribute]);
+                                        string cellString = this._fileMan.ToString(grid[iPosRow, iPosCol].Value, line.Type.Attributes[iAttribute]);
                                         string strToFind = textString;
                                         // Plain text is escaped and, for whole words, wrapped in
                                         // \b; for example 1.5 becomes \b1\.5\b. With a regular

@@ -739,8 +739,8 @@ namespace dortavel.geodesy.fileeditor
             {
                 for (int i = 0; i < flt.Attributes.Count; i++)
                 {
-                    if (((FileAttribute)flt.Attributes[i]).Visibility != Visibility.Hidden)
-                        attrs.Add(((FileAttribute)flt.Attributes[i]).Name, ((FileAttribute)flt.Attributes[i]).Description);
+                    if (flt.Attributes[i].Visibility != Visibility.Hidden)
+                        attrs.Add(flt.Attributes[i].Name, flt.Attributes[i].Description);
                 }
             }
             return attrs;

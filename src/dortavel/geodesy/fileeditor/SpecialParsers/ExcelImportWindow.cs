@@ -233,7 +233,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 int pos = 1;
                 for (int i = 0; i < lt.Attributes.Count; i++)
                 {
-                    FileAttribute fa = (FileAttribute)lt.Attributes[i];
+                    FileAttribute fa = lt.Attributes[i];
                     if (fa.Visibility != Visibility.Hidden)
                     {
                         if (!fa.Readonly && fa.DataType != DataType.Null)

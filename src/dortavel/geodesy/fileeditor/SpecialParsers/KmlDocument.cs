@@ -358,7 +358,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                             {
                                 // If the line type declares fewer attributes than the line holds,
                                 // fa stays null here.
-                                fa = (FileAttribute)l.Type.Attributes[j];
+                                fa = l.Type.Attributes[j];
                             }
                             catch (Exception)
                             {
