@@ -432,14 +432,14 @@ namespace dortavel.geodesy.fileeditor
 
 						if (lineType.MainType) {
 							if (attributes[column].MinimalColumnWidth > 0) {
-								grid.Columns[column + 1].MinimalWidth = (int)attributes[column].MinimalColumnWidth;
+								grid.Columns[column + 1].MinimalWidth = attributes[column].MinimalColumnWidth;
 							} else {
-								grid.Columns[column + 1].MinimalWidth = (int)lineType.MinimalColumnWidth;
+								grid.Columns[column + 1].MinimalWidth = lineType.MinimalColumnWidth;
 							}
 							if (attributes[column].DefaultColumnWidth > 0) {
-								grid.Columns[column + 1].Width = (int)attributes[column].DefaultColumnWidth;
+								grid.Columns[column + 1].Width = attributes[column].DefaultColumnWidth;
 							} else {
-								grid.Columns[column + 1].Width = (int)grid.Columns[column + 1].MinimalWidth;
+								grid.Columns[column + 1].Width = grid.Columns[column + 1].MinimalWidth;
 							}
 							grid.Columns[column + 1].AutoSizeMode = SourceGrid.AutoSizeMode.EnableStretch;
 							if (attributes[column].Visibility == Visibility.Hidden) {
