@@ -62,12 +62,12 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     // fields, throws. The catch drops that whole line type from the result.
                     try
                     {
-                        var tmp = new Dictionary<string, string>();
+                        var fieldColumns = new Dictionary<string, string>();
                         for (int j = 0; j < link.GeosuiteFieldNames.Length; j++)
                         {
-                            tmp.Add(link.GeosuiteFieldNames[j], link.ExcelColumnNames[j]);
+                            fieldColumns.Add(link.GeosuiteFieldNames[j], link.ExcelColumnNames[j]);
                         }
-                        r.Add(link.GeosuiteLineTypeName, tmp);
+                        r.Add(link.GeosuiteLineTypeName, fieldColumns);
                     }
                     catch (Exception)
                     {
@@ -118,7 +118,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             _excelWorksheet = excelWorksheet;
             _excelWorksheets = null;
             _favorites = null;
-            var tmpList1 = new List<FieldLink>();
+            var linkList = new List<FieldLink>();
             foreach (var pair in links)
             {
                 var fields = new List<string>();
@@ -128,9 +128,9 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     fields.Add(link.Key);
                     columns.Add(link.Value);
                 }
-                tmpList1.Add(new FieldLink(pair.Key, fields.ToArray(), columns.ToArray()));
+                linkList.Add(new FieldLink(pair.Key, fields.ToArray(), columns.ToArray()));
             }
-            _fieldLinks = tmpList1.ToArray();
+            _fieldLinks = linkList.ToArray();
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             }
             if (favoriteData.Length > 3)
             {
-                var tmpList = new List<FieldLink>();
+                var linkList = new List<FieldLink>();
                 for (int i = 3; i < favoriteData.Length; i++)
                 {
                     // A malformed link entry is dropped on its own so the rest of the favourite
@@ -223,7 +223,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                             fields.Add(parts[j]);
                             columns.Add(parts[j + 1]);
                         }
-                        tmpList.Add(new FieldLink(linename, fields.ToArray(), columns.ToArray()));
+                        linkList.Add(new FieldLink(linename, fields.ToArray(), columns.ToArray()));
                     }
                     catch (Exception)
                     {
@@ -231,9 +231,9 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                 }
                 // Null rather than an empty array keeps "no links" the same whether the entries
                 // were absent or all unreadable.
-                if (tmpList.Count > 0)
+                if (linkList.Count > 0)
                 {
-                    _fieldLinks = tmpList.ToArray();
+                    _fieldLinks = linkList.ToArray();
                 }
                 else
                 {
@@ -504,18 +504,18 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             int[] rows, string[] columns, CultureInfo culture, out WarningMessage[] warnings)
         {
             var r = new List<Dictionary<string, object>>();
-            var w = new List<WarningMessage>();
+            var warningList = new List<WarningMessage>();
             // find columns
             Range su = _worksheet.UsedRange;
             var colIds = new List<int>();
             foreach (string col in columns)
             {
-                var tmpName = col;
+                var columnLetter = col;
                 // A column chosen from the list carries the " (caption)" suffix, which is removed
                 // so only the letter is compared with the sheet.
                 if (col.IndexOf(" (") > -1)
                 {
-                    tmpName = col.Substring(0, col.IndexOf(" ("));
+                    columnLetter = col.Substring(0, col.IndexOf(" ("));
                 }
                 int firstColumn = -1;
                 foreach (Range c in su.Columns)
@@ -524,7 +524,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     try
                     {
                         string searchName = c.get_AddressLocal(1, 1, XlReferenceStyle.xlA1, null, c).Split(new char[] { ':', '$' })[1];
-                        if (tmpName.CompareTo(searchName) == 0)
+                        if (columnLetter.CompareTo(searchName) == 0)
                         {
                             // The index is relative to the first used column, because the row
                             // cells are addressed within the used range. For example, with a used
@@ -577,7 +577,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
                     }
                     catch (Exception)
                     {
-                        w.Add(new WarningMessage(MessageType.ValueNotAllowed,
+                        warningList.Add(new WarningMessage(MessageType.ValueNotAllowed,
                             LangResx.GetString("exce_msgReadValueError", culture).Replace("{NAME}", currentPos),
                             null, MessageSource.Import,
                             LangResx.GetString("exce_msgReadSource", culture)
@@ -589,7 +589,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
             }
             // Warnings are returned through the out parameter so a partial import still hands back
             // the rows it could read.
-            warnings = w.ToArray();
+            warnings = warningList.ToArray();
             return r;
         }
 
