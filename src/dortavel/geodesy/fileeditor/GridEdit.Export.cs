@@ -216,7 +216,7 @@ namespace dortavel.geodesy.fileeditor
                                             if (line.Attributes[i] != null && line.Attributes[i].ToString() != "")
                                             {
                                                 //Attributwert bestimmen
-                                                string v = "";
+                                                string shownValue = "";
                                                 try
                                                 {
                                                     // Boolean values are shown as the localized yes/no
@@ -225,11 +225,11 @@ namespace dortavel.geodesy.fileeditor
                                                     {
                                                         if ((bool)line.Attributes[i])
                                                         {
-                                                            v = LangResx.GetString("grid_msgYes", _culture);
+                                                            shownValue = LangResx.GetString("grid_msgYes", _culture);
                                                         }
                                                         else
                                                         {
-                                                            v = LangResx.GetString("grid_msgNo", _culture);
+                                                            shownValue = LangResx.GetString("grid_msgNo", _culture);
                                                         }
                                                     }
                                                     else
@@ -240,17 +240,17 @@ namespace dortavel.geodesy.fileeditor
                                                         // placemark shows the same formatting as the editor.
                                                         // If the cell cannot be found, the catch falls back
                                                         // to the raw value.
-                                                        v = grid[row, col].Value.ToString();
+                                                        shownValue = grid[row, col].Value.ToString();
 
                                                     }
 
                                                 }
-                                                catch (Exception) { v = line.Attributes[i].ToString(); }
+                                                catch (Exception) { shownValue = line.Attributes[i].ToString(); }
 
 
 
                                                 //Attributbezeichnung bestimmen
-                                                string dsc = fileAttr != null ? fileAttr.Description : "";
+                                                string caption = fileAttr != null ? fileAttr.Description : "";
 
 
                                                 //KML-Sonderbehandlung für MTR-File
@@ -259,7 +259,7 @@ namespace dortavel.geodesy.fileeditor
                                                     //Ident-Attribut
                                                     if (fileAttr.Key == KeyAttribute.Ident)
                                                     {
-                                                        dsc = LangResx.GetString("kml_msgId", culture);
+                                                        caption = LangResx.GetString("kml_msgId", culture);
                                                     }
                                                     //LV03-Koordinaten
                                                     else if (settings.InputPlaFrame == ReframeSettings.PlanimetricFrame.LV03_M)
@@ -267,15 +267,15 @@ namespace dortavel.geodesy.fileeditor
 
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgYLv03", culture);
+                                                            caption = LangResx.GetString("kml_msgYLv03", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordN_Y_Lat)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgXLv03", culture);
+                                                            caption = LangResx.GetString("kml_msgXLv03", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordH_Z)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgHLv03", culture);
+                                                            caption = LangResx.GetString("kml_msgHLv03", culture);
                                                         }
                                                     }
                                                     //LV95-Koordinaten
@@ -283,15 +283,15 @@ namespace dortavel.geodesy.fileeditor
                                                     {
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgE", culture);
+                                                            caption = LangResx.GetString("kml_msgE", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordN_Y_Lat)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgN", culture);
+                                                            caption = LangResx.GetString("kml_msgN", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordH_Z)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgH", culture);
+                                                            caption = LangResx.GetString("kml_msgH", culture);
                                                         }
 
                                                     }
@@ -300,15 +300,15 @@ namespace dortavel.geodesy.fileeditor
                                                     {
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgX", culture);
+                                                            caption = LangResx.GetString("kml_msgX", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordN_Y_Lat)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgY", culture);
+                                                            caption = LangResx.GetString("kml_msgY", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordH_Z)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgZ", culture);
+                                                            caption = LangResx.GetString("kml_msgZ", culture);
                                                         }
 
                                                     }
@@ -317,22 +317,22 @@ namespace dortavel.geodesy.fileeditor
                                                     {
                                                         if (fileAttr.Key == KeyAttribute.CoordE_X_Lon)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgLon", culture);
+                                                            caption = LangResx.GetString("kml_msgLon", culture);
                                                         }
                                                         else if (fileAttr.Key == KeyAttribute.CoordN_Y_Lat)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgLat", culture);
+                                                            caption = LangResx.GetString("kml_msgLat", culture);
                                                         }
                                                         if (fileAttr.Key == KeyAttribute.CoordH_Z)
                                                         {
-                                                            dsc = LangResx.GetString("kml_msgHLv03", culture);
+                                                            caption = LangResx.GetString("kml_msgHLv03", culture);
                                                         }
                                                     }
                                                 }
 
                                                 // Each entry is a caption/value pair that becomes
                                                 // the object's user data in the KML.
-                                                attrList.Add(new string[] { dsc, v });
+                                                attrList.Add(new string[] { caption, shownValue });
                                             }
                                         }
                                     }
