@@ -859,8 +859,8 @@ namespace dortavel.geodesy.fileeditor
                                     // Scaling by 10^7 turns the parsed value into DateTime ticks
                                     // of 100 ns. An out-of-range tick count throws and is ignored,
                                     // leaving datetime unchanged.
-                                    double tmp = 10000000d * ParseGsiNumValue(tmpLineStart.Substring(6, 1 + dataBlocks), tmpLineStart.Substring(5, 1));
-                                    datetime = new DateTime(Convert.ToInt64(tmp));
+                                    double ticks = 10000000d * ParseGsiNumValue(tmpLineStart.Substring(6, 1 + dataBlocks), tmpLineStart.Substring(5, 1));
+                                    datetime = new DateTime(Convert.ToInt64(ticks));
                                 }
                                 catch (Exception) { }
                                 break;

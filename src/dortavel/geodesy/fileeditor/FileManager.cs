@@ -265,10 +265,10 @@ namespace dortavel.geodesy.fileeditor
                     XmlNode attr = null;
                     if (currAttr.XmlType == XmlType.Element)
                     {
-                        string test = "./" + String.Join("/", currAttr.XmlPath) + "/" + currAttr.Name;
+                        string xpath = "./" + String.Join("/", currAttr.XmlPath) + "/" + currAttr.Name;
                         // Empty path segments produce "//", which is reduced to "/" so the
                         // relative XPath stays a direct child path.
-                        attr = fileLineNode.SelectSingleNode(test.Replace("//", "/"));
+                        attr = fileLineNode.SelectSingleNode(xpath.Replace("//", "/"));
                     }
                     else if (currAttr.XmlType == XmlType.Attribute)
                     {
