@@ -425,9 +425,9 @@ namespace dortavel.geodesy.fileeditor
         }
         public virtual void OnHistoryChange()
         {
-            EventHandler OntrivialChangedHandler = (EventHandler)Events[HistoryChangeEvent];
-            if (OntrivialChangedHandler != null)
-                OntrivialChangedHandler(this, EventArgs.Empty);
+            EventHandler historyChangeHandler = (EventHandler)Events[HistoryChangeEvent];
+            if (historyChangeHandler != null)
+                historyChangeHandler(this, EventArgs.Empty);
         }
 
         #endregion
@@ -753,19 +753,19 @@ namespace dortavel.geodesy.fileeditor
         /// </summary>
         private int[] FindLineType(string lineTypeName, bool stopOnFirstMatch)
         {
-            List<int> perimetersRows = new List<int>();
+            List<int> matchingLines = new List<int>();
             for (int i = 0; i < _fileMan.Lines.Count; i++)
             {
                 if (this._fileMan.Lines[i].Type.Name.CompareTo(lineTypeName) == 0)
                 {
-                    perimetersRows.Add(i);
+                    matchingLines.Add(i);
                     // The non-short-circuit '&' is harmless here because both sides are plain
                     // booleans.
-                    if (perimetersRows.Count == 1 & stopOnFirstMatch)
+                    if (matchingLines.Count == 1 & stopOnFirstMatch)
                         break;
                 }
             }
-            return perimetersRows.ToArray();
+            return matchingLines.ToArray();
         }
 
         #endregion
