@@ -474,8 +474,8 @@ namespace dortavel.geodesy.fileeditor
             {
                 try
                 {
-                    string a = _fileMan.GetAttributeDescr(line, attrName);
-                    int col = GetGridColumnFromFileAttr(line, a);
+                    string attrDescr = _fileMan.GetAttributeDescr(line, attrName);
+                    int col = GetGridColumnFromFileAttr(line, attrDescr);
                     if (oldValueToTag)
                         grid[gridRow, col].Tag = grid[gridRow, col].Value;
                     grid[gridRow, col].Value = attrValue;
