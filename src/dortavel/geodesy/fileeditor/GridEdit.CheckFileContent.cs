@@ -603,18 +603,18 @@ namespace dortavel.geodesy.fileeditor
 							try {
 								// Measures of these types are grouped by instrument height; more
 								// than one group means the heights in this station differ.
-								var DifferentHiInStation = terrMeasures.Where(m => (m.ObsType != null && (m.ObsType.CompareTo("DS") == 0 || m.ObsType.CompareTo("DW") == 0 || m.ObsType.CompareTo("HW") == 0 || m.ObsType.CompareTo("ZD") == 0 || m.ObsType.CompareTo("HA") == 0)) && m.InstrHeight != null).Select(m => new { Hi = m.InstrHeight, SourceFileLine = m.SourceFileLine }).GroupBy(m => m.Hi).Select(g => new { Key = g.Key, Count = g.Count(), SourceFileLines = g.Select(c => c.SourceFileLine).ToArray() }).ToArray();
-								if (DifferentHiInStation.Length > 1) {
+								var differentHiInStation = terrMeasures.Where(m => (m.ObsType != null && (m.ObsType.CompareTo("DS") == 0 || m.ObsType.CompareTo("DW") == 0 || m.ObsType.CompareTo("HW") == 0 || m.ObsType.CompareTo("ZD") == 0 || m.ObsType.CompareTo("HA") == 0)) && m.InstrHeight != null).Select(m => new { Hi = m.InstrHeight, SourceFileLine = m.SourceFileLine }).GroupBy(m => m.Hi).Select(g => new { Key = g.Key, Count = g.Count(), SourceFileLines = g.Select(c => c.SourceFileLine).ToArray() }).ToArray();
+								if (differentHiInStation.Length > 1) {
 									string sourceValues = "";
 									string sourceFileLines = "";
 									List<int> sourceLines = new List<int>();
-									for (int i = 0; i < DifferentHiInStation.Length; i++) {
-										double hiValue = (double)DifferentHiInStation[i].Key;
+									for (int i = 0; i < differentHiInStation.Length; i++) {
+										double hiValue = (double)differentHiInStation[i].Key;
 										// Values are joined with " ," and the trailing separator
 										// is trimmed below, e.g. "1.5000 ,1.6200".
 										sourceValues += hiValue.ToString("0.0000") + " ,";
-										for (int k = 0; k < DifferentHiInStation[i].Count; k++) {
-											int lineFound = DifferentHiInStation[i].SourceFileLines[k];
+										for (int k = 0; k < differentHiInStation[i].Count; k++) {
+											int lineFound = differentHiInStation[i].SourceFileLines[k];
 											sourceFileLines += (lineFound + 1).ToString() + ", ";
 											sourceLines.Add(lineFound);
 										}
@@ -624,27 +624,27 @@ namespace dortavel.geodesy.fileeditor
 									sourceFileLines = sourceFileLines.TrimEnd(' ', ',');
 									messages.Add(new WarningMessage(MessageType.ValuesConflict, _langResx.GetString("meas_msgTerrDiffHiInStation", _culture).Replace("{VALUES}", sourceValues).Replace("{LINES}", sourceFileLines), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + sourceFileLines, MessageImportance.Warning, sourceLines.ToArray()[0], sourceLines.ToArray()));
 								}
-								else if (DifferentHiInStation.Length == 1 && terrStation[s].InstrHeight != null) {
+								else if (differentHiInStation.Length == 1 && terrStation[s].InstrHeight != null) {
 									// A single common measure height is compared with the station
 									// height. The station line is put first in the list of lines
 									// so the warning points at it.
-									if ((double)DifferentHiInStation[0].Key != (double)terrStation[s].InstrHeight) {
-										string sfl = "";
+									if ((double)differentHiInStation[0].Key != (double)terrStation[s].InstrHeight) {
+										string lineList = "";
 										List<int> sourceLines = new List<int>();
-										for (int i = 0; i < DifferentHiInStation.Length; i++) {
-											for (int k = 0; k < DifferentHiInStation[i].Count; k++) {
-												int lineFound = DifferentHiInStation[i].SourceFileLines[k];
-												sfl += (lineFound + 1).ToString() + ", ";
+										for (int i = 0; i < differentHiInStation.Length; i++) {
+											for (int k = 0; k < differentHiInStation[i].Count; k++) {
+												int lineFound = differentHiInStation[i].SourceFileLines[k];
+												lineList += (lineFound + 1).ToString() + ", ";
 												sourceLines.Add(lineFound);
 											}
 										}
-										sfl = (terrStation[s].SourceFileLine + 1).ToString() + ", " + sfl.TrimEnd(' ', ',');
+										lineList = (terrStation[s].SourceFileLine + 1).ToString() + ", " + lineList.TrimEnd(' ', ',');
 										sourceLines.Insert(0, terrStation[s].SourceFileLine);
 										
-										messages.Add(new WarningMessage(MessageType.ValuesConflict, _langResx.GetString("meas_msgTerrDiffHiStationTarget", _culture).Replace("{HI_ST}", ((double)terrStation[s].InstrHeight).ToString("0.0000")).Replace("{HI_PT}", ((double)DifferentHiInStation[0].Key).ToString("0.0000")), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + sfl, MessageImportance.Warning, sourceLines.ToArray()[0], sourceLines.ToArray()));
+										messages.Add(new WarningMessage(MessageType.ValuesConflict, _langResx.GetString("meas_msgTerrDiffHiStationTarget", _culture).Replace("{HI_ST}", ((double)terrStation[s].InstrHeight).ToString("0.0000")).Replace("{HI_PT}", ((double)differentHiInStation[0].Key).ToString("0.0000")), _fileMan.Path, MessageSource.Input, _langResx.GetString("warn_msgLines", _culture) + " " + lineList, MessageImportance.Warning, sourceLines.ToArray()[0], sourceLines.ToArray()));
 									}
 								}
-								else if (DifferentHiInStation.Length == 0 && terrStation[s].InstrHeight == null && (nrAlti + nrAlti2) > 0) {
+								else if (differentHiInStation.Length == 0 && terrStation[s].InstrHeight == null && (nrAlti + nrAlti2) > 0) {
 									messages.Add(new WarningMessage(MessageType.ValueMissing, _langResx.GetString("meas_msgTerrHiMissing", _culture), _fileMan.Path, MessageSource.Input, null, MessageImportance.Warning, terrStation[s].SourceFileLine));
 								}
 							}
