@@ -775,18 +775,16 @@ namespace dortavel.geodesy.fileeditor
             // no trailing newline.
             cbDataObject.SetData("GeoSuite\\" + _fileFmt.Name, _fileFmt.Name);
             StringBuilder stringData = new StringBuilder();
-            int rCountTemp = 0;
             for (int i = 0; i < nRows; i++)
             {
                 for (int j = 0; j < nCols; j++)
                 {
-                    stringData.Append(oldData[rCountTemp, j]);
+                    stringData.Append(oldData[i, j]);
                     if (j < nCols - 1)
                     stringData.Append('\t');
                 }
                 if (i < nRows - 1)
                     stringData.Append("\r\n");
-                rCountTemp++;
             }
             cbDataObject.SetData(DataFormats.StringFormat, stringData.ToString());
             Clipboard.SetDataObject(cbDataObject);
