@@ -60,7 +60,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             string line = sr.ReadLine();
                             // Every entry starts with the unknown number in the first 6 columns.
                             // The rest of the line depends on the block letter.
-                            int num1 = int.Parse(line.Substring(0, 6).Trim());
+                            int unknownNum = int.Parse(line.Substring(0, 6).Trim());
                             switch (fileStart)
                             {
                                 case "A":
@@ -68,12 +68,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     // A and B lines hold two unknown numbers, in columns 0–5 and
                                     // 6–11. Both get the same description, taken from column 12
                                     // onward.
-                                    int num2 = int.Parse(line.Substring(6, 6).Trim());
+                                    int secondUnknownNum = int.Parse(line.Substring(6, 6).Trim());
                                     // Dictionary.Add throws when an unknown number appears twice.
                                     // The outer catch then silently ends reading of this file,
                                     // keeping only the entries added before it.
-                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Coordinate, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", line.Substring(12).Trim())));
-                                    unknownsPla.Add(num2, new LtopUnknown(num2, LtopUnknownType.Coordinate, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", line.Substring(12).Trim())));
+                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Coordinate, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", line.Substring(12).Trim())));
+                                    unknownsPla.Add(secondUnknownNum, new LtopUnknown(secondUnknownNum, LtopUnknownType.Coordinate, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", line.Substring(12).Trim())));
                                     break;
 
                                 case "C":
@@ -96,7 +96,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     // The resource string is expected to hold both a {DESCR} and a
                                     // {NUM} placeholder. The key is "unknownPla" plus the letter,
                                     // for example "unknownPlaC".
-                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrScaleCorr.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", scaleCorr.ToString())));
+                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrScaleCorr.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", scaleCorr.ToString())));
                                     break;
 
                                 case "D":
@@ -111,7 +111,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             descrAddConst += (number + 1).ToString() + ",";
                                         }
                                     }
-                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrAddConst.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", addConst.ToString())));
+                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrAddConst.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", addConst.ToString())));
                                     break;
 
                                 case "E":
@@ -148,14 +148,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                         // give "P1        A", while a null type gives just "P1"
                                         // after TrimEnd.
                                         string stationNum = (highAziStation[station - 1].PointName.PadRight(10) + (highAziStation[station - 1].PointType == null ? "" : highAziStation[station - 1].PointType)).TrimEnd();
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", stationNum), addInfo: new string[] { "ST", stationNum }));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", stationNum), addInfo: new string[] { "ST", stationNum }));
                                     }
                                     catch (Exception)
                                     {
                                         // The resource key here is "number" plus the block letter,
                                         // for example "numberE". The GNSS fallbacks use the plain
                                         // "number" key with a {NUM} placeholder instead.
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", "? (" + ErrorManager.GetString("number" + fileStart, MainForm.LangCulture) + " " + station.ToString() + ")")));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", "? (" + ErrorManager.GetString("number" + fileStart, MainForm.LangCulture) + " " + station.ToString() + ")")));
                                     }
                                     break;
 
@@ -172,13 +172,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             descrAzimuth += (number+1).ToString() + ",";
                                         }
                                     }
-                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrAzimuth.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", azimuth.ToString())));
+                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descrAzimuth.TrimEnd(',').Replace(",", ", ")).Replace("{NUM}", azimuth.ToString())));
                                     break;
 
                                 case "G":
-                                    // num is declared in this case and reused by the later cases,
+                                    // paramNum is declared in this case and reused by the later cases,
                                     // because all cases of a switch share one scope.
-                                    int num = int.Parse(line.Substring(6).Trim());
+                                    int paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsPla.Length; i1++)
@@ -194,15 +194,15 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
                                                 // The first session whose parameter number matches
                                                 // wins, because the break leaves the session loop.
-                                                // If no session matches, no entry is added for num1
+                                                // If no session matches, no entry is added for unknownNum
                                                 // at all.
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
                                                     // The mouse-over pair "SL" plus the session name
                                                     // links the entry to the session. The station
                                                     // entries use "ST" instead.
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -212,14 +212,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     {
                                         // This fallback is typed Parameter and carries no
                                         // mouse-over target, unlike a resolved session entry.
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
 
                                 case "H":
                                     // This works like G, but the session is found through the dx
                                     // parameter number.
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsPla.Length; i1++)
@@ -228,10 +228,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -239,14 +239,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
 
                                 case "I":
                                     // This works like G, but the session is found through the rot
                                     // parameter number.
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsPla.Length; i1++)
@@ -255,10 +255,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -266,14 +266,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
 
                                 case "J":
                                     // This works like G, but the session is found through the
                                     // scale parameter number.
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsPla.Length; i1++)
@@ -282,10 +282,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsPla[i1].Attributes["name"].InnerText;
-                                                    unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -293,7 +293,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsPla.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsPla.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownPla" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
                             }
@@ -343,7 +343,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         {
                             string line = sr.ReadLine();
                             string descr = "";
-                            int num1 = int.Parse(line.Substring(0, 6).Trim());
+                            int unknownNum = int.Parse(line.Substring(0, 6).Trim());
                             switch (fileStart)
                             {
                                 case "A":
@@ -352,11 +352,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     // number is the description. There is only one number per
                                     // line.
                                     descr = line.Substring(6).Trim();
-                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descr)));
+                                    unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture).Replace("{DESCR}", descr)));
                                     break;
                                      
                                 case "C":
-                                    int num = int.Parse(line.Substring(6).Trim());
+                                    int paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsAlt.Length; i1++)
@@ -369,10 +369,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -380,12 +380,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
 
                                 case "D":
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsAlt.Length; i1++)
@@ -396,10 +396,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -407,12 +407,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break; 
                                     
                                 case "E":
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsAlt.Length; i1++)
@@ -423,10 +423,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -434,12 +434,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break; 
                                     
                                 case "F":
-                                    num = int.Parse(line.Substring(6).Trim());
+                                    paramNum = int.Parse(line.Substring(6).Trim());
                                     try
                                     {
                                         for (int i1 = 0; i1 < gnssSettingsAlt.Length; i1++)
@@ -450,10 +450,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                             if (nodes.Length > 0 && nodes[0].Attributes["number"] != null)
                                             {
                                                 int numSetting = int.Parse(nodes[0].Attributes["number"].InnerText);
-                                                if (num == numSetting)
+                                                if (paramNum == numSetting)
                                                 {
                                                     string sessionName = gnssSettingsAlt[i1].Attributes["name"].InnerText;
-                                                    unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
+                                                    unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Measure, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("session", MainForm.LangCulture).Replace("{NAME}", sessionName), addInfo: new string[] { "SL", sessionName }));
                                                     break;
                                                 }
                                             }
@@ -461,7 +461,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                     }
                                     catch (System.Exception)
                                     {
-                                        unknownsAlt.Add(num1, new LtopUnknown(num1, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", num.ToString())));
+                                        unknownsAlt.Add(unknownNum, new LtopUnknown(unknownNum, LtopUnknownType.Parameter, ErrorManager.GetString("unknownAlt" + fileStart, MainForm.LangCulture) + ", " + ErrorManager.GetString("number", MainForm.LangCulture).Replace("{NUM}", paramNum.ToString())));
                                     }
                                     break;
                             }
