@@ -139,14 +139,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                string str1 = form.GetPoint1();
-                string str2 = form.GetPoint2();
+                string point1 = form.GetPoint1();
+                string point2 = form.GetPoint2();
                 form.Close();
 
                 List<string[]> points = new List<string[]>();
                 // A null second point means the user chose a whole station. One pair is then built
                 // for every point observed from it, and this needs measurement files.
-                if (str2 == null)
+                if (point2 == null)
                 {
                     if (_measuresFiles == null)
                     {
@@ -155,7 +155,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     else
                     {
                         // add points observed from this point
-                        List<string> pointsMeasured = GetPointsMeasuredFromPoint(str1);
+                        List<string> pointsMeasured = GetPointsMeasuredFromPoint(point1);
                         string[] points1 = GetPointNames(false, true, false, true);
                         for (int i = 0; i < points1.Length; i++)
                         {
@@ -170,7 +170,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             {
                                 // A trailing CR from the measurement data is dropped, and any
                                 // inner CR is replaced by '\0'.
-                                points.Add(new string[] { str1, pointsMeasured[i].TrimEnd('\r').Replace('\r', '\0') });
+                                points.Add(new string[] { point1, pointsMeasured[i].TrimEnd('\r').Replace('\r', '\0') });
                             }
                         }
                     }
@@ -178,7 +178,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 else
                 {
                     // add given points
-                    points.Add(new string[] { str1, str2 });
+                    points.Add(new string[] { point1, point2 });
                 }
 
                 if (points.Count > 0)
