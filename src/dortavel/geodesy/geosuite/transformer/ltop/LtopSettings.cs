@@ -2530,8 +2530,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             /// </summary>
             public override string ToString()
             {
-                string callback = "";
-                return callback;
+                return "";
             }
 
             /// <summary>
