@@ -1307,10 +1307,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // The IF line is split on blanks, so a path that contains a space would be
                         // cut into several tokens.
-                        string[] ss = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                        if (ss.Length > 1)
+                        string[] fields = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (fields.Length > 1)
                         {
-                            string kooFile = ss[1];
+                            string kooFile = fields[1];
                             // A relative path is resolved against the folder of the DAT file. This
                             // matches the relative paths that ToDat writes.
                             if (!Path.IsPathRooted(kooFile)) kooFile = Path.Combine(Path.GetDirectoryName(datFile), kooFile);
@@ -1319,9 +1319,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             // The measurement file is only taken over when the IF line names it.
                             // Otherwise _measuresFile keeps its earlier value, because FromDat
                             // does not reset it.
-                            if (ss.Length > 2)
+                            if (fields.Length > 2)
                             {
-                                _measuresFile = ss[2];
+                                _measuresFile = fields[2];
                                 if (!Path.IsPathRooted(_measuresFile)) _measuresFile = Path.Combine(Path.GetDirectoryName(datFile), _measuresFile);
                             }
                         }
@@ -1333,11 +1333,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // Titel
                     else if (s.Substring(0, 2).CompareTo("00") == 0)
                     {
-                        string ss = s.Substring(2).Trim();
+                        string title = s.Substring(2).Trim();
                         // The first "00" line is title 1, and every later "00" line is title 2.
                         // With three title lines, the last one wins.
-                        if (titleCounter == 0) _output.SetTitleLines(new string[] { ss, _output.TitleLines[1] });
-                        else _output.SetTitleLines(new string[] { _output.TitleLines[0], ss });
+                        if (titleCounter == 0) _output.SetTitleLines(new string[] { title, _output.TitleLines[1] });
+                        else _output.SetTitleLines(new string[] { _output.TitleLines[0], title });
                         titleCounter++;
                     }
                     // Koordinaten-Verzeichnisse
@@ -1345,9 +1345,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // Dimension code: 1 is planimetry, 2 is height, 3 is both. This is the
                         // reverse of nrDim in ToDat.
-                        string ss = s.Substring(16, 1);
-                        if (ss.CompareTo("1") == 0 || ss.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
-                        if (ss.CompareTo("2") == 0 || ss.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
+                        string dimensionCode = s.Substring(16, 1);
+                        if (dimensionCode.CompareTo("1") == 0 || dimensionCode.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
+                        if (dimensionCode.CompareTo("2") == 0 || dimensionCode.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
                         // Columns 22 and 34 hold 11-character fields, and columns 57 and 63 hold
                         // 6-character fields. All use 4 implied decimals, as ToDat writes them.
                         _stochModel.SetStdDevPointsCoordinates(new double[] { FloatStringToValue(s.Substring(22, 11), 7), FloatStringToValue(s.Substring(34, 11), 7) });
@@ -1376,18 +1376,18 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // Iterationen Lage
                     else if (s.Substring(0, 2).CompareTo("02") == 0)
                     {
-                        int itMe = 0;
-                        int.TryParse(s.Substring(15, 2), out itMe);
+                        int iterations = 0;
+                        int.TryParse(s.Substring(15, 2), out iterations);
                         // Each iteration line replaces only its own entry of the pair. The other
                         // entry is kept from the current array.
-                        _adjustmentConfiguration.SetIterations(new int[] { itMe, _adjustmentConfiguration.Iterations[1] });
+                        _adjustmentConfiguration.SetIterations(new int[] { iterations, _adjustmentConfiguration.Iterations[1] });
                     }
                     // Iterationen Hoehe
                     else if (s.Substring(0, 2).CompareTo("03") == 0)
                     {
-                        int itMe = 0;
-                        int.TryParse(s.Substring(15, 2), out itMe);
-                        _adjustmentConfiguration.SetIterations(new int[] { _adjustmentConfiguration.Iterations[0], itMe });
+                        int iterations = 0;
+                        int.TryParse(s.Substring(15, 2), out iterations);
+                        _adjustmentConfiguration.SetIterations(new int[] { _adjustmentConfiguration.Iterations[0], iterations });
                     }
                     // Parameter Abbruch
                     else if (s.Substring(0, 2).CompareTo("04") == 0)
@@ -1634,68 +1634,68 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // Names are cut to 14 columns and trimmed at the end, as the point names of the
                         // coordinates file are.
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        if (ss.Trim().Length > 0) varHz.Add(ss);
+                        string pointName = s.Substring(2, 14).TrimEnd(new char[0]);
+                        if (pointName.Trim().Length > 0) varHz.Add(pointName);
                         else if (varHz.Count == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
                     // Variable Punkte 1D
                     else if (s.Substring(0, 2).CompareTo("35") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        if (ss.Trim().Length > 0) varAlt.Add(ss);
+                        string pointName = s.Substring(2, 14).TrimEnd(new char[0]);
+                        if (pointName.Trim().Length > 0) varAlt.Add(pointName);
                         else if (varAlt.Count == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
                     // ElRel 2D
                     else if (s.Substring(0, 2).CompareTo("50") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
                         // A pair is kept only when both names are present and differ. Pairs are
                         // appended in file order.
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> relEls = new List<string[]>();
                             if (_qualityReliability.RelativeErrorEllipses != null && _qualityReliability.RelativeErrorEllipses.Length > 0) relEls.AddRange(_qualityReliability.RelativeErrorEllipses);
-                            relEls.Add(new string[] { ss, ss2 });
+                            relEls.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeErrorEllipses(relEls.ToArray());
                         }
                     }
                     // ElRel Alt
                     else if (s.Substring(0, 2).CompareTo("55") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> relEls = new List<string[]>();
                             if (_qualityReliability.RelativeErrorsAltimetry != null && _qualityReliability.RelativeErrorsAltimetry.Length > 0) relEls.AddRange(_qualityReliability.RelativeErrorsAltimetry);
-                            relEls.Add(new string[] { ss, ss2 });
+                            relEls.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeErrorsAltimetry(relEls.ToArray());
                         }
                     }
                     // ZuvRe
                     else if (s.Substring(0, 2).CompareTo("60") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> zuvRes = new List<string[]>();
                             if (_qualityReliability.RelativeReliabilityRectangles != null && _qualityReliability.RelativeReliabilityRectangles.Length > 0) zuvRes.AddRange(_qualityReliability.RelativeReliabilityRectangles);
-                            zuvRes.Add(new string[] { ss, ss2 });
+                            zuvRes.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeReliabilityRectangles(zuvRes.ToArray());
                         }
                     }
                     // Höhenzuverlässigkeit
                     else if (s.Substring(0, 2).CompareTo("65") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> zuvRes = new List<string[]>();
                             if (_qualityReliability.RelativeReliabilitiesAltimetry != null && _qualityReliability.RelativeReliabilitiesAltimetry.Length > 0) zuvRes.AddRange(_qualityReliability.RelativeReliabilitiesAltimetry);
-                            zuvRes.Add(new string[] { ss, ss2 });
+                            zuvRes.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeReliabilitiesAltimetry(zuvRes.ToArray());
                         }
                     }
