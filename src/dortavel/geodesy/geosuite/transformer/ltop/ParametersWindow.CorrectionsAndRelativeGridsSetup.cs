@@ -376,19 +376,19 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 {
                   // The dropdown reads the point list fresh each time it opens, so the choices
                   // follow edits made elsewhere in the window.
-                  string[] tmpStReturn = GetPointNames(false, true, true, false);
+                  string[] pointNames = GetPointNames(false, true, true, false);
                   // If no point names are available, the current cell value becomes the only
                   // choice. Because the cell cannot be null, an empty list would otherwise leave
                   // nothing valid to keep.
-                  if (tmpStReturn.Length == 0)
+                  if (pointNames.Length == 0)
                   {
-                    tmpStReturn = new string[] {
+                    pointNames = new string[] {
                       Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
                   }
                   // The handler reads the array slot when it runs, not when it is created. The
                   // slot is filled further down, before any dropdown can open, and this handler
                   // updates the editor of the column it belongs to.
-                  cellEditorsRelEll[1].StandardValues = (System.Collections.ICollection)tmpStReturn;
+                  cellEditorsRelEll[1].StandardValues = (System.Collections.ICollection)pointNames;
                 });
 
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
@@ -401,14 +401,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             ((SourceGrid.Cells.Editors.ComboBox)cellEditor).Control.DropDown += new EventHandler(
                 (object sender, EventArgs e) =>
                 {
-                  string[] tmpStReturn = GetPointNames(false, true, true, false);
-                  if (tmpStReturn.Length == 0)
+                  string[] pointNames = GetPointNames(false, true, true, false);
+                  if (pointNames.Length == 0)
                   {
-                    tmpStReturn = new string[] {
+                    pointNames = new string[] {
                       Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
                   }
                   // The second point column updates its own editor, slot 2, by the same rule.
-                  cellEditorsRelEll[2].StandardValues = (System.Collections.ICollection)tmpStReturn;
+                  cellEditorsRelEll[2].StandardValues = (System.Collections.ICollection)pointNames;
                 });
 
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
@@ -491,10 +491,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             ((SourceGrid.Cells.Editors.ComboBox)cellEditor).Control.DropDown += new EventHandler(
                 (object sender, EventArgs e) =>
                 {
-                  string[] tmpStReturn = GetPointNames(false, true, true, false);
+                  string[] pointNames = GetPointNames(false, true, true, false);
                   // An empty name list leaves the dropdown with no choices. The cell can still be
                   // cleared.
-                  cellEditorsRelRect[1].StandardValues = (System.Collections.ICollection)tmpStReturn;
+                  cellEditorsRelRect[1].StandardValues = (System.Collections.ICollection)pointNames;
                 });
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
             grid.Columns[c + 1].MinimalWidth = 60;
@@ -507,9 +507,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             ((SourceGrid.Cells.Editors.ComboBox)cellEditor).Control.DropDown += new EventHandler(
                 (object sender, EventArgs e) =>
                 {
-                  string[] tmpStReturn = GetPointNames(false, true, true, false);
+                  string[] pointNames = GetPointNames(false, true, true, false);
                   // The second rectangle point refreshes slot 2 in the same way.
-                  cellEditorsRelRect[2].StandardValues = (System.Collections.ICollection)tmpStReturn;
+                  cellEditorsRelRect[2].StandardValues = (System.Collections.ICollection)pointNames;
                 });
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
             grid.Columns[c + 1].MinimalWidth = 60;
