@@ -388,7 +388,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                   // The handler reads the array slot when it runs, not when it is created. The
                   // slot is filled further down, before any dropdown can open, and this handler
                   // updates the editor of the column it belongs to.
-                  cellEditorsRelEll[1].StandardValues = (System.Collections.ICollection)pointNames;
+                  cellEditorsRelEll[1].StandardValues = pointNames;
                 });
 
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
@@ -408,7 +408,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                       Convert.ToString(((DevAge.Windows.Forms.DevAgeComboBox)sender).Value)};
                   }
                   // The second point column updates its own editor, slot 2, by the same rule.
-                  cellEditorsRelEll[2].StandardValues = (System.Collections.ICollection)pointNames;
+                  cellEditorsRelEll[2].StandardValues = pointNames;
                 });
 
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
@@ -494,7 +494,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                   string[] pointNames = GetPointNames(false, true, true, false);
                   // An empty name list leaves the dropdown with no choices. The cell can still be
                   // cleared.
-                  cellEditorsRelRect[1].StandardValues = (System.Collections.ICollection)pointNames;
+                  cellEditorsRelRect[1].StandardValues = pointNames;
                 });
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
             grid.Columns[c + 1].MinimalWidth = 60;
@@ -509,7 +509,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 {
                   string[] pointNames = GetPointNames(false, true, true, false);
                   // The second rectangle point refreshes slot 2 in the same way.
-                  cellEditorsRelRect[2].StandardValues = (System.Collections.ICollection)pointNames;
+                  cellEditorsRelRect[2].StandardValues = pointNames;
                 });
             cellView.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleLeft;
             grid.Columns[c + 1].MinimalWidth = 60;
