@@ -373,16 +373,16 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
                 // The stored position is read before Focus(). Focusing can scroll the grid and
-                // raise VScrollPositionChanged, which overwrites the field. tmpValue keeps the
+                // raise VScrollPositionChanged, which overwrites the field. savedScroll keeps the
                 // earlier value so it can be restored afterwards.
-                int tmpValue = _previousScrollPoints;
+                int savedScroll = _previousScrollPoints;
                 // -1 means no position has been stored yet, so the grid's current position is
                 // kept.
-                if (tmpValue == -1) {
-                    tmpValue = gridPoints.VScrollBar.Value;
+                if (savedScroll == -1) {
+                    savedScroll = gridPoints.VScrollBar.Value;
                 }
                 gridPoints.Focus();
-                _previousScrollPoints = tmpValue;
+                _previousScrollPoints = savedScroll;
                 // Setting ScrollBar.Value outside its range throws ArgumentOutOfRangeException.
                 // The check keeps the restored value between 0 and Maximum, for example when rows
                 // were removed since it was saved.
@@ -423,12 +423,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 _previousFocus = ActiveControl;
                 // The stored value is read before Focus() because the focus change can fire the
                 // scroll handler and overwrite it.
-                int tmpValue = _previousScrollGnss;
-                if (tmpValue == -1) {
-                    tmpValue = gridGnss.VScrollBar.Value;
+                int savedScroll = _previousScrollGnss;
+                if (savedScroll == -1) {
+                    savedScroll = gridGnss.VScrollBar.Value;
                 }
                 gridGnss.Focus();
-                _previousScrollGnss = tmpValue;
+                _previousScrollGnss = savedScroll;
                 // The range check prevents ArgumentOutOfRangeException from the scroll bar.
                 if (_previousScrollGnss > -1 && _previousScrollGnss <= gridGnss.VScrollBar.Maximum)
                     gridGnss.VScrollBar.Value = _previousScrollGnss;
@@ -455,12 +455,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridGroupsDist_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollGroupsDist;
-                if (tmpValue == -1) {
-                    tmpValue = gridGroupsDist.VScrollBar.Value;
+                int savedScroll = _previousScrollGroupsDist;
+                if (savedScroll == -1) {
+                    savedScroll = gridGroupsDist.VScrollBar.Value;
                 }
                 gridGroupsDist.Focus();
-                _previousScrollGroupsDist = tmpValue;
+                _previousScrollGroupsDist = savedScroll;
                 if (_previousScrollGroupsDist > -1 && _previousScrollGroupsDist <= gridGroupsDist.VScrollBar.Maximum)
                     gridGroupsDist.VScrollBar.Value = _previousScrollGroupsDist;
             }
@@ -487,12 +487,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridGroupsDir_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollGroupsDir;
-                if (tmpValue == -1) {
-                    tmpValue = gridGroupsDir.VScrollBar.Value;
+                int savedScroll = _previousScrollGroupsDir;
+                if (savedScroll == -1) {
+                    savedScroll = gridGroupsDir.VScrollBar.Value;
                 }
                 gridGroupsDir.Focus();
-                _previousScrollGroupsDir = tmpValue;
+                _previousScrollGroupsDir = savedScroll;
                 if (_previousScrollGroupsDir > -1 && _previousScrollGroupsDir <= gridGroupsDir.VScrollBar.Maximum)
                     gridGroupsDir.VScrollBar.Value = _previousScrollGroupsDir;
             }
@@ -517,12 +517,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridGroupsAzi_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollGroupsAzi;
-                if (tmpValue == -1) {
-                    tmpValue = gridGroupsAzi.VScrollBar.Value;
+                int savedScroll = _previousScrollGroupsAzi;
+                if (savedScroll == -1) {
+                    savedScroll = gridGroupsAzi.VScrollBar.Value;
                 }
                 gridGroupsAzi.Focus();
-                _previousScrollGroupsAzi = tmpValue;
+                _previousScrollGroupsAzi = savedScroll;
                 if (_previousScrollGroupsAzi > -1 && _previousScrollGroupsAzi <= gridGroupsAzi.VScrollBar.Maximum)
                     gridGroupsAzi.VScrollBar.Value = _previousScrollGroupsAzi;
             }
@@ -548,12 +548,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridCorrAdd_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollCorrAdd;
-                if (tmpValue == -1) {
-                    tmpValue = gridCorrAdd.VScrollBar.Value;
+                int savedScroll = _previousScrollCorrAdd;
+                if (savedScroll == -1) {
+                    savedScroll = gridCorrAdd.VScrollBar.Value;
                 }
                 gridCorrAdd.Focus();
-                _previousScrollCorrAdd = tmpValue;
+                _previousScrollCorrAdd = savedScroll;
                 if (_previousScrollCorrAdd > -1 && _previousScrollCorrAdd <= gridCorrAdd.VScrollBar.Maximum)
                     gridCorrAdd.VScrollBar.Value = _previousScrollCorrAdd;
             }
@@ -578,12 +578,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridCorrScale_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollCorrScale;
-                if (tmpValue == -1) {
-                    tmpValue = gridCorrScale.VScrollBar.Value;
+                int savedScroll = _previousScrollCorrScale;
+                if (savedScroll == -1) {
+                    savedScroll = gridCorrScale.VScrollBar.Value;
                 }
                 gridCorrScale.Focus();
-                _previousScrollCorrScale = tmpValue;
+                _previousScrollCorrScale = savedScroll;
                 if (_previousScrollCorrScale > -1 && _previousScrollCorrScale <= gridCorrScale.VScrollBar.Maximum)
                     gridCorrScale.VScrollBar.Value = _previousScrollCorrScale;
             }
@@ -608,12 +608,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridRelEll_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollRelEll;
-                if (tmpValue == -1) {
-                    tmpValue = gridRelEll.VScrollBar.Value;
+                int savedScroll = _previousScrollRelEll;
+                if (savedScroll == -1) {
+                    savedScroll = gridRelEll.VScrollBar.Value;
                 }
                 gridRelEll.Focus();
-                _previousScrollRelEll = tmpValue;
+                _previousScrollRelEll = savedScroll;
                 if (_previousScrollRelEll > -1 && _previousScrollRelEll <= gridRelEll.VScrollBar.Maximum)
                     gridRelEll.VScrollBar.Value = _previousScrollRelEll;
             }
@@ -638,12 +638,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridRelErrAlt_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollRelErrAlt;
-                if (tmpValue == -1) {
-                    tmpValue = gridRelErrAlt.VScrollBar.Value;
+                int savedScroll = _previousScrollRelErrAlt;
+                if (savedScroll == -1) {
+                    savedScroll = gridRelErrAlt.VScrollBar.Value;
                 }
                 gridRelErrAlt.Focus();
-                _previousScrollRelErrAlt = tmpValue;
+                _previousScrollRelErrAlt = savedScroll;
                 if (_previousScrollRelErrAlt > -1 && _previousScrollRelErrAlt <= gridRelErrAlt.VScrollBar.Maximum)
                     gridRelErrAlt.VScrollBar.Value = _previousScrollRelErrAlt;
             }
@@ -668,12 +668,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridRelRect_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollRelRect;
-                if (tmpValue == -1) {
-                    tmpValue = gridRelRect.VScrollBar.Value;
+                int savedScroll = _previousScrollRelRect;
+                if (savedScroll == -1) {
+                    savedScroll = gridRelRect.VScrollBar.Value;
                 }
                 gridRelRect.Focus();
-                _previousScrollRelRect = tmpValue;
+                _previousScrollRelRect = savedScroll;
                 if (_previousScrollRelRect > -1 && _previousScrollRelRect <= gridRelRect.VScrollBar.Maximum)
                     gridRelRect.VScrollBar.Value = _previousScrollRelRect;
             }
@@ -697,12 +697,12 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         private void gridRelReliabilityAlt_MouseEnter(Object sender, EventArgs e) {
             if (ActiveControl.Parent.GetType() != typeof(SourceGrid.Grid)) {
                 _previousFocus = ActiveControl;
-                int tmpValue = _previousScrollRelReliabilityAlt;
-                if (tmpValue == -1) {
-                    tmpValue = gridRelReliabilityAlt.VScrollBar.Value;
+                int savedScroll = _previousScrollRelReliabilityAlt;
+                if (savedScroll == -1) {
+                    savedScroll = gridRelReliabilityAlt.VScrollBar.Value;
                 }
                 gridRelReliabilityAlt.Focus();
-                _previousScrollRelReliabilityAlt = tmpValue;
+                _previousScrollRelReliabilityAlt = savedScroll;
                 if (_previousScrollRelReliabilityAlt > -1 && _previousScrollRelReliabilityAlt <= gridRelReliabilityAlt.VScrollBar.Maximum)
                     gridRelReliabilityAlt.VScrollBar.Value = _previousScrollRelReliabilityAlt;
             }
