@@ -779,14 +779,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 + MainForm.LangResx.GetString("para_colGroupsDist5", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist7", MainForm.LangCulture).PadRight(2 * padLeft) + "\r\n";
-            // va, vb and vc are the widest formatted A, B and C values over all groups. They
+            // widthA, widthB and widthC are the widest formatted A, B and C values over all groups. They
             // right-align each column, including groups that are not printed.
-            int va = 0, vb = 0, vc = 0;
+            int widthA = 0, widthB = 0, widthC = 0;
             for (int i = 0; i < StochasticModel.GroupsDistancesArray.Length; ++i)
             {
-                if (StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length > va) va = StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length;
-                if (StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length > vb) vb = StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length;
-                if (StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length > vc) vc = StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length > widthA) widthA = StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length > widthB) widthB = StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length > widthC) widthC = StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length;
             }
             for (int i = 0; i < StochasticModel.GroupsDistancesArray.Length; ++i)
             {
@@ -798,9 +798,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     s += new string(' ', 2 * padLeft) + StochasticModel.GroupsDistancesArray[i].GroupId.PadRight(2 * padLeft) + instr.PadRight(2 * padLeft);
                     if (StochasticModel.GroupsDistancesArray[i].AddConst.Trim() != "") s += StochasticModel.GroupsDistancesArray[i].AddConst.ToString().PadRight(2 * padLeft); else s += "-".PadRight(2 * padLeft);
                     if (StochasticModel.GroupsDistancesArray[i].ScaleCorr.Trim() != "") s += StochasticModel.GroupsDistancesArray[i].ScaleCorr.ToString().PadRight(2 * padLeft); else s += "-".PadRight(2 * padLeft);
-                    s += StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).PadLeft(va).PadRight(2 * padLeft)
-                         + StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).PadLeft(vb).PadRight(2 * padLeft)
-                         + StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).PadLeft(vc).PadRight(2 * padLeft) + "\r\n";
+                    s += StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).PadLeft(widthA).PadRight(2 * padLeft)
+                         + StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).PadLeft(widthB).PadRight(2 * padLeft)
+                         + StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).PadLeft(widthC).PadRight(2 * padLeft) + "\r\n";
                 }
             }
 
@@ -826,13 +826,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Externe Zuverlässigkeit
             s += new string(' ', padLeft) + (MainForm.LangResx.GetString("para_grpRelExt", MainForm.LangCulture) + ":").PadRight(5 * padLeft) + MainForm.LangResx.GetString("para_cboRelCalcMethod" + ((int)QualityReliability.ExternalReliabilityCalculation), MainForm.LangCulture) + "\r\n";
             // Interne Zuverlässigkeit
-            int vf = QualityReliability.LimitChiSquared.ToString().Length;
-            if (QualityReliability.LimitErrorSecondKind[0].ToString().Length > vf) vf = QualityReliability.LimitErrorSecondKind[0].ToString().Length;
-            if (QualityReliability.LimitErrorSecondKind[1].ToString().Length > vf) vf = QualityReliability.LimitErrorSecondKind[1].ToString().Length;
+            int limitWidth = QualityReliability.LimitChiSquared.ToString().Length;
+            if (QualityReliability.LimitErrorSecondKind[0].ToString().Length > limitWidth) limitWidth = QualityReliability.LimitErrorSecondKind[0].ToString().Length;
+            if (QualityReliability.LimitErrorSecondKind[1].ToString().Length > limitWidth) limitWidth = QualityReliability.LimitErrorSecondKind[1].ToString().Length;
             s += new string(' ', padLeft) + (MainForm.LangResx.GetString("para_grpRelInt", MainForm.LangCulture) + ":").PadRight(5 * padLeft) + MainForm.LangResx.GetString("para_lblRelPla", MainForm.LangCulture).TrimEnd(new char[] { ':' }).PadRight(2 * padLeft) + MainForm.LangResx.GetString("para_lblRelAlt", MainForm.LangCulture).TrimEnd(new char[] { ':' }).PadRight(2 * padLeft) + "\r\n" +
                  new string(' ', 2 * padLeft) + MainForm.LangResx.GetString("para_lblRelWi", MainForm.LangCulture).PadRight(4 * padLeft) + QualityReliability.LimitWi[0].ToString("0.0").PadRight(2 * padLeft) + QualityReliability.LimitWi[1].ToString("0.0") + "\r\n" +
-                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitChi2", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitChiSquared.ToString().PadLeft(vf) + " %").PadRight(2 * padLeft) + QualityReliability.LimitChiSquared.ToString().PadLeft(vf) + " %" + "\r\n" +
-                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitErr2nd", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitErrorSecondKind[0].ToString().PadLeft(vf) + " %").PadRight(2 * padLeft) + QualityReliability.LimitErrorSecondKind[1].ToString().PadLeft(vf) + " %" + "\r\n\r\n";
+                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitChi2", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitChiSquared.ToString().PadLeft(limitWidth) + " %").PadRight(2 * padLeft) + QualityReliability.LimitChiSquared.ToString().PadLeft(limitWidth) + " %" + "\r\n" +
+                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitErr2nd", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitErrorSecondKind[0].ToString().PadLeft(limitWidth) + " %").PadRight(2 * padLeft) + QualityReliability.LimitErrorSecondKind[1].ToString().PadLeft(limitWidth) + " %" + "\r\n\r\n";
 
             // Parameterreporttext
             return s;
