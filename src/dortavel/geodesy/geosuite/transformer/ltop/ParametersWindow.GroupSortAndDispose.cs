@@ -126,10 +126,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
     private void chkAdjFreeMesGen_CheckedChanged(object sender, EventArgs e)
     {
       var isFree = chkAdjFreeMesGen.Checked;
-      // Each free option needs both the checkbox and its adjustment type at index 2; the labels
+      // Each free option needs both the checkbox and its adjustment type set to Free; the labels
       // below follow the checkbox alone.
-      var freeOptPlaEnabled = cboAdjTypePla.SelectedIndex == 2;
-      var freeOptAltEnabled = cboAdjTypeAlt.SelectedIndex == 2;
+      var freeOptPlaEnabled = cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free;
+      var freeOptAltEnabled = cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free;
       lblAdjFreeMode.Enabled = isFree;
       lblFreeFixedPt.Enabled = isFree;
       cboAdjFreeModePla.Enabled = freeOptPlaEnabled & isFree;

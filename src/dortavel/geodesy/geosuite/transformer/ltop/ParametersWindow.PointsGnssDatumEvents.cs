@@ -131,11 +131,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 // set nothing.
                 if (cboFreeFixedPtPla.Text != "" && chkAdjFreeMesGen.Checked)
                 {
-                    if (cboAdjFreeModePla.SelectedIndex == 0)
+                    if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
                     {
                         SetFreeAdjStPla(new string[] { cboFreeFixedPtPla.Text });
                     }
-                    else if (cboAdjFreeModePla.SelectedIndex == 1)
+                    else if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale)
                     {
                         SetFreeAdjStPla(new string[] { cboFreeFixedPtPla.Text, cboFreeAziPt.Text });
                     }

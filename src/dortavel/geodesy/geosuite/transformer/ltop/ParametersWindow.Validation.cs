@@ -91,7 +91,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 			}
 			// Index 0 in both combos means neither planimetry nor altimetry would be adjusted, so
 			// there is nothing to compute.
-			if (cboAdjTypePla.SelectedIndex == 0 && cboAdjTypeAlt.SelectedIndex == 0) {
+			if (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.None && cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.None) {
 				MessageBox.Show(
 					this,
 					MainForm.LangResx.GetString("para_msgInputNoAdjustment", MainForm.LangCulture),
@@ -326,7 +326,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 			Boolean FreeAdjDefSet = false;
 			// The free-adjustment checks run per component. Either component alone can set
 			// FreeAdjDefSet.
-			if (cboAdjTypePla.SelectedIndex == 2) { // free adjustment
+			if (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free) { // free adjustment
 
 				if (cboAdjFreeModePla.SelectedIndex == -1) {
 					MessageBox.Show(
@@ -394,7 +394,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 						cboFreeAziPt.Focus();
 						return false;
 					}
-					if (cboAdjFreeModePla.SelectedIndex == 0) { // fix point and fictive azimuth
+					if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi) { // fix point and fictive azimuth
 						if (cboFreeAziType.SelectedIndex == -1) {
 							MessageBox.Show(
 								this,
@@ -456,7 +456,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 					FreeAdjDefSet = true;
 				}
 			}
-			if (cboAdjTypeAlt.SelectedIndex == 2) { // free adjustment
+			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free) { // free adjustment
 
 				if (cboAdjFreeModeAlt.SelectedIndex == -1) {
 					MessageBox.Show(
@@ -521,13 +521,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 					String PlaFreeAdjFictAzi = null;
 					String PlaFreeAdjAziType = null;
 					Double PlaFreeAdjAziValue = 0;
-					if (cboAdjFreeModePla.SelectedIndex == 0 || cboAdjFreeModePla.SelectedIndex == 1) {
+					if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi || cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale) {
 						// Both fixed-point names go into the array whatever the altimetric type
 						// is. The altimetric entry can be an empty string when altimetry is not a
 						// free adjustment.
 						PlaFreeAdjFixed = new String[] { cboFreeFixedPtPla.Text, cboFreeFixedPtAlt.Text };
 						PlaFreeAdjFictAzi = cboFreeAziPt.Text;
-						if (cboAdjFreeModePla.SelectedIndex == 0) {
+						if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi) {
 							// Index 0 is written as "AP" and index 1 as "AZ". Any other index
 							// leaves the type null.
 							if (cboFreeAziType.SelectedIndex == 0) {
@@ -544,7 +544,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 					// The altimetric mode stays Manual unless the planimetric free mode index is
 					// 0.
 					LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode AltFreeAdjMode = LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.Manual;
-					if (cboAdjFreeModePla.SelectedIndex == 0) {
+					if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi) {
 						AltFreeAdjMode = LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt;
 					}
 
@@ -763,9 +763,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 			// check network dimension depending on adjustment type
 			Int32 iDimPla = 0;
 			if (
-				cboAdjTypePla.SelectedIndex == 1
-				|| cboAdjTypePla.SelectedIndex == 2
-				|| cboAdjTypePla.SelectedIndex == 3
+				cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.ProvHzOrient
+				|| cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free
+				|| cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.FixedPointsAsObs
 			) {
 				iDimPla = 1;
 			} else if (cboAdjTypePla.SelectedIndex > 3) { // mixt alt / pla
@@ -773,9 +773,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 			}
 			Int32 iDimAlt = 0;
 			if (
-				cboAdjTypeAlt.SelectedIndex == 1
-				|| cboAdjTypeAlt.SelectedIndex == 2
-				|| cboAdjTypeAlt.SelectedIndex == 3
+				cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.ProvHzOrient
+				|| cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free
+				|| cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.FixedPointsAsObs
 			) {
 				iDimAlt = 1;
 			} else if (cboAdjTypeAlt.SelectedIndex > 3) { // mixt alt / pla
@@ -900,7 +900,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 				}
 
 				// RE5
-				if (cboAdjTypePla.SelectedIndex == 2 && chkAdjFreeMesGen.Checked) {
+				if (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free && chkAdjFreeMesGen.Checked) {
 					// The user may keep a fixed point that is not flagged as a control point. Yes
 					// continues, and No (the default) returns to the configuration tab.
 					if (!sControlPoints_pla.Contains(cboFreeFixedPtPla.Text) &&
@@ -916,7 +916,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 						cboFreeFixedPtPla.Focus();
 						return false;
 					}
-					if (cboAdjTypePla.SelectedIndex == 1 && !sControlPoints_pla.Contains(cboFreeAziPt.Text) &&
+					if (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.ProvHzOrient && !sControlPoints_pla.Contains(cboFreeAziPt.Text) &&
 						MessageBox.Show(
 							this,
 							MainForm.LangResx.GetString("para_msgFreeAdjPlaAutoFixedUnchecked", MainForm.LangCulture).Replace("{NAME}", cboFreeAziPt.Text).Replace("{TAB}", tabDatum.Text).Replace("\\n", "\n"),
@@ -932,7 +932,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 				}
 				// Same confirmation for the altimetric fixed point against the altimetric control
 				// points.
-				if (cboAdjTypeAlt.SelectedIndex == 2 && chkAdjFreeMesGen.Checked &&
+				if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.Free && chkAdjFreeMesGen.Checked &&
 					!sControlPoints_alt.Contains(cboFreeFixedPtAlt.Text) &&
 					MessageBox.Show(
 					this,
@@ -1222,7 +1222,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 					return false;
 				}
 				// Index 3 additionally requires the planimetric coordinate standard deviation.
-				if (cboAdjTypePla.SelectedIndex == 3) { // mixed
+				if (cboAdjTypePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.FixedPointsAsObs) { // mixed
 					if (txtStdDevCoordPla.Text.Trim() == "") {
 						MessageBox.Show(
 								this,
@@ -1825,7 +1825,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop {
 			}
 			// The altimetric coordinate standard deviation is required only for altimetric index
 			// 3.
-			if (cboAdjTypeAlt.SelectedIndex == 3) {
+			if (cboAdjTypeAlt.SelectedIndex == (int)LtopSettings.LtopAdjustment.AdjustmentType.FixedPointsAsObs) {
 				if (txtStdDevCoordAlt.Text.Trim() == "") {
 					MessageBox.Show(
 							this,

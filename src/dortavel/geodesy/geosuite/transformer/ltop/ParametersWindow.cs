@@ -288,11 +288,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             }
             // Fixed points and the azimuth point are only passed for the two automatic planimetric
             // modes; in manual mode they stay null.
-            if (cboAdjFreeModePla.SelectedIndex == 0 || cboAdjFreeModePla.SelectedIndex == 1)
+            if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi || cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtsAndScale)
             {
                 freeFixedPoints = new string[] { cboFreeFixedPtPla.Text, cboFreeFixedPtAlt.Text };
                 freeAziPt = cboFreeAziPt.Text;
-                if (cboAdjFreeModePla.SelectedIndex == 0)
+                if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
                 {
                     // The azimuth type stays null if no item is selected; the azimuth value stays
                     // NaN unless the text parses. If the text does not parse, TryParse overwrites
@@ -308,7 +308,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode freeAdjustModeAlt = LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.Manual;
             // Altimetry is only defined automatically, by a fixed point, when the planimetric mode
             // is fixed point plus fictive azimuth; every other choice leaves it manual.
-            if (cboAdjFreeModePla.SelectedIndex == 0)
+            if (cboAdjFreeModePla.SelectedIndex == (int)LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi)
                 freeAdjustModeAlt = LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt;
 
             resul.AdjustmentConfiguration = new LtopSettings.LtopAdjustment(
@@ -405,7 +405,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             bool vertDevGeoid = chkVertDevGeoid.Checked;
 
             LtopSettings.LtopFunctional.DistRedMode distReductions = LtopSettings.LtopFunctional.DistRedMode.VerticalAngles;
-            if (cboDistRed.SelectedIndex == 1)
+            if (cboDistRed.SelectedIndex == (int)LtopSettings.LtopFunctional.DistRedMode.HeightsOnly)
                 distReductions = LtopSettings.LtopFunctional.DistRedMode.HeightsOnly;
 
             // One session is made per data row, blank rows included; missing cells become empty
