@@ -1536,9 +1536,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         _output.SetWriteVarianceCovarMatrices(outputType == 1 || outputType == 3);
                         _output.SetWriteNormalEquMatrices(outputType == 2 || outputType == 3);
                         // 1/2 Q, A/N
-                        int a = 0;
-                        int.TryParse(s.Substring(28, 1), out a);
-                        _output.SetWriteCoefficientsMatrix(a == 1);
+                        int coeffMatrixType = 0;
+                        int.TryParse(s.Substring(28, 1), out coeffMatrixType);
+                        _output.SetWriteCoefficientsMatrix(coeffMatrixType == 1);
                     }
                     // Preanalyze
                     else if (s.Substring(0, 2).CompareTo("16") == 0)
