@@ -560,7 +560,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 					gridCorrAdd[i, 2].Value = null; // column value
 				} else {
 					// A value of only whitespace is also treated as blank here.
-					if(gridCorrAdd[i, 2].Value == null || gridCorrAdd[i, 2].Value.ToString().Trim() == "") gridCorrAdd[i, 2].Value = (double)0.0;
+					if(gridCorrAdd[i, 2].Value == null || gridCorrAdd[i, 2].Value.ToString().Trim() == "") gridCorrAdd[i, 2].Value = 0.0;
 				}
 				// set color for used or unused
 				for(int j = 1; j < gridCorrAdd.ColumnsCount; j++) {
@@ -594,7 +594,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 				} else {
 					// Only an empty string counts as blank here. A value of only whitespace is
 					// kept.
-					if(gridCorrScale[i, 2].Value == null || gridCorrScale[i, 2].Value.ToString().Length == 0) gridCorrScale[i, 2].Value = (double)0.0;
+					if(gridCorrScale[i, 2].Value == null || gridCorrScale[i, 2].Value.ToString().Length == 0) gridCorrScale[i, 2].Value = 0.0;
 				}
 				// set color for used or unused
 				for(int j = 1; j < gridCorrScale.ColumnsCount; j++) {
