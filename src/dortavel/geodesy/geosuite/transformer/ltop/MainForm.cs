@@ -436,8 +436,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             {
                 // All items take the opposite of the first item's state, so a mixed list becomes
                 // fully checked or fully unchecked.
-                bool blnInput = !lvFiles.Items[0].Checked;
-                for (int i = 0; i < lvFiles.Items.Count; i++) lvFiles.Items[i].Checked = blnInput;
+                bool checkAll = !lvFiles.Items[0].Checked;
+                for (int i = 0; i < lvFiles.Items.Count; i++) lvFiles.Items[i].Checked = checkAll;
             }
         }
 		#endregion

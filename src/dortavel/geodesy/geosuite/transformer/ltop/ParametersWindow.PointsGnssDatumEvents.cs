@@ -924,11 +924,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
         private void chkRelAv93_CheckedChanged(object sender, EventArgs e)
         {
-            bool enab = chkRelAv93.Checked;
-            lblRelTol.Enabled = enab;
-            cboRelTol.Enabled = enab;
-            lblRelCat.Enabled = enab;
-            cboRelCat.Enabled = enab;
+            bool av93Checked = chkRelAv93.Checked;
+            lblRelTol.Enabled = av93Checked;
+            cboRelTol.Enabled = av93Checked;
+            lblRelCat.Enabled = av93Checked;
+            cboRelCat.Enabled = av93Checked;
         }
 
         /// <summary>
