@@ -355,16 +355,16 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             else if (settings.Datum.VariablePointsNames != null && settings.Datum.VariablePointsNames.Length != 0)
             {
                 // Retrieve available points
-                List<string> validPts = new List<string>();
-                List<string> validPts2 = new List<string>();
+                List<string> controlPtsPla = new List<string>();
+                List<string> controlPtsAlt = new List<string>();
                 // Row 0 is the header and column 1 holds the point name. Rows with no name are
                 // skipped.
                 for (int r = 1; r < gridPoints.RowsCount; r++)
                 {
                     if (gridPoints[r, 1].Value != null)
                     {
-                        validPts.Add(gridPoints[r, 1].Value.ToString());
-                        validPts2.Add(gridPoints[r, 1].Value.ToString());
+                        controlPtsPla.Add(gridPoints[r, 1].Value.ToString());
+                        controlPtsAlt.Add(gridPoints[r, 1].Value.ToString());
                     }
                 }
 
@@ -374,16 +374,16 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // When only variable points are stored, every other point in the grid becomes
                     // a control point. Remove drops only the first occurrence, so a name that
                     // appears twice in the grid stays once.
-                    if (validPts.Contains(settings.Datum.VariablePointsNames[0][p1]))
-                        validPts.Remove(settings.Datum.VariablePointsNames[0][p1]);
+                    if (controlPtsPla.Contains(settings.Datum.VariablePointsNames[0][p1]))
+                        controlPtsPla.Remove(settings.Datum.VariablePointsNames[0][p1]);
                 }
                 for (int p2 = 0; p2 < settings.Datum.VariablePointsNames[1].Length; p2++)
                 {
-                    if (validPts2.Contains(settings.Datum.VariablePointsNames[1][p2]))
-                        validPts2.Remove(settings.Datum.VariablePointsNames[1][p2]);
+                    if (controlPtsAlt.Contains(settings.Datum.VariablePointsNames[1][p2]))
+                        controlPtsAlt.Remove(settings.Datum.VariablePointsNames[1][p2]);
                 }
-                SetControlPoints(validPts.ToArray(), 2, true);
-                SetControlPoints(validPts2.ToArray(), 3, false);
+                SetControlPoints(controlPtsPla.ToArray(), 2, true);
+                SetControlPoints(controlPtsAlt.ToArray(), 3, false);
             }
             gridPoints.ResumeLayout();
             // The count is refreshed after the grid is complete, so it reflects both the
