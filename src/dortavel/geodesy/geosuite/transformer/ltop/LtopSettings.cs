@@ -1884,13 +1884,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             List<Point> ret = new List<Point>();
             try
             {
-                List<DataExtractor> outputExtractorsList2 = new List<DataExtractor>();
-                outputExtractorsList2.Add(new DataExtractor(3));
-                FileProcessor fileProcessor = new FileProcessor("KooFile_Input", _datum.CoordinatesFilePath, null, ref outputExtractorsList2, int.MaxValue, null, null, MainForm.LangCulture, true);
+                List<DataExtractor> extractors = new List<DataExtractor>();
+                extractors.Add(new DataExtractor(3));
+                FileProcessor fileProcessor = new FileProcessor("KooFile_Input", _datum.CoordinatesFilePath, null, ref extractors, int.MaxValue, null, null, MainForm.LangCulture, true);
                 fileProcessor.Run();
-                for (int i = 0; i < outputExtractorsList2[0].ExtractionOrder.Count; ++i)
+                for (int i = 0; i < extractors[0].ExtractionOrder.Count; ++i)
                 {
-                    Point pt = (Point)outputExtractorsList2[0].ExtractedPoints[outputExtractorsList2[0].ExtractionOrder[i]];
+                    Point pt = (Point)extractors[0].ExtractedPoints[extractors[0].ExtractionOrder[i]];
                     ret.Add(pt);
                 }
             }
