@@ -66,7 +66,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 if (iplFileReader != null)
                 {
                     string iplLine = "";
-                    Dictionary<string, Point>  dicTerrestrialPoints1   = new Dictionary<string, dortavel.geodesy.geosuite.transformer.Point>();
+                    Dictionary<string, Point>  dicTerrestrialPoints   = new Dictionary<string, dortavel.geodesy.geosuite.transformer.Point>();
                     Dictionary<string, object[]> dicTerrestrialObs     = new Dictionary<string, object[]>();
                     List<Point>                        lstGnssPoints     = new List<Point>();
                     List<object[]>               lstStdDevPointsAbsRect  = new List<object[]>();
@@ -135,53 +135,53 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             switch (snwId)
                             {
                                 case "0":
-                                    if (!dicTerrestrialPoints1.ContainsKey(idPla))
+                                    if (!dicTerrestrialPoints.ContainsKey(idPla))
                                     {
-                                        dicTerrestrialPoints1.Add(idPla, new Point(idSnw, e, n, h));
+                                        dicTerrestrialPoints.Add(idPla, new Point(idSnw, e, n, h));
                                     }
                                     else
                                     {
-                                        dicTerrestrialPoints1[idPla].SetCoordinates(e, n, h); 
+                                        dicTerrestrialPoints[idPla].SetCoordinates(e, n, h); 
                                     }
                                     break;
                                 case "1":
-                                    if (dicTerrestrialPoints1.ContainsKey(idPla))
+                                    if (dicTerrestrialPoints.ContainsKey(idPla))
                                     {
-                                        dicTerrestrialPoints1[idPla].SetCoordinates(e, n, h);
+                                        dicTerrestrialPoints[idPla].SetCoordinates(e, n, h);
                                     }
                                     else
                                     {
-                                        dicTerrestrialPoints1.Add(idPla, new Point(idSnw, e, n, h));
+                                        dicTerrestrialPoints.Add(idPla, new Point(idSnw, e, n, h));
                                     }
                                     break;
                                 case "2":
-                                    if (dicTerrestrialPoints1.ContainsKey(idPla))
+                                    if (dicTerrestrialPoints.ContainsKey(idPla))
                                     {
-                                        dicTerrestrialPoints1[idPla].SetCoordinates(e, n, h);
+                                        dicTerrestrialPoints[idPla].SetCoordinates(e, n, h);
                                     }
                                     else
                                     {
-                                        dicTerrestrialPoints1.Add(idPla, new Point(idSnw, e, n, h));
+                                        dicTerrestrialPoints.Add(idPla, new Point(idSnw, e, n, h));
                                     }
                                     break;
                                 case "3":
-                                    if (dicTerrestrialPoints1.ContainsKey(idPla))
+                                    if (dicTerrestrialPoints.ContainsKey(idPla))
                                     {
-                                        dicTerrestrialPoints1[idPla].SetCoordinates(e, n, h);
+                                        dicTerrestrialPoints[idPla].SetCoordinates(e, n, h);
                                     }
                                     else
                                     {
-                                        dicTerrestrialPoints1.Add(idPla, new Point(idSnw, e, n, h));
+                                        dicTerrestrialPoints.Add(idPla, new Point(idSnw, e, n, h));
                                     }
                                     break;
                                 case "4":
-                                    if (dicTerrestrialPoints1.ContainsKey(idPla))
+                                    if (dicTerrestrialPoints.ContainsKey(idPla))
                                     {
-                                        dicTerrestrialPoints1[idPla].SetCoordinates(e, n, h);
+                                        dicTerrestrialPoints[idPla].SetCoordinates(e, n, h);
                                     }
                                     else
                                     {
-                                        dicTerrestrialPoints1.Add(idPla, new Point(idSnw, e, n, h));
+                                        dicTerrestrialPoints.Add(idPla, new Point(idSnw, e, n, h));
                                     }
                                     break;
                                 default: break;
@@ -428,7 +428,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             // When there is no unique match, the datum point list is searched,
                             // again requiring exactly one match. Names found in neither are left
                             // off the layer.
-                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (controlPtsPlaNames[i]).PadRight(14))).ToArray();
+                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints.Where(s => ((s.Value.Id).ToString().PadRight(14) == (controlPtsPlaNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
                                 // The dictionary key must be an integer. int.Parse throws
@@ -453,7 +453,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                         for (int i = 0; i < variablePtsPlaNames.Count; i++)
                         {
-                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsPlaNames[i]).PadRight(14))).ToArray();
+                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsPlaNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
                                 DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.FilledCircle);
@@ -515,7 +515,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                         for (int i = 0; i < controlPtsAltNames.Count; i++)
                         {
-                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (controlPtsAltNames[i]).PadRight(14))).ToArray();
+                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints.Where(s => ((s.Value.Id).ToString().PadRight(14) == (controlPtsAltNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
                                 DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.Square);
@@ -535,7 +535,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                         for (int i = 0; i < variablePtsAltNames.Count; i++)
                         {
-                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints1.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsAltNames[i]).PadRight(14))).ToArray();
+                            KeyValuePair<string, Point>[] pts = dicTerrestrialPoints.Where(s => ((s.Value.Id).ToString().PadRight(14) == (variablePtsAltNames[i]).PadRight(14))).ToArray();
                             if (pts.Length == 1)
                             {
                                 DrawPoint p = new DrawPoint(int.Parse((pts[0].Key).ToString()), (pts[0].Value.Id).ToString(), pts[0].Value.E, pts[0].Value.N, pts[0].Value.H, DrawPoint.PointSymbol.FilledCircle);
@@ -587,8 +587,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // Both ends must exist in the points dictionary. A missing end
                                 // throws KeyNotFoundException, which the empty catch turns into a
                                 // skipped observation.
-                                Point ptA = dicTerrestrialPoints1[idA],
-                                      ptB = dicTerrestrialPoints1[idB];
+                                Point ptA = dicTerrestrialPoints[idA],
+                                      ptB = dicTerrestrialPoints[idB];
 
                                 bool hB = (bool)ptObs.Value[3],
                                      hAvis = (bool)ptObs.Value[4],
@@ -857,8 +857,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // Ends are matched by the point's id text equal to the padded
                                 // name, so the widths must agree. When several points share an id,
                                 // the first one is used.
-                                Point[] ptsA = dicTerrestrialPoints1.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptAId).Select(o => o.Value).ToArray();
-                                Point[] ptsB = dicTerrestrialPoints1.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptBId).Select(o => o.Value).ToArray();
+                                Point[] ptsA = dicTerrestrialPoints.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptAId).Select(o => o.Value).ToArray();
+                                Point[] ptsB = dicTerrestrialPoints.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptBId).Select(o => o.Value).ToArray();
 
                                 // Records with an end not found among the listed points are
                                 // skipped and produce no line.
@@ -1071,8 +1071,8 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 string ptAId = hD.Value[0].ToString();
                                 string ptBId = hD.Value[1].ToString();
 
-                                Point[] ptsA = dicTerrestrialPoints1.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptAId).Select(o => o.Value).ToArray();
-                                Point[] ptsB = dicTerrestrialPoints1.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptBId).Select(o => o.Value).ToArray();
+                                Point[] ptsA = dicTerrestrialPoints.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptAId).Select(o => o.Value).ToArray();
+                                Point[] ptsB = dicTerrestrialPoints.Where(p => p.Value.Id != null && (p.Value.Id).ToString() == ptBId).Select(o => o.Value).ToArray();
 
                                 if (ptsA.Length != 0 && ptsB.Length != 0)
                                 {
@@ -1152,7 +1152,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // points section. An id with no matching point throws
                                 // KeyNotFoundException, and int.Parse throws on a non-numeric id.
                                 // Either way the catch below drops only this one ellipse.
-                                Point point = dicTerrestrialPoints1[id];
+                                Point point = dicTerrestrialPoints[id];
 
                                 // The listing gives the axis direction in units of 400 per full
                                 // turn, clockwise from north, while the ellipse takes degrees
@@ -1163,7 +1163,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 // 225. C# % keeps the sign of the dividend, so dirU above 500
                                 // gives a negative angle: dirU = 600 gives 540, so 450 - 540 =
                                 // -90.
-                                DrawEllipse o = new DrawEllipse(int.Parse(id), (dicTerrestrialPoints1[id].Id).ToString() + "\n(" + LtopSettings.QualityReliability.ConfidenceLevel + "%)", point.E, point.N, e, n, (450 - dirU * 360 / 400) % 360);
+                                DrawEllipse o = new DrawEllipse(int.Parse(id), (dicTerrestrialPoints[id].Id).ToString() + "\n(" + LtopSettings.QualityReliability.ConfidenceLevel + "%)", point.E, point.N, e, n, (450 - dirU * 360 / 400) % 360);
                                 
                                 layerStdDevPointsAbsEll.Add(o);
                             }
@@ -1196,7 +1196,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 double n    = (double)lstStdDevPointsRelEll[i][2] / 1000.0;
                                 double dirU = (double)lstStdDevPointsRelEll[i][3];
 
-                                Point point = dicTerrestrialPoints1[id];
+                                Point point = dicTerrestrialPoints[id];
 
                                 // A relative ellipse is labelled with the two point names read
                                 // from its line, then the confidence level, e.g. "12 - 15\n(95%)".
@@ -1229,9 +1229,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 double n    = (double)lstStdDevPointsAbsRect[i][2] / 1000.0;
                                 double dirU = (double)lstStdDevPointsAbsRect[i][3];
 
-                                Point point = dicTerrestrialPoints1[id];
+                                Point point = dicTerrestrialPoints[id];
 
-                                DrawRectangle o = new DrawRectangle(int.Parse(id), (dicTerrestrialPoints1[id].Id).ToString(), point.E, point.N, e, n, (450 - dirU * 360 / 400) % 360);
+                                DrawRectangle o = new DrawRectangle(int.Parse(id), (dicTerrestrialPoints[id].Id).ToString(), point.E, point.N, e, n, (450 - dirU * 360 / 400) % 360);
 
                                 layerStdDevRecAbs.Add(o);
                             }
@@ -1254,7 +1254,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 double dirU = (double)lstStdDevPointsRelRect[i][3];
 
 
-                                Point point = dicTerrestrialPoints1[id];
+                                Point point = dicTerrestrialPoints[id];
 
                                 // A relative rectangle is labelled with the two names read from
                                 // its line and has no confidence suffix.
