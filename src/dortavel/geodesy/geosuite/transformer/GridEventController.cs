@@ -110,9 +110,9 @@ namespace dortavel.geodesy.geosuite.transformer
             {
                 base.OnKeyDown(sender, e);
                 // Only Ctrl alone counts; any other modifier held with it (Ctrl+Shift, Ctrl+Alt)
-                // leaves the flag false, and the same holds for the Shift flag.
-                bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                // leaves ctrlPressed false, and the same holds for shiftPressed.
+                bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
                 if (e.KeyCode == Keys.Delete)
                 {
                     // Delete clears every selected cell except those in row 0, so the column
@@ -147,7 +147,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     return;
                 }
 
-                if (flag && e.KeyCode == Keys.A)
+                if (ctrlPressed && e.KeyCode == Keys.A)
                 {
                     _gridControl.Selection.ResetSelection(false);
                     // Ctrl+A selects from row 0, column 0, so the header row and header column are
@@ -158,7 +158,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     return;
                 }
 
-                if (flag && e.KeyCode == Keys.C)
+                if (ctrlPressed && e.KeyCode == Keys.C)
                 {
                     ContextMnuGridEdit.CtxtMnuGridCopy_Click(sender, e);
                     return;
@@ -166,7 +166,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
                 // Arrow keys are swallowed while Ctrl or Shift is held, so keyboard range
                 // extension is not available; ranges can only be extended with the mouse.
-                if (flag2 | flag)
+                if (shiftPressed | ctrlPressed)
                 {
                     if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
                     {
@@ -260,19 +260,19 @@ namespace dortavel.geodesy.geosuite.transformer
             {
                 if (e.Button == MouseButtons.Left)
                 {
-                    bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                    bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                    bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                    bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
                     // A plain left click, with no modifier, ends row or column mode. The selection
                     // handler is registered again for the new mode before the clicked cell is
                     // selected.
-                    if ((_gridControl.SelectionMode == GridSelectionMode.Row || _gridControl.SelectionMode == GridSelectionMode.Column) && !flag && !flag2)
+                    if ((_gridControl.SelectionMode == GridSelectionMode.Row || _gridControl.SelectionMode == GridSelectionMode.Column) && !ctrlPressed && !shiftPressed)
                     {
                         _gridControl.SelectionMode = GridSelectionMode.Cell;
                         InitSelectionChangedEvent(sender, _selection_SelectionChanged_Callback);
                         _gridControl.Selection.SelectCell(sender.Position, true);
                         _gridControl.Selection.FocusFirstCell(false);
                     }
-                    else if (flag && ((GridBase)_gridControl).FullRowIsSelected())
+                    else if (ctrlPressed && ((GridBase)_gridControl).FullRowIsSelected())
                     {
                         // With Ctrl held while whole rows are selected, a click toggles the
                         // clicked row; the new state is the cell's current selected state.
@@ -287,14 +287,14 @@ namespace dortavel.geodesy.geosuite.transformer
                             ((GridBase)_gridControl).AllCellsInRangeAreSelected();
                         }
                     }
-                    else if (flag && _gridControl[sender.Position.Row, sender.Position.Column].GetType() == typeof(CheckBox))
+                    else if (ctrlPressed && _gridControl[sender.Position.Row, sender.Position.Column].GetType() == typeof(CheckBox))
                     {
                         _gridControl.Selection.SelectCell(new Position(sender.Position.Row, sender.Position.Column), _gridControl.Selection.IsSelectedCell(sender.Position));
                     }
 
                     if (_gridControl.SelectionMode == GridSelectionMode.Cell)
                     {
-                        if (!flag2)
+                        if (!shiftPressed)
                         {
                             // A Shift click keeps the earlier anchor, so the checkbox range on
                             // mouse up spans from the first clicked cell to the current one.
@@ -329,13 +329,13 @@ namespace dortavel.geodesy.geosuite.transformer
 
             public override void OnMouseUp(CellContext sender, MouseEventArgs e)
             {
-                bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
                 // A plain left release on a checkbox, after a cell was recorded, selects the
                 // rectangle from the recorded cell to this one. For example, a press at row 2,
                 // column 3 and a release at row 5, column 3 select rows 2 to 5 of column 3. The
                 // positive X and Y test rules out the 0,0 "nothing recorded" state.
-                if (sender.Cell.GetType() == typeof(CheckBox) && _previousPosition.X > 0 && _previousPosition.Y > 0 && !flag && e.Button == MouseButtons.Left)
+                if (sender.Cell.GetType() == typeof(CheckBox) && _previousPosition.X > 0 && _previousPosition.Y > 0 && !ctrlPressed && e.Button == MouseButtons.Left)
                 {
                     _gridControl.Selection.SelectRange(new Range(_previousPosition.X, _previousPosition.Y, sender.Position.Row, sender.Position.Column), true);
                 }
@@ -388,7 +388,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
                 // A middle click released over the same cell it started on switches to cell mode
                 // and records this cell as the new anchor.
-                if (e != null && e.Button == MouseButtons.Middle && !flag && sender.Grid.PositionAtPoint(sender.Grid.PointToClient(Cursor.Position)) == sender.Position)
+                if (e != null && e.Button == MouseButtons.Middle && !ctrlPressed && sender.Grid.PositionAtPoint(sender.Grid.PointToClient(Cursor.Position)) == sender.Position)
                 {
                     sender.Grid.SelectionMode = GridSelectionMode.Cell;
                     InitSelectionChangedEvent(sender, _selection_SelectionChanged_Callback);
@@ -416,7 +416,7 @@ namespace dortavel.geodesy.geosuite.transformer
                 }
 
                 int column = sender.Position.Column;
-                int num = 0;
+                int selectedCount = 0;
                 // Counts the selected cells in the column from the first data row down, stopping
                 // at the first unselected one. With 1 fixed row and 11 rows, all 10 data cells
                 // must be selected for the count to reach 10 and expand.
@@ -427,12 +427,12 @@ namespace dortavel.geodesy.geosuite.transformer
                         break;
                     }
 
-                    num++;
+                    selectedCount++;
                 }
 
                 // Every column that holds a selected cell is selected in full, not only the
                 // clicked column.
-                if (num == _gridControl.Rows.Count - _gridControl.FixedRows)
+                if (selectedCount == _gridControl.Rows.Count - _gridControl.FixedRows)
                 {
                     foreach (Position cellsPosition in _gridControl.Selection.GetSelectionRegion().GetCellsPositions())
                     {
@@ -446,7 +446,7 @@ namespace dortavel.geodesy.geosuite.transformer
             private void ExpandRowHeader(CellContext sender, MouseEventArgs e)
             {
                 int row = sender.Position.Row;
-                int num = 0;
+                int selectedCount = 0;
                 for (int i = _gridControl.FixedColumns; i < _gridControl.Columns.Count; i++)
                 {
                     if (!_gridControl.Selection.IsSelectedCell(new Position(row, i)))
@@ -454,12 +454,12 @@ namespace dortavel.geodesy.geosuite.transformer
                         break;
                     }
 
-                    num++;
+                    selectedCount++;
                 }
 
                 // As with columns, all data cells of the clicked row must be selected. With 1
                 // fixed column and 8 columns, that means 7 consecutive selected cells.
-                if (num == _gridControl.Columns.Count - _gridControl.FixedColumns)
+                if (selectedCount == _gridControl.Columns.Count - _gridControl.FixedColumns)
                 {
                     foreach (Position cellsPosition in _gridControl.Selection.GetSelectionRegion().GetCellsPositions())
                     {
@@ -480,33 +480,33 @@ namespace dortavel.geodesy.geosuite.transformer
 
             public override void OnClick(CellContext sender, EventArgs e)
             {
-                bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
                 // Ctrl+click on the active row while in row or column mode selects that whole row
                 // again.
-                if ((_gridControl.SelectionMode == GridSelectionMode.Row || _gridControl.SelectionMode == GridSelectionMode.Column) && flag && sender.Grid.Selection.ActivePosition.Row == sender.Position.Row)
+                if ((_gridControl.SelectionMode == GridSelectionMode.Row || _gridControl.SelectionMode == GridSelectionMode.Column) && ctrlPressed && sender.Grid.Selection.ActivePosition.Row == sender.Position.Row)
                 {
                     sender.Grid.Selection.SelectRow(sender.Position.Row, true);
                 }
 
-                if (flag)
+                if (ctrlPressed)
                 {
                     sender.EndEdit(true);
                 }
 
                 // A plain left click on an unchanged position toggles the checkbox. A null value
                 // stays null: the expression maps null to null and true/false to false/true.
-                if (((MouseEventArgs)e).Button == MouseButtons.Left && !flag && !flag2 && !RegionIsSelected(sender) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() != typeof(EditorBase) && !((TextBoxBase)((TextBox)sender.Cell.Editor).Control).ReadOnly)
+                if (((MouseEventArgs)e).Button == MouseButtons.Left && !ctrlPressed && !shiftPressed && !RegionIsSelected(sender) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() != typeof(EditorBase) && !((TextBoxBase)((TextBox)sender.Cell.Editor).Control).ReadOnly)
                 {
                     CheckBox checkBox = (CheckBox)sender.Cell;
-                    bool? checked2 = ((CheckBox)sender.Cell).Checked;
-                    checkBox.Checked = ((!checked2.HasValue) ? ((bool?)null) : new bool?(!checked2.GetValueOrDefault()));
+                    bool? wasChecked = ((CheckBox)sender.Cell).Checked;
+                    checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
                 }
-                else if (((MouseEventArgs)e).Button == MouseButtons.Left && (flag || flag2 || RegionIsSelected(sender)) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() == typeof(EditorBase) && sender.Cell.Editor.EnableEdit)
+                else if (((MouseEventArgs)e).Button == MouseButtons.Left && (ctrlPressed || shiftPressed || RegionIsSelected(sender)) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() == typeof(EditorBase) && sender.Cell.Editor.EnableEdit)
                 {
-                    CheckBox checkBox2 = (CheckBox)sender.Cell;
-                    bool? checked2 = ((CheckBox)sender.Cell).Checked;
-                    checkBox2.Checked = ((!checked2.HasValue) ? ((bool?)null) : new bool?(!checked2.GetValueOrDefault()));
+                    CheckBox checkBox = (CheckBox)sender.Cell;
+                    bool? wasChecked = ((CheckBox)sender.Cell).Checked;
+                    checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
                 }
             }
 
@@ -573,8 +573,8 @@ namespace dortavel.geodesy.geosuite.transformer
             public override void OnClick(CellContext sender, EventArgs e)
             {
                 base.OnClick(sender, e);
-                bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
                 // A click during a column resize, shown by the VSplit cursor, is ignored so that
                 // resizing does not change the selection.
                 if (sender.Grid.Cursor == Cursors.VSplit)
@@ -598,74 +598,74 @@ namespace dortavel.geodesy.geosuite.transformer
                     else
                     {
                         Range range = new Range(new Position(0, sender.Position.Column), new Position(sender.Grid.Rows.Count, sender.Position.Column));
-                        int num = ((sender.Grid.Selection.GetSelectionRegion().GetRowsIndex().Length != 0) ? sender.Grid.Selection.GetSelectionRegion().GetRowsIndex().First() : 0);
+                        int firstSelectedRow = ((sender.Grid.Selection.GetSelectionRegion().GetRowsIndex().Length != 0) ? sender.Grid.Selection.GetSelectionRegion().GetRowsIndex().First() : 0);
                         // The selection is dropped on a plain click, or when the existing
                         // selection already covers this column from a data row onward.
-                        if (!flag && !flag2 || (sender.Grid.Selection.GetSelectionRegion().IntersectsWith(range) && num >= sender.Grid.FixedRows))
+                        if (!ctrlPressed && !shiftPressed || (sender.Grid.Selection.GetSelectionRegion().IntersectsWith(range) && firstSelectedRow >= sender.Grid.FixedRows))
                         {
                             sender.Grid.Selection.ResetSelection(false);
                         }
 
-                        // Despite its name, this array holds column indexes; the first and last
-                        // entries become the anchors for Shift-extension.
-                        int[] rowsIndex = _gridControl.Selection.GetSelectionRegion().GetColumnsIndex();
-                        int num2 = 0;
-                        int num3 = 0;
-                        if (rowsIndex.Length != 0)
+                        // The first and last selected column indexes become the anchors for
+                        // Shift-extension.
+                        int[] columnsIndex = _gridControl.Selection.GetSelectionRegion().GetColumnsIndex();
+                        int firstSelectedColumn = 0;
+                        int lastSelectedColumn = 0;
+                        if (columnsIndex.Length != 0)
                         {
-                            num2 = _gridControl.Selection.GetSelectionRegion().GetColumnsIndex()[0];
-                            num3 = rowsIndex.Last();
+                            firstSelectedColumn = _gridControl.Selection.GetSelectionRegion().GetColumnsIndex()[0];
+                            lastSelectedColumn = columnsIndex.Last();
                         }
 
-                        if (flag2 && rowsIndex.Length != 0)
+                        if (shiftPressed && columnsIndex.Length != 0)
                         {
                             sender.Grid.Selection.ResetSelection(false);
                             // Shift+click selects every column between the anchor and the clicked
                             // column, in either direction, with focus on the first data row of the
                             // anchor side.
-                            if (sender.Position.Column > num2)
+                            if (sender.Position.Column > firstSelectedColumn)
                             {
-                                sender.Grid.Selection.SelectRange(new Range(0, num2, sender.Grid.Rows.Count, sender.Position.Column), true);
-                                sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, num2), false);
+                                sender.Grid.Selection.SelectRange(new Range(0, firstSelectedColumn, sender.Grid.Rows.Count, sender.Position.Column), true);
+                                sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, firstSelectedColumn), false);
                             }
                             else
                             {
-                                sender.Grid.Selection.SelectRange(new Range(0, sender.Position.Column, sender.Grid.Rows.Count, num3), true);
-                                sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, num3), false);
+                                sender.Grid.Selection.SelectRange(new Range(0, sender.Position.Column, sender.Grid.Rows.Count, lastSelectedColumn), true);
+                                sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, lastSelectedColumn), false);
                             }
                         }
 
                         bool select = true;
-                        bool flag3 = false;
+                        bool focusFirstCellInRange = false;
                         // Ctrl+click on a column whose first data cell is already selected
                         // deselects that column. Focus then moves to the other end of the
                         // selection.
-                        if (flag && sender.Grid.Selection.IsSelectedCell(new Position(sender.Position.Row + 1, sender.Position.Column)))
+                        if (ctrlPressed && sender.Grid.Selection.IsSelectedCell(new Position(sender.Position.Row + 1, sender.Position.Column)))
                         {
                             select = false;
                             if (sender.Grid.Selection.ActivePosition.Column == sender.Position.Column)
                             {
-                                int column = sender.Grid.Selection.GetSelectionRegion().GetCellsPositions().First().Column;
-                                int column2 = sender.Grid.Selection.GetSelectionRegion().GetCellsPositions().Last().Column;
+                                int firstColumn = sender.Grid.Selection.GetSelectionRegion().GetCellsPositions().First().Column;
+                                int lastColumn = sender.Grid.Selection.GetSelectionRegion().GetCellsPositions().Last().Column;
                                 if (sender.Grid.Selection.ActivePosition.Column == sender.Position.Column && sender.Grid.Selection.ActivePosition.Row != sender.Grid.FixedRows)
                                 {
-                                    flag3 = true;
+                                    focusFirstCellInRange = true;
                                 }
 
-                                if (column != sender.Position.Column)
+                                if (firstColumn != sender.Position.Column)
                                 {
-                                    sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, column), false);
+                                    sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, firstColumn), false);
                                 }
                                 else
                                 {
-                                    sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, column2), false);
+                                    sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, lastColumn), false);
                                 }
                             }
                         }
 
                         InitSelectionChangedEvent(sender, _selection_SelectionChanged_Callback);
                         sender.Grid.Selection.SelectColumn(sender.Position.Column, select);
-                        if (flag3)
+                        if (focusFirstCellInRange)
                         {
                             if (!sender.Grid.Selection.IsSelectedCell(new Position(0, sender.Grid.Selection.ActivePosition.Column)))
                             {
@@ -734,8 +734,8 @@ namespace dortavel.geodesy.geosuite.transformer
                         ((ColumnHeader)((GridBase)sender.Grid)[0, j]).SortStatus = new SortStatus(DevAge.Drawing.HeaderSortStyle.None);
                     }
 
-                    DevAge.Drawing.HeaderSortStyle headerSortStyle2 = (_sortAsc ? DevAge.Drawing.HeaderSortStyle.Ascending : DevAge.Drawing.HeaderSortStyle.Descending);
-                    ((ColumnHeader)sender.Cell).SortStatus = new SortStatus(headerSortStyle2);
+                    DevAge.Drawing.HeaderSortStyle headerSortStyle = (_sortAsc ? DevAge.Drawing.HeaderSortStyle.Ascending : DevAge.Drawing.HeaderSortStyle.Descending);
+                    ((ColumnHeader)sender.Cell).SortStatus = new SortStatus(headerSortStyle);
                     InitSelectionChangedEvent(sender, _selection_SelectionChanged_Callback);
                     sender.Grid.Selection.Focus(new Position(sender.Position.Row + 1, sender.Position.Column), false);
                     sender.Grid.Refresh();
@@ -751,17 +751,17 @@ namespace dortavel.geodesy.geosuite.transformer
             /// </summary>
             private void SelectColumn(int column, int firstRow, bool select)
             {
-                int num = _gridControl.RowsCount - 1;
+                int lastRow = _gridControl.RowsCount - 1;
                 for (int i = firstRow + 1; i < _gridControl.RowsCount; i++)
                 {
                     if (_gridControl[i, column] == null || _gridControl[i, column].GetType() == typeof(ColumnHeader))
                     {
-                        num = i - 1;
+                        lastRow = i - 1;
                         break;
                     }
                 }
 
-                _gridControl.Selection.SelectRange(new Range(firstRow, column, num, column), select);
+                _gridControl.Selection.SelectRange(new Range(firstRow, column, lastRow, column), select);
             }
         }
 
@@ -794,49 +794,49 @@ namespace dortavel.geodesy.geosuite.transformer
                 if (((MouseEventArgs)e).Button == MouseButtons.Left)
                 {
                     base.OnClick(sender, e);
-                    bool flag = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
-                    bool flag2 = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
-                    if (!flag && !flag2 || ((GridBase)sender.Grid).FullColumnIsSelected())
+                    bool ctrlPressed = Control.ModifierKeys == Keys.Control || Control.ModifierKeys == Keys.ControlKey;
+                    bool shiftPressed = Control.ModifierKeys == Keys.Shift || Control.ModifierKeys == Keys.ShiftKey;
+                    if (!ctrlPressed && !shiftPressed || ((GridBase)sender.Grid).FullColumnIsSelected())
                     {
                         sender.Grid.Selection.ResetSelection(false);
                     }
 
                     int[] rowsIndex = _gridControl.Selection.GetSelectionRegion().GetRowsIndex();
-                    int num = 0;
-                    int num2 = 0;
+                    int firstSelectedRow = 0;
+                    int lastSelectedRow = 0;
                     if (rowsIndex.Length != 0)
                     {
-                        num = _gridControl.Selection.GetSelectionRegion().GetRowsIndex()[0];
-                        num2 = rowsIndex.Last();
+                        firstSelectedRow = _gridControl.Selection.GetSelectionRegion().GetRowsIndex()[0];
+                        lastSelectedRow = rowsIndex.Last();
                     }
 
-                    if (flag2 && rowsIndex.Length != 0)
+                    if (shiftPressed && rowsIndex.Length != 0)
                     {
                         sender.Grid.Selection.ResetSelection(false);
                         // Shift+click selects the rows between the anchor and the clicked row,
                         // from column 1 to the end, with focus on the anchor row.
-                        if (sender.Position.Row > num)
+                        if (sender.Position.Row > firstSelectedRow)
                         {
-                            sender.Grid.Selection.SelectRange(new Range(num, 1, sender.Position.Row, sender.Grid.Columns.Count), true);
-                            sender.Grid.Selection.Focus(new Position(num, 1), false);
+                            sender.Grid.Selection.SelectRange(new Range(firstSelectedRow, 1, sender.Position.Row, sender.Grid.Columns.Count), true);
+                            sender.Grid.Selection.Focus(new Position(firstSelectedRow, 1), false);
                         }
                         else
                         {
-                            sender.Grid.Selection.SelectRange(new Range(sender.Position.Row, 1, num2, sender.Grid.Columns.Count), true);
-                            sender.Grid.Selection.Focus(new Position(num2, 1), false);
+                            sender.Grid.Selection.SelectRange(new Range(sender.Position.Row, 1, lastSelectedRow, sender.Grid.Columns.Count), true);
+                            sender.Grid.Selection.Focus(new Position(lastSelectedRow, 1), false);
                         }
                     }
 
                     bool select = true;
                     // Ctrl+click on a row other than the active one deselects it.
-                    if (flag && sender.Grid.Selection.ActivePosition.Row != sender.Position.Row)
+                    if (ctrlPressed && sender.Grid.Selection.ActivePosition.Row != sender.Position.Row)
                     {
                         select = false;
                     }
 
                     InitSelectionChangedEvent(sender, _selection_SelectionChanged_Callback);
                     sender.Grid.Selection.SelectCell(sender.Position, select);
-                    if (flag)
+                    if (ctrlPressed)
                     {
                         sender.EndEdit(true);
                     }
@@ -867,9 +867,9 @@ namespace dortavel.geodesy.geosuite.transformer
                         // changing the mode can reset the selection.
                         sender.Grid.Selection.SelectCell(sender.Grid.Selection.ActivePosition, false);
                         RangeRegion selectionRegion = sender.Grid.Selection.GetSelectionRegion();
-                        bool flag = ((GridBase)sender.Grid).FullRowIsSelected();
+                        bool fullRowSelected = ((GridBase)sender.Grid).FullRowIsSelected();
                         sender.Grid.SelectionMode = GridSelectionMode.Row;
-                        if (selectionRegion.GetRowsIndex().Length > 1 & flag)
+                        if (selectionRegion.GetRowsIndex().Length > 1 & fullRowSelected)
                         {
                             ((GridBase)sender.Grid).SelectRangeRegion(selectionRegion);
                             sender.Grid.Selection.Focus(new Position(sender.Position.Row, sender.Position.Column), false);
