@@ -59,17 +59,17 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       string unit = "";
       // A result of -1 means no output reference system could be determined; the unit string is
       // only checked for code 4258.
-      int eperget = transformer.GetOutputReferenceSystemId(out unit);
+      int outputSrsId = transformer.GetOutputReferenceSystemId(out unit);
       // Without an output reference system nothing is copied or written, so the method stops
       // before touching the output file.
-      if (eperget == -1)
+      if (outputSrsId == -1)
       {
         OnWarning(new WarningMessage(MessageType.FileAccessError, 
           FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture),
           null, MessageSource.Processing, null, MessageImportance.Information, -1));
         return;
       }
-      else if (eperget == 4258 && unit != "°")
+      else if (outputSrsId == 4258 && unit != "°")
         OnWarning(new WarningMessage(MessageType.FileAccessError, 
           FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", FileProcessor.LangCulture), 
           null, MessageSource.Processing, null, MessageImportance.Warning, -1));
@@ -343,8 +343,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       foreach (Transformer transformer in transformers)
       {
         string unit = "";
-        int eperget = transformer.GetOutputReferenceSystemId(out unit);
-        if (eperget == -1)
+        int outputSrsId = transformer.GetOutputReferenceSystemId(out unit);
+        if (outputSrsId == -1)
         {
           OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", 
             FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Information, -1));
@@ -352,7 +352,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
           // copy.
           return;
         }
-        else if (eperget == 4258 && unit != "°" && !hasMessageDegrees)
+        else if (outputSrsId == 4258 && unit != "°" && !hasMessageDegrees)
         {
           OnWarning(new WarningMessage(MessageType.FileAccessError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysWarningDegrees", 
             FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Warning, -1));

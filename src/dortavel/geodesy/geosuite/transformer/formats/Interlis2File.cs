@@ -205,13 +205,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 }
 
                 // prepare log files, etc. by running transformation, but do not use the output
-                Point[] outpoints_dummy = null;
+                Point[] transformedPoints = null;
                 _currentTransformer = transformer;
                 // Runs the batch execution, which writes the report and drawing files. Its output
                 // array then serves as the source of the transformed coordinates for the write
                 // pass below. This depends on the per-point Execute calls above having queued
                 // every point in order.
-                transformer.Execute(reportfile, drawingfile, (Object)(new String[] { _filename, outputfile }), false, out outpoints_dummy);
+                transformer.Execute(reportfile, drawingfile, (Object)(new String[] { _filename, outputfile }), false, out transformedPoints);
                 _currentTransformer = null;
 
                 _currentObjectId = 0;
@@ -248,13 +248,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                             // same order as the first pass and reads the same
                                             // NumPoints for each geometry that the first pass fed
                                             // to the transformer.
-                                            if (outpoints_dummy[(int)oCount + _p].GetDimension() == Dimension.PositionAndHeight_3D)
+                                            if (transformedPoints[(int)oCount + _p].GetDimension() == Dimension.PositionAndHeight_3D)
                                             {
-                                                tc = new Coordinate(outpoints_dummy[(int)oCount + _p].E, outpoints_dummy[(int)oCount + _p].N, outpoints_dummy[(int)oCount + _p].H);
+                                                tc = new Coordinate(transformedPoints[(int)oCount + _p].E, transformedPoints[(int)oCount + _p].N, transformedPoints[(int)oCount + _p].H);
                                             }
                                             else
                                             {
-                                                tc = new Coordinate(outpoints_dummy[(int)oCount + _p].E, outpoints_dummy[(int)oCount + _p].N);
+                                                tc = new Coordinate(transformedPoints[(int)oCount + _p].E, transformedPoints[(int)oCount + _p].N);
                                             }
                                             tocor.Add(tc);
                                             // log difference file
@@ -267,8 +267,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                 swDiff.WriteLine(((int)oCount + _p + 1).ToString() + ";" +
                                                     coords[_p].X.ToString() + ";" + coords[_p].Y.ToString() + ";" +
                                                     (Double.IsNaN(coords[_p].Z) ? "0.0" : coords[_p].Z.ToString()) + ";" +
-                                                    (outpoints_dummy[(int)oCount + _p].E - coords[_p].X).ToString() + ";" + (outpoints_dummy[(int)oCount + _p].N - coords[_p].Y).ToString() + ";" +
-                                                    (Double.IsNaN(coords[_p].Z) ? "0.0" : (outpoints_dummy[(int)oCount + _p].H - coords[_p].Z).ToString()));
+                                                    (transformedPoints[(int)oCount + _p].E - coords[_p].X).ToString() + ";" + (transformedPoints[(int)oCount + _p].N - coords[_p].Y).ToString() + ";" +
+                                                    (Double.IsNaN(coords[_p].Z) ? "0.0" : (transformedPoints[(int)oCount + _p].H - coords[_p].Z).ToString()));
                                             }
                                         }
                                         // After each geometry the offset moves forward by its
@@ -290,7 +290,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 _currentObjectId++;
 
                                 // increase progress bar
-                                int geopropr = Convert.ToInt32(Math.Floor(100.0 * (double)oCount / outpoints_dummy.Length));
+                                int geopropr = Convert.ToInt32(Math.Floor(100.0 * (double)oCount / transformedPoints.Length));
                                 int progress = 50 + Convert.ToInt32(geopropr * progressPercentFactor / 2.0);
                                 if (progress > oldprogress)
                                 {
@@ -631,13 +631,13 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     // try to create report and drawing files
                     if ((drawingfile != null) || (reportfile != null))
                     {
-                        Point[] outpoints_dummy = null;
+                        Point[] unusedPoints = null;
                         for (int i = 0; i < transformers.Count; i++)
                         {
                             // Receives the input file, the output file and the number of points
                             // processed, so each transformer can write its own report and drawing.
                             // The output points are not used.
-                            transformers[i].Execute(reportfile, drawingfile, (Object)(new Object[] { _filename, outputfile, _procPoints }), false, out outpoints_dummy);
+                            transformers[i].Execute(reportfile, drawingfile, (Object)(new Object[] { _filename, outputfile, _procPoints }), false, out unusedPoints);
                         }
                     }
                 }

@@ -1456,18 +1456,18 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         OnProgressing(50, -1);
 
 
-        Point[] obj = null;
+        Point[] transformedPoints = null;
         _currentTransformer = transformer;
         // GlobalMosaic applies the configured constant shift instead of the transformer's result
         // for the file.
         if (rasterTransformationSettings.TransformationMode != RasterTransformationSettings.RasterTransformationMode.GlobalMosaic)
         {
-          transformer.Execute(null, null, new string[] { _filename, outputfile }, false, out obj);
+          transformer.Execute(null, null, new string[] { _filename, outputfile }, false, out transformedPoints);
         }
         else
         {
-          obj = new Point[1];
-          obj[0] = new Point(fixPoint.E + rasterTransformationSettings.ConstantShift[0], fixPoint.N + rasterTransformationSettings.ConstantShift[1]);
+          transformedPoints = new Point[1];
+          transformedPoints[0] = new Point(fixPoint.E + rasterTransformationSettings.ConstantShift[0], fixPoint.N + rasterTransformationSettings.ConstantShift[1]);
         }
         _currentTransformer = null;
         _currentObjectId = 0;
@@ -1475,9 +1475,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
         // Only a single resulting point gives a shift; any other result leaves the output
         // unwritten.
-        if (obj != null && obj.Length == 1)
+        if (transformedPoints != null && transformedPoints.Length == 1)
         {
-          TranslateGeoreference(obj[0].E - fixPoint.E, obj[0].N - fixPoint.N, rasterTransformationSettings.RoundToPixelSize);
+          TranslateGeoreference(transformedPoints[0].E - fixPoint.E, transformedPoints[0].N - fixPoint.N, rasterTransformationSettings.RoundToPixelSize);
           _currentObjectId++;
 
           if (!WriteFile(outputfile))
@@ -1608,11 +1608,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         // Each transformer writes its report or drawing only after the output file exists.
         if (drawingfile != null || reportfile != null)
         {
-          Point[] dummyObject1 = null;
+          Point[] unusedPoints = null;
 
           for (int i = 0; i < transformers.Count; i++)
           {
-            transformers[i].Execute(reportfile, drawingfile, new Object[] { _filename, outputfile, _procPoints }, false, out dummyObject1);
+            transformers[i].Execute(reportfile, drawingfile, new Object[] { _filename, outputfile, _procPoints }, false, out unusedPoints);
           }
         }
         OnProgressing(100, 0);
