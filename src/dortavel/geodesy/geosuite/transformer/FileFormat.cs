@@ -1299,7 +1299,7 @@ namespace dortavel.geodesy.geosuite.transformer
             byte[] input = new byte[4];
             byte[] output = new byte[4];
 
-            input = BitConverter.GetBytes((int)intVal);
+            input = BitConverter.GetBytes(intVal);
             for (int i = 0; i <= 3; i++)
             {
                 output[i] = input[3 - i];

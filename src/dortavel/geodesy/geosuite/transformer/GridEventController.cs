@@ -499,13 +499,13 @@ namespace dortavel.geodesy.geosuite.transformer
                 if (((MouseEventArgs)e).Button == MouseButtons.Left && !ctrlPressed && !shiftPressed && !RegionIsSelected(sender) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() != typeof(EditorBase) && !((TextBoxBase)((TextBox)sender.Cell.Editor).Control).ReadOnly)
                 {
                     CheckBox checkBox = (CheckBox)sender.Cell;
-                    bool? wasChecked = ((CheckBox)sender.Cell).Checked;
+                    bool? wasChecked = checkBox.Checked;
                     checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
                 }
                 else if (((MouseEventArgs)e).Button == MouseButtons.Left && (ctrlPressed || shiftPressed || RegionIsSelected(sender)) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() == typeof(EditorBase) && sender.Cell.Editor.EnableEdit)
                 {
                     CheckBox checkBox = (CheckBox)sender.Cell;
-                    bool? wasChecked = ((CheckBox)sender.Cell).Checked;
+                    bool? wasChecked = checkBox.Checked;
                     checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
                 }
             }

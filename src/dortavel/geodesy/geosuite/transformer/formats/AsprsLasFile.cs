@@ -501,7 +501,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
             String outputUnit2 = null;
             // The geo records describe the last transformer's output system, because the chain
             // ends there.
-            int refSysId2 = ((Transformer)transformers[transformers.Count - 1]).GetOutputReferenceSystemId(out outputUnit2);
+            int refSysId2 = transformers[transformers.Count - 1].GetOutputReferenceSystemId(out outputUnit2);
             int nbBytesOffsetToPointDataIncrement = 0;
 
             for (int i = 0; i < vlrs.Count; i++)
@@ -636,7 +636,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         {
                             for (int t = 0; t < transformers.Count; t++)
                             {
-                                ((Transformer)transformers[t]).Execute(p, _currentObjectId, false, out p);
+                                transformers[t].Execute(p, _currentObjectId, false, out p);
                             }
                         }
 
@@ -687,7 +687,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 Point[] notRelevant = null;
                 for (int t = 0; t < transformers.Count; t++)
                 {
-                    ((Transformer)transformers[t]).Execute(reportfile, drawingfile, new object[] { _filename, outputfile, _procPoints }, false, out notRelevant);
+                    transformers[t].Execute(reportfile, drawingfile, new object[] { _filename, outputfile, _procPoints }, false, out notRelevant);
                 }
             }
 

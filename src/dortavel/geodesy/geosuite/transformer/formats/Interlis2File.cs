@@ -149,7 +149,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                             // per-point result is not used here; the transformed
                                             // coordinates come back later from the batch Execute
                                             // call.
-                                            transformer.Execute((Point)outP, _procPoints, false, out outpoint);
+                                            transformer.Execute(outP, _procPoints, false, out outpoint);
                                             _procPoints++;
                                         }
                                     }
@@ -211,7 +211,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // array then serves as the source of the transformed coordinates for the write
                 // pass below. This depends on the per-point Execute calls above having queued
                 // every point in order.
-                transformer.Execute(reportfile, drawingfile, (Object)(new String[] { _filename, outputfile }), false, out transformedPoints);
+                transformer.Execute(reportfile, drawingfile, new String[] { _filename, outputfile }, false, out transformedPoints);
                 _currentTransformer = null;
 
                 _currentObjectId = 0;
@@ -537,7 +537,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                                         // The same point counter is passed to every
                                                         // transformer of the chain, so all of them see one
                                                         // point under one index.
-                                                        transformers[i].Execute((Point)outP, _procPoints, false, out outP);
+                                                        transformers[i].Execute(outP, _procPoints, false, out outP);
                                                     }
                                                     _procPoints++;
                                                     Coordinate tc = null;
@@ -637,7 +637,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                             // Receives the input file, the output file and the number of points
                             // processed, so each transformer can write its own report and drawing.
                             // The output points are not used.
-                            transformers[i].Execute(reportfile, drawingfile, (Object)(new Object[] { _filename, outputfile, _procPoints }), false, out unusedPoints);
+                            transformers[i].Execute(reportfile, drawingfile, new Object[] { _filename, outputfile, _procPoints }, false, out unusedPoints);
                         }
                     }
                 }
