@@ -499,14 +499,12 @@ namespace dortavel.geodesy.geosuite.transformer
                 if (((MouseEventArgs)e).Button == MouseButtons.Left && !ctrlPressed && !shiftPressed && !RegionIsSelected(sender) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() != typeof(EditorBase) && !((TextBoxBase)((TextBox)sender.Cell.Editor).Control).ReadOnly)
                 {
                     CheckBox checkBox = (CheckBox)sender.Cell;
-                    bool? wasChecked = checkBox.Checked;
-                    checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
+                    checkBox.Checked = !checkBox.Checked;
                 }
                 else if (((MouseEventArgs)e).Button == MouseButtons.Left && (ctrlPressed || shiftPressed || RegionIsSelected(sender)) && sender.Cell.GetType() == typeof(CheckBox) && sender.Cell.Editor.GetType() == typeof(EditorBase) && sender.Cell.Editor.EnableEdit)
                 {
                     CheckBox checkBox = (CheckBox)sender.Cell;
-                    bool? wasChecked = checkBox.Checked;
-                    checkBox.Checked = ((!wasChecked.HasValue) ? ((bool?)null) : new bool?(!wasChecked.GetValueOrDefault()));
+                    checkBox.Checked = !checkBox.Checked;
                 }
             }
 
