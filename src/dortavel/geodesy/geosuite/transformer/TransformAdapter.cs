@@ -907,15 +907,15 @@ namespace dortavel.geodesy.geosuite.transformer
             // prompt.
             if (typeof(T) == typeof(Button))
             {
-                var component2 = ConvertObject<Button>(component);
-                v = component2.Tag;
-                txt = component2.Text.TrimEnd('.');
+                var button = ConvertObject<Button>(component);
+                v = button.Tag;
+                txt = button.Text.TrimEnd('.');
             }
             else if (typeof(T) == typeof(ToolStripMenuItem))
             {
-                var component2 = ConvertObject<ToolStripMenuItem>(component);
-                v = component2.Tag;
-                txt = component2.Text.TrimEnd('.');
+                var menuItem = ConvertObject<ToolStripMenuItem>(component);
+                v = menuItem.Tag;
+                txt = menuItem.Text.TrimEnd('.');
             }
             else
             {
@@ -937,13 +937,13 @@ namespace dortavel.geodesy.geosuite.transformer
 
                 if (typeof(T) == typeof(Button))
                 {
-                    var component2 = ConvertObject<Button>(component);
-                    component2.Tag = searchTag;
+                    var button = ConvertObject<Button>(component);
+                    button.Tag = searchTag;
                 }
                 else if (typeof(T) == typeof(ToolStripMenuItem))
                 {
-                    var component2 = ConvertObject<ToolStripMenuItem>(component);
-                    component2.Tag = searchTag;
+                    var menuItem = ConvertObject<ToolStripMenuItem>(component);
+                    menuItem.Tag = searchTag;
                 }
 
                 if (!SearchCell(grid, columnToSearch, searchTag))

@@ -290,8 +290,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                                 _currentObjectId++;
 
                                 // increase progress bar
-                                int geopropr = Convert.ToInt32(Math.Floor(100.0 * (double)oCount / transformedPoints.Length));
-                                int progress = 50 + Convert.ToInt32(geopropr * progressPercentFactor / 2.0);
+                                int percentDone = Convert.ToInt32(Math.Floor(100.0 * (double)oCount / transformedPoints.Length));
+                                int progress = 50 + Convert.ToInt32(percentDone * progressPercentFactor / 2.0);
                                 if (progress > oldprogress)
                                 {
                                     OnProgressing(progress);

@@ -1417,9 +1417,9 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 					try
 					{
 						// A null result throws at GetType and is skipped by the catch.
-						var gme = Serialization.GetSettingFromFile<TransformerSettings>(fichier);
-						if (gme.GetType() == typeof(TransintSettings))
-							allUsersTransformers.Add(gme);
+						var settings = Serialization.GetSettingFromFile<TransformerSettings>(fichier);
+						if (settings.GetType() == typeof(TransintSettings))
+							allUsersTransformers.Add(settings);
 					}
 					catch (Exception ex)
 					{
@@ -1441,10 +1441,10 @@ namespace dortavel.geodesy.geosuite.transformer.grid
 				{
 					try
 					{
-						TransformerSettings gme = Serialization.GetSettingFromFile<TransformerSettings>(fichier);
+						TransformerSettings settings = Serialization.GetSettingFromFile<TransformerSettings>(fichier);
 						// A per-user file named "TransintSettings" is not offered as a dataset.
-						if (gme != null && gme.GetType() == typeof(TransintSettings) && Path.GetFileNameWithoutExtension(fichier) != "TransintSettings")
-							allUsersTransformers.Add(gme);
+						if (settings != null && settings.GetType() == typeof(TransintSettings) && Path.GetFileNameWithoutExtension(fichier) != "TransintSettings")
+							allUsersTransformers.Add(settings);
 					}
 					catch (Exception ex)
 					{
