@@ -92,7 +92,7 @@ namespace dortavel.geodesy.geosuite.transformer
             {
                 // With no active cell this returns before the enabled states below are updated, so
                 // the menu keeps its previous states.
-                if (grid.Selection.ActivePosition == new Position(-1, -1))
+                if (grid.Selection.ActivePosition == Position.Empty)
                     return;
 
                 // When the header row is the first selected row, the lookup below starts at the
@@ -114,7 +114,7 @@ namespace dortavel.geodesy.geosuite.transformer
                     Type type = cell.GetType();
                 }
             }
-            else if (grid.Selection.ActivePosition != new Position(-1, -1) && grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column] != null)
+            else if (grid.Selection.ActivePosition != Position.Empty && grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column] != null)
             {
                 Type type = grid[grid.Selection.ActivePosition.Row, grid.Selection.ActivePosition.Column].GetType();
             }
@@ -357,7 +357,7 @@ namespace dortavel.geodesy.geosuite.transformer
                 break;
             }
             // Neither an editable selected cell nor an active cell.
-            if (rowColIndex == new Position(-1, -1))
+            if (rowColIndex == Position.Empty)
                 return;
 
             InputBox inputBox = new InputBox(MainWindowBase.TranslateTextUI(parent, "inpu_btnOk"), MainWindowBase.TranslateTextUI(parent, "inpu_btnCancel"));

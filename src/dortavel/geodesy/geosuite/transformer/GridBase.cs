@@ -293,7 +293,7 @@ namespace dortavel.geodesy.geosuite.transformer {
             // the active cell counts as editable, and the grid has no active position. The range
             // check runs first and, with its default redraw, may reset and reselect cells even
             // when a later condition fails.
-            if (!parameters.ActiveControl.Parent.GetType().IsSubclassOf(typeof(Grid)) && AllCellsInRangeAreSelected(Selection.ActivePosition) && ActiveCellIsEditable(sender) && Selection.ActivePosition == new Position(-1, -1)) {
+            if (!parameters.ActiveControl.Parent.GetType().IsSubclassOf(typeof(Grid)) && AllCellsInRangeAreSelected(Selection.ActivePosition) && ActiveCellIsEditable(sender) && Selection.ActivePosition == Position.Empty) {
                 _previousFocus = parameters.ActiveControl;
                 // Focus() can move the vertical scrollbar. The saved position (or the current one
                 // when nothing is saved yet) is taken before Focus() and written back after it, so
@@ -542,7 +542,7 @@ namespace dortavel.geodesy.geosuite.transformer {
          */ 
 
         public bool AllCellsInRangeAreSelected() {
-            return AllCellsInRangeAreSelected(new Position(-1, -1));
+            return AllCellsInRangeAreSelected(Position.Empty);
         }
 
         /**
@@ -556,7 +556,7 @@ namespace dortavel.geodesy.geosuite.transformer {
          */ 
 
         public bool AllCellsInRangeAreSelected(bool redrawRange) {
-            return AllCellsInRangeAreSelected(new Position(-1, -1), redrawRange);
+            return AllCellsInRangeAreSelected(Position.Empty, redrawRange);
         }
 
         /**
@@ -767,7 +767,7 @@ namespace dortavel.geodesy.geosuite.transformer {
          */ 
 
         public bool IsFocused() {
-            return (Selection.ActivePosition != new Position(-1, -1));
+            return (Selection.ActivePosition != Position.Empty);
         }
 
         /**

@@ -320,7 +320,7 @@ namespace dortavel.geodesy.geosuite.transformer
                 // and either (a non-left press on the active cell) or (no active cell and the
                 // pointer on the first cell of the first range without focus). In that case a
                 // no-effect drag starts and the selection is dropped.
-                if (_gridControl.Selection.GetSelectionRegion().GetCellsPositions().Count() > 1 && (e.Button != MouseButtons.Left && _gridControl.PositionAtPoint(_gridControl.PointToClient(Cursor.Position)) == _gridControl.Selection.ActivePosition || _gridControl.Selection.ActivePosition == new Position(-1, -1) && _gridControl.PositionAtPoint(_gridControl.PointToClient(Cursor.Position)) == ((GridBase)_gridControl).GetFirstCellInRange(((GridBase)_gridControl).GetFirstRangeWithoutFocus())))
+                if (_gridControl.Selection.GetSelectionRegion().GetCellsPositions().Count() > 1 && (e.Button != MouseButtons.Left && _gridControl.PositionAtPoint(_gridControl.PointToClient(Cursor.Position)) == _gridControl.Selection.ActivePosition || _gridControl.Selection.ActivePosition == Position.Empty && _gridControl.PositionAtPoint(_gridControl.PointToClient(Cursor.Position)) == ((GridBase)_gridControl).GetFirstCellInRange(((GridBase)_gridControl).GetFirstRangeWithoutFocus())))
                 {
                     _gridControl.DoDragDrop(_gridControl, DragDropEffects.None);
                     _gridControl.Selection.ResetSelection(false);
@@ -676,7 +676,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
                         // When no cell is active afterwards, this column is selected and focused
                         // again, so the grid never ends with an empty focus.
-                        if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                        if (sender.Grid.Selection.ActivePosition == Position.Empty)
                         {
                             sender.Grid.Selection.SelectColumn(sender.Position.Column, true);
                             sender.Grid.Selection.FocusFirstCell(false);
@@ -839,7 +839,7 @@ namespace dortavel.geodesy.geosuite.transformer
                         sender.EndEdit(true);
                     }
 
-                    if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                    if (sender.Grid.Selection.ActivePosition == Position.Empty)
                     {
                         sender.Grid.Selection.SelectRow(sender.Position.Row, true);
                         sender.Grid.Selection.FocusFirstCell(false);
@@ -874,7 +874,7 @@ namespace dortavel.geodesy.geosuite.transformer
                         }
                     }
 
-                    if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                    if (sender.Grid.Selection.ActivePosition == Position.Empty)
                     {
                         sender.Grid.Selection.Focus(new Position(sender.Position.Row, sender.Position.Column), true);
                     }
