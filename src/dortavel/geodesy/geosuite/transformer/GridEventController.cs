@@ -66,7 +66,7 @@ namespace dortavel.geodesy.geosuite.transformer
             RangeRegionChangedEventHandler rangeRegionChangedEventHandler = null;
             if (grid.CtxtMnu?.GetType() == typeof(CtxtMnuPointsGridAdapter))
             {
-                if ((CtxtMnuPointsGridAdapter)grid.CtxtMnu == null)
+                if (grid.CtxtMnu == null)
                 {
                     return;
                 }
@@ -74,7 +74,7 @@ namespace dortavel.geodesy.geosuite.transformer
             }
             else
             {
-                if ((CtxtMnuGridAdapter)grid.CtxtMnu == null)
+                if (grid.CtxtMnu == null)
                 {
                     return;
                 }
