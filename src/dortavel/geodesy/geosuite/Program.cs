@@ -569,12 +569,12 @@ namespace dortavel.geodesy.geosuite
                     for (int lp = 0; lp < values.Length / 3; lp++)
                     {
                         values[lp, 0] = names[lp];
-                        Microsoft.Win32.RegistryKey key1 = key.OpenSubKey(names[lp]);
-                        // A browser key without the command subkey makes key2 null and throws; the
+                        Microsoft.Win32.RegistryKey browserKey = key.OpenSubKey(names[lp]);
+                        // A browser key without the command subkey makes commandKey null and throws; the
                         // whole list is then lost as null.
-                        values[lp, 1] = (string)key1.GetValue(null);
-                        Microsoft.Win32.RegistryKey key2 = key1.OpenSubKey(@"shell\open\command");
-                        values[lp, 2] = (string)key2.GetValue(null);
+                        values[lp, 1] = (string)browserKey.GetValue(null);
+                        Microsoft.Win32.RegistryKey commandKey = browserKey.OpenSubKey(@"shell\open\command");
+                        values[lp, 2] = (string)commandKey.GetValue(null);
                     }
                     return values;
                 }
@@ -597,10 +597,10 @@ namespace dortavel.geodesy.geosuite
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\Clients\StartMenuInternet");
             if (key == null)
                 key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Clients\StartMenuInternet");
-            RegistryKey key2 = key.OpenSubKey(browserId + @"\shell\open\command");
+            RegistryKey commandKey = key.OpenSubKey(browserId + @"\shell\open\command");
             try
             {
-                return (string)key2.GetValue(null);
+                return (string)commandKey.GetValue(null);
             }
             catch (Exception)
             {
@@ -694,20 +694,20 @@ namespace dortavel.geodesy.geosuite
 
 
                     // compare or even set working instrument database in repository folder
-                    string filename2 = Program.GetInstallDir().TrimEnd(new char[] { Path.DirectorySeparatorChar });
-                    filename2 += Path.DirectorySeparatorChar + "instruments.xml";
+                    string installDirFile = Program.GetInstallDir().TrimEnd(new char[] { Path.DirectorySeparatorChar });
+                    installDirFile += Path.DirectorySeparatorChar + "instruments.xml";
 
                     // The install directory also gets a copy, so a later empty DirInstruments
                     // still finds a current database.
-                    if (networkPath.ToLower().CompareTo(filename2.ToLower()) != 0)
+                    if (networkPath.ToLower().CompareTo(installDirFile.ToLower()) != 0)
                     {
 
                         if (File.Exists(networkPath))
                         {
                             try
                             {
-                                File.Copy(networkPath, filename2, true);
-                                File.SetAttributes(filename2, FileAttributes.Normal);
+                                File.Copy(networkPath, installDirFile, true);
+                                File.SetAttributes(installDirFile, FileAttributes.Normal);
                             }
                             catch (Exception) { }
                         }
