@@ -131,7 +131,7 @@ namespace dortavel.geodesy.geosuite
 								// Generic station groups are collected once per station list. At
 								// step 152 they are added to the distance groups, so they must
 								// also be defined as distance groups.
-								string[] gr1 = tStations[i].Where(st => st.GenGroup != null && st.GenGroup.ToString().Trim() != "")
+								string[] genGroups = tStations[i].Where(st => st.GenGroup != null && st.GenGroup.ToString().Trim() != "")
 									.GroupBy(gr => gr.GenGroup).Select(lst => new { Result = lst.Key, Count = lst.Count() }).ToArray()
 									.Select(gr => (string)gr.Result).ToArray();	//If generic group not null, not empty string
 
@@ -142,20 +142,20 @@ namespace dortavel.geodesy.geosuite
 									// the current culture. If it throws, the catch below ends the
 									// collection, and only the groups gathered up to that point
 									// are checked.
-									string[] gr2 = tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("RI") == 0 || obs.ObsType.CompareTo("RA") == 0)
+									string[] measDirGroups = tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("RI") == 0 || obs.ObsType.CompareTo("RA") == 0)
 										&& (obs.StdDev == null || obs.StdDev.ToString().Trim().CompareTo("F") != 0 && double.Parse(obs.StdDev.ToString()) != 9999d))
 										.GroupBy(gr => gr.Group).Select(lst => new { Result = lst.Key }).ToArray().Select(val => (string)val.Result).ToArray(); //If direction measure with not null group number
-									string[] gr3 =  tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("DS") == 0 || obs.ObsType.CompareTo("DP") == 0 || obs.ObsType.CompareTo("DB") == 0 || obs.ObsType.CompareTo("DW") == 0)
+									string[] measDstGroups =  tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("DS") == 0 || obs.ObsType.CompareTo("DP") == 0 || obs.ObsType.CompareTo("DB") == 0 || obs.ObsType.CompareTo("DW") == 0)
 										&& (obs.StdDev == null || obs.StdDev.ToString().Trim().CompareTo("F") != 0 && double.Parse(obs.StdDev.ToString()) != 9999d))
 										.GroupBy(gr => gr.Group).Select(lst => new { Result = lst.Key }).ToArray().Select(val => (string)val.Result).ToArray(); //If distance measure with not null group number
-									string[] gr4 = tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("AZ") == 0 || obs.ObsType.CompareTo("AP") == 0)
+									string[] measAziGroups = tStations[i][j].Measures.Where(obs => obs.Group != null && obs.Group.ToString().Trim() != "" && (obs.ObsType.CompareTo("AZ") == 0 || obs.ObsType.CompareTo("AP") == 0)
 										&& (obs.StdDev == null || obs.StdDev.ToString().Trim().CompareTo("F") != 0 && double.Parse(obs.StdDev.ToString()) != 9999d))
 										.GroupBy(gr => gr.Group).Select(lst => new { Result = lst.Key }).ToArray().Select(val => (string)val.Result).ToArray(); //If azimuth measure with not null group number
 
-									dirGroups.AddRange(gr2);
-									dstGroups.AddRange(gr3);
-									aziGroups.AddRange(gr4);
-									dstGroups.AddRange(gr1);
+									dirGroups.AddRange(measDirGroups);
+									dstGroups.AddRange(measDstGroups);
+									aziGroups.AddRange(measAziGroups);
+									dstGroups.AddRange(genGroups);
 								}
 								// Duplicates are removed so that each group is warned about only
 								// once, even if many stations use it.
