@@ -310,7 +310,7 @@ namespace dortavel.geodesy.geosuite {
 				int apply = 0;
 				if (radApplyGroup.Checked) apply = 1;
 				else if (radApplyFile.Checked) apply = 2;
-				int result2 = _fileWindow.UpdateColumn(expr, apply);
+				int updateResult = _fileWindow.UpdateColumn(expr, apply);
 				
 				// The raw text is stored, so [Date] and the like are evaluated again when a recent
 				// entry is reused; repeats are appended too.
@@ -322,9 +322,9 @@ namespace dortavel.geodesy.geosuite {
                 // The dialog is closed first and the error count is shown over the main form.
                 Close();
                 // A negative result is the negated count of failures, e.g. -3 reports 3.
-                if (result2 < 0) MessageBox.Show(
+                if (updateResult < 0) MessageBox.Show(
                     _parent,
-                    Program.LangResx.GetString("colu_msgApplyErrors", Program.Options.LangCulture).Replace("{NUMBER}", (-result2).ToString()).Replace("\\n", "\n"),
+                    Program.LangResx.GetString("colu_msgApplyErrors", Program.Options.LangCulture).Replace("{NUMBER}", (-updateResult).ToString()).Replace("\\n", "\n"),
                     Program.LangResx.GetString("colu_msgExprWarning", Program.Options.LangCulture)
                 );
 			} catch (Exception) {}

@@ -191,9 +191,9 @@ namespace dortavel.geodesy.geosuite
         /// </summary>
         internal int GetNumStartAt()
         {
-            int num = 1;
-            int.TryParse(txtNumStart.Text, out num);
-            return num;
+            int numStart = 1;
+            int.TryParse(txtNumStart.Text, out numStart);
+            return numStart;
         }
 
         /// <summary>
