@@ -50,11 +50,10 @@ namespace dortavel.geodesy.geosuite
 			// anything reaching the printer. isCountingPages stops drawing, and curPage ends up
 			// holding the page total. The original controller is put back afterwards.
 			isCountingPages = true;
-			var temp1 = PrintController;
-			var temp2 = new PreviewPrintController();
-			PrintController = temp2;
+			var savedController = PrintController;
+			PrintController = new PreviewPrintController();
 			Print();
-			PrintController = temp1;
+			PrintController = savedController;
 			isCountingPages = false;
 			return curPage;
 		}
