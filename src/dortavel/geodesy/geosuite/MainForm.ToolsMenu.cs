@@ -185,9 +185,9 @@ namespace dortavel.geodesy.geosuite
                 fileWin = OpenFileHidden(ofd.FileName);
                 if (fileWin != null && fileWin.FileType == FileType.Measures && fileWin.Format.StartsWith("RINEX_") && fileWin.Format.EndsWith("_Obs_Data"))
                 {
-                    string wimestr = null;
-                    bool writeonly = false, sampling = false;
-                    if (fileWin.EditRinexObsDataHeader(out wimestr, out writeonly, out sampling))
+                    string backupFile = null;
+                    bool editNextFile = false, linesNumberChanged = false;
+                    if (fileWin.EditRinexObsDataHeader(out backupFile, out editNextFile, out linesNumberChanged))
                     {
                         if (fileWin.SaveFile())
                         {
@@ -196,8 +196,8 @@ namespace dortavel.geodesy.geosuite
                     }
                     // The hidden window is closed whether or not the header was changed or saved.
                     fileWin.Close();
-                    // When writeonly comes back true, the loop asks for another file to edit.
-                    if (!writeonly)
+                    // When editNextFile comes back true, the loop asks for another file to edit.
+                    if (!editNextFile)
                     {
                         break;
                     }
