@@ -177,15 +177,15 @@ namespace dortavel.geodesy.geosuite {
 		}
 
 		internal void mnuHelpSupport_Click(object sender, EventArgs e) {
-			string v = "";
+			string version = "";
 			string os = "";
 			try {
-				v = Program.GetBuildVersion();
+				version = Program.GetBuildVersion();
 				// Pointer size 4 or 8 tells a 32- or 64-bit process apart.
 				if(System.IntPtr.Size == 4) {
-					v += " (x86)";
+					version += " (x86)";
 				} else if(System.IntPtr.Size == 8) {
-					v += " (x64)";
+					version += " (x64)";
 				}
 				int opsys = System.Environment.OSVersion.Version.Major;
 				// Major 5 is XP; major 6 minors 0 to 3 are Vista, 7, 8 and 8.1; major 10 is
@@ -224,7 +224,7 @@ namespace dortavel.geodesy.geosuite {
 					}
 				}
 			} catch(Exception) {}
-			System.Diagnostics.Process.Start("https://www.survey-office.example/" + Program.Options.LangId + "/online/calculation-services/gsw_supportform.html?lang=" + Program.Options.LangId + "&version=" + v + "&os=" + os + "&key=");
+			System.Diagnostics.Process.Start("https://www.survey-office.example/" + Program.Options.LangId + "/online/calculation-services/gsw_supportform.html?lang=" + Program.Options.LangId + "&version=" + version + "&os=" + os + "&key=");
 		}
 		
 		//Othes ==============================================================
