@@ -137,10 +137,10 @@ namespace dortavel.geodesy.geosuite.transformer.transint
         {
             string namePrefix = form.Name.ToLower().Replace("window", "").Replace("box", "").PadRight(4).Substring(0, 4).Trim() + "_";
 
-            UpdateUIControl((object)form, namePrefix);
+            UpdateUIControl(form, namePrefix);
             for (int i = form.Controls.Count - 1; i >= 0; i--)
             {
-                UpdateUIControl((object)form.Controls[i], namePrefix);
+                UpdateUIControl(form.Controls[i], namePrefix);
             }
         }
 
@@ -154,7 +154,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
             {
                 for (int i = ((MenuStrip)parentCtrl).Items.Count - 1; i >= 0; i--)
                 {
-                    UpdateUIControl((object)((MenuStrip)parentCtrl).Items[i], namePrefix);
+                    UpdateUIControl(((MenuStrip)parentCtrl).Items[i], namePrefix);
                 }
                 if (((Control)parentCtrl).Name != "")
                 {
@@ -168,7 +168,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                     // Separators have no text of their own and are skipped.
                     if (((ContextMenuStrip)parentCtrl).Items[i].GetType() != typeof(ToolStripSeparator))
                     {
-                        UpdateUIControl((object)((ContextMenuStrip)parentCtrl).Items[i], namePrefix);
+                        UpdateUIControl(((ContextMenuStrip)parentCtrl).Items[i], namePrefix);
                     }
                 }
                 if (((Control)parentCtrl).Name != "")
@@ -228,15 +228,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 {
                     if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripButton))
                     {
-                        UpdateUIControl((object)((ToolStrip)parentCtrl).Items[i], namePrefix);
+                        UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
                     }
                     else if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripDropDownButton))
                     {
-                        UpdateUIControl((object)((ToolStrip)parentCtrl).Items[i], namePrefix);
+                        UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
                     }
                     else if (((ToolStrip)parentCtrl).Items[i].GetType() == typeof(ToolStripComboBox))
                     {
-                        UpdateUIControl((object)((ToolStrip)parentCtrl).Items[i], namePrefix);
+                        UpdateUIControl(((ToolStrip)parentCtrl).Items[i], namePrefix);
                     }
                 }
                 if (((ToolStrip)parentCtrl).Name != "")
@@ -273,7 +273,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
             {
                 for (int i = ((Control)parentCtrl).Controls.Count - 1; i >= 0; i--)
                 {
-                    UpdateUIControl((object)((Control)parentCtrl).Controls[i], namePrefix);
+                    UpdateUIControl(((Control)parentCtrl).Controls[i], namePrefix);
                 }
                 if (((Control)parentCtrl).Name != null)
                 {
@@ -343,7 +343,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 }
                 if (((Control)parentCtrl).ContextMenuStrip != null)
                 {
-                    UpdateUIControl((object)((Control)parentCtrl).ContextMenuStrip, namePrefix);
+                    UpdateUIControl(((Control)parentCtrl).ContextMenuStrip, namePrefix);
                 }
             }
         }

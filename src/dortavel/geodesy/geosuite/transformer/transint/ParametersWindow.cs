@@ -318,7 +318,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 										int year = 0;
 										// The epoch is saved only if it is an integer from 1900 to
 										// ten years after the current year, and the box has a Tag.
-										if (int.TryParse(((IntFineltraPanel)ctrl).txtEpoch.Text, out year) && ((year >= 1900) && (year <= DateTime.Now.Year + 10)) && ((object)((IntFineltraPanel)ctrl).txtEpoch.Tag != null))
+										if (int.TryParse(((IntFineltraPanel)ctrl).txtEpoch.Text, out year) && ((year >= 1900) && (year <= DateTime.Now.Year + 10)) && (((IntFineltraPanel)ctrl).txtEpoch.Tag != null))
 										{
 											try
 											{
@@ -1097,7 +1097,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 									}
 									// Only the first Tag element is compared. A Tag that is not an
 									// int[] makes the test pass.
-									if ((object)((IntFineltraPanel)ctrl).txtEpoch.Tag != null)
+									if (((IntFineltraPanel)ctrl).txtEpoch.Tag != null)
 									{
 										try
 										{
