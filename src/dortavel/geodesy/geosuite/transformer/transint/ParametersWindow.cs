@@ -847,7 +847,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 					{
 						if (((IntTransintPanel)ctrl).chkCorrelation.Checked)
 						{
-							double dVar0;
+							double d0;
 							if (((IntTransintPanel)ctrl).radCorrRadius.Checked)
 							{
 								double corRadius = 0.0;
@@ -887,16 +887,16 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 									}
 								}
 							}
-							dVar0 = 0.0;
-							if (double.TryParse(((IntTransintPanel)ctrl).txtD0.Text, out dVar0) == false)
+							d0 = 0.0;
+							if (double.TryParse(((IntTransintPanel)ctrl).txtD0.Text, out d0) == false)
 							{
 								MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGe0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intt_lblD0", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								tabParameters.SelectedTab = tabInt;
 								((IntTransintPanel)ctrl).txtD0.Focus();
 								return false;
 							}
-							dVar0 = double.Parse(((IntTransintPanel)ctrl).txtD0.Text);
-							if (dVar0 < 0)
+							d0 = double.Parse(((IntTransintPanel)ctrl).txtD0.Text);
+							if (d0 < 0)
 							{
 								MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGe0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intt_lblD0", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								tabParameters.SelectedTab = tabInt;
@@ -909,7 +909,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 					{
 						if (GetInterpolationMethodId() == TransintSettings.TI_SHEPARD && ctrl.GetType() == typeof(IntShepardPanel))
 						{
-							int iVar0, iVar1, iVar2, iVar3;
+							int entered, iVar1, iVar2, iVar3;
 							if (((IntShepardPanel)ctrl).radAlgorithmStd.Checked)
 							{
 								if (((IntShepardPanel)ctrl).cboNodalFunc.SelectedIndex == -1)
@@ -924,8 +924,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								// than 0.
 								if (((IntShepardPanel)ctrl).txtNq.Text != "")
 								{
-									iVar0 = 0;
-									if (int.TryParse(((IntShepardPanel)ctrl).txtNq.Text, out iVar0) == false)
+									entered = 0;
+									if (int.TryParse(((IntShepardPanel)ctrl).txtNq.Text, out entered) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGt0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblNq", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -933,7 +933,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 										return false;
 									}
 									iVar1 = ((IntShepardPanel)ctrl).cboNodalFunc.SelectedIndex;
-									iVar2 = iVar0;
+									iVar2 = entered;
 									iVar3 = 2;
 									double Cq = 1.5;
 									if (iVar1 == 1)
@@ -953,7 +953,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 										iVar2 = System.Math.Max(iVar2, (int)System.Math.Ceiling(Cq * (iVar3 + 2) * (iVar3 + 1) / 2.0) + 1);
 										iVar2 = System.Math.Max(iVar2, (int)System.Math.Round(System.Math.Pow(2, iVar3)) + 1);
 									}
-									if (iVar0 < iVar2)
+									if (entered < iVar2)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGtXError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblNq", MainForm.LangCulture).TrimEnd(':')).Replace("{MIN}", iVar2.ToString()).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -963,20 +963,20 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								}
 								if (((IntShepardPanel)ctrl).txtNw.Text != "")
 								{
-									iVar0 = 0;
-									if (int.TryParse(((IntShepardPanel)ctrl).txtNw.Text, out iVar0) == false)
+									entered = 0;
+									if (int.TryParse(((IntShepardPanel)ctrl).txtNw.Text, out entered) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGt0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblNw", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
 										((IntShepardPanel)ctrl).txtNw.Focus();
 										return false;
 									}
-									iVar1 = iVar0;
+									iVar1 = entered;
 									iVar2 = 2;
 									// NW must be at least 2² + 1 = 5. The message shows that
 									// minimum in {MIN}.
 									iVar1 = System.Math.Max(iVar1, (int)System.Math.Round(System.Math.Pow(2, iVar2)) + 1);
-									if (iVar0 < iVar1)
+									if (entered < iVar1)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGtXError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblNw", MainForm.LangCulture).TrimEnd(':')).Replace("{MIN}", iVar1.ToString()).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -987,15 +987,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 							}
 							else
 							{
-								double dVar0 = 0;
-								if (double.TryParse(((IntShepardPanel)ctrl).txtRadius.Text, out dVar0) == false)
+								double radius = 0;
+								if (double.TryParse(((IntShepardPanel)ctrl).txtRadius.Text, out radius) == false)
 								{
 									MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGt0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblRadius", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 									tabParameters.SelectedTab = tabInt;
 									((IntShepardPanel)ctrl).txtRadius.Focus();
 									return false;
 								}
-								if (dVar0 <= 0)
+								if (radius <= 0)
 								{
 									MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGt0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("ints_lblRadius", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 									tabParameters.SelectedTab = tabInt;
@@ -1026,15 +1026,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								}
 								if (((IntGridPanel)ctrl).chkTrans.Checked)
 								{
-									double dVar0 = 0.0, dVar1 = 0.0;
-									if (double.TryParse(((IntGridPanel)ctrl).txtTransE.Text, out dVar0) == false)
+									double transE = 0.0, transN = 0.0;
+									if (double.TryParse(((IntGridPanel)ctrl).txtTransE.Text, out transE) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intg_chkTrans", MainForm.LangCulture).TrimEnd(':') + " (" + MainForm.LangResx.GetString("intg_lblTransE", MainForm.LangCulture).Replace(" [m]:", "") + ")").Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
 										((IntGridPanel)ctrl).txtTransE.Focus();
 										return false;
 									}
-									if (double.TryParse(((IntGridPanel)ctrl).txtTransN.Text, out dVar1) == false)
+									if (double.TryParse(((IntGridPanel)ctrl).txtTransN.Text, out transN) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intg_chkTrans", MainForm.LangCulture).TrimEnd(':') + " (" + MainForm.LangResx.GetString("intg_lblTransN", MainForm.LangCulture).Replace(" [m]:", "") + ")").Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -1061,15 +1061,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								}
 								if (((IntFineltraPanel)ctrl).chkTrans.Checked)
 								{
-									double dVar0 = 0, dVar1 = 0;
-									if (double.TryParse(((IntFineltraPanel)ctrl).txtTransE.Text, out dVar0) == false)
+									double transE = 0, transN = 0;
+									if (double.TryParse(((IntFineltraPanel)ctrl).txtTransE.Text, out transE) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intf_chkTrans", MainForm.LangCulture).TrimEnd(':') + " (" + MainForm.LangResx.GetString("intf_lblTransE", MainForm.LangCulture).Replace(" [m]:", "") + ")").Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
 										((IntFineltraPanel)ctrl).txtTransE.Focus();
 										return false;
 									}
-									if (double.TryParse(((IntFineltraPanel)ctrl).txtTransN.Text, out dVar1) == false)
+									if (double.TryParse(((IntFineltraPanel)ctrl).txtTransN.Text, out transN) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intf_chkTrans", MainForm.LangCulture).TrimEnd(':') + " (" + MainForm.LangResx.GetString("intf_lblTransN", MainForm.LangCulture).Replace(" [m]:", "") + ")").Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -1079,8 +1079,8 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 								}
 								if (((IntFineltraPanel)ctrl).txtEpoch.Enabled)
 								{
-									int iVar0 = 0;
-									if (int.TryParse(((IntFineltraPanel)ctrl).txtEpoch.Text, out iVar0) == false)
+									int epoch = 0;
+									if (int.TryParse(((IntFineltraPanel)ctrl).txtEpoch.Text, out epoch) == false)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalGt0Error", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intf_lblEpoch", MainForm.LangCulture).TrimEnd(':')).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -1088,7 +1088,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 										return false;
 									}
 									// The upper bound follows the clock: the current year plus 10.
-									if (iVar0 < 1900 || iVar0 > DateTime.Now.Year + 10)
+									if (epoch < 1900 || epoch > DateTime.Now.Year + 10)
 									{
 										MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalRangeError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intf_lblEpoch", MainForm.LangCulture).TrimEnd(':')).Replace("{MIN}", "1900").Replace("{MAX}", (DateTime.Now.Year + 10).ToString()).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 										tabParameters.SelectedTab = tabInt;
@@ -1102,7 +1102,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
 										try
 										{
 											int[] yearRange = (int[])((IntFineltraPanel)ctrl).txtEpoch.Tag;
-											if (iVar0 < yearRange[0])
+											if (epoch < yearRange[0])
 											{
 												MessageBox.Show(this, MainForm.LangResx.GetString("para_msgInputNumericalRangeError", MainForm.LangCulture).Replace("{NAME}", MainForm.LangResx.GetString("intf_lblEpoch", MainForm.LangCulture).TrimEnd(':')).Replace("{MIN}", yearRange[0].ToString()).Replace("{MAX}", yearRange[1].ToString()).Replace("\\n", "\n"), MainForm.LangResx.GetString("para_msgInputError", MainForm.LangCulture), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 												tabParameters.SelectedTab = tabInt;
