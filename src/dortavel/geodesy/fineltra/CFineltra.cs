@@ -403,25 +403,25 @@ namespace dortavel.geodesy.fineltra
             // triangles from it.
             bww.Write(cnt1);
 
-            String temp1;
-            String temp2;
-            String temp3;
-            String temp4;
+            String tin;
+            String t1;
+            String t2;
+            String t3;
             String temp5;
             String temp6;
 
             foreach (String str in al) {
-                temp1 = str.Substring(0, 6);
-                temp2 = str.Substring(7, 14);
-                temp3 = str.Substring(22, 14);
-                temp4 = str.Substring(37, 14);
+                tin = str.Substring(0, 6);
+                t1 = str.Substring(7, 14);
+                t2 = str.Substring(22, 14);
+                t3 = str.Substring(37, 14);
                 temp5 = str.Substring(52, 4).Trim();
                 temp6 = str.Substring(57, 4).Trim();
 
-                bww.Write(tempencoding.GetBytes(temp1));
-                bww.Write(tempencoding.GetBytes(temp2));
-                bww.Write(tempencoding.GetBytes(temp3));
-                bww.Write(tempencoding.GetBytes(temp4));
+                bww.Write(tempencoding.GetBytes(tin));
+                bww.Write(tempencoding.GetBytes(t1));
+                bww.Write(tempencoding.GetBytes(t2));
+                bww.Write(tempencoding.GetBytes(t3));
 
                 if (temp5 != "")
                     bww.Write(System.Convert.ToInt32(temp5));
@@ -519,13 +519,13 @@ namespace dortavel.geodesy.fineltra
                 // the reader's order. A name missing from a table unboxes null and throws, which
                 // gives -3.
                 foreach (String str in al) {
-                    temp2 = str.Substring(7, 14);
-                    temp3 = str.Substring(22, 14);
-                    temp4 = str.Substring(37, 14);
+                    t1 = str.Substring(7, 14);
+                    t2 = str.Substring(22, 14);
+                    t3 = str.Substring(37, 14);
 
-                    temppb1 = (binPoint)hms[temp2];
-                    temppb2 = (binPoint)hms[temp3];
-                    temppb3 = (binPoint)hms[temp4];
+                    temppb1 = (binPoint)hms[t1];
+                    temppb2 = (binPoint)hms[t2];
+                    temppb3 = (binPoint)hms[t3];
 
                     bww.Write(temppb1.e);
                     bww.Write(temppb1.n);
@@ -536,13 +536,13 @@ namespace dortavel.geodesy.fineltra
 
                 }
                 foreach (String str in al) {
-                    temp2 = str.Substring(7, 14);
-                    temp3 = str.Substring(22, 14);
-                    temp4 = str.Substring(37, 14);
+                    t1 = str.Substring(7, 14);
+                    t2 = str.Substring(22, 14);
+                    t3 = str.Substring(37, 14);
 
-                    temppb1 = (binPoint)hms2[temp2];
-                    temppb2 = (binPoint)hms2[temp3];
-                    temppb3 = (binPoint)hms2[temp4];
+                    temppb1 = (binPoint)hms2[t1];
+                    temppb2 = (binPoint)hms2[t2];
+                    temppb3 = (binPoint)hms2[t3];
 
                     bww.Write(temppb1.e);
                     bww.Write(temppb1.n);
