@@ -79,11 +79,11 @@ namespace dortavel.geodesy.updater
         }
 
         // public part 
-        public static bool CheckForUpdate(System.Reflection.Assembly assembly2, string currentVersion, bool silent, string lang)
+        public static bool CheckForUpdate(System.Reflection.Assembly assembly, string currentVersion, bool silent, string lang)
         {
 
 
-            _assembly = assembly2;
+            _assembly = assembly;
             _curVersion = new System.Version(currentVersion);
             setUILanguage(lang);
 
@@ -96,7 +96,7 @@ namespace dortavel.geodesy.updater
             }
 
             string msg;
-            bool returner;
+            bool installUpdate;
 
             if (OnlineUpdate.isUpToDate(out msg))
             {
@@ -105,7 +105,7 @@ namespace dortavel.geodesy.updater
                     statusForm.MessageBox(msg, OnlineUpdate.LangResx.GetString("title", OnlineUpdate._language), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
 
-                returner = false;
+                installUpdate = false;
             }
             else
             {
@@ -113,17 +113,17 @@ namespace dortavel.geodesy.updater
 
                 if (statusForm.MessageBox(msg, OnlineUpdate.LangResx.GetString("title", OnlineUpdate._language), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
-                    returner = true;
+                    installUpdate = true;
                 }
                 else
                 {
-                    returner = false;
+                    installUpdate = false;
                 }
             }
 
             statusForm.Dispose();
 
-            return returner;
+            return installUpdate;
         }
 
         public static bool DownloadUpdate(String destFile, bool silentMode)
