@@ -374,7 +374,7 @@ namespace dortavel.geodesy.fineltra
             }
 
             ArrayList al = new ArrayList();
-            int cnt1 = 0;
+            int triangleCount = 0;
 
             while (true) {
 
@@ -390,18 +390,18 @@ namespace dortavel.geodesy.fineltra
                     DateTime dtm = System.DateTime.Now;
                     if (yearAdd > dtm.Year) {
                         al.Add(temp);
-                        ++cnt1;
+                        ++triangleCount;
                     }
                 }
                 else {
                     al.Add(temp);
-                    ++cnt1;
+                    ++triangleCount;
                 }
             }
 
             // The count written here must equal the entries in al, because the reader allocates NT
             // triangles from it.
-            bww.Write(cnt1);
+            bww.Write(triangleCount);
 
             String tin;
             String t1;
