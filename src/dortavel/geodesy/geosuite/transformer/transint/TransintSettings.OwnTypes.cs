@@ -109,63 +109,63 @@ namespace dortavel.geodesy.geosuite.transformer.transint
             // The result is only 0 (equal) or -1 (different). It never returns 1, so it tells
             // equality and not an order. A cast failure or any null or short array also gives -1.
             try {
-                TransintSettings obj1 = this;
+                TransintSettings thisObj = this;
                 TransintSettings otherObj = (TransintSettings)obj2;
 
                 // Two transformations count as equal when neither executes, or when the count,
                 // robust, tolerance and origins all match. Fixed parameters are compared only when
                 // at least one side has them fixed. A null array on one side and not the other
                 // throws, and the catch turns that into -1.
-                if ((!obj1.Transformation.Execute && !otherObj.Transformation.Execute) ||
-                    (obj1.Transformation.ParametersCount == otherObj.Transformation.ParametersCount &&
-                     obj1.Transformation.Robust[0] == otherObj.Transformation.Robust[0] &&
-                     obj1.Transformation.Robust[1] == otherObj.Transformation.Robust[1] &&
-                     obj1.Transformation.Tolerance[0] == otherObj.Transformation.Tolerance[0] &&
-                     obj1.Transformation.Tolerance[1] == otherObj.Transformation.Tolerance[1] &&
-                    ((!obj1.Transformation.ParametersFixed && !otherObj.Transformation.ParametersFixed) ||
-                     ((obj1.Transformation.ParametersTranslations == null && otherObj.Transformation.ParametersTranslations == null) ||
-                      (obj1.Transformation.ParametersTranslations[0] == otherObj.Transformation.ParametersTranslations[0] &&
-                       obj1.Transformation.ParametersTranslations[1] == otherObj.Transformation.ParametersTranslations[1])) &&
-                     ((obj1.Transformation.ParametersRotations == null && otherObj.Transformation.ParametersRotations == null) ||
-                      (obj1.Transformation.ParametersRotations[0] == otherObj.Transformation.ParametersRotations[0] &&
-                       obj1.Transformation.ParametersRotations[1] == otherObj.Transformation.ParametersRotations[1])) &&
-                     ((obj1.Transformation.ParametersScales == null && otherObj.Transformation.ParametersScales == null) ||
-                      (obj1.Transformation.ParametersScales[0] == otherObj.Transformation.ParametersScales[0] &&
-                       obj1.Transformation.ParametersScales[1] == otherObj.Transformation.ParametersScales[1]))) &&
-                    (obj1.Transformation.InputOrigin[0] == otherObj.Transformation.InputOrigin[0] &&
-                     obj1.Transformation.InputOrigin[1] == otherObj.Transformation.InputOrigin[1] &&
-                     obj1.Transformation.InputOrigin[2] == otherObj.Transformation.InputOrigin[2] &&
-                     obj1.Transformation.OutputOrigin[0] == otherObj.Transformation.OutputOrigin[0] &&
-                     obj1.Transformation.OutputOrigin[1] == otherObj.Transformation.OutputOrigin[1] &&
-                     obj1.Transformation.OutputOrigin[2] == otherObj.Transformation.OutputOrigin[2] &&
-                     obj1.Transformation.InputOriginAutomatic == otherObj.Transformation.InputOriginAutomatic &&
-                     obj1.Transformation.OutputOriginAutomatic == otherObj.Transformation.OutputOriginAutomatic)))
+                if ((!thisObj.Transformation.Execute && !otherObj.Transformation.Execute) ||
+                    (thisObj.Transformation.ParametersCount == otherObj.Transformation.ParametersCount &&
+                     thisObj.Transformation.Robust[0] == otherObj.Transformation.Robust[0] &&
+                     thisObj.Transformation.Robust[1] == otherObj.Transformation.Robust[1] &&
+                     thisObj.Transformation.Tolerance[0] == otherObj.Transformation.Tolerance[0] &&
+                     thisObj.Transformation.Tolerance[1] == otherObj.Transformation.Tolerance[1] &&
+                    ((!thisObj.Transformation.ParametersFixed && !otherObj.Transformation.ParametersFixed) ||
+                     ((thisObj.Transformation.ParametersTranslations == null && otherObj.Transformation.ParametersTranslations == null) ||
+                      (thisObj.Transformation.ParametersTranslations[0] == otherObj.Transformation.ParametersTranslations[0] &&
+                       thisObj.Transformation.ParametersTranslations[1] == otherObj.Transformation.ParametersTranslations[1])) &&
+                     ((thisObj.Transformation.ParametersRotations == null && otherObj.Transformation.ParametersRotations == null) ||
+                      (thisObj.Transformation.ParametersRotations[0] == otherObj.Transformation.ParametersRotations[0] &&
+                       thisObj.Transformation.ParametersRotations[1] == otherObj.Transformation.ParametersRotations[1])) &&
+                     ((thisObj.Transformation.ParametersScales == null && otherObj.Transformation.ParametersScales == null) ||
+                      (thisObj.Transformation.ParametersScales[0] == otherObj.Transformation.ParametersScales[0] &&
+                       thisObj.Transformation.ParametersScales[1] == otherObj.Transformation.ParametersScales[1]))) &&
+                    (thisObj.Transformation.InputOrigin[0] == otherObj.Transformation.InputOrigin[0] &&
+                     thisObj.Transformation.InputOrigin[1] == otherObj.Transformation.InputOrigin[1] &&
+                     thisObj.Transformation.InputOrigin[2] == otherObj.Transformation.InputOrigin[2] &&
+                     thisObj.Transformation.OutputOrigin[0] == otherObj.Transformation.OutputOrigin[0] &&
+                     thisObj.Transformation.OutputOrigin[1] == otherObj.Transformation.OutputOrigin[1] &&
+                     thisObj.Transformation.OutputOrigin[2] == otherObj.Transformation.OutputOrigin[2] &&
+                     thisObj.Transformation.InputOriginAutomatic == otherObj.Transformation.InputOriginAutomatic &&
+                     thisObj.Transformation.OutputOriginAutomatic == otherObj.Transformation.OutputOriginAutomatic)))
                 {
                     // This branch is reached only when the transformations match. The
                     // interpolations then count as equal when neither executes, or when every
                     // listed field matches. PowerParameter always returns 2.0, so it never makes a
                     // difference.
-                    if ((!obj1.Interpolation.Execute && !otherObj.Interpolation.Execute) ||
-                        (obj1.Interpolation.Method.CompareTo(otherObj.Interpolation.Method) == 0 &&
-                         obj1.Interpolation.PowerParameter == otherObj.Interpolation.PowerParameter &&
-                         obj1.Interpolation.D0 == otherObj.Interpolation.D0 &&
-                         obj1.Interpolation.MinimalSupportPointsCount == otherObj.Interpolation.MinimalSupportPointsCount &&
-                         obj1.Interpolation.NodalFunction == otherObj.Interpolation.NodalFunction &&
-                         obj1.Interpolation.NQ == otherObj.Interpolation.NQ &&
-                         obj1.Interpolation.NW == otherObj.Interpolation.NW &&
-                         obj1.Interpolation.Radius == otherObj.Interpolation.Radius &&
-                         obj1.Interpolation.GridFile == otherObj.Interpolation.GridFile &&
-                         obj1.Interpolation.FineltraFile == otherObj.Interpolation.FineltraFile &&
-                         obj1.Interpolation.FineltraSense == otherObj.Interpolation.FineltraSense &&
-                         obj1.Interpolation.FineltraYear == otherObj.Interpolation.FineltraYear &&
-                         obj1.Interpolation.InterpolationFunction == otherObj.Interpolation.InterpolationFunction &&
-                        ((obj1.Interpolation.ExceptionTranslation == otherObj.Interpolation.ExceptionTranslation) ||
-                         ((obj1.Interpolation.ExceptionTranslation != null && obj1.Interpolation.ExceptionTranslation.Length >= 2) &&
+                    if ((!thisObj.Interpolation.Execute && !otherObj.Interpolation.Execute) ||
+                        (thisObj.Interpolation.Method.CompareTo(otherObj.Interpolation.Method) == 0 &&
+                         thisObj.Interpolation.PowerParameter == otherObj.Interpolation.PowerParameter &&
+                         thisObj.Interpolation.D0 == otherObj.Interpolation.D0 &&
+                         thisObj.Interpolation.MinimalSupportPointsCount == otherObj.Interpolation.MinimalSupportPointsCount &&
+                         thisObj.Interpolation.NodalFunction == otherObj.Interpolation.NodalFunction &&
+                         thisObj.Interpolation.NQ == otherObj.Interpolation.NQ &&
+                         thisObj.Interpolation.NW == otherObj.Interpolation.NW &&
+                         thisObj.Interpolation.Radius == otherObj.Interpolation.Radius &&
+                         thisObj.Interpolation.GridFile == otherObj.Interpolation.GridFile &&
+                         thisObj.Interpolation.FineltraFile == otherObj.Interpolation.FineltraFile &&
+                         thisObj.Interpolation.FineltraSense == otherObj.Interpolation.FineltraSense &&
+                         thisObj.Interpolation.FineltraYear == otherObj.Interpolation.FineltraYear &&
+                         thisObj.Interpolation.InterpolationFunction == otherObj.Interpolation.InterpolationFunction &&
+                        ((thisObj.Interpolation.ExceptionTranslation == otherObj.Interpolation.ExceptionTranslation) ||
+                         ((thisObj.Interpolation.ExceptionTranslation != null && thisObj.Interpolation.ExceptionTranslation.Length >= 2) &&
                           (otherObj.Interpolation.ExceptionTranslation != null &&
-                           obj1.Interpolation.ExceptionTranslation[0] == otherObj.Interpolation.ExceptionTranslation[0] &&
-                           obj1.Interpolation.ExceptionTranslation[1] == otherObj.Interpolation.ExceptionTranslation[1] &&
-                           (obj1.Interpolation.ExceptionTranslation.Length == 2 ||
-                            obj1.Interpolation.ExceptionTranslation[2] == otherObj.Interpolation.ExceptionTranslation[2]))))))
+                           thisObj.Interpolation.ExceptionTranslation[0] == otherObj.Interpolation.ExceptionTranslation[0] &&
+                           thisObj.Interpolation.ExceptionTranslation[1] == otherObj.Interpolation.ExceptionTranslation[1] &&
+                           (thisObj.Interpolation.ExceptionTranslation.Length == 2 ||
+                            thisObj.Interpolation.ExceptionTranslation[2] == otherObj.Interpolation.ExceptionTranslation[2]))))))
                     {
                         return 0;
                     } else {
