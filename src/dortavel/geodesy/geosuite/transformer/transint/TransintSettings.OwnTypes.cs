@@ -883,13 +883,13 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                 // Method must be a numeric string, as Convert.ToInt32 throws otherwise. A value
                 // outside 0 to 3 gives only the method name.
                 switch (Convert.ToInt32(this.Method)) {
-                    case 0: // transint
+                    case TI_TRANSINT:
                         retVal += ", p=" + this.PowerParameter.ToString("0.0") + ", d0=" + this.D0.ToString();
                         if (this.D0 > 0.0 && this.Radius > 0.0) {
                             retVal += ", r=" + this.Radius.ToString();
                         }
                         break;
-                    case 1: // shepard
+                    case TI_SHEPARD:
                         if (this.NodalFunction > -1) {
                             string nq = this.NQ.ToString();
                             string nw = this.NW.ToString();
@@ -901,7 +901,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                             retVal += ", r=" + this.Radius.ToString();
                         }
                         break;
-                    case 2: // grid
+                    case TI_GRIDINT:
                         string intFunc = "";
                         // A negative interpolation function leaves out the function name.
                         if (_intFunc > -1) {
@@ -909,7 +909,7 @@ namespace dortavel.geodesy.geosuite.transformer.transint
                         }
                         retVal += " '" + System.IO.Path.GetFileName(this.GridFile) + "'" + intFunc;
                         break;
-                    case 3: // fineltra
+                    case TI_FINELTRA:
                         retVal += " '" + System.IO.Path.GetFileName(this.FineltraFile) + "', " +
                             MainForm.LangResx.GetString("intf_cboIntSense" + this.FineltraSense.ToString(), culture).ToLowerInvariant();
                         break;
