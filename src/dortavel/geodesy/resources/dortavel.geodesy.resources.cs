@@ -58,7 +58,7 @@ namespace dortavel.geodesy.resources {
 			while (sr.Peek() >= 0) {
 				// Peek returns -1 at end of stream, so the loop stops there. The int from Read is
 				// compared with 10 (LF) and 13 (CR) before it is cast to a char.
-				c = (int)sr.Read();
+				c = sr.Read();
 				// Handle LF text encoding
 				if (c == 10) {
 					// Then return the currentLine
