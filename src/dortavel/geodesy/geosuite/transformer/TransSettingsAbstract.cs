@@ -25,11 +25,11 @@ namespace dortavel.geodesy.geosuite.transformer {
         /// <summary>
         /// Compares the current instance with another object of the same type and returns an integer that indicates whether the current instance precedes, follows, or occurs in the same position in the sort order as the other object.
         /// </summary>
-        /// <param name="obj2">An object to compare with this instance. </param>
-        /// <returns>Returns 0 if the current instance precedes obj2; 1 if the current instance follows obj2; otherwise 0.</returns>
-        /// <exception cref="T:System.ArgumentException"> obj2 is not the same type as this instance. </exception>
+        /// <param name="obj">An object to compare with this instance. </param>
+        /// <returns>Returns 0 if the current instance precedes obj; 1 if the current instance follows obj; otherwise 0.</returns>
+        /// <exception cref="T:System.ArgumentException"> obj is not the same type as this instance. </exception>
         /// <example>none available</example>
-        int CompareTo(object obj2);
+        int CompareTo(object obj);
 
         /// <summary>
         /// Returns a <see cref="T:System.String"/> that represents the transformer parameters. This can be written to log file.

@@ -15,7 +15,7 @@ namespace dortavel.geodesy.geosuite.transformer
 		/// <summary>
 		/// 0 when both settings are equal, else -1.
 		/// </summary>
-		public abstract int CompareTo(object obj2);
+		public abstract int CompareTo(object obj);
 
 		public abstract override string ToString();
 

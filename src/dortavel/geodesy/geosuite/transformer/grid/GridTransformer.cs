@@ -389,12 +389,12 @@ namespace dortavel.geodesy.geosuite.transformer.grid {
         /// <summary>
         /// CompareTo method
         /// </summary>
-        /// <param name="obj2"></param>
+        /// <param name="obj"></param>
         /// <returns></returns>
-        public override int CompareTo(object obj2) {
+        public override int CompareTo(object obj) {
             try {
                 GridSettings gridSettings1 = this;
-                GridSettings gridSettings2 = (GridSettings)obj2;
+                GridSettings gridSettings2 = (GridSettings)obj;
                 if (gridSettings1.Name == gridSettings2.Name &&
                     gridSettings1.Description == gridSettings2.Description &&
                     gridSettings1.OutputFile == gridSettings2.OutputFile &&

@@ -174,7 +174,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
         /// <summary>
         /// Compares this instance to another LnAusSettings instance.
         /// </summary>
-        public override int CompareTo(Object obj2)
+        public override int CompareTo(Object obj)
         {
             // Returns 0 only when every compared field matches, and -1 otherwise. The result is
             // therefore usable as an equality test but not for ordering.
@@ -182,7 +182,7 @@ namespace dortavel.geodesy.geosuite.transformer.lnaus
             {
             LnausSettings settings1 = this;
             // A wrong type or a null argument lands in the catch and yields -1 after logging.
-            LnausSettings settings2 = (LnausSettings)obj2;
+            LnausSettings settings2 = (LnausSettings)obj;
 
             if(settings1.SurveyApplication == settings2.SurveyApplication &&
                 settings1.AdjustmentSettings.AdjustmentType == settings2.AdjustmentSettings.AdjustmentType &&

@@ -188,9 +188,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         /// <summary>
         /// Dient zum Vergleichen von LTOP-Parametern.
         /// </summary>
-        /// <param name="obj2">Die LtopSettings-Objekt, das mit der Instanz verglichen wird</param>
+        /// <param name="obj">Die LtopSettings-Objekt, das mit der Instanz verglichen wird</param>
         /// <returns>0 bei gleichen Parametern, sonst -1</returns>
-        public override int CompareTo(object obj2)
+        public override int CompareTo(object obj)
         {
             // Returns 0 only when every listed parameter matches, and -1 otherwise. It never
             // returns a positive value, so the result cannot be used for sorting. Any exception,
@@ -198,7 +198,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             try
             {
                 LtopSettings v1 = this;
-                LtopSettings v2 = (LtopSettings)obj2;
+                LtopSettings v2 = (LtopSettings)obj;
 
                 // The fields checked cover the survey type and the adjustment, datum, functional,
                 // stochastic, reliability and output settings listed below. Other members, such as

@@ -74,9 +74,9 @@ namespace dortavel.geodesy.geosuite.transformer.reframe
 		/// <summary>
 		/// Compare object with other object: 0 when all frames and options are equal, else -1.
 		/// </summary>
-		public override int CompareTo(object obj2)
+		public override int CompareTo(object obj)
 		{
-			ReframeSettings other = obj2 as ReframeSettings;
+			ReframeSettings other = obj as ReframeSettings;
 			if (other != null && other._inputPlaFrame == _inputPlaFrame && other._outputPlaFrame == _outputPlaFrame &&
 				other._inputAltFrame == _inputAltFrame && other._outputAltFrame == _outputAltFrame && other._generateDiffFile == _generateDiffFile)
 			{

@@ -102,15 +102,15 @@ namespace dortavel.geodesy.geosuite.transformer.transint
         /// <summary>
         /// Compare object with other object.
         /// </summary>
-        /// <param name="obj2"></param>
+        /// <param name="obj"></param>
         /// <returns>result integer.</returns>
-        public override int CompareTo(object obj2)
+        public override int CompareTo(object obj)
         {
             // The result is only 0 (equal) or -1 (different). It never returns 1, so it tells
             // equality and not an order. A cast failure or any null or short array also gives -1.
             try {
                 TransintSettings thisObj = this;
-                TransintSettings otherObj = (TransintSettings)obj2;
+                TransintSettings otherObj = (TransintSettings)obj;
 
                 // Two transformations count as equal when neither executes, or when the count,
                 // robust, tolerance and origins all match. Fixed parameters are compared only when
