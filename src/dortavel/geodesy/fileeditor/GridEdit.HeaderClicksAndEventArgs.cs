@@ -126,7 +126,7 @@ namespace dortavel.geodesy.fileeditor
                 Position activePos = sender.Grid.Selection.ActivePosition;
                 // Once the selection is changed, the grid may have no active cell. Focusing the
                 // first cell gives keyboard navigation a starting point.
-                if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                if (sender.Grid.Selection.ActivePosition == Position.Empty)
                 {
                     sender.Grid.Selection.FocusFirstCell(false);
                 }
@@ -258,7 +258,7 @@ namespace dortavel.geodesy.fileeditor
                     }
 
                     Position activePos = sender.Grid.Selection.ActivePosition;
-                    if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                    if (sender.Grid.Selection.ActivePosition == Position.Empty)
                     {
                         sender.Grid.Selection.FocusFirstCell(false);
                     }

@@ -204,7 +204,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 }
 
                 // re-focus grid if first selected column/row and/or the focused cell header was removed
-                if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                if (sender.Grid.Selection.ActivePosition == Position.Empty)
                 {
                     sender.Grid.Selection.FocusFirstCell(false);
                 }
@@ -264,7 +264,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 sender.Grid.Selection.SelectCell(sender.Position, selectCellInSelectedRow);
 
                 // re-focus grid if first selected column/row and/or the focused cell header was removed
-                if (sender.Grid.Selection.ActivePosition == new Position(-1, -1))
+                if (sender.Grid.Selection.ActivePosition == Position.Empty)
                 {
                     sender.Grid.Selection.FocusFirstCell(false);
                 }
