@@ -62,11 +62,11 @@ namespace dortavel.geodesy.fileeditor
                     object val = null;
                     for (int i = 0; i < _type.Attributes.Count; i++)
                     {
-                        if (((FileAttribute)_type.Attributes[i]).Key == key)
+                        if (_type.Attributes[i].Key == key)
                         {
                             // A part that is null or not a number is skipped, so the result is
                             // null only when no part could be read.
-                            switch (((FileAttribute)_type.Attributes[i]).DataUnit)
+                            switch (_type.Attributes[i].DataUnit)
                             {
                                 case DataUnit.deg:
                                     if (_attrValues[i] != null)
@@ -136,29 +136,29 @@ namespace dortavel.geodesy.fileeditor
             }
             // The join starts from the first match even when it is null, and once it holds a
             // value, later null values are left out.
-            object val2 = null;
+            object joined = null;
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Key == key)
+                if (_type.Attributes[i].Key == key)
                 {
-                    if (val2 == null)
+                    if (joined == null)
                     {
-                        val2 = _attrValues[i];
+                        joined = _attrValues[i];
                         if (unique)
                         {
-                            return val2;
+                            return joined;
                         }
                     }
                     else
                     {
                         if (_attrValues[i] != null)
                         {
-                            val2 = val2.ToString() + _attrValues[i].ToString();
+                            joined = joined.ToString() + _attrValues[i].ToString();
                         }
                     }
                 }
             }
-            return val2;
+            return joined;
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace dortavel.geodesy.fileeditor
         {
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Name == name)
+                if (_type.Attributes[i].Name == name)
                 {
                     return _attrValues[i];
                 }
@@ -192,9 +192,9 @@ namespace dortavel.geodesy.fileeditor
                     int iMin = -1;
                     for (int i = 0; i < _type.Attributes.Count; i++)
                     {
-                        if (((FileAttribute)_type.Attributes[i]).Key == key)
+                        if (_type.Attributes[i].Key == key)
                         {
-                            switch (((FileAttribute)_type.Attributes[i]).DataUnit)
+                            switch (_type.Attributes[i].DataUnit)
                             {
                                 case DataUnit.deg:
                                     iDeg = i;
@@ -207,10 +207,10 @@ namespace dortavel.geodesy.fileeditor
                                         double fValue = Convert.ToDouble(value);
                                         // Math.Floor rounds down, so a negative value such as
                                         // -12.5 gives -13 deg and 30 min.
-                                        int iTemp = (int)Math.Floor(fValue);
-                                        double fritten = (fValue - iTemp) * 60;
-                                        _attrValues[i] = fritten;
-                                        _attrValues[iDeg] = iTemp;
+                                        int degrees = (int)Math.Floor(fValue);
+                                        double minutes = (fValue - degrees) * 60;
+                                        _attrValues[i] = minutes;
+                                        _attrValues[iDeg] = degrees;
                                     }
                                     catch (Exception) { _attrValues[i] = null; }
                                     break;
@@ -218,12 +218,12 @@ namespace dortavel.geodesy.fileeditor
                                     try
                                     {
                                         double fValue = Convert.ToDouble(value);
-                                        int iTemp2 = (int)Math.Floor(fValue);
-                                        int iTemp = (int)Math.Floor((fValue - iTemp2) * 60);
-                                        double fritten = (((fValue - iTemp2) * 60) - iTemp) * 60;
-                                        _attrValues[i] = fritten;
-                                        _attrValues[iDeg] = iTemp2;
-                                        _attrValues[iMin] = iTemp;
+                                        int degrees = (int)Math.Floor(fValue);
+                                        int minutes = (int)Math.Floor((fValue - degrees) * 60);
+                                        double seconds = (((fValue - degrees) * 60) - minutes) * 60;
+                                        _attrValues[i] = seconds;
+                                        _attrValues[iDeg] = degrees;
+                                        _attrValues[iMin] = minutes;
                                     }
                                     catch (Exception) { _attrValues[i] = null; }
                                     break;
@@ -243,7 +243,7 @@ namespace dortavel.geodesy.fileeditor
             // format has no length (0) and takes any text whole.
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                FileAttribute fa = (FileAttribute)_type.Attributes[i];
+                FileAttribute fa = _type.Attributes[i];
                 if (fa.Key == key)
                 {
                     if (value != null && fa.ValueLength > 0 &&
@@ -269,7 +269,7 @@ namespace dortavel.geodesy.fileeditor
         {
             for (int i = 0; i < _type.Attributes.Count; i++)
             {
-                if (((FileAttribute)_type.Attributes[i]).Name == name)
+                if (_type.Attributes[i].Name == name)
                 {
                     _attrValues[i] = value;
                     return;
@@ -288,9 +288,9 @@ namespace dortavel.geodesy.fileeditor
             _attrValues = new object[type.Attributes.Count];
             for (int i = 0; i < type.Attributes.Count; i++)
             {
-                if (((FileAttribute)type.Attributes[i]).DefaultValue != null)
+                if (type.Attributes[i].DefaultValue != null)
                 {
-                    _attrValues[i] = ((FileAttribute)type.Attributes[i]).DefaultValue.Replace("{DATE}", DateTime.Now.ToShortDateString()).Replace("{TIME}", DateTime.Now.ToShortTimeString()).Replace("{UID}", DateTime.Now.ToString("ddMMyyyyHHmmssff"));
+                    _attrValues[i] = type.Attributes[i].DefaultValue.Replace("{DATE}", DateTime.Now.ToShortDateString()).Replace("{TIME}", DateTime.Now.ToShortTimeString()).Replace("{UID}", DateTime.Now.ToString("ddMMyyyyHHmmssff"));
                 }
                 else
                 {

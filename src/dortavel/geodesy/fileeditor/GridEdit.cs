@@ -425,9 +425,9 @@ namespace dortavel.geodesy.fileeditor
         }
         public virtual void OnHistoryChange()
         {
-            EventHandler OntrivialChangedHandler = (EventHandler)Events[HistoryChangeEvent];
-            if (OntrivialChangedHandler != null)
-                OntrivialChangedHandler(this, EventArgs.Empty);
+            EventHandler historyChangeHandler = (EventHandler)Events[HistoryChangeEvent];
+            if (historyChangeHandler != null)
+                historyChangeHandler(this, EventArgs.Empty);
         }
 
         #endregion
@@ -739,8 +739,8 @@ namespace dortavel.geodesy.fileeditor
             {
                 for (int i = 0; i < flt.Attributes.Count; i++)
                 {
-                    if (((FileAttribute)flt.Attributes[i]).Visibility != Visibility.Hidden)
-                        attrs.Add(((FileAttribute)flt.Attributes[i]).Name, ((FileAttribute)flt.Attributes[i]).Description);
+                    if (flt.Attributes[i].Visibility != Visibility.Hidden)
+                        attrs.Add(flt.Attributes[i].Name, flt.Attributes[i].Description);
                 }
             }
             return attrs;
@@ -753,19 +753,19 @@ namespace dortavel.geodesy.fileeditor
         /// </summary>
         private int[] FindLineType(string lineTypeName, bool stopOnFirstMatch)
         {
-            List<int> perimetersRows = new List<int>();
+            List<int> matchingLines = new List<int>();
             for (int i = 0; i < _fileMan.Lines.Count; i++)
             {
                 if (this._fileMan.Lines[i].Type.Name.CompareTo(lineTypeName) == 0)
                 {
-                    perimetersRows.Add(i);
+                    matchingLines.Add(i);
                     // The non-short-circuit '&' is harmless here because both sides are plain
                     // booleans.
-                    if (perimetersRows.Count == 1 & stopOnFirstMatch)
+                    if (matchingLines.Count == 1 & stopOnFirstMatch)
                         break;
                 }
             }
-            return perimetersRows.ToArray();
+            return matchingLines.ToArray();
         }
 
         #endregion

@@ -426,9 +426,9 @@ namespace dortavel.geodesy.geosuite.console
                                     default: exitcode = 87; throw new Exception("Invalid reference frame name: " + altframes[1]);
                                    }
                                 }
-                            ReframeTransformer ct1 = new ReframeTransformer(settings);
-                            ct1.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
-                            _transformers.Add(ct1);
+                            ReframeTransformer reframeTransformer = new ReframeTransformer(settings);
+                            reframeTransformer.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
+                            _transformers.Add(reframeTransformer);
                             break;
                         case "TRANSINT":
                             argument = "dataset";
@@ -486,9 +486,9 @@ namespace dortavel.geodesy.geosuite.console
                                 // Both transformers are built with GenerateDifferencesFile set to
                                 // false, so only the output files are written.
                                 transintSettings.GenerateDifferencesFile = false;
-                                TransintTransformer traa = new TransintTransformer(transintSettings);
-                                traa.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
-                                _transformers.Add(traa);
+                                TransintTransformer transintTransformer = new TransintTransformer(transintSettings);
+                                transintTransformer.SetUILanguage(_language.TwoLetterISOLanguageName.ToLower());
+                                _transformers.Add(transintTransformer);
 
                                 #region AWS changes
                                 if (_awsOnlineCalculationMode)
@@ -639,7 +639,7 @@ namespace dortavel.geodesy.geosuite.console
                                 // Mode 2 means a user value of 3. This is the only mode that gets
                                 // a start position. It is the fixed offset between the two Swiss
                                 // planimetric frames, taken from ReframeSettings.
-                                if (_imgMode == 2)
+                                if (_imgMode == (int)RasterTransformationSettings.RasterTransformationMode.GlobalMosaic)
                                     {
                                     // Provides RasterTransformationSettings.StartPosition from current ReframeSettings
                                     ReframeSettings rs = (ReframeSettings)_transformers[0].TransformerSettings;
@@ -804,12 +804,12 @@ namespace dortavel.geodesy.geosuite.console
                                         string paralts = "0";
                                         if (_calcParameters.ContainsKey("pframes"))
                                             {
-                                            paralts = (string)_calcParameters["pframes"];
+                                            paralts = _calcParameters["pframes"];
                                             }
                                         string altalts = "0";
                                         if (_calcParameters.ContainsKey("aframes"))
                                             {
-                                            altalts = (string)_calcParameters["aframes"];
+                                            altalts = _calcParameters["aframes"];
                                             }
                                         parameters = paralts + "," + altalts;
                                         }
@@ -818,7 +818,7 @@ namespace dortavel.geodesy.geosuite.console
                                         {
                                         if (_calcParameters.ContainsKey("dataset"))
                                             {
-                                            parameters = (string)_calcParameters["dataset"];
+                                            parameters = _calcParameters["dataset"];
                                             }
                                         }
                                     break;

@@ -188,9 +188,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
         /// <summary>
         /// Dient zum Vergleichen von LTOP-Parametern.
         /// </summary>
-        /// <param name="obj2">Die LtopSettings-Objekt, das mit der Instanz verglichen wird</param>
+        /// <param name="obj">Die LtopSettings-Objekt, das mit der Instanz verglichen wird</param>
         /// <returns>0 bei gleichen Parametern, sonst -1</returns>
-        public override int CompareTo(object obj2)
+        public override int CompareTo(object obj)
         {
             // Returns 0 only when every listed parameter matches, and -1 otherwise. It never
             // returns a positive value, so the result cannot be used for sorting. Any exception,
@@ -198,7 +198,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             try
             {
                 LtopSettings v1 = this;
-                LtopSettings v2 = (LtopSettings)obj2;
+                LtopSettings v2 = (LtopSettings)obj;
 
                 // The fields checked cover the survey type and the adjustment, datum, functional,
                 // stochastic, reliability and output settings listed below. Other members, such as
@@ -779,14 +779,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                 + MainForm.LangResx.GetString("para_colGroupsDist5", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist6", MainForm.LangCulture).PadRight(2 * padLeft)
                 + MainForm.LangResx.GetString("para_colGroupsDist7", MainForm.LangCulture).PadRight(2 * padLeft) + "\r\n";
-            // va, vb and vc are the widest formatted A, B and C values over all groups. They
+            // widthA, widthB and widthC are the widest formatted A, B and C values over all groups. They
             // right-align each column, including groups that are not printed.
-            int va = 0, vb = 0, vc = 0;
+            int widthA = 0, widthB = 0, widthC = 0;
             for (int i = 0; i < StochasticModel.GroupsDistancesArray.Length; ++i)
             {
-                if (StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length > va) va = StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length;
-                if (StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length > vb) vb = StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length;
-                if (StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length > vc) vc = StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length > widthA) widthA = StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length > widthB) widthB = StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).Length;
+                if (StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length > widthC) widthC = StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).Length;
             }
             for (int i = 0; i < StochasticModel.GroupsDistancesArray.Length; ++i)
             {
@@ -798,9 +798,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     s += new string(' ', 2 * padLeft) + StochasticModel.GroupsDistancesArray[i].GroupId.PadRight(2 * padLeft) + instr.PadRight(2 * padLeft);
                     if (StochasticModel.GroupsDistancesArray[i].AddConst.Trim() != "") s += StochasticModel.GroupsDistancesArray[i].AddConst.ToString().PadRight(2 * padLeft); else s += "-".PadRight(2 * padLeft);
                     if (StochasticModel.GroupsDistancesArray[i].ScaleCorr.Trim() != "") s += StochasticModel.GroupsDistancesArray[i].ScaleCorr.ToString().PadRight(2 * padLeft); else s += "-".PadRight(2 * padLeft);
-                    s += StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).PadLeft(va).PadRight(2 * padLeft)
-                         + StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).PadLeft(vb).PadRight(2 * padLeft)
-                         + StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).PadLeft(vc).PadRight(2 * padLeft) + "\r\n";
+                    s += StochasticModel.GroupsDistancesArray[i].A.ToString(stdDevF).PadLeft(widthA).PadRight(2 * padLeft)
+                         + StochasticModel.GroupsDistancesArray[i].B.ToString(stdDevF).PadLeft(widthB).PadRight(2 * padLeft)
+                         + StochasticModel.GroupsDistancesArray[i].C.ToString(stdDevF).PadLeft(widthC).PadRight(2 * padLeft) + "\r\n";
                 }
             }
 
@@ -826,13 +826,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Externe Zuverlässigkeit
             s += new string(' ', padLeft) + (MainForm.LangResx.GetString("para_grpRelExt", MainForm.LangCulture) + ":").PadRight(5 * padLeft) + MainForm.LangResx.GetString("para_cboRelCalcMethod" + ((int)QualityReliability.ExternalReliabilityCalculation), MainForm.LangCulture) + "\r\n";
             // Interne Zuverlässigkeit
-            int vf = QualityReliability.LimitChiSquared.ToString().Length;
-            if (QualityReliability.LimitErrorSecondKind[0].ToString().Length > vf) vf = QualityReliability.LimitErrorSecondKind[0].ToString().Length;
-            if (QualityReliability.LimitErrorSecondKind[1].ToString().Length > vf) vf = QualityReliability.LimitErrorSecondKind[1].ToString().Length;
+            int limitWidth = QualityReliability.LimitChiSquared.ToString().Length;
+            if (QualityReliability.LimitErrorSecondKind[0].ToString().Length > limitWidth) limitWidth = QualityReliability.LimitErrorSecondKind[0].ToString().Length;
+            if (QualityReliability.LimitErrorSecondKind[1].ToString().Length > limitWidth) limitWidth = QualityReliability.LimitErrorSecondKind[1].ToString().Length;
             s += new string(' ', padLeft) + (MainForm.LangResx.GetString("para_grpRelInt", MainForm.LangCulture) + ":").PadRight(5 * padLeft) + MainForm.LangResx.GetString("para_lblRelPla", MainForm.LangCulture).TrimEnd(new char[] { ':' }).PadRight(2 * padLeft) + MainForm.LangResx.GetString("para_lblRelAlt", MainForm.LangCulture).TrimEnd(new char[] { ':' }).PadRight(2 * padLeft) + "\r\n" +
                  new string(' ', 2 * padLeft) + MainForm.LangResx.GetString("para_lblRelWi", MainForm.LangCulture).PadRight(4 * padLeft) + QualityReliability.LimitWi[0].ToString("0.0").PadRight(2 * padLeft) + QualityReliability.LimitWi[1].ToString("0.0") + "\r\n" +
-                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitChi2", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitChiSquared.ToString().PadLeft(vf) + " %").PadRight(2 * padLeft) + QualityReliability.LimitChiSquared.ToString().PadLeft(vf) + " %" + "\r\n" +
-                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitErr2nd", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitErrorSecondKind[0].ToString().PadLeft(vf) + " %").PadRight(2 * padLeft) + QualityReliability.LimitErrorSecondKind[1].ToString().PadLeft(vf) + " %" + "\r\n\r\n";
+                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitChi2", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitChiSquared.ToString().PadLeft(limitWidth) + " %").PadRight(2 * padLeft) + QualityReliability.LimitChiSquared.ToString().PadLeft(limitWidth) + " %" + "\r\n" +
+                 new string(' ', 2 * padLeft) + (MainForm.LangResx.GetString("log_relLimitErr2nd", MainForm.LangCulture) + ":").PadRight(4 * padLeft) + (QualityReliability.LimitErrorSecondKind[0].ToString().PadLeft(limitWidth) + " %").PadRight(2 * padLeft) + QualityReliability.LimitErrorSecondKind[1].ToString().PadLeft(limitWidth) + " %" + "\r\n\r\n";
 
             // Parameterreporttext
             return s;
@@ -1307,10 +1307,10 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // The IF line is split on blanks, so a path that contains a space would be
                         // cut into several tokens.
-                        string[] ss = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                        if (ss.Length > 1)
+                        string[] fields = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (fields.Length > 1)
                         {
-                            string kooFile = ss[1];
+                            string kooFile = fields[1];
                             // A relative path is resolved against the folder of the DAT file. This
                             // matches the relative paths that ToDat writes.
                             if (!Path.IsPathRooted(kooFile)) kooFile = Path.Combine(Path.GetDirectoryName(datFile), kooFile);
@@ -1319,9 +1319,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             // The measurement file is only taken over when the IF line names it.
                             // Otherwise _measuresFile keeps its earlier value, because FromDat
                             // does not reset it.
-                            if (ss.Length > 2)
+                            if (fields.Length > 2)
                             {
-                                _measuresFile = ss[2];
+                                _measuresFile = fields[2];
                                 if (!Path.IsPathRooted(_measuresFile)) _measuresFile = Path.Combine(Path.GetDirectoryName(datFile), _measuresFile);
                             }
                         }
@@ -1333,11 +1333,11 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // Titel
                     else if (s.Substring(0, 2).CompareTo("00") == 0)
                     {
-                        string ss = s.Substring(2).Trim();
+                        string title = s.Substring(2).Trim();
                         // The first "00" line is title 1, and every later "00" line is title 2.
                         // With three title lines, the last one wins.
-                        if (titleCounter == 0) _output.SetTitleLines(new string[] { ss, _output.TitleLines[1] });
-                        else _output.SetTitleLines(new string[] { _output.TitleLines[0], ss });
+                        if (titleCounter == 0) _output.SetTitleLines(new string[] { title, _output.TitleLines[1] });
+                        else _output.SetTitleLines(new string[] { _output.TitleLines[0], title });
                         titleCounter++;
                     }
                     // Koordinaten-Verzeichnisse
@@ -1345,9 +1345,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // Dimension code: 1 is planimetry, 2 is height, 3 is both. This is the
                         // reverse of nrDim in ToDat.
-                        string ss = s.Substring(16, 1);
-                        if (ss.CompareTo("1") == 0 || ss.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
-                        if (ss.CompareTo("2") == 0 || ss.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
+                        string dimensionCode = s.Substring(16, 1);
+                        if (dimensionCode.CompareTo("1") == 0 || dimensionCode.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
+                        if (dimensionCode.CompareTo("2") == 0 || dimensionCode.CompareTo("3") == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.FixedPointsAsObs;
                         // Columns 22 and 34 hold 11-character fields, and columns 57 and 63 hold
                         // 6-character fields. All use 4 implied decimals, as ToDat writes them.
                         _stochModel.SetStdDevPointsCoordinates(new double[] { FloatStringToValue(s.Substring(22, 11), 7), FloatStringToValue(s.Substring(34, 11), 7) });
@@ -1376,18 +1376,18 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     // Iterationen Lage
                     else if (s.Substring(0, 2).CompareTo("02") == 0)
                     {
-                        int itMe = 0;
-                        int.TryParse(s.Substring(15, 2), out itMe);
+                        int iterations = 0;
+                        int.TryParse(s.Substring(15, 2), out iterations);
                         // Each iteration line replaces only its own entry of the pair. The other
                         // entry is kept from the current array.
-                        _adjustmentConfiguration.SetIterations(new int[] { itMe, _adjustmentConfiguration.Iterations[1] });
+                        _adjustmentConfiguration.SetIterations(new int[] { iterations, _adjustmentConfiguration.Iterations[1] });
                     }
                     // Iterationen Hoehe
                     else if (s.Substring(0, 2).CompareTo("03") == 0)
                     {
-                        int itMe = 0;
-                        int.TryParse(s.Substring(15, 2), out itMe);
-                        _adjustmentConfiguration.SetIterations(new int[] { _adjustmentConfiguration.Iterations[0], itMe });
+                        int iterations = 0;
+                        int.TryParse(s.Substring(15, 2), out iterations);
+                        _adjustmentConfiguration.SetIterations(new int[] { _adjustmentConfiguration.Iterations[0], iterations });
                     }
                     // Parameter Abbruch
                     else if (s.Substring(0, 2).CompareTo("04") == 0)
@@ -1536,9 +1536,9 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                         _output.SetWriteVarianceCovarMatrices(outputType == 1 || outputType == 3);
                         _output.SetWriteNormalEquMatrices(outputType == 2 || outputType == 3);
                         // 1/2 Q, A/N
-                        int a = 0;
-                        int.TryParse(s.Substring(28, 1), out a);
-                        _output.SetWriteCoefficientsMatrix(a == 1);
+                        int coeffMatrixType = 0;
+                        int.TryParse(s.Substring(28, 1), out coeffMatrixType);
+                        _output.SetWriteCoefficientsMatrix(coeffMatrixType == 1);
                     }
                     // Preanalyze
                     else if (s.Substring(0, 2).CompareTo("16") == 0)
@@ -1634,68 +1634,68 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                     {
                         // Names are cut to 14 columns and trimmed at the end, as the point names of the
                         // coordinates file are.
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        if (ss.Trim().Length > 0) varHz.Add(ss);
+                        string pointName = s.Substring(2, 14).TrimEnd(new char[0]);
+                        if (pointName.Trim().Length > 0) varHz.Add(pointName);
                         else if (varHz.Count == 0) _adjustmentConfiguration.AdjustType[0] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
                     // Variable Punkte 1D
                     else if (s.Substring(0, 2).CompareTo("35") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        if (ss.Trim().Length > 0) varAlt.Add(ss);
+                        string pointName = s.Substring(2, 14).TrimEnd(new char[0]);
+                        if (pointName.Trim().Length > 0) varAlt.Add(pointName);
                         else if (varAlt.Count == 0) _adjustmentConfiguration.AdjustType[1] = LtopAdjustment.AdjustmentType.ProvHzOrient;
                     }
                     // ElRel 2D
                     else if (s.Substring(0, 2).CompareTo("50") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
                         // A pair is kept only when both names are present and differ. Pairs are
                         // appended in file order.
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> relEls = new List<string[]>();
                             if (_qualityReliability.RelativeErrorEllipses != null && _qualityReliability.RelativeErrorEllipses.Length > 0) relEls.AddRange(_qualityReliability.RelativeErrorEllipses);
-                            relEls.Add(new string[] { ss, ss2 });
+                            relEls.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeErrorEllipses(relEls.ToArray());
                         }
                     }
                     // ElRel Alt
                     else if (s.Substring(0, 2).CompareTo("55") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> relEls = new List<string[]>();
                             if (_qualityReliability.RelativeErrorsAltimetry != null && _qualityReliability.RelativeErrorsAltimetry.Length > 0) relEls.AddRange(_qualityReliability.RelativeErrorsAltimetry);
-                            relEls.Add(new string[] { ss, ss2 });
+                            relEls.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeErrorsAltimetry(relEls.ToArray());
                         }
                     }
                     // ZuvRe
                     else if (s.Substring(0, 2).CompareTo("60") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> zuvRes = new List<string[]>();
                             if (_qualityReliability.RelativeReliabilityRectangles != null && _qualityReliability.RelativeReliabilityRectangles.Length > 0) zuvRes.AddRange(_qualityReliability.RelativeReliabilityRectangles);
-                            zuvRes.Add(new string[] { ss, ss2 });
+                            zuvRes.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeReliabilityRectangles(zuvRes.ToArray());
                         }
                     }
                     // Höhenzuverlässigkeit
                     else if (s.Substring(0, 2).CompareTo("65") == 0)
                     {
-                        string ss = s.Substring(2, 14).TrimEnd(new char[0]);
-                        string ss2 = s.Substring(16, 14).TrimEnd(new char[0]);
-                        if (ss.Length > 0 && ss2.Length > 0 && ss.CompareTo(ss2) != 0)
+                        string point1 = s.Substring(2, 14).TrimEnd(new char[0]);
+                        string point2 = s.Substring(16, 14).TrimEnd(new char[0]);
+                        if (point1.Length > 0 && point2.Length > 0 && point1.CompareTo(point2) != 0)
                         {
                             List<string[]> zuvRes = new List<string[]>();
                             if (_qualityReliability.RelativeReliabilitiesAltimetry != null && _qualityReliability.RelativeReliabilitiesAltimetry.Length > 0) zuvRes.AddRange(_qualityReliability.RelativeReliabilitiesAltimetry);
-                            zuvRes.Add(new string[] { ss, ss2 });
+                            zuvRes.Add(new string[] { point1, point2 });
                             _qualityReliability.SetRelativeReliabilitiesAltimetry(zuvRes.ToArray());
                         }
                     }
@@ -1884,13 +1884,13 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             List<Point> ret = new List<Point>();
             try
             {
-                List<DataExtractor> outputExtractorsList2 = new List<DataExtractor>();
-                outputExtractorsList2.Add(new DataExtractor(3));
-                FileProcessor fileProcessor = new FileProcessor("KooFile_Input", _datum.CoordinatesFilePath, null, ref outputExtractorsList2, int.MaxValue, null, null, MainForm.LangCulture, true);
+                List<DataExtractor> extractors = new List<DataExtractor>();
+                extractors.Add(new DataExtractor(3));
+                FileProcessor fileProcessor = new FileProcessor("KooFile_Input", _datum.CoordinatesFilePath, null, ref extractors, int.MaxValue, null, null, MainForm.LangCulture, true);
                 fileProcessor.Run();
-                for (int i = 0; i < outputExtractorsList2[0].ExtractionOrder.Count; ++i)
+                for (int i = 0; i < extractors[0].ExtractionOrder.Count; ++i)
                 {
-                    Point pt = (Point)outputExtractorsList2[0].ExtractedPoints[outputExtractorsList2[0].ExtractionOrder[i]];
+                    Point pt = (Point)extractors[0].ExtractedPoints[extractors[0].ExtractionOrder[i]];
                     ret.Add(pt);
                 }
             }
@@ -2530,8 +2530,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             /// </summary>
             public override string ToString()
             {
-                string callback = "";
-                return callback;
+                return "";
             }
 
             /// <summary>
