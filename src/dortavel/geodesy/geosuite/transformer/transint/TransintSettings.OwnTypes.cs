@@ -109,63 +109,62 @@ namespace dortavel.geodesy.geosuite.transformer.transint
             // The result is only 0 (equal) or -1 (different). It never returns 1, so it tells
             // equality and not an order. A cast failure or any null or short array also gives -1.
             try {
-                TransintSettings thisObj = this;
                 TransintSettings otherObj = (TransintSettings)obj;
 
                 // Two transformations count as equal when neither executes, or when the count,
                 // robust, tolerance and origins all match. Fixed parameters are compared only when
                 // at least one side has them fixed. A null array on one side and not the other
                 // throws, and the catch turns that into -1.
-                if ((!thisObj.Transformation.Execute && !otherObj.Transformation.Execute) ||
-                    (thisObj.Transformation.ParametersCount == otherObj.Transformation.ParametersCount &&
-                     thisObj.Transformation.Robust[0] == otherObj.Transformation.Robust[0] &&
-                     thisObj.Transformation.Robust[1] == otherObj.Transformation.Robust[1] &&
-                     thisObj.Transformation.Tolerance[0] == otherObj.Transformation.Tolerance[0] &&
-                     thisObj.Transformation.Tolerance[1] == otherObj.Transformation.Tolerance[1] &&
-                    ((!thisObj.Transformation.ParametersFixed && !otherObj.Transformation.ParametersFixed) ||
-                     ((thisObj.Transformation.ParametersTranslations == null && otherObj.Transformation.ParametersTranslations == null) ||
-                      (thisObj.Transformation.ParametersTranslations[0] == otherObj.Transformation.ParametersTranslations[0] &&
-                       thisObj.Transformation.ParametersTranslations[1] == otherObj.Transformation.ParametersTranslations[1])) &&
-                     ((thisObj.Transformation.ParametersRotations == null && otherObj.Transformation.ParametersRotations == null) ||
-                      (thisObj.Transformation.ParametersRotations[0] == otherObj.Transformation.ParametersRotations[0] &&
-                       thisObj.Transformation.ParametersRotations[1] == otherObj.Transformation.ParametersRotations[1])) &&
-                     ((thisObj.Transformation.ParametersScales == null && otherObj.Transformation.ParametersScales == null) ||
-                      (thisObj.Transformation.ParametersScales[0] == otherObj.Transformation.ParametersScales[0] &&
-                       thisObj.Transformation.ParametersScales[1] == otherObj.Transformation.ParametersScales[1]))) &&
-                    (thisObj.Transformation.InputOrigin[0] == otherObj.Transformation.InputOrigin[0] &&
-                     thisObj.Transformation.InputOrigin[1] == otherObj.Transformation.InputOrigin[1] &&
-                     thisObj.Transformation.InputOrigin[2] == otherObj.Transformation.InputOrigin[2] &&
-                     thisObj.Transformation.OutputOrigin[0] == otherObj.Transformation.OutputOrigin[0] &&
-                     thisObj.Transformation.OutputOrigin[1] == otherObj.Transformation.OutputOrigin[1] &&
-                     thisObj.Transformation.OutputOrigin[2] == otherObj.Transformation.OutputOrigin[2] &&
-                     thisObj.Transformation.InputOriginAutomatic == otherObj.Transformation.InputOriginAutomatic &&
-                     thisObj.Transformation.OutputOriginAutomatic == otherObj.Transformation.OutputOriginAutomatic)))
+                if ((!this.Transformation.Execute && !otherObj.Transformation.Execute) ||
+                    (this.Transformation.ParametersCount == otherObj.Transformation.ParametersCount &&
+                     this.Transformation.Robust[0] == otherObj.Transformation.Robust[0] &&
+                     this.Transformation.Robust[1] == otherObj.Transformation.Robust[1] &&
+                     this.Transformation.Tolerance[0] == otherObj.Transformation.Tolerance[0] &&
+                     this.Transformation.Tolerance[1] == otherObj.Transformation.Tolerance[1] &&
+                    ((!this.Transformation.ParametersFixed && !otherObj.Transformation.ParametersFixed) ||
+                     ((this.Transformation.ParametersTranslations == null && otherObj.Transformation.ParametersTranslations == null) ||
+                      (this.Transformation.ParametersTranslations[0] == otherObj.Transformation.ParametersTranslations[0] &&
+                       this.Transformation.ParametersTranslations[1] == otherObj.Transformation.ParametersTranslations[1])) &&
+                     ((this.Transformation.ParametersRotations == null && otherObj.Transformation.ParametersRotations == null) ||
+                      (this.Transformation.ParametersRotations[0] == otherObj.Transformation.ParametersRotations[0] &&
+                       this.Transformation.ParametersRotations[1] == otherObj.Transformation.ParametersRotations[1])) &&
+                     ((this.Transformation.ParametersScales == null && otherObj.Transformation.ParametersScales == null) ||
+                      (this.Transformation.ParametersScales[0] == otherObj.Transformation.ParametersScales[0] &&
+                       this.Transformation.ParametersScales[1] == otherObj.Transformation.ParametersScales[1]))) &&
+                    (this.Transformation.InputOrigin[0] == otherObj.Transformation.InputOrigin[0] &&
+                     this.Transformation.InputOrigin[1] == otherObj.Transformation.InputOrigin[1] &&
+                     this.Transformation.InputOrigin[2] == otherObj.Transformation.InputOrigin[2] &&
+                     this.Transformation.OutputOrigin[0] == otherObj.Transformation.OutputOrigin[0] &&
+                     this.Transformation.OutputOrigin[1] == otherObj.Transformation.OutputOrigin[1] &&
+                     this.Transformation.OutputOrigin[2] == otherObj.Transformation.OutputOrigin[2] &&
+                     this.Transformation.InputOriginAutomatic == otherObj.Transformation.InputOriginAutomatic &&
+                     this.Transformation.OutputOriginAutomatic == otherObj.Transformation.OutputOriginAutomatic)))
                 {
                     // This branch is reached only when the transformations match. The
                     // interpolations then count as equal when neither executes, or when every
                     // listed field matches. PowerParameter always returns 2.0, so it never makes a
                     // difference.
-                    if ((!thisObj.Interpolation.Execute && !otherObj.Interpolation.Execute) ||
-                        (thisObj.Interpolation.Method.CompareTo(otherObj.Interpolation.Method) == 0 &&
-                         thisObj.Interpolation.PowerParameter == otherObj.Interpolation.PowerParameter &&
-                         thisObj.Interpolation.D0 == otherObj.Interpolation.D0 &&
-                         thisObj.Interpolation.MinimalSupportPointsCount == otherObj.Interpolation.MinimalSupportPointsCount &&
-                         thisObj.Interpolation.NodalFunction == otherObj.Interpolation.NodalFunction &&
-                         thisObj.Interpolation.NQ == otherObj.Interpolation.NQ &&
-                         thisObj.Interpolation.NW == otherObj.Interpolation.NW &&
-                         thisObj.Interpolation.Radius == otherObj.Interpolation.Radius &&
-                         thisObj.Interpolation.GridFile == otherObj.Interpolation.GridFile &&
-                         thisObj.Interpolation.FineltraFile == otherObj.Interpolation.FineltraFile &&
-                         thisObj.Interpolation.FineltraSense == otherObj.Interpolation.FineltraSense &&
-                         thisObj.Interpolation.FineltraYear == otherObj.Interpolation.FineltraYear &&
-                         thisObj.Interpolation.InterpolationFunction == otherObj.Interpolation.InterpolationFunction &&
-                        ((thisObj.Interpolation.ExceptionTranslation == otherObj.Interpolation.ExceptionTranslation) ||
-                         ((thisObj.Interpolation.ExceptionTranslation != null && thisObj.Interpolation.ExceptionTranslation.Length >= 2) &&
+                    if ((!this.Interpolation.Execute && !otherObj.Interpolation.Execute) ||
+                        (this.Interpolation.Method.CompareTo(otherObj.Interpolation.Method) == 0 &&
+                         this.Interpolation.PowerParameter == otherObj.Interpolation.PowerParameter &&
+                         this.Interpolation.D0 == otherObj.Interpolation.D0 &&
+                         this.Interpolation.MinimalSupportPointsCount == otherObj.Interpolation.MinimalSupportPointsCount &&
+                         this.Interpolation.NodalFunction == otherObj.Interpolation.NodalFunction &&
+                         this.Interpolation.NQ == otherObj.Interpolation.NQ &&
+                         this.Interpolation.NW == otherObj.Interpolation.NW &&
+                         this.Interpolation.Radius == otherObj.Interpolation.Radius &&
+                         this.Interpolation.GridFile == otherObj.Interpolation.GridFile &&
+                         this.Interpolation.FineltraFile == otherObj.Interpolation.FineltraFile &&
+                         this.Interpolation.FineltraSense == otherObj.Interpolation.FineltraSense &&
+                         this.Interpolation.FineltraYear == otherObj.Interpolation.FineltraYear &&
+                         this.Interpolation.InterpolationFunction == otherObj.Interpolation.InterpolationFunction &&
+                        ((this.Interpolation.ExceptionTranslation == otherObj.Interpolation.ExceptionTranslation) ||
+                         ((this.Interpolation.ExceptionTranslation != null && this.Interpolation.ExceptionTranslation.Length >= 2) &&
                           (otherObj.Interpolation.ExceptionTranslation != null &&
-                           thisObj.Interpolation.ExceptionTranslation[0] == otherObj.Interpolation.ExceptionTranslation[0] &&
-                           thisObj.Interpolation.ExceptionTranslation[1] == otherObj.Interpolation.ExceptionTranslation[1] &&
-                           (thisObj.Interpolation.ExceptionTranslation.Length == 2 ||
-                            thisObj.Interpolation.ExceptionTranslation[2] == otherObj.Interpolation.ExceptionTranslation[2]))))))
+                           this.Interpolation.ExceptionTranslation[0] == otherObj.Interpolation.ExceptionTranslation[0] &&
+                           this.Interpolation.ExceptionTranslation[1] == otherObj.Interpolation.ExceptionTranslation[1] &&
+                           (this.Interpolation.ExceptionTranslation.Length == 2 ||
+                            this.Interpolation.ExceptionTranslation[2] == otherObj.Interpolation.ExceptionTranslation[2]))))))
                     {
                         return 0;
                     } else {
