@@ -62,6 +62,10 @@ namespace GeoSuite.Tests
                 call("tsFavDel_Click", new object[] { null, EventArgs.Empty });
                 Assert.Empty(favorites.Items);
                 main.Dispose();
+
+                // A settings file holding a type that no settings hold is not loaded
+                Serialization.SetSettingToFile<Hashtable>("Other", new Hashtable { { "a", new Version(1, 0) } });
+                Assert.Null(Serialization.GetSettingFromFile<Hashtable>("Other"));
             }
             finally
             {

@@ -18,6 +18,7 @@ namespace dortavel.geodesy.drawing {
                     readStream.Position = 0;
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                    bf.Binder = new geosuite.transformer.Serialization.SettingsBinder();
                     if (readStream.Length > 0)
                         result = ((T)bf.Deserialize(readStream));
                     readStream.Close();

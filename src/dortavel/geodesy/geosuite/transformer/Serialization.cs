@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -51,6 +52,7 @@ namespace dortavel.geodesy.geosuite.transformer
 
 					BinaryFormatter formatter = new BinaryFormatter();
 					formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+					formatter.Binder = new SettingsBinder();
 					if (streamForReading.Length > 0)
 					{
 						setting = (T)formatter.Deserialize(streamForReading);
@@ -221,6 +223,35 @@ namespace dortavel.geodesy.geosuite.transformer
 				filename = filename.Replace(c.ToString() , "");
 			}
 			return filename;
+		}
+
+		/// <summary>
+		/// Admits only the types that settings files hold: the program's own types, primitives and strings, arrays of these,
+		/// List, Dictionary (with its pairs and default comparer) and Hashtable, the colour, font and dash style of a layer
+		/// style and the holder of a Type field. Any other type in a file stops the load before the formatter builds it.
+		/// </summary>
+		internal class SettingsBinder : SerializationBinder
+		{
+			private static readonly string[] _frameworkTypes = { "System.Collections.Hashtable", "System.Collections.Generic.List`1", "System.Collections.Generic.Dictionary`2",
+				"System.Collections.Generic.KeyValuePair`2", "System.Collections.Generic.GenericEqualityComparer`1", "System.UnitySerializationHolder",
+				"System.Drawing.Color", "System.Drawing.Font", "System.Drawing.FontStyle", "System.Drawing.GraphicsUnit", "System.Drawing.Drawing2D.DashStyle" };
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, true);
+				if (!IsAdmitted(type))
+					throw new SerializationException("Type not admitted in a settings file: " + type);
+				return type;
+			}
+
+			private static bool IsAdmitted(Type type)
+			{
+				if (type.IsArray)
+					return IsAdmitted(type.GetElementType());
+				if (type.IsGenericType && !type.IsGenericTypeDefinition)
+					return IsAdmitted(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), IsAdmitted);
+				return type.Assembly == typeof(SettingsBinder).Assembly || type.IsPrimitive || type == typeof(string) || Array.IndexOf(_frameworkTypes, type.FullName) > -1;
+			}
 		}
 	}
 }
