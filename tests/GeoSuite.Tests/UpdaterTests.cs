@@ -9,7 +9,8 @@ using Xunit;
 
 namespace GeoSuite.Tests
 {
-    /// <summary>The loopback stand-in of the update server (stubs/loopback), offering version 4.2.10 of this build's id.</summary>
+    /// <summary>The loopback stand-in of the update server (stubs/loopback), offering version 4.2.10 of this build's id, over
+    /// https with the stand-in's own CA, which Mono is made to trust.</summary>
     public sealed class UpdateServer : IDisposable
     {
         private readonly Process _server;
@@ -21,6 +22,7 @@ namespace GeoSuite.Tests
             _server = Programs.Start("python3", Path.Combine(Programs.RepoRoot, "stubs", "loopback", "loopback.py")
                 + " --port 0 --latest 4.2.10 --software " + software);
             Proxy = "http://" + _server.StandardOutput.ReadLine().Split(' ')[3] + "/";
+            Programs.Run("cert-sync", "--user " + _server.StandardOutput.ReadLine().Split(' ')[2]);
         }
 
         public string Proxy { get; private set; }
@@ -87,6 +89,20 @@ namespace GeoSuite.Tests
             Assert.True(Check(_server.Proxy, "4.3.0", out message));
             Assert.True(Check(_server.Proxy, "5.0.0", out message));
             Assert.True(Check(_server.Proxy, "4.2.10.9", out message));
+        }
+
+        [Fact]
+        public void InstallerIsDownloadedFromAnHttpsAddressOnly()
+        {
+            string message;
+            Assert.False(Check(_server.Proxy, "4.2.9", out message));
+            string url = (string)typeof(OnlineUpdate).GetField("_uri", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            string file = Path.GetTempFileName();
+            Func<string, bool> download = u => (bool)typeof(OnlineUpdate).GetMethod("DownloadFile", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { u, file, null, null });
+            Assert.True(download(url));
+            File.Delete(file);
+            Assert.False(download("http" + url.Substring("https".Length)));
+            Assert.False(File.Exists(file));
         }
     }
 }

@@ -1,4 +1,4 @@
-"""The update server of the online update (OnlineUpdate, http://updates.example/updates/updates.xml).
+"""The update server of the online update (OnlineUpdate, https://updates.example/updates/updates.xml).
 
 updates.xml offers --latest (dated today) for the software --software, the id the program asks for:
 <assembly name>_<major><minor>_x86|x64 of the running program, in lower case. The installer it names is served
@@ -32,7 +32,7 @@ def updates_xml(options):
         <language id="DE"><item>Version {options.latest}</item></language>
         <language id="FR"><item>Version {options.latest}</item></language>
       </news>
-      <url>http://updates.example{INSTALLER}</url>
+      <url>https://updates.example{INSTALLER}</url>
       <size>{len(installer())}</size>
     </lastupdate>
   </software>

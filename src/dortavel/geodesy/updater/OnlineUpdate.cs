@@ -22,7 +22,7 @@ namespace dortavel.geodesy.updater
 
         #region "Static variables"
 
-        private static string _dortavelUpdatesUri = "http://updates.example/updates/updates.xml";
+        private static string _dortavelUpdatesUri = "https://updates.example/updates/updates.xml";
         private static Assembly _assembly = null;
         private static bool _debugMode = false;
 
@@ -412,6 +412,8 @@ namespace dortavel.geodesy.updater
 
             try
             {
+                // The downloaded installer is run: only an https address, whose server is proven, is taken from the manifest
+                if (new Uri(url).Scheme != Uri.UriSchemeHttps) { return false; }
 
                 if (progBar != null) { progBar.Value = 0; progBar.Visible = true; }
                 if (lblPercent != null) { lblPercent.Text = ""; lblPercent.Visible = true; }
