@@ -50,5 +50,24 @@ namespace GeoSuite.Tests
             Assert.Equal(1200000.0, n, 2);
             Assert.Equal(500.0, h, 2);
         }
+
+        [Fact]
+        public void TransverseMercatorMeridianArcOnGrs80()
+        {
+            var grs80 = new Ellipsoid("GRS80", 6378137, 6356752.314140347);
+            var zones = new ArrayList { new Zone(32, "0", "9", "500000", "0", 0.9996) };
+            var proj = new Transverse("UTM", "Transverse", new DefaultZone("32", "32"), zones);
+            int zone = 32;
+            double y = 0, x = 0, lambda = 0, phi = 0;
+            // on the central meridian the northing is 0.9996 times the meridian arc to 30°, 45° and 60°
+            double[] arcs = { 3320113.397845, 4984944.377858, 6654072.819367 };
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(proj.GeographicToProjected(9 * System.Math.PI / 180, (30 + 15 * i) * System.Math.PI / 180, grs80, ref zone, ref y, ref x));
+                Assert.Equal(0.9996 * arcs[i], x, 1e-4);
+            }
+            Assert.True(proj.ProjectedToGeographic(500000, 0.9996 * arcs[2], grs80, ref zone, ref lambda, ref phi));
+            Assert.Equal(60.0, phi * 180 / System.Math.PI, 1e-9);
+        }
     }
 }
