@@ -2,6 +2,7 @@ using System.Collections;
 using dortavel.geodesy.georef;
 using dortavel.geodesy.georef.Projections;
 using dortavel.geodesy.georef.Projections.Mercator;
+using dortavel.geodesy.gpsref;
 using dortavel.geodesy.reframe;
 using Xunit;
 
@@ -68,6 +69,22 @@ namespace GeoSuite.Tests
             }
             Assert.True(proj.ProjectedToGeographic(500000, 0.9996 * arcs[2], grs80, ref zone, ref lambda, ref phi));
             Assert.Equal(60.0, phi * 180 / System.Math.PI, 1e-9);
+        }
+
+        [Fact]
+        public void GpsrefReadsPackedSexagesimalInput()
+        {
+            // 7°26'00" E 46°57'09" N, given in decimal degrees, as D.MMSS and as D.MM
+            double e = 7 + 26 / 60.0, n = 46 + 57 / 60.0 + 9 / 3600.0, h = 500;
+            CGPSref.ComputeGPSref(ref e, ref n, ref h, CGPSref.ProjectionChange.ETRF93GeographicDeg_to_LV95);
+            double es = 7.26, ns = 46.5709, hs = 500;
+            CGPSref.ComputeGPSref(ref es, ref ns, ref hs, CGPSref.ProjectionChange.ETRF93GeographicDegMinSec_to_LV95);
+            Assert.Equal(e, es, 1e-3);
+            Assert.Equal(n, ns, 1e-3);
+            double em = 7.26, nm = 46.5715, hm = 500;
+            CGPSref.ComputeGPSref(ref em, ref nm, ref hm, CGPSref.ProjectionChange.ETRF93GeographicDegMin_to_LV95);
+            Assert.Equal(e, em, 1e-3);
+            Assert.Equal(n, nm, 1e-3);
         }
     }
 }

@@ -74,6 +74,19 @@ namespace dortavel.geodesy.gpsref
                 // convention.
                 if (transformation > 0)
                 {
+                    // Packed sexagesimal input (D.MMSS or D.MM) is turned into decimal degrees
+                    // first, so the DegMinSec and DegMin members can share the decimal-degree path.
+                    if (transformation == ProjectionChange.ETRF93GeographicDegMinSec_to_LV95 || transformation == ProjectionChange.WGS84GeographicDegMinSec_to_LV95)
+                    {
+                        SexToDecAngle(east, "EL", ref east);
+                        SexToDecAngle(north, "EL", ref north);
+                    }
+                    else if (transformation == ProjectionChange.ETRF93GeographicDegMin_to_LV95 || transformation == ProjectionChange.WGS84GeographicDegMin_to_LV95)
+                    {
+                        SexToDecAngle(east, "EM", ref east);
+                        SexToDecAngle(north, "EM", ref north);
+                    }
+
                     switch (transformation)
                     {
                         case ProjectionChange.ETRF93Geocentric_to_LV95:
@@ -97,9 +110,8 @@ namespace dortavel.geodesy.gpsref
                             CGlobalTransformation.GeographicToSwissLV95(X, Y, ref east, ref north);
                             height = Z;
                             break;
-                        // The DegMinSec and DegMin members share the decimal-degree path. The
-                        // input must already be in decimal degrees, because no sexagesimal
-                        // conversion is applied here.
+                        // The DegMinSec and DegMin members share the decimal-degree path; their
+                        // packed input was converted to decimal degrees above.
                         case ProjectionChange.ETRF93GeographicDegMinSec_to_LV95:
                         case ProjectionChange.ETRF93GeographicDegMin_to_LV95:
                         case ProjectionChange.ETRF93GeographicDeg_to_LV95:
@@ -373,11 +385,13 @@ namespace dortavel.geodesy.gpsref
     
             if (format == "EL")
             {
-                // Example for "EL": 46.3036 gives d=46, m=30 and s about 36, so dec is about
-                // 46.51. Floating-point error in the fraction can push m or s slightly off.
-                d = Math.Floor(dms);
-                m = Math.Floor((dms - d) * 100);
-                s = ((dms - d) * 100 - m) * 100;
+                // Example for "EL": 46.3036 gives d=46, m=30 and s=36, so dec is 46.51. The split
+                // works in decimal arithmetic, so that 7.26 gives 26 minutes and not 25 minutes
+                // and 100 seconds.
+                decimal packed = (decimal)dms;
+                d = (double)Math.Floor(packed);
+                m = (double)Math.Floor((packed - (decimal)d) * 100);
+                s = (double)(((packed - (decimal)d) * 100 - (decimal)m) * 100);
             }
             else if (format == "EM")
             {
