@@ -221,6 +221,31 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void DxfExportKeepsTheVectorsOfATranslatedViewAttachedToTheirAnchor()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "geosuite_drawing_test.dxf");
+            using (var window = new Form())
+            {
+                Layer vectors = _f.Drawing.AddLayer(window.Handle + "_DrawVector", typeof(DrawVector), new LayerStyle(Color.Red, 1, DashStyle.Solid, null, Color.Red,
+                    Color.Transparent, LayerStyle.GetDefaultFontStyle(typeof(DrawVector)), new LayerStyle.LayerLabelContent(LayerStyle.LayerLabelValue.VectorLength2D,
+                    LayerStyle.DataUnit.mm, "0"), 1), true, true);
+                vectors.AddEntity(new DrawVector(1, "V1", 600100, 200050, 500, 0.03, 0.04, 0));
+                vectors.AddEntity(new DrawVector(2, "V2", 600200, 200100, 500, 0, 0, 0));
+                _f.Drawing.AddView(window, "vectors.koo", new[] { vectors }, null).SetTranslation(2000000, 1000000);
+                _f.Drawing.ShowView(window, false, false, false);
+                _f.Drawing.ExportToFile(file);
+                _f.Drawing.RemoveView(window, true);
+            }
+            string[] lines = File.ReadAllLines(file);
+            File.Delete(file);
+            // The end point is the translated anchor plus the differences, the label their length, and the zero vector has no arrow.
+            int line = Array.IndexOf(lines, "LINE");
+            Assert.Equal(new[] { " 10", "2600100", " 20", "1200050", " 30", "500", " 11", "2600100.03", " 21", "1200050.04" }, lines.Skip(line + 3).Take(10));
+            Assert.Contains("50 mm", lines);
+            Assert.Single(lines, l => l == "POLYLINE");
+        }
+
+        [Fact]
         public void ImageExportShowsThePointsInTheirColourWhereTheyAre()
         {
             string file = Path.Combine(Path.GetTempPath(), "geosuite_drawing_test.png");

@@ -64,14 +64,13 @@ namespace dortavel.geodesy.drawing
         #region Methods
 
         /// <summary>
-        /// dX and dY are reduced by the translation while the anchor is shifted by it. The end
-        /// point then moves by scale * d - translation instead of staying attached to the shifted
-        /// anchor; e.g. an anchor (0,0), d (1,1) and translation (10,10) give anchor (10,10) and d
-        /// (-9,-9).
+        /// Only the anchor is shifted by the translation; the differences stay, so the end point
+        /// moves with the anchor; e.g. an anchor (0,0), d (1,1) and translation (10,10) give
+        /// anchor (10,10) and d (1,1).
         /// </summary>
         internal DrawVector Translate( PointD translation )
         {
-            return new DrawVector( id, name, x + translation.X, y + translation.Y, z, dX - translation.X, dY - translation.Y, dZ );
+            return new DrawVector( id, name, x + translation.X, y + translation.Y, z, dX, dY, dZ );
         }
 
         public override DrawPoint GetCenterOfGravity()
