@@ -160,6 +160,10 @@ namespace GeoSuite.Tests
             Assert.Equal(MessageImportance.Error, error.WarningImportance);
             Assert.StartsWith("LTOP: the adjustment is not possible: Singular normal equations", error.Message);
             Assert.Contains("Singular normal equations", File.ReadAllText(Path.Combine(dir, "net.html")));
+
+            // a missing file (1026) of station N3: the hint searches the measures for the station the message names
+            object hint = typeof(LtopTransformer).GetMethod("GetKernelErrorSearchHint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ltop, new object[] { 1026, "N3" });
+            Assert.Equal(new object[] { "N3" }, hint.GetType().GetField("_attributeValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hint));
         }
 
         /// <summary>The checks of the parameters window before it accepts a dataset.</summary>

@@ -179,7 +179,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
             // Math.Abs makes 1026 and -1026 both produce the same hint. Any other code returns
             // null.
             if (Math.Abs(errorCode) == 1026) // File not found => search for station in error message.
-                searchHint = new KernelErrorSearchHint(FileType.Measures, "gnssstation", new string[] { "Name" }, new object[] { "message" });
+                searchHint = new KernelErrorSearchHint(FileType.Measures, "gnssstation", new string[] { "Name" }, new object[] { message });
             return searchHint;
         }
         #endregion
