@@ -215,6 +215,24 @@ namespace GeoSuite.Tests
             Assert.Equal(7, lines.Length);
         }
 
+        /// <summary>Point lines of the .ipl without a height (cut after the north, at 56 columns) are drawn, at height 0.</summary>
+        [Fact]
+        public void PlotPointLinesWithoutHeightAreDrawn()
+        {
+            string dir = Folder("ipl"), ipl = Path.Combine(dir, "net.ipl"), blank = new string(' ', 30);
+            LtopSettings settings = ReadDat(WriteNetwork(dir, Dat));
+            var lines = Points.Keys.Select((name, i) => (name.StartsWith("N") ? "1" : "0") + name.PadRight(14) + "     " + (i + 1).ToString().PadLeft(8)
+                + Points[name][0].ToString("0.0000", CultureInfo.InvariantCulture).PadLeft(14) + Points[name][1].ToString("0.0000", CultureInfo.InvariantCulture).PadLeft(14));
+            File.WriteAllLines(ipl, new[] { " IPL test", " ", "PLANIMETRIC NET  test", " ", " ", " ", " " }.Concat(lines)
+                                    .Concat(new[] { blank, blank, blank, blank, blank, new string(' ', 56) + "ENDE", "DAT: 01.01.2024" }));
+            object[] args = { ipl, new dortavel.geodesy.drawing.DrawingFile(Path.Combine(dir, "net.gsd"), "LTOP: net") };
+            typeof(LtopTransformer).GetMethod("WriteToDrawingFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new LtopTransformer(settings), args);
+
+            var drawn = ((dortavel.geodesy.drawing.DrawingFile)args[1]).Collections.Single(c => c.Name == "CONTROL_PTS_H").Entities.Cast<dortavel.geodesy.drawing.DrawPoint>();
+            Assert.Equal(new[] { "A1", "A2", "A3" }, drawn.Select(p => p.name.Trim()));
+            Assert.Equal(new[] { 2601000.0, 1200000.0, 0 }, new[] { drawn.ElementAt(1).x, drawn.ElementAt(1).y, drawn.ElementAt(1).z });
+        }
+
         /// <summary>Runs the call, closing the message boxes it shows (Mono's MessageBoxForm); gives its result and their texts.</summary>
         internal static object[] Answering(Func<object> call)
         {

@@ -112,7 +112,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                             iplFileReader.ReadLine();
                         }
 
-                        iplLine = iplFileReader.ReadLine().PadRight(36);
+                        iplLine = iplFileReader.ReadLine().PadRight(66);
 
                         while (iplLine.Substring(0, 30) != "".PadRight(30))
                         {
@@ -187,7 +187,7 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
                                 default: break;
                             }
 
-                            iplLine = iplFileReader.ReadLine().PadRight(56);
+                            iplLine = iplFileReader.ReadLine().PadRight(66);
                         }
 
                         #endregion
