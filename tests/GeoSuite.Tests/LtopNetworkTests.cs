@@ -215,6 +215,24 @@ namespace GeoSuite.Tests
             Assert.Equal(7, lines.Length);
         }
 
+        /// <summary>A free adjustment stored with a fictive azimuth of type AZ: the parameters window shows AZ and gives it back.</summary>
+        [Fact]
+        public void StoredFreeAdjustmentKeepsItsAzimuthType()
+        {
+            LtopSettings settings = ReadDat(WriteNetwork(Folder("freetype"), Dat));
+            settings.AdjustmentConfiguration = new LtopSettings.LtopAdjustment(settings.AdjustmentConfiguration.AdjustType,
+                new LtopSettings.LtopAdjustment.FreeAdjustDef(false, false, LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi,
+                    LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt, new[] { "A1", "A1" }, "A2", "AZ", 50.0),
+                false, new double[2], new[] { 5, 8 }, new double[] { 20, 20 });
+            var main = (MainForm)Activator.CreateInstance(typeof(MainForm), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { new LtopTransformer(), "en", false }, null);
+            var window = new ParametersWindow(main);
+            typeof(ParametersWindow).GetMethod("SetMeasuresFiles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { new[] { settings.MeasuresFile } });
+            window.SetSettingsToGui(settings);
+            Assert.Equal("AZ", ((ComboBox)typeof(ParametersWindow).GetField("cboFreeAziType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Text);
+            Assert.Equal("AZ", window.GetSettingsFromGui().AdjustmentConfiguration.FreeAdjustDefinition.RefAziType);
+            window.Dispose();
+        }
+
         /// <summary>Point lines of the .ipl without a height (cut after the north, at 56 columns) are drawn, at height 0.</summary>
         [Fact]
         public void PlotPointLinesWithoutHeightAreDrawn()

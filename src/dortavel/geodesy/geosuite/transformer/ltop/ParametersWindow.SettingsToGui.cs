@@ -177,14 +177,14 @@ namespace dortavel.geodesy.geosuite.transformer.ltop
 
                 // Reference azimuth
                 cboFreeAziPt.Text = settings.AdjustmentConfiguration.FreeAdjustDefinition.RefAziPointName;
-                // "AZ" maps to index 0 and "AP" to index 1. A null or other code clears the
+                // "AZ" maps to index 1 and "AP" to index 0. A null or other code clears the
                 // selection.
                 if (settings.AdjustmentConfiguration.FreeAdjustDefinition.RefAziType != null &&
                     settings.AdjustmentConfiguration.FreeAdjustDefinition.RefAziType.CompareTo("AZ") == 0)
-                    cboFreeAziType.SelectedIndex = 0;
+                    cboFreeAziType.SelectedIndex = 1;
                 else if (settings.AdjustmentConfiguration.FreeAdjustDefinition.RefAziType != null &&
                          settings.AdjustmentConfiguration.FreeAdjustDefinition.RefAziType.CompareTo("AP") == 0)
-                    cboFreeAziType.SelectedIndex = 1;
+                    cboFreeAziType.SelectedIndex = 0;
                 else
                     cboFreeAziType.SelectedIndex = -1;
                 // A value is shown only for a recognised azimuth type and a non-NaN value, with
