@@ -98,6 +98,21 @@ namespace GeoSuite.Tests
             Assert.Equal(123.4567, (double)((LTopLine)back.Lines[1]).GetMeasure(), 6);
         }
 
+        [Fact]
+        public void ExportToAFolderThatIsMissingReportsTheFailure()
+        {
+            File.WriteAllText(Tmp("e.pk"), "$$PKtest\r\n" + "B2".PadRight(32) + "2600000.1234".PadLeft(12) + "1200000.5".PadLeft(12) + "\r\n");
+            var koo = new LTopParser();
+            Assert.Equal(0, koo.ParseFile(Tmp("e.pk")));
+            string missing = Path.Combine(Tmp("missing_folder"), "e.mes");
+            Assert.NotEqual(0, koo.ToMeasuresFile("$$ME_YY", missing, 4));
+            Assert.Equal(0, koo.ToMeasuresFile("$$ME_YY", Tmp("e.mes"), 4));
+            var mes = new LTopParser();
+            Assert.Equal(0, mes.ParseFile(Tmp("e.mes")));
+            Assert.NotEqual(0, mes.ToCoordinatesFile("$$PE", missing));
+            Assert.False(File.Exists(missing));
+        }
+
         class DoubleTolerance : System.Collections.Generic.IEqualityComparer<double>
         {
             public bool Equals(double a, double b) { return System.Math.Abs(a - b) < 1e-6; }

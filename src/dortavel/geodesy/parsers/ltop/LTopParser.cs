@@ -230,8 +230,7 @@ namespace dortavel.geodesy.parsers.ltop {
                         break;
                 }
             }
-            coordFile.SaveFile(filename, decPlaces);
-            return 0;
+            return coordFile.SaveFile(filename, decPlaces);
         }
 
         public int ToMeasuresFile(string format, string filename, int decPlaces) {
@@ -323,8 +322,7 @@ namespace dortavel.geodesy.parsers.ltop {
                         break;
                 }
             }
-            measFile.SaveFile(filename, decPlaces);
-            return 0;
+            return measFile.SaveFile(filename, decPlaces);
         }
 
         private LTopLine GetNewLineObject(string line) {
