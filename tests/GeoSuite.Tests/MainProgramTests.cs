@@ -133,6 +133,22 @@ namespace GeoSuite.Tests
             main.Close();
         }
 
+        /// <summary>The history pane: "Current file" lists the active file's operations, "All files" every file's.</summary>
+        [Fact]
+        public void HistoryListsTheActiveFilesOperationsOrAllFiles()
+        {
+            var history = new HistoryWindow(new MainForm());
+            var group = (ToolStripComboBox)typeof(HistoryWindow).GetField("tsCboGroup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
+            var list = (ListView)typeof(HistoryWindow).GetField("flvOperations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
+            history.AddOperation(new HistoryWindow.HistoryOperation(DateTime.Now, "opened", "a.csv", null), false);
+            group.SelectedItem = "All files";
+            history.RefreshDisplay();
+            Assert.Equal(1, list.Items.Count);
+            group.SelectedItem = "Current file";
+            history.RefreshDisplay();
+            Assert.Equal(0, list.Items.Count);
+        }
+
         /// <summary>A file that failed its format check is shown as text and saved as text, not through the template's empty grid.</summary>
         [Fact]
         public void FileOpenedAsTextAfterAFailedFormatCheckSavesItsEditedText()

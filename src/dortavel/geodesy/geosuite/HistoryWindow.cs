@@ -242,9 +242,10 @@ namespace dortavel.geodesy.geosuite
             ArrayList lstObjs = new ArrayList();
             foreach (HistoryOperation operation in operations)
             {
-                // Every operation is added when the display mode is 1. Otherwise an operation is
-                // added only if its File equals the active window's WindowName or its Filename, so
-                // with no active window nothing is added. Rows are appended, not replaced.
+                // Every operation is added when the display mode is 1 (All files). Otherwise (Current
+                // file) an operation is added only if its File equals the active window's WindowName
+                // or its Filename, so with no active window nothing is added. Rows are appended, not
+                // replaced.
                 if (OperationsDisplayMode == 1 || (activeWnd != null && (operation.File == activeWnd.WindowName || operation.File == activeWnd.Filename)))
                     lstObjs.Add(operation);
             }
@@ -651,8 +652,8 @@ namespace dortavel.geodesy.geosuite
             // 
             this.tsCboGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.tsCboGroup.Items.AddRange(new object[] {
-            "All files",
-            "Current file"});
+            "Current file",
+            "All files"});
             this.tsCboGroup.Name = "tsCboGroup";
             this.tsCboGroup.Size = new System.Drawing.Size(220, 25);
             this.tsCboGroup.SelectedIndexChanged += new System.EventHandler(this.tsCboGroup_SelectedIndexChanged);

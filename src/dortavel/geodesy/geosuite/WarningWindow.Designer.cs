@@ -338,8 +338,8 @@ namespace dortavel.geodesy.geosuite
             // 
             this.tsCboGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.tsCboGroup.Items.AddRange(new object[] {
-            "All files",
-            "Current file"});
+            "Current file",
+            "All files"});
             this.tsCboGroup.Name = "tsCboGroup";
             this.tsCboGroup.Size = new System.Drawing.Size(220, 25);
             this.tsCboGroup.SelectedIndexChanged += new System.EventHandler(this.tsCboGroup_SelectedIndexChanged);
