@@ -133,6 +133,30 @@ namespace GeoSuite.Tests
             main.Close();
         }
 
+        /// <summary>Tools > Options > OK with no manual language chosen saves the rest and keeps the stored manual language.</summary>
+        [Fact]
+        public void OptionsOkWithNoHelpLanguageKeepsTheStoredOne()
+        {
+            MainForm main = ShowMain(false);
+            Settings.Default.LanguageHelp = "fr";
+            OptionsWindow options = new OptionsWindow();
+            typeof(MainForm).GetField("_optionsWindow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, options);
+            Func<string, object> control = name => typeof(OptionsWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
+            options.Shown += (sender, e) =>
+            {
+                ((ComboBox)control("cboLangHelp")).SelectedIndex = -1;
+                ((CheckBox)control("chkOnlyKnownFormats")).Checked = !Settings.Default.OpenOnlyKnownFormats;
+                ((Button)control("btnOk")).PerformClick();
+            };
+            bool known = Settings.Default.OpenOnlyKnownFormats;
+            typeof(MainForm).GetMethod("mnuToolsOptions_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.Equal(new object[] { "fr", !known }, new object[] { Settings.Default.LanguageHelp, Settings.Default.OpenOnlyKnownFormats });
+            Settings.Default.OpenOnlyKnownFormats = known;
+            Settings.Default.Language = Settings.Default.LanguageHelp = "auto";
+            Settings.Default.Save();
+            main.Close();
+        }
+
         /// <summary>The history pane: "Current file" lists the active file's operations, "All files" every file's.</summary>
         [Fact]
         public void HistoryListsTheActiveFilesOperationsOrAllFiles()

@@ -555,10 +555,9 @@ namespace dortavel.geodesy.geosuite
             Cursor.Current = Cursors.WaitCursor;
 
             // Save current selection in UI LangID
-            string lang = cboLangHelp.SelectedItem.ToString().Substring(0, 2).ToLower();
             if (cboLangHelp.SelectedItem != null)
             {
-                Properties.Settings.Default.LanguageHelp = lang;
+                Properties.Settings.Default.LanguageHelp = cboLangHelp.SelectedItem.ToString().Substring(0, 2).ToLower();
             }
 
             // Save current selection in UI language
