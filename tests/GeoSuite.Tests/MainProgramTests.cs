@@ -173,6 +173,22 @@ namespace GeoSuite.Tests
             Assert.Equal(0, list.Items.Count);
         }
 
+        /// <summary>Cleaning up for an LNAUS run deletes the open files but the option file, also one with a lower-case extension.</summary>
+        [Fact]
+        public void LnausCleanUpKeepsTheOptionFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "clean-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string opt = Path.Combine(dir, "lnaus.opt"), txt = Path.Combine(dir, "notes.txt");
+            File.WriteAllText(opt, "LANGUAGE            GER\n");
+            File.WriteAllText(txt, "notes\n");
+            MainForm main = ShowMain(false, opt, txt);
+            main.CleanProjectFiles(new dortavel.geodesy.geosuite.transformer.lnaus.LnausSettings());
+            Assert.Equal(new[] { true, false }, new[] { File.Exists(opt), File.Exists(txt) });
+            main.Close();
+            Directory.Delete(dir, true);
+        }
+
         /// <summary>A file that failed its format check is shown as text and saved as text, not through the template's empty grid.</summary>
         [Fact]
         public void FileOpenedAsTextAfterAFailedFormatCheckSavesItsEditedText()

@@ -407,8 +407,8 @@ namespace dortavel.geodesy.geosuite
 
         /// <summary>
         /// Closes every open window and takes it out of the project, then deletes its file unless
-        /// the format (LTOP) or extension (LNAUS) matches the kept one. Path.GetExtension includes
-        /// the dot and keeps the case, so ".opt" does not equal ".OPT".
+        /// the format (LTOP) or extension (LNAUS) matches the kept one. The LNAUS option file's
+        /// extension is compared ignoring case, so ".opt" is kept as well as ".OPT".
         /// </summary>
         internal void CleanProjectFiles(TransformerSettings transSettings)
         {
@@ -431,7 +431,7 @@ namespace dortavel.geodesy.geosuite
                 {
                     CloseFile(fw.ToString());
                     this.ProjectWindow.RemoveFile(fw.ToString());
-                    if (File.Exists(fw.ToString()) && Path.GetExtension(fw.ToString()) != ".OPT")
+                    if (File.Exists(fw.ToString()) && !string.Equals(Path.GetExtension(fw.ToString()), ".OPT", StringComparison.OrdinalIgnoreCase))
                     {
                         File.Delete(fw.ToString());
                     }
