@@ -267,6 +267,49 @@ namespace GeoSuite.Tests
             }
         }
     
+        static string WriteGeoTiff(string name, params double[] tiepoints)
+        {
+            // little-endian TIFF, one directory: width, height 20, ModelPixelScale (0.5, 0.5, 0) at 62, ModelTiepoint at 86
+            using (var w = new BinaryWriter(File.Create(Tmp(name))))
+            {
+                w.Write((ushort)0x4949); w.Write((ushort)42); w.Write(8u); w.Write((ushort)4);
+                foreach (uint[] tag in new[] { new uint[] { 256, 3, 1, 20 }, new uint[] { 257, 3, 1, 20 }, new uint[] { 33550, 12, 3, 62 }, new uint[] { 33922, 12, (uint)tiepoints.Length, 86 } })
+                {
+                    w.Write((ushort)tag[0]); w.Write((ushort)tag[1]); w.Write(tag[2]); w.Write(tag[3]);
+                }
+                w.Write(0u);
+                foreach (double d in new[] { 0.5, 0.5, 0 }.Concat(tiepoints)) w.Write(d);
+            }
+            return Tmp(name);
+        }
+
+        static double[] ReadTiepoints(string file, int count)
+        {
+            using (var r = new BinaryReader(File.OpenRead(file)))
+            {
+                r.BaseStream.Seek(86, SeekOrigin.Begin);
+                return Enumerable.Range(0, count).Select(i => r.ReadDouble()).ToArray();
+            }
+        }
+
+        static object[] GeoTiffOptions(string file)
+        {
+            return new object[] { "GeoTIFF", new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(file),
+                dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false) };
+        }
+
+        [Fact]
+        public void GeoTiffTiepointsAreShifted()
+        {
+            // several tiepoints, the first at the raster origin: each one is shifted
+            string tif = WriteGeoTiff("fp_tie.tif", 0, 0, 0, 600000, 200000, 0, 10, 10, 0, 600005, 199995, 0);
+            Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), GeoTiffOptions(tif)), w => w.Importance == MessageImportance.Error);
+            Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
+
+            // the image read for its georeference is closed again, so it can be written in place
+            using (File.Open(tif, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
         [Fact]
         public void ReframeRunsWhenTheCalculationIsDrawn()
         {

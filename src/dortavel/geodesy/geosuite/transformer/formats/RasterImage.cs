@@ -606,16 +606,16 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
                       _geotiffModelTiepointTagCoords = new double[count / 6][];
                       int geotiffTieIndex = 0;
-                      for (int i = 0; i < count; i += 6)
+                      for (int i = 0; i + 6 <= count; i += 6)
                       {
                         _geotiffModelTiepointTagCoords[geotiffTieIndex] = new double[6] { doubleValues[i], doubleValues[i + 1], doubleValues[i + 2], doubleValues[i + 3], doubleValues[i + 4], doubleValues[i + 5] };
-                        // A tiepoint at raster (0, 0, 0) gives the origin directly, and the loop
-                        // stops there.
+                        // A tiepoint at raster (0, 0, 0) gives the origin directly; the tiepoints
+                        // after it are kept as well.
                         if (doubleValues[i] == 0 & doubleValues[i + 1] == 0 & doubleValues[i + 2] == 0)
                         {
                           _x0 = doubleValues[i + 3];
                           _y0 = doubleValues[i + 4];
-                          break;
+                          geotiffTieIndex++;
                         }
                         else
                         {
@@ -712,6 +712,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     break;
                 }
               }
+              binRead.Close(); fs.Close();
             }
             else
             {
