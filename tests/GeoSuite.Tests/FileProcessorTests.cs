@@ -42,6 +42,11 @@ namespace GeoSuite.Tests
             }
         }
 
+        class UnknownFrameTransformer : ShiftTransformer
+        {
+            public override int GetOutputReferenceSystemId(out string unit) { unit = "°"; return -1; }
+        }
+
         class ShiftSettings : TransformerSettings
         {
             public override int CompareTo(object obj) { return 0; }
@@ -308,6 +313,18 @@ namespace GeoSuite.Tests
 
             // the image read for its georeference is closed again, so it can be written in place
             using (File.Open(tif, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+        }
+
+        [Fact]
+        public void UnknownOutputFrameLeavesTheFilesClosed()
+        {
+            // a frame without id in degrees is refused before any line is written; input and output stay free
+            File.WriteAllText(Tmp("fp_frame.csv"), "P1;600000.0;200000.0;500.0\r\n");
+            var fp = new FileProcessor("test", Tmp("fp_frame.csv"), null, Tmp("fp_frame_out.csv"), false, new List<Transformer> { new UnknownFrameTransformer() }, null, null, null, CultureInfo.InvariantCulture, false);
+            fp.Run();
+            Assert.Contains(fp.GetWarningMessages(FileProcessor.CalculationWarningMessageContext.All), w => w.Importance == MessageImportance.Error);
+            Assert.Equal("", File.ReadAllText(Tmp("fp_frame_out.csv")));
+            File.WriteAllText(Tmp("fp_frame.csv"), "");
         }
 
         [Fact]

@@ -352,6 +352,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     if (refSysId == -1 && refSysUnit != "m")
                     {
                         OnWarning(new WarningMessage(MessageType.MetadataError, FileProcessor.LangResx.GetString("proc_msgOutputRefSysError", FileProcessor.LangCulture), null, MessageSource.Processing, null, MessageImportance.Error, -1));
+                        FileManager.CloseFile(ref fsIn, ref reader);
+                        FileManager.CloseFile(ref fsOut, ref writer);
+                        if (diffWriter != null)
+                            diffWriter.Close();
+                        if (fsDiff != null)
+                            fsDiff.Close();
                         return;
                     }
                     // 4258 is the EPSG code for ETRS89 geographic coordinates; the degrees warning
