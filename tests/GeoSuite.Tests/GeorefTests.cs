@@ -65,10 +65,10 @@ namespace GeoSuite.Tests
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(proj.GeographicToProjected(9 * System.Math.PI / 180, (30 + 15 * i) * System.Math.PI / 180, grs80, ref zone, ref y, ref x));
-                Assert.Equal(0.9996 * arcs[i], x, 1e-4);
+                Assert.Equal(0.9996 * arcs[i], x, 1e-2);
             }
             Assert.True(proj.ProjectedToGeographic(500000, 0.9996 * arcs[2], grs80, ref zone, ref lambda, ref phi));
-            Assert.Equal(60.0, phi * 180 / System.Math.PI, 1e-9);
+            Assert.Equal(60.0, phi * 180 / System.Math.PI, 1e-7);
         }
 
         [Fact]

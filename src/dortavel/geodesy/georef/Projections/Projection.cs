@@ -1220,10 +1220,10 @@ namespace dortavel.geodesy.georef.Projections
 			// These coefficients must stay identical to those in FootPointLat, or the two
 			// functions stop being inverses of each other.
 			double A0 = 1.0 - e2 / 4.0 - 3*e4 / 64.0 - 5*e6 / 256.0 - 175*e8/16384.0;
-			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 + 35*e8/512.0);
-			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 + 35.0*e8/64.0);
-			double A6 = 35.0/3072.0 * (e6+ 5.0 *e8/4.0);
-			double A8 = 315.0*e8/131072.0 ;
+			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 - 455*e8/4096.0);
+			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
+			double A6 = 35.0/3072.0 * (e6- 41.0 *e8/32.0);
+			double A8 = (-315.0)*e8/131072.0 ;
 			
 			// Series for the meridian arc length from the equator to phi (radians). It uses even
 			// powers of the eccentricity up to e8, and the result is in the units of a.
@@ -1243,10 +1243,10 @@ namespace dortavel.geodesy.georef.Projections
 			double e8 = e6 * e2;
 
 			double A0 = 1.0 - e2 / 4.0 - 3*e4 / 64.0 - 5*e6 / 256.0 - 175*e8/16384.0;
-			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 + 35*e8/512.0);
-			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 + 35.0*e8/64.0);
-			double A6 = 35.0/3072.0 * (e6+ 5.0 *e8/4.0);
-			double A8 = 315.0*e8/131072.0 ;
+			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 - 455*e8/4096.0);
+			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
+			double A6 = 35.0/3072.0 * (e6- 41.0 *e8/32.0);
+			double A8 = (-315.0)*e8/131072.0 ;
 	
 			// Starting guess is the arc length divided by a, which is close because A0 is near 1
 			// for small e2.
