@@ -235,5 +235,13 @@ namespace GeoSuite.Tests
             where = "[East] >";
             Assert.ThrowsAny<Exception>(() => grid.SelectRows("Point", ref where, "[Height] = 1", true, out changes));
         }
+
+        [Fact]
+        public void RinexSettingsCompareWithFieldsNeverSet()
+        {
+            var unset = new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings();
+            Assert.True(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings()));
+            Assert.False(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings { MarkerName = "SITE" }));
+        }
     }
 }

@@ -95,16 +95,15 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers
     #region Methods
 
     /// <summary>
-    /// Field-by-field equality, true only when all twelve values match. Throws
-    /// NullReferenceException if otherSettings is null, and also if any of MarkerName through
-    /// AntennaType is null on this instance, since those fields start unset.
+    /// Field-by-field equality, true only when all twelve values match; an unset (null) string
+    /// equals only another null. Throws NullReferenceException if otherSettings is null.
     /// </summary>
     public bool Equals(RinexSettings otherSettings) {
 
-      // String CompareTo is culture-sensitive, so two strings can compare equal here without being
-      // ordinal-identical. A null on the other side compares as greater and yields false rather
-      // than throwing.
-      if ((Agency.CompareTo(otherSettings.Agency) == 0) && (Observer.CompareTo(otherSettings.Observer) == 0) && (RunBy.CompareTo(otherSettings.RunBy) == 0) && (MarkerName.CompareTo(otherSettings.MarkerName) == 0) && (ReceiverNumber.CompareTo(otherSettings.ReceiverNumber) == 0) && (ReceiverType.CompareTo(otherSettings.ReceiverType) == 0) && (AntennaNumber.CompareTo(otherSettings.AntennaNumber) == 0) && (AntennaType.CompareTo(otherSettings.AntennaType) == 0)) {
+      // String.Compare is culture-sensitive, so two strings can compare equal here without being
+      // ordinal-identical. A null on either side compares as less than any string and yields false
+      // rather than throwing.
+      if ((String.Compare(Agency, otherSettings.Agency) == 0) && (String.Compare(Observer, otherSettings.Observer) == 0) && (String.Compare(RunBy, otherSettings.RunBy) == 0) && (String.Compare(MarkerName, otherSettings.MarkerName) == 0) && (String.Compare(ReceiverNumber, otherSettings.ReceiverNumber) == 0) && (String.Compare(ReceiverType, otherSettings.ReceiverType) == 0) && (String.Compare(AntennaNumber, otherSettings.AntennaNumber) == 0) && (String.Compare(AntennaType, otherSettings.AntennaType) == 0)) {
         // Double CompareTo treats NaN as equal to NaN, unlike ==, and needs exact equality, so 1.5
         // and 1.5000000001 differ.
         if (AntennaHeight.CompareTo(otherSettings.AntennaHeight) == 0) {
