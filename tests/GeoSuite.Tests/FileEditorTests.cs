@@ -243,5 +243,17 @@ namespace GeoSuite.Tests
             Assert.True(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings()));
             Assert.False(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings { MarkerName = "SITE" }));
         }
+
+        [Fact]
+        public void PctriSequenceExportGivesEachStationAndMeasuresSetItsOwnId()
+        {
+            GridEdit grid = Open(Write("s.seq", "ST;S1;1.500;H+V+D", "P1;100.00000;99.00000;50.0000;1;0.000;1", "ST;S2;1.600;H+V+D", "P2;200.00000;98.00000;60.0000;1;0.000;1", "ST;S3;1.700;H+V"));
+            string tri = Path.Combine(_dir, "s.tri");
+            Assert.Empty(grid.ConvertTriSeqToTriMeas(tri));
+            var ids = System.Xml.Linq.XDocument.Load(tri).Descendants().Where(e => e.Name == "station" || e.Name == "measuresSet").Select(e => (string)e.Attribute("id")).ToList();
+            Assert.Equal(6, ids.Count);
+            Assert.All(ids, id => Assert.Matches("^[0-9]{16}$", id));
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+        }
     }
 }

@@ -311,6 +311,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 				XmlElement targetsNode = null;
 				int i = 0;
 				int targetCounter = 0;
+				DateTime idTime = DateTime.Now;
 				foreach (FileLine line in _fileMan.Lines) {
 					try {
 						// A measure line that appears before any station still gets a station
@@ -318,9 +319,10 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 						if (line.Type.Name == "station" || stationNode == null) {
 							stationNode = xmldoc.CreateElement("station");
 							XmlAttribute id = xmldoc.CreateAttribute("id");
-							// The id is built from the current time down to hundredths of a
-							// second.
-							id.InnerText = DateTime.Now.ToString("ddMMyyyyHHmmssff");
+							// The id is built from the export's start time down to hundredths of a
+							// second, each id one hundredth later than the one before, so no two
+							// are alike.
+							id.InnerText = (idTime = idTime.AddMilliseconds(10)).ToString("ddMMyyyyHHmmssff");
 							stationNode.Attributes.Append(id);
 							id = xmldoc.CreateAttribute("name");
 							if (line.Type.Name == "station") {
@@ -345,7 +347,7 @@ namespace dortavel.geodesy.fileeditor.SpecialParsers {
 							XmlNode measuresSetsParent = xmldoc.CreateElement("measuresSets");
 							XmlElement measuresSetNode = xmldoc.CreateElement("measuresSet");
 							id = xmldoc.CreateAttribute("id");
-							id.InnerText = DateTime.Now.ToString("ddMMyyyyHHmmssff");
+							id.InnerText = (idTime = idTime.AddMilliseconds(10)).ToString("ddMMyyyyHHmmssff");
 							measuresSetNode.Attributes.Append(id);
 
 							id = xmldoc.CreateAttribute("name");
