@@ -255,5 +255,15 @@ namespace GeoSuite.Tests
             Assert.All(ids, id => Assert.Matches("^[0-9]{16}$", id));
             Assert.Equal(ids.Count, ids.Distinct().Count());
         }
+
+        [Fact]
+        public void FocusedCoordinatesOfAPointInNoKnownFrameAreNone()
+        {
+            GridEdit grid = Open(Write("f.csv", "A;600000.000;200000.000;500.000", "B;3500000.000;5300000.000;500.000"));
+            grid.FocusCell(Row(grid, 0), 1);
+            Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates());
+            grid.FocusCell(Row(grid, 1), 1);
+            Assert.Null(grid.GetFocusedCoordinates());
+        }
     }
 }

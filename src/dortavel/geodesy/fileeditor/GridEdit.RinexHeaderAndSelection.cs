@@ -557,9 +557,13 @@ namespace dortavel.geodesy.fileeditor
                         case CoordinatesType.Projected:
                             ReframeSettings s = new ReframeSettings();
                             // Projected coordinates in metres are LV03 or LV95, told apart by their
-                            // values; any other unit keeps the ReframeSettings default.
+                            // values; any other unit keeps the ReframeSettings default. Values in no
+                            // known frame give no coordinates, as GetCoordinates drops such a line.
                             if (geo.Unit == Unit.Meter)
-                                s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(coord[0], coord[1]);
+                            {
+                                try { s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(coord[0], coord[1]); }
+                                catch (Exception) { return null; }
+                            }
                             s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                             ReframeTransformer rt = new ReframeTransformer(s);
                             Point local = null;
