@@ -257,13 +257,17 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
-        public void FocusedCoordinatesOfAPointInNoKnownFrameAreNone()
+        public void FocusedCoordinatesAreTheLv03PositionOrNone()
         {
             GridEdit grid = Open(Write("f.csv", "A;600000.000;200000.000;500.000", "B;3500000.000;5300000.000;500.000"));
             grid.FocusCell(Row(grid, 0), 1);
             Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates());
             grid.FocusCell(Row(grid, 1), 1);
             Assert.Null(grid.GetFocusedCoordinates());
+            // degrees (ETRF93/WGS84, as REFRAME writes $$ED) give the LV03 position too
+            grid = Open(Write("ed.koo", "$$ED points", "P1".PadRight(32) + "7.4386324953".PadLeft(16) + "46.9510828767".PadLeft(16)));
+            grid.FocusCell(Row(grid, 1), 1);
+            Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates().Select(v => Math.Round(v)));
         }
     }
 }

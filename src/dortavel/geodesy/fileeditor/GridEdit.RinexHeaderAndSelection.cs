@@ -573,7 +573,7 @@ namespace dortavel.geodesy.fileeditor
                             // transform but then dropped.
                             return new double[] {local.E, local.N};
                         case CoordinatesType.Geographic:
-                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M });
+                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M });
                             Point lg = null;
                             rtg.Execute(new Point(coord[0],coord[1],coord[2]),0,true, out lg);
                             return new double[]{lg.E, lg.N};
