@@ -235,5 +235,39 @@ namespace GeoSuite.Tests
             where = "[East] >";
             Assert.ThrowsAny<Exception>(() => grid.SelectRows("Point", ref where, "[Height] = 1", true, out changes));
         }
+
+        [Fact]
+        public void RinexSettingsCompareWithFieldsNeverSet()
+        {
+            var unset = new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings();
+            Assert.True(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings()));
+            Assert.False(unset.Equals(new dortavel.geodesy.fileeditor.SpecialParsers.RinexSettings { MarkerName = "SITE" }));
+        }
+
+        [Fact]
+        public void PctriSequenceExportGivesEachStationAndMeasuresSetItsOwnId()
+        {
+            GridEdit grid = Open(Write("s.seq", "ST;S1;1.500;H+V+D", "P1;100.00000;99.00000;50.0000;1;0.000;1", "ST;S2;1.600;H+V+D", "P2;200.00000;98.00000;60.0000;1;0.000;1", "ST;S3;1.700;H+V"));
+            string tri = Path.Combine(_dir, "s.tri");
+            Assert.Empty(grid.ConvertTriSeqToTriMeas(tri));
+            var ids = System.Xml.Linq.XDocument.Load(tri).Descendants().Where(e => e.Name == "station" || e.Name == "measuresSet").Select(e => (string)e.Attribute("id")).ToList();
+            Assert.Equal(6, ids.Count);
+            Assert.All(ids, id => Assert.Matches("^[0-9]{16}$", id));
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+        }
+
+        [Fact]
+        public void FocusedCoordinatesAreTheLv03PositionOrNone()
+        {
+            GridEdit grid = Open(Write("f.csv", "A;600000.000;200000.000;500.000", "B;3500000.000;5300000.000;500.000"));
+            grid.FocusCell(Row(grid, 0), 1);
+            Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates());
+            grid.FocusCell(Row(grid, 1), 1);
+            Assert.Null(grid.GetFocusedCoordinates());
+            // degrees (ETRF93/WGS84, as REFRAME writes $$ED) give the LV03 position too
+            grid = Open(Write("ed.koo", "$$ED points", "P1".PadRight(32) + "7.4386324953".PadLeft(16) + "46.9510828767".PadLeft(16)));
+            grid.FocusCell(Row(grid, 1), 1);
+            Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates().Select(v => Math.Round(v)));
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using dortavel.geodesy.georef;
 using dortavel.geodesy.georef.Projections;
 using dortavel.geodesy.georef.Projections.Mercator;
+using dortavel.geodesy.gpsref;
 using dortavel.geodesy.reframe;
 using Xunit;
 
@@ -49,6 +50,41 @@ namespace GeoSuite.Tests
             Assert.Equal(2600000.0, e, 2);
             Assert.Equal(1200000.0, n, 2);
             Assert.Equal(500.0, h, 2);
+        }
+
+        [Fact]
+        public void TransverseMercatorMeridianArcOnGrs80()
+        {
+            var grs80 = new Ellipsoid("GRS80", 6378137, 6356752.314140347);
+            var zones = new ArrayList { new Zone(32, "0", "9", "500000", "0", 0.9996) };
+            var proj = new Transverse("UTM", "Transverse", new DefaultZone("32", "32"), zones);
+            int zone = 32;
+            double y = 0, x = 0, lambda = 0, phi = 0;
+            // on the central meridian the northing is 0.9996 times the meridian arc to 30°, 45° and 60°
+            double[] arcs = { 3320113.397845, 4984944.377858, 6654072.819367 };
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(proj.GeographicToProjected(9 * System.Math.PI / 180, (30 + 15 * i) * System.Math.PI / 180, grs80, ref zone, ref y, ref x));
+                Assert.Equal(0.9996 * arcs[i], x, 1e-2);
+            }
+            Assert.True(proj.ProjectedToGeographic(500000, 0.9996 * arcs[2], grs80, ref zone, ref lambda, ref phi));
+            Assert.Equal(60.0, phi * 180 / System.Math.PI, 1e-7);
+        }
+
+        [Fact]
+        public void GpsrefReadsPackedSexagesimalInput()
+        {
+            // 7°26'00" E 46°57'09" N, given in decimal degrees, as D.MMSS and as D.MM
+            double e = 7 + 26 / 60.0, n = 46 + 57 / 60.0 + 9 / 3600.0, h = 500;
+            CGPSref.ComputeGPSref(ref e, ref n, ref h, CGPSref.ProjectionChange.ETRF93GeographicDeg_to_LV95);
+            double es = 7.26, ns = 46.5709, hs = 500;
+            CGPSref.ComputeGPSref(ref es, ref ns, ref hs, CGPSref.ProjectionChange.ETRF93GeographicDegMinSec_to_LV95);
+            Assert.Equal(e, es, 1e-3);
+            Assert.Equal(n, ns, 1e-3);
+            double em = 7.26, nm = 46.5715, hm = 500;
+            CGPSref.ComputeGPSref(ref em, ref nm, ref hm, CGPSref.ProjectionChange.ETRF93GeographicDegMin_to_LV95);
+            Assert.Equal(e, em, 1e-3);
+            Assert.Equal(n, nm, 1e-3);
         }
     }
 }

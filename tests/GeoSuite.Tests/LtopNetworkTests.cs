@@ -160,6 +160,10 @@ namespace GeoSuite.Tests
             Assert.Equal(MessageImportance.Error, error.WarningImportance);
             Assert.StartsWith("LTOP: the adjustment is not possible: Singular normal equations", error.Message);
             Assert.Contains("Singular normal equations", File.ReadAllText(Path.Combine(dir, "net.html")));
+
+            // a missing file (1026) of station N3: the hint searches the measures for the station the message names
+            object hint = typeof(LtopTransformer).GetMethod("GetKernelErrorSearchHint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ltop, new object[] { 1026, "N3" });
+            Assert.Equal(new object[] { "N3" }, hint.GetType().GetField("_attributeValues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hint));
         }
 
         /// <summary>The checks of the parameters window before it accepts a dataset.</summary>
@@ -209,6 +213,42 @@ namespace GeoSuite.Tests
                          lines.Skip(1).Select(l => l.StartsWith("**D") ? l : l.Substring(0, l.StartsWith("**") ? 6 : 4)));
             Assert.EndsWith("F", lines[3]);
             Assert.Equal(7, lines.Length);
+        }
+
+        /// <summary>A free adjustment stored with a fictive azimuth of type AZ: the parameters window shows AZ and gives it back.</summary>
+        [Fact]
+        public void StoredFreeAdjustmentKeepsItsAzimuthType()
+        {
+            LtopSettings settings = ReadDat(WriteNetwork(Folder("freetype"), Dat));
+            settings.AdjustmentConfiguration = new LtopSettings.LtopAdjustment(settings.AdjustmentConfiguration.AdjustType,
+                new LtopSettings.LtopAdjustment.FreeAdjustDef(false, false, LtopSettings.LtopAdjustment.FreeAdjustDef.PlanimetricDefinitionMode.FixedPtAndFictiveAzi,
+                    LtopSettings.LtopAdjustment.FreeAdjustDef.AltimetricDefinitionMode.FixedPt, new[] { "A1", "A1" }, "A2", "AZ", 50.0),
+                false, new double[2], new[] { 5, 8 }, new double[] { 20, 20 });
+            var main = (MainForm)Activator.CreateInstance(typeof(MainForm), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { new LtopTransformer(), "en", false }, null);
+            var window = new ParametersWindow(main);
+            typeof(ParametersWindow).GetMethod("SetMeasuresFiles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { new[] { settings.MeasuresFile } });
+            window.SetSettingsToGui(settings);
+            Assert.Equal("AZ", ((ComboBox)typeof(ParametersWindow).GetField("cboFreeAziType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).Text);
+            Assert.Equal("AZ", window.GetSettingsFromGui().AdjustmentConfiguration.FreeAdjustDefinition.RefAziType);
+            window.Dispose();
+        }
+
+        /// <summary>Point lines of the .ipl without a height (cut after the north, at 56 columns) are drawn, at height 0.</summary>
+        [Fact]
+        public void PlotPointLinesWithoutHeightAreDrawn()
+        {
+            string dir = Folder("ipl"), ipl = Path.Combine(dir, "net.ipl"), blank = new string(' ', 30);
+            LtopSettings settings = ReadDat(WriteNetwork(dir, Dat));
+            var lines = Points.Keys.Select((name, i) => (name.StartsWith("N") ? "1" : "0") + name.PadRight(14) + "     " + (i + 1).ToString().PadLeft(8)
+                + Points[name][0].ToString("0.0000", CultureInfo.InvariantCulture).PadLeft(14) + Points[name][1].ToString("0.0000", CultureInfo.InvariantCulture).PadLeft(14));
+            File.WriteAllLines(ipl, new[] { " IPL test", " ", "PLANIMETRIC NET  test", " ", " ", " ", " " }.Concat(lines)
+                                    .Concat(new[] { blank, blank, blank, blank, blank, new string(' ', 56) + "ENDE", "DAT: 01.01.2024" }));
+            object[] args = { ipl, new dortavel.geodesy.drawing.DrawingFile(Path.Combine(dir, "net.gsd"), "LTOP: net") };
+            typeof(LtopTransformer).GetMethod("WriteToDrawingFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new LtopTransformer(settings), args);
+
+            var drawn = ((dortavel.geodesy.drawing.DrawingFile)args[1]).Collections.Single(c => c.Name == "CONTROL_PTS_H").Entities.Cast<dortavel.geodesy.drawing.DrawPoint>();
+            Assert.Equal(new[] { "A1", "A2", "A3" }, drawn.Select(p => p.name.Trim()));
+            Assert.Equal(new[] { 2601000.0, 1200000.0, 0 }, new[] { drawn.ElementAt(1).x, drawn.ElementAt(1).y, drawn.ElementAt(1).z });
         }
 
         /// <summary>Runs the call, closing the message boxes it shows (Mono's MessageBoxForm); gives its result and their texts.</summary>

@@ -133,6 +133,62 @@ namespace GeoSuite.Tests
             main.Close();
         }
 
+        /// <summary>Tools > Options > OK with no manual language chosen saves the rest and keeps the stored manual language.</summary>
+        [Fact]
+        public void OptionsOkWithNoHelpLanguageKeepsTheStoredOne()
+        {
+            MainForm main = ShowMain(false);
+            Settings.Default.LanguageHelp = "fr";
+            OptionsWindow options = new OptionsWindow();
+            typeof(MainForm).GetField("_optionsWindow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, options);
+            Func<string, object> control = name => typeof(OptionsWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
+            options.Shown += (sender, e) =>
+            {
+                ((ComboBox)control("cboLangHelp")).SelectedIndex = -1;
+                ((CheckBox)control("chkOnlyKnownFormats")).Checked = !Settings.Default.OpenOnlyKnownFormats;
+                ((Button)control("btnOk")).PerformClick();
+            };
+            bool known = Settings.Default.OpenOnlyKnownFormats;
+            typeof(MainForm).GetMethod("mnuToolsOptions_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            Assert.Equal(new object[] { "fr", !known }, new object[] { Settings.Default.LanguageHelp, Settings.Default.OpenOnlyKnownFormats });
+            Settings.Default.OpenOnlyKnownFormats = known;
+            Settings.Default.Language = Settings.Default.LanguageHelp = "auto";
+            Settings.Default.Save();
+            main.Close();
+        }
+
+        /// <summary>The history pane: "Current file" lists the active file's operations, "All files" every file's.</summary>
+        [Fact]
+        public void HistoryListsTheActiveFilesOperationsOrAllFiles()
+        {
+            var history = new HistoryWindow(new MainForm());
+            var group = (ToolStripComboBox)typeof(HistoryWindow).GetField("tsCboGroup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
+            var list = (ListView)typeof(HistoryWindow).GetField("flvOperations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
+            history.AddOperation(new HistoryWindow.HistoryOperation(DateTime.Now, "opened", "a.csv", null), false);
+            group.SelectedItem = "All files";
+            history.RefreshDisplay();
+            Assert.Equal(1, list.Items.Count);
+            group.SelectedItem = "Current file";
+            history.RefreshDisplay();
+            Assert.Equal(0, list.Items.Count);
+        }
+
+        /// <summary>Cleaning up for an LNAUS run deletes the open files but the option file, also one with a lower-case extension.</summary>
+        [Fact]
+        public void LnausCleanUpKeepsTheOptionFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "clean-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string opt = Path.Combine(dir, "lnaus.opt"), txt = Path.Combine(dir, "notes.txt");
+            File.WriteAllText(opt, "LANGUAGE            GER\n");
+            File.WriteAllText(txt, "notes\n");
+            MainForm main = ShowMain(false, opt, txt);
+            main.CleanProjectFiles(new dortavel.geodesy.geosuite.transformer.lnaus.LnausSettings());
+            Assert.Equal(new[] { true, false }, new[] { File.Exists(opt), File.Exists(txt) });
+            main.Close();
+            Directory.Delete(dir, true);
+        }
+
         /// <summary>A file that failed its format check is shown as text and saved as text, not through the template's empty grid.</summary>
         [Fact]
         public void FileOpenedAsTextAfterAFailedFormatCheckSavesItsEditedText()

@@ -557,9 +557,13 @@ namespace dortavel.geodesy.fileeditor
                         case CoordinatesType.Projected:
                             ReframeSettings s = new ReframeSettings();
                             // Projected coordinates in metres are LV03 or LV95, told apart by their
-                            // values; any other unit keeps the ReframeSettings default.
+                            // values; any other unit keeps the ReframeSettings default. Values in no
+                            // known frame give no coordinates, as GetCoordinates drops such a line.
                             if (geo.Unit == Unit.Meter)
-                                s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(coord[0], coord[1]);
+                            {
+                                try { s.InputPlaFrame = ReframeTransformer.DetectPlanimetricFrame(coord[0], coord[1]); }
+                                catch (Exception) { return null; }
+                            }
                             s.OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M;
                             ReframeTransformer rt = new ReframeTransformer(s);
                             Point local = null;
@@ -569,7 +573,7 @@ namespace dortavel.geodesy.fileeditor
                             // transform but then dropped.
                             return new double[] {local.E, local.N};
                         case CoordinatesType.Geographic:
-                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M });
+                            ReframeTransformer rtg = new ReframeTransformer(new ReframeSettings() { InputPlaFrame = ReframeSettings.PlanimetricFrame.WGS84_D, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M });
                             Point lg = null;
                             rtg.Execute(new Point(coord[0],coord[1],coord[2]),0,true, out lg);
                             return new double[]{lg.E, lg.N};

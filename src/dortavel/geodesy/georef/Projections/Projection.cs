@@ -1221,7 +1221,7 @@ namespace dortavel.geodesy.georef.Projections
 			// functions stop being inverses of each other.
 			double A0 = 1.0 - e2 / 4.0 - 3*e4 / 64.0 - 5*e6 / 256.0 - 175*e8/16384.0;
 			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 - 455*e8/4096.0);
-			double A4 = 3.0/64.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
+			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
 			double A6 = 35.0/3072.0 * (e6- 41.0 *e8/32.0);
 			double A8 = (-315.0)*e8/131072.0 ;
 			
@@ -1244,7 +1244,7 @@ namespace dortavel.geodesy.georef.Projections
 
 			double A0 = 1.0 - e2 / 4.0 - 3*e4 / 64.0 - 5*e6 / 256.0 - 175*e8/16384.0;
 			double A2 = 3.0/8.0 * (e2 + e4 / 4.0 + 15* e6/128.0 - 455*e8/4096.0);
-			double A4 = 3.0/64.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
+			double A4 = 15.0/256.0 * (e4 + 3.0*e6/4.0 - 77.0*e8/128.0);
 			double A6 = 35.0/3072.0 * (e6- 41.0 *e8/32.0);
 			double A8 = (-315.0)*e8/131072.0 ;
 	
