@@ -311,6 +311,12 @@ namespace GeoSuite.Tests
             Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), GeoTiffOptions(tif)), w => w.Importance == MessageImportance.Error);
             Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
 
+            // the same raster settings run again shift the input's tiepoints once, not those of the run before
+            object[] options = GeoTiffOptions(tif);
+            Process(tif, Tmp("fp_tie_out.tif"), options);
+            Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), options), w => w.Importance == MessageImportance.Error);
+            Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
+
             // the image read for its georeference is closed again, so it can be written in place
             using (File.Open(tif, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }

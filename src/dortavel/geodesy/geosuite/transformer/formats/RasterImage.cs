@@ -872,8 +872,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
 
     /// <summary>
-    /// Copies the georeference of another instance. The tiepoint array is shared, not copied, so
-    /// TranslateGeoreference also changes the source object's values.
+    /// Copies the georeference of another instance. Each tiepoint is copied, so TranslateGeoreference
+    /// leaves the source object's values as they were read.
     /// </summary>
     private void SetProperties(RasterImage image)
     {
@@ -892,7 +892,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       _x0 = image._x0;
       _y0 = image._y0;
 
-      _geotiffModelTiepointTagCoords = image._geotiffModelTiepointTagCoords;
+      _geotiffModelTiepointTagCoords = image._geotiffModelTiepointTagCoords == null ? null : Array.ConvertAll(image._geotiffModelTiepointTagCoords, t => (double[])t.Clone());
 
       _geotiffLittleEndian = image._geotiffLittleEndian;
       _geotiffCoordsOffset = image._geotiffCoordsOffset;
