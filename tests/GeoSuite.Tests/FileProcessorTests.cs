@@ -317,6 +317,11 @@ namespace GeoSuite.Tests
             Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), options), w => w.Importance == MessageImportance.Error);
             Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
 
+            // a tiepoint tag without tiepoints leaves no place for shifted ones: the run fails and writes no file over the TIFF header
+            string bare = WriteGeoTiff("fp_notie.tif");
+            Assert.Contains(Process(bare, Tmp("fp_notie_out.tif"), GeoTiffOptions(bare)), w => w.Importance == MessageImportance.Error);
+            Assert.False(File.Exists(Tmp("fp_notie_out.tif")));
+
             // the image read for its georeference is closed again, so it can be written in place
             using (File.Open(tif, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }

@@ -1768,6 +1768,10 @@ namespace dortavel.geodesy.geosuite.transformer.formats
     /// </summary>
     private bool WriteGeotiffFile(string filename)
     {
+      // Without tiepoints read from the input there is no place to write them, and offset 0 is the
+      // TIFF header.
+      if (_geotiffCoordsOffset == 0)
+        return false;
       if (_imageFile != filename)
       {
         try
