@@ -1156,7 +1156,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         binRead = new BinaryReader(fs);
 
         int length = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
-        if (length == 12 && (new string(binRead.ReadChars(7)).Substring(0, 6) == "jP  \r\n"))
+        if (length == 12 && (new string(binRead.ReadChars(8)).Substring(0, 6) == "jP  \r\n"))
         {
           length = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
 
