@@ -258,13 +258,14 @@ namespace GeoSuite.Tests
             Assert.DoesNotContain(warnings, w => w.Importance == MessageImportance.Error);
             Assert.Equal(new[] { "0.5", "0.0", "0.0", "-0.5", "2600000.25", "1200000.25" }, File.ReadAllLines(Tmp("fp_out.tfw")).Select(l => l.Trim()));
 
-            // a JPEG 2000 image gives its size, so no size warning
+            // a JPEG 2000 image (40 wide, 20 high; its header box holds the height first) gives its size, so no size warning
             string jp2 = "0000000c6a5020200d0a870a00000014667479706a703220000000006a7032200000002d6a7032680000001669686472000000140000002800030f0700000000000f636f6c7201000000000010";
             File.WriteAllBytes(Tmp("fp.jp2"), Enumerable.Range(0, jp2.Length / 2).Select(i => System.Convert.ToByte(jp2.Substring(2 * i, 2), 16)).ToArray());
             File.WriteAllText(Tmp("fp.j2w"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
             var rasterJp2 = new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(Tmp("fp.j2w")),
                 dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false);
             Assert.Empty(Process(Tmp("fp.j2w"), Tmp("fp_out.j2w"), new object[] { "ESRI World file", rasterJp2 }));
+            Assert.Equal(new System.Drawing.Size(40, 20), rasterJp2.RasterImage.RasterImageObject.GetSize());
 
             // the batch's raster options (003 RasterOptionsWindow) centre a mosaic on the images read: one that fails to parse is left out
             string[] worlds = { Tmp("fp_m1.pgw"), Tmp("fp_m2.pgw"), Tmp("fp_m3.pgw") };

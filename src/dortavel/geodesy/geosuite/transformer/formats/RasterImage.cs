@@ -1171,8 +1171,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
           if (new string(binRead.ReadChars(4)) == "ihdr")
           {
-            int width = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
             int height = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
+            int width = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
             size = new Size(width, height);
           }
         }
