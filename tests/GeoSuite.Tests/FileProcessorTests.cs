@@ -74,6 +74,15 @@ namespace GeoSuite.Tests
             missing.Run();
             Assert.Equal(1, ends);
 
+            // a raster read only for its points (no transformer) gets its summary as well
+            File.WriteAllText(Tmp("fp_ext.tfw"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            File.Delete(Tmp("fp_ext.log"));
+            var extractors = new List<DataExtractor> { new DataExtractor(3) };
+            var raster = new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(Tmp("fp_ext.tfw")),
+                dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false);
+            new FileProcessor("test", Tmp("fp_ext.tfw"), new object[] { "ESRI World file", raster }, ref extractors, int.MaxValue, Tmp("fp_ext.log"), null, CultureInfo.InvariantCulture, false).Run();
+            Assert.Contains("fp_ext.tfw", File.ReadAllText(Tmp("fp_ext.log")));
+
             // the batch window's calculation.log: each file appends its header and summary
             File.Delete(Tmp("fp_shared.log"));
             var procs = new[] { "fp_a", "fp_b", "fp_c" }.Select(name =>

@@ -1280,18 +1280,18 @@ namespace dortavel.geodesy.geosuite.transformer
             // World-Datei (bei Raster) (falls vorhanden)
             if (this._file != null)
             {
-                if ((this._file.FormatInfo.Type == FileFormatType.ImageMetadata) || (this._file.FormatInfo.Type == FileFormatType.Image))
+                if (((this._file.FormatInfo.Type == FileFormatType.ImageMetadata) || (this._file.FormatInfo.Type == FileFormatType.Image)) && (_transformers.Count > 0))
                 {
                     String ifn, ofn;
                     // Only the first transformer's reference systems decide the raster section,
-                    // even when the run is a chain.
+                    // even when the run is a chain; a data extraction (no transformer) has none.
                     Int32 isrid = _transformers[0].GetInputReferenceSystemId(out ifn);
                     Int32 osrid = _transformers[0].GetOutputReferenceSystemId(out ofn);
 
                     // The raster section is written only when input and output systems differ, or
-                    // when both ids are 0. It relies on at least one transformer existing and on
-                    // _formatOptions[1] holding RasterTransformationSettings; otherwise the catch
-                    // writes the raster error text.
+                    // when both ids are 0. It relies on _formatOptions[1] holding
+                    // RasterTransformationSettings; otherwise the catch writes the raster error
+                    // text.
                     if ((isrid != osrid) || ((isrid == 0) && (osrid == 0)))
                     {
                         logMsg += LangResx.GetString("proc_msgLogRasterTitle", LangCulture) + "\r\n"
