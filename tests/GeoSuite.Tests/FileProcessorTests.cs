@@ -74,6 +74,14 @@ namespace GeoSuite.Tests
             missing.Run();
             Assert.Equal(1, ends);
 
+            // with a log, the file that could not be read still gets its summary there
+            File.Delete(Tmp("fp_missing.log"));
+            var unread = new FileProcessor("test", Tmp("fp_missing.csv"), null, Tmp("fp_missing_out.csv"), false, new List<Transformer> { new ShiftTransformer() }, Tmp("fp_missing.log"), null, null, CultureInfo.InvariantCulture, false);
+            unread.Terminated += (s, e) => ends++;
+            unread.Run();
+            Assert.Equal(2, ends);
+            Assert.Contains("fp_missing_out.csv", File.ReadAllText(Tmp("fp_missing.log")));
+
             // a raster read only for its points (no transformer) gets its summary as well
             File.WriteAllText(Tmp("fp_ext.tfw"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
             File.Delete(Tmp("fp_ext.log"));

@@ -684,8 +684,9 @@ namespace dortavel.geodesy.geosuite.transformer
 
         public void Run()
         {
-            // Aborted durch vorgängige Warnungen?
-            if (_procMessages.Count > 0)
+            // Aborted durch vorgängige Warnungen? A file that could not be read (no parser) goes
+            // on: it ends once with an error below, and the log gets its header and summary.
+            if ((_procMessages.Count > 0) && (this._file != null))
             {
                 OnTerminated(new FileProcessingEventArgs(this, FileProcessingStatus.Error, 100, 0, 0));
                 return;
