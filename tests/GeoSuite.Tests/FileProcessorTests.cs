@@ -220,13 +220,15 @@ namespace GeoSuite.Tests
             Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
             Assert.Equal(text, File.ReadAllText(Tmp("fp_out.mes")));
 
-            // a distance on the last line after a 2D pair is kept
+            // a distance on the last line after a 2D pair is kept, in both runs
             File.AppendAllText(Tmp("fp.mes"), "YYA2" + new string(' ', 19) + "600100.0".PadLeft(13) + "\r\nXXA2" + new string(' ', 19) + "200100.0".PadLeft(13) + "\r\nDSA2" + new string(' ', 19) + "141.4".PadLeft(13) + "\r\n");
             Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes")));
             string[] lines = File.ReadAllLines(Tmp("fp_out.mes"));
             Assert.Equal(8, lines.Length);
             Assert.Contains("YYA2" + "2600100.00000".PadLeft(32), lines[5]);
             Assert.StartsWith("DSA2", lines[7]);
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
+            Assert.Equal(lines, File.ReadAllLines(Tmp("fp_out.mes")));
         }
     
         [Fact]

@@ -420,11 +420,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         int _ltopF3_ObjId_NENU_NH = (int)ltopNENUNHattrs[i][3];
                         int _ltopF3_ObjId_L_H = (int)ltopNENUNHattrs[i][5];
 
-                        // If a component was missing, the object id is -1 and SetAttribute
-                        // receives -1.
+                        // A 2D point has no height line (object id -1), so only its E and N
+                        // lines are set.
                         fileMan.SetAttribute(_ltopF3_ObjId_N_NH, "Measure", pIn.E);
                         fileMan.SetAttribute(_ltopF3_ObjId_NENU_NH, "Measure", pIn.N);
-                        fileMan.SetAttribute(_ltopF3_ObjId_L_H, "Measure", pIn.H);
+                        if (_ltopF3_ObjId_L_H >= 0)
+                            fileMan.SetAttribute(_ltopF3_ObjId_L_H, "Measure", pIn.H);
                     }
 
                     // All file lines up to the last line of this point are written in file order,
