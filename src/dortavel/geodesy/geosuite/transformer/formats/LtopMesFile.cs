@@ -123,7 +123,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // _currentObjectId + ltopLinesNENU.Count is the object id of the line just parsed.
                 // Ids of the group already collected come before it.
                 string txtLine = fileMan.GetLineType(_currentObjectId + ltopLinesNENU.Count);
-                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0)
+                // A line of another kind (e.g. a station) that comes while a partner line is expected
+                // ends the pair here like a mismatch, so its 2D point is formed; comments stay inside.
+                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0 || (ltopF3NENU != null && txtLine.CompareTo("comment") != 0))
                 {
                     object txtName = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "Name");
                     object txtLineId = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "LineId");
@@ -538,7 +540,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     OnWarning(new WarningMessage(MessageType.ValueNotAllowed, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformers[0].ToString()), _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId + ltopLinesNENU.Count));
                 }
                 string txtLine = fileMan.GetLineType(_currentObjectId + ltopLinesNENU.Count);
-                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0)
+                // A line of another kind (e.g. a station) that comes while a partner line is expected
+                // ends the pair here like a mismatch, so its 2D point is formed; comments stay inside.
+                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0 || (ltopF3NENU != null && txtLine.CompareTo("comment") != 0))
                 {
                     object txtName = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "Name");
                     object txtLineId = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "LineId");
