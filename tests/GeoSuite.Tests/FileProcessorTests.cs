@@ -230,16 +230,19 @@ namespace GeoSuite.Tests
             Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
             Assert.Equal(lines, File.ReadAllLines(Tmp("fp_out.mes")));
 
-            // a 2D pair closed by the next station is transformed as well, in both runs
-            File.AppendAllText(Tmp("fp.mes"), "ST2\r\nYYA3" + new string(' ', 19) + "600200.0".PadLeft(13) + "\r\nXXA3" + new string(' ', 19) + "200200.0".PadLeft(13) + "\r\nST3\r\n");
+            // a 2D pair closed by the next station is transformed as well, and so is one at the end of the file, in both runs
+            File.AppendAllText(Tmp("fp.mes"), "ST2\r\nYYA3" + new string(' ', 19) + "600200.0".PadLeft(13) + "\r\nXXA3" + new string(' ', 19) + "200200.0".PadLeft(13) + "\r\nST3\r\n"
+                + "YYA4" + new string(' ', 19) + "600300.0".PadLeft(13) + "\r\nXXA4" + new string(' ', 19) + "200300.0".PadLeft(13) + "\r\n");
             foreach (bool onTheFly in new[] { true, false })
             {
                 Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, onTheFly));
                 lines = File.ReadAllLines(Tmp("fp_out.mes"));
-                Assert.Equal(12, lines.Length);
+                Assert.Equal(14, lines.Length);
                 Assert.Contains("YYA3" + "2600200.00000".PadLeft(32), lines[9]);
                 Assert.Contains("XXA3" + "1200200.00000".PadLeft(32), lines[10]);
                 Assert.StartsWith("ST3", lines[11]);
+                Assert.Contains("YYA4" + "2600300.00000".PadLeft(32), lines[12]);
+                Assert.Contains("XXA4" + "1200300.00000".PadLeft(32), lines[13]);
             }
         }
     

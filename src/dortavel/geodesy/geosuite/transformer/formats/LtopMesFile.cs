@@ -244,10 +244,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
-                    // A point is built only when no line is expected and both E and N were read. A
-                    // pair without a following height line ends at the next mismatch, which lets
-                    // the 2D point be formed there.
-                    if (ltopF3NENU == null && ltopLinesNENU.Count > 0 && ltopF3E != null && ltopF3N != null)
+                    // A point is built only when no line is expected, or the input has ended, and
+                    // both E and N were read. A pair without a following height line ends at the
+                    // next mismatch, or at the end of the file, which lets the 2D point be formed
+                    // there.
+                    if ((ltopF3NENU == null || reader.Peek() < 0) && ltopLinesNENU.Count > 0 && ltopF3E != null && ltopF3N != null)
                     {
                         double p1 = 0.0, p2 = 0.0;
                         // Points that fail to parse, or that come after maxObjectsProcessed have
@@ -650,7 +651,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
-                    if (ltopF3NENU == null && ltopLinesNENU.Count > 0 && ltopF3N != null && ltopF3E != null)
+                    // A pair still waiting for its height line at the end of the file is a 2D point.
+                    if ((ltopF3NENU == null || reader.Peek() < 0) && ltopLinesNENU.Count > 0 && ltopF3N != null && ltopF3E != null)
                     {
                         double p1 = 0.0, p2 = 0.0;
                         if (double.TryParse(ltopF3E.ToString(), out p1) && double.TryParse(ltopF3N.ToString(), out p2) && _procPoints < maxObjectsProcessed)
