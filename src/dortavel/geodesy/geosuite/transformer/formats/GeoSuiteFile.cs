@@ -682,10 +682,10 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     if (replaceRules[i].LineTypeName.CompareTo(lineType) == 0)
                     {
                         object value = fileMan.GetAttribute(lineId, replaceRules[i].FieldName);
-                        // The old value is compared by reference with an object, so boxed values
-                        // of equal content may not match.
+                        // A null old value matches any value, any other one a value of the same
+                        // string form.
                         if (replaceRules[i].FieldOldValue == null ||
-                            replaceRules[i].FieldOldValue == value)
+                            (value != null && replaceRules[i].FieldOldValue.ToString().CompareTo(value.ToString()) == 0))
                         {
                             // Empty values are replaced only when the rule allows null
                             // replacement.
