@@ -10,12 +10,12 @@ namespace GeoSuite.Tests
     {
         static string Tmp(string name) { return Path.Combine(Path.GetTempPath(), "ltop_" + name); }
 
-        static double[] Coords(string file)
+        static double[] Coords(string file, int record = 0)
         {
             var p = new LTopParser();
             Assert.Equal(0, p.ParseFile(file));
             double x = 0, y = 0, z = 0; bool only2d = true;
-            Assert.True(((LTopLine)p.Lines[0]).GetCoordinates(ref x, ref y, ref z, ref only2d));
+            Assert.True(((LTopLine)p.Lines[record]).GetCoordinates(ref x, ref y, ref z, ref only2d));
             return new[] { x, y, z };
         }
 
@@ -75,6 +75,14 @@ namespace GeoSuite.Tests
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
+
+            // a coordinates file appended to the measures is exported with them
+            Assert.Equal(0, mes.AppendFile(koo));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$PK", Tmp("c2.pk"), 4));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$PE", Tmp("c2.pe"), 4));
+            Assert.Equal(3, File.ReadAllLines(Tmp("c2.pk")).Length);
+            Assert.Equal(new[] { 2600000.1234, 1200000.5, 0 }, Coords(Tmp("c2.pk"), 1), new DoubleTolerance());
+            Assert.Equal(new[] { 2600000.1234, 1200000.5, 0 }, Coords(Tmp("c2.pe"), 1), new DoubleTolerance());
         }
 
         [Fact]

@@ -166,9 +166,15 @@ namespace dortavel.geodesy.parsers.ltop {
                         x = 0; y = 0; z = 0;
                         only2d = true;
                         // $$3D never passes the format check above, so these branches only serve
-                        // ED, EM, EL and EN.
+                        // PK, PE, ED, EM, EL and EN.
                         if (format == "$$3D") {
                             outputLine = line.To3D();
+                        }
+                        else if (format == "$$PK") {
+                            outputLine = line.ToPK();
+                        }
+                        else if (format == "$$PE") {
+                            outputLine = line.ToPE();
                         }
                         else if (format == "$$ED") {
                             outputLine = line.ToED();
@@ -182,7 +188,9 @@ namespace dortavel.geodesy.parsers.ltop {
                         else if (format == "$$EN") {
                             outputLine = line.ToEN();
                         }
-                        line.GetCoordinates(ref this.Lines, ref x, ref y, ref z, ref only2d);
+                        // Coordinate records hold their own coordinates; the look-ahead overload
+                        // serves only the ME records.
+                        line.GetCoordinates(ref x, ref y, ref z, ref only2d);
                         if (only2d && format != "$$3D")
                             outputLine.SetCoordinates(x, y, null);
                         else
