@@ -47,6 +47,19 @@ namespace GeoSuite.Tests
             Assert.Equal(0, en.ToMeasuresFile("$$ME_EE", Tmp("b.mes"), 6));
             Assert.Contains("EEA1", File.ReadAllText(Tmp("b.mes")));
             Assert.Contains("7.500000", File.ReadAllText(Tmp("b.mes")));
+
+            // geographic files appended to the measures are exported with them, in the target's unit
+            var em = new LTopParser();
+            Assert.Equal(0, em.ParseFile(Tmp("a.em")));
+            Assert.Equal(0, mes.AppendFile(em));
+            Assert.Equal(0, mes.AppendFile(en));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$ED", Tmp("b.ed")));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EN", Tmp("b.en")));
+            for (int record = 0; record < 3; record++)
+            {
+                Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("b.ed"), record), new DoubleTolerance());
+                Assert.Equal(new[] { 7.5 / 0.9, 46.25 / 0.9, 500 }, Coords(Tmp("b.en"), record), new DoubleTolerance());
+            }
         }
 
         [Fact]

@@ -211,7 +211,29 @@ namespace dortavel.geodesy.parsers.ltop {
                         else if (format == "$$PE") {
                             outputLine = line.ToPE();
                         }
-                        line.GetCoordinates(ref this.Lines, ref x, ref y, ref z, ref only2d);
+                        else if (format == "$$ED") {
+                            outputLine = line.ToED();
+                        }
+                        else if (format == "$$EM") {
+                            outputLine = line.ToEM();
+                        }
+                        else if (format == "$$EL") {
+                            outputLine = line.ToEL();
+                        }
+                        else if (format == "$$EN") {
+                            outputLine = line.ToEN();
+                        }
+                        line.GetCoordinates(ref x, ref y, ref z, ref only2d);
+                        // EN records hold gons and ED, EM and EL records degrees, so a change
+                        // between the two is scaled by 10/9 or 0.9 as for the ME records.
+                        if (format == "$$EN" && !(line is LineEN) && !(line is Line3D)) {
+                            x *= 1.1111111111111111;
+                            y *= 1.1111111111111111;
+                        }
+                        else if (line is LineEN && (format == "$$ED" || format == "$$EM" || format == "$$EL")) {
+                            x *= 0.9;
+                            y *= 0.9;
+                        }
                         if (only2d)
                             outputLine.SetCoordinates(x, y, null);
                         else

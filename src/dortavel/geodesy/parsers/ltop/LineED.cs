@@ -253,6 +253,20 @@ namespace dortavel.geodesy.parsers.ltop
             return aLine;
         }
 
+        /// <summary>
+        /// A new record, so EM and EN records, which derive from this class, become ED records too.
+        /// </summary>
+        public override LTopLine ToED()
+        {
+            LineED aLine = new LineED();
+            aLine.SetPointAttributes(pointName, pointType, pointDate, order, map);
+            aLine.SetReferenceAttributes(coordSource, heightSource, refsysCode, geoidQuote, geoidSource, ellipsCode);
+            aLine.SetPLDAttributes(pldETA, pldXI, pldSource, pldETA0, pldXI0, pldSource0);
+            aLine.SetGPSVariousAttributes(raumtri, gpsContNumber, gpsFlag, gpsSession, reserve);
+
+            return aLine;
+        }
+
         public override LTopLine ToEL()
         {
             LineEL aLine = new LineEL();
