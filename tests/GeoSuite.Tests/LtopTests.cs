@@ -60,6 +60,16 @@ namespace GeoSuite.Tests
                 Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("b.ed"), record), new DoubleTolerance());
                 Assert.Equal(new[] { 7.5 / 0.9, 46.25 / 0.9, 500 }, Coords(Tmp("b.en"), record), new DoubleTolerance());
             }
+
+            // west of Greenwich and south of the equator, the angles keep their sign
+            File.WriteAllText(Tmp("w.pk"), "$$PKtest\r\n" + "W1".PadRight(32) + "-0.5".PadLeft(12) + "-46.25".PadLeft(12) + "    " + "500.0".PadLeft(10) + "\r\n");
+            var west = new LTopParser();
+            Assert.Equal(0, west.ParseFile(Tmp("w.pk")));
+            Assert.Equal(0, west.ToMeasuresFile("$$ME_EE", Tmp("w.mes"), 6));
+            var wmes = new LTopParser();
+            Assert.Equal(0, wmes.ParseFile(Tmp("w.mes")));
+            Assert.Equal(0, wmes.ToCoordinatesFile("$$EL", Tmp("w.el")));
+            Assert.Equal(new[] { -0.5, -46.25, 500 }, Coords(Tmp("w.el")), new DoubleTolerance());
         }
 
         [Fact]

@@ -315,8 +315,8 @@ namespace dortavel.geodesy.parsers.ltop {
         }
 
         protected static void DecToSexAngle(double dec, ref double deg, ref double min, ref double sec) {
-            // The sign is kept apart so the split works on the absolute value; only degrees get
-            // the sign back, so for -0.5 the result is deg 0, min 30 and the sign is lost.
+            // The sign is kept apart so the split works on the absolute value; all three parts get
+            // the sign back, as they are summed when read, so -0.5 gives deg 0 and min -30.
             int sign = Math.Sign(dec);
             dec = Math.Abs(dec);
 
@@ -325,6 +325,8 @@ namespace dortavel.geodesy.parsers.ltop {
             sec = (((dec - deg) * 60) - min) * 60;
 
             deg = deg * sign;
+            min = min * sign;
+            sec = sec * sign;
         }
         protected static void DecToSexAngle(double dec, ref double deg, ref double min) {
             // Truncates toward zero, so negative input gives negative minutes, e.g. -1.5 gives -1°
