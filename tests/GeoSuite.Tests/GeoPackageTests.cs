@@ -20,7 +20,7 @@ namespace GeoSuite.Tests
             ms.WriteByte((byte)(bigEndian ? 0 : 1));
             put(BitConverter.GetBytes(type));
             foreach (var v in values)
-                put(v is int ? BitConverter.GetBytes((int)v) : BitConverter.GetBytes((double)v));
+                put(v is byte ? new[] { (byte)v } : v is int ? BitConverter.GetBytes((int)v) : BitConverter.GetBytes((double)v));
             return ms.ToArray();
         }
 
@@ -49,7 +49,16 @@ namespace GeoSuite.Tests
         [Fact]
         public void ReadTransformAndWriteBackEveryGeometry()
         {
-            var gpkg = new GeoPackage(CreateGeoPackage("t.gpkg", true), null);
+            string file = CreateGeoPackage("t.gpkg", true);
+            // a compound curve of a circular arc and a line, each part with its own byte order and type
+            using (var cn = new SqliteConnection("Data Source=" + file + ";version=3;"))
+            {
+                cn.Open();
+                var cmd = new SqliteCommand("INSERT INTO pts (fid, name, geom) VALUES (9, 'c', @c)", cn);
+                cmd.Parameters.AddWithValue("@c", Blob(false, 9, 2, (byte)1, 8, 3, 0.0, 0.0, 1.0, 1.0, 2.0, 0.0, (byte)1, 2, 2, 2.0, 0.0, 3.0, 0.0));
+                cmd.ExecuteNonQuery();
+            }
+            var gpkg = new GeoPackage(file, null);
             var column = gpkg.GetGeometryColumns().Single();
             Assert.Equal("pts", column.TableName);
             var pk = gpkg.GetPrimaryKeyColumn(column.TableName);
@@ -68,11 +77,13 @@ namespace GeoSuite.Tests
             gpkg.SetGeometries(column.TableName, column.ColumnName, pk.ColumnName, geometries, true);
 
             var back = gpkg.GetGeometries(column.TableName, column.ColumnName, pk);
-            Assert.Equal(new object[] { 7L, 8L }, back.Select(g => g.ObjectId));
+            Assert.Equal(new object[] { 7L, 8L, 9L }, back.Select(g => g.ObjectId));
             Assert.Equal(2600010.0, back[0].GetCoordinates()[0].X);
             Assert.Equal(1200020.0, back[0].GetCoordinates()[0].Y);
             Assert.True(back[1].GpkgBinaryHeader.BigEndian);
             Assert.Equal(new[] { 20.0, 20.0, 21.0, 20.0 }, back[1].GetCoordinates().Select(c => c.Y));
+            Assert.IsType<CircularString>(back[2].GetGeometries()[0]);
+            Assert.Equal(new[] { 10.0, 11.0, 12.0, 12.0, 13.0 }, back[2].GetCoordinates().Select(c => c.X));
             using (var cn = new SqliteConnection(GeoPackage.CreateConnectionString(Path.Combine(Path.GetTempPath(), "t.gpkg"), null)))
             {
                 cn.Open();

@@ -157,8 +157,8 @@ namespace dortavel.geodesy.parsers.geopackage
         }
 
         /// <summary>
-        /// Each part is written as a full LineString with its own header; a part that is not a
-        /// LineString becomes null after the cast.
+        /// Each part (a LineString or a CircularString) is written as a full geometry with its own
+        /// header through the type dispatch.
         /// </summary>
         protected void Write(CompoundCurve compoundCurve, BinaryWriter writer)
         {
@@ -169,7 +169,7 @@ namespace dortavel.geodesy.parsers.geopackage
             writer.Write(compoundCurve.NumGeometries);
             // Write vertices
             for (int i = 0; i < compoundCurve.GetGeometries().Length; i++)
-                Write(compoundCurve.GetGeometries()[i] as LineString, writer);
+                Write(compoundCurve.GetGeometries()[i], writer);
         }
             
         /// <summary>
@@ -487,7 +487,7 @@ namespace dortavel.geodesy.parsers.geopackage
             int size = InitCount; // Byte-Order + Geometry type          
             size += 4; // Write number of geometries being held
             // Write the components
-            foreach (LineString t in geometry.GetGeometries()) size += SetByteStream(t);
+            foreach (Geometry.Geometry t in geometry.GetGeometries()) size += SetByteStream(t);
             return size;
         }
 

@@ -8,7 +8,7 @@ namespace dortavel.geodesy.parsers.geopackage.Geometry
     public class CompoundCurve : Geometry
     {           
         /// <summary>
-        /// Parts are held as base Geometry, but the writer casts each one to LineString.
+        /// Parts are held as base Geometry, and the writer writes each one by its own type.
         /// </summary>
         private Geometry[] _geom;
 
