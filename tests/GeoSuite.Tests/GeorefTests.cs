@@ -39,6 +39,23 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void ComputeGeorefRunsTheProcessingsOfTheTransformation()
+        {
+            var lib = new GeorefLib("dortavel GEOREF DLL authorization");
+            var lv03 = Transformation.GetTransformationFromFile("CH1903_LV03");
+            var etrs89 = Transformation.GetTransformationFromFile("ETRS89");
+            // Bern's old observatory in LV03, through the datasets file's FINELTRA(LV03-LV95) step
+            double e = 600000, n = 200000, h = 500;
+            Assert.Equal(0, lib.ComputeGEORef(ref e, ref n, ref h, lv03, "PE", etrs89, "ED"));
+            Assert.Equal(7.43863, e, 4);
+            Assert.Equal(46.95108, n, 4);
+            // a step the library does not know fails the conversion instead of being skipped
+            lv03.processings.Add(new Transformation.Processing("CHGEO98(LHN95-ELL)", 0, 0));
+            e = 600000; n = 200000; h = 500;
+            Assert.Equal(-16, lib.ComputeGEORef(ref e, ref n, ref h, lv03, "PE", etrs89, "ED"));
+        }
+
+        [Fact]
         public void GpsrefLv95ToEtrf93AndBack()
         {
             var rf = new Reframe();

@@ -288,8 +288,9 @@ namespace dortavel.geodesy.georef
 			{
 				// Processings are picked by side (0 input, 1 output) and stage (0 projected, 1
 				// geographic, 2 geocentric). The input side runs projected, geographic, geocentric
-				// in that order, and the output side runs them in reverse.
-				RunProcessings(inputTransform.GetProcessings(0, 0), ref lon, ref lat, ref geoHeight);
+				// in that order, and the output side runs them in reverse. A failed step ends the
+				// conversion with -16.
+				if (! RunProcessings(inputTransform.GetProcessings(0, 0), ref lon, ref lat, ref geoHeight)) return -16;
 
 				if (! inputTransform.projection.ProjectedToGeographic(lon, lat, 
 					inputTransform.ellipsoid, ref inputZone, ref geoLon, ref geoLat)) return -11;
@@ -321,7 +322,7 @@ namespace dortavel.geodesy.georef
 			// run processings
 			if (inputFormat == "ED" || inputFormat == "EN" || inputFormat == "PE")
 			{
-				RunProcessings(inputTransform.GetProcessings(0, 1), ref geoLon, ref geoLat, ref geoHeight);
+				if (! RunProcessings(inputTransform.GetProcessings(0, 1), ref geoLon, ref geoLat, ref geoHeight)) return -16;
 			}
 
 			// NTv2 from
@@ -492,8 +493,8 @@ namespace dortavel.geodesy.georef
 				}
             
 				// Ellips to CTRS
-				RunProcessings(inputTransform.GetProcessings(0, 2), 
-					ref x, ref y, ref z);
+				if (! RunProcessings(inputTransform.GetProcessings(0, 2), 
+					ref x, ref y, ref z)) return -16;
 
 				GeocentricToCtrs(ref x, ref y, ref z, ref inputTransform);
 
@@ -519,8 +520,8 @@ namespace dortavel.geodesy.georef
 				CtrsToGeocentric(ref x, ref y, ref z, ref outputTransform);
 
 				// Ellips from CTRS
-				RunProcessings(outputTransform.GetProcessings(1, 2), 
-					ref x, ref y, ref z);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 2), 
+					ref x, ref y, ref z)) return -16;
 
 				// These are final for 3D output; the geographic and projected formats overwrite
 				// them below.
@@ -554,8 +555,8 @@ namespace dortavel.geodesy.georef
 			{
 				// Runs while the values are still in radians. For PE, geoLon and geoLat stay in
 				// radians, and that is what GeographicToProjected receives.
-				RunProcessings(outputTransform.GetProcessings(1, 1), 
-					ref geoLon, ref geoLat, ref geoHeight);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 1), 
+					ref geoLon, ref geoLat, ref geoHeight)) return -16;
 
 				// transform radians-->non radians format
 				if (outputFormat == "ED")
@@ -579,7 +580,7 @@ namespace dortavel.geodesy.georef
 				if (! outputTransform.projection.GeographicToProjected(geoLon, geoLat,
 					outputTransform.ellipsoid, ref outputZone, ref lon, ref lat)) return -12;
 
-				RunProcessings(outputTransform.GetProcessings(1, 0), ref lon, ref lat, ref geoHeight);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 0), ref lon, ref lat, ref geoHeight)) return -16;
 
 				// switch output values
 				east_lon_x = lon;
