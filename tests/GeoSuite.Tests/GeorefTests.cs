@@ -49,6 +49,9 @@ namespace GeoSuite.Tests
             Assert.Equal(0, lib.ComputeGEORef(ref e, ref n, ref h, lv03, "PE", etrs89, "ED"));
             Assert.Equal(7.43863, e, 4);
             Assert.Equal(46.95108, n, 4);
+            // a point outside the FINELTRA grid is refused, not projected as if it were LV95
+            e = 100000; n = 50000; h = 500;
+            Assert.Equal(-16, lib.ComputeGEORef(ref e, ref n, ref h, lv03, "PE", etrs89, "ED"));
             // a step the library does not know fails the conversion instead of being skipped
             lv03.processings.Add(new Transformation.Processing("CHGEO98(LHN95-ELL)", 0, 0));
             e = 600000; n = 200000; h = 500;

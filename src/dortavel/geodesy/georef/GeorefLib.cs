@@ -624,8 +624,9 @@ namespace dortavel.geodesy.georef
 			bool isOk = true;
             dortavel.geodesy.reframe.Reframe rfLib = new dortavel.geodesy.reframe.Reframe();
 
-            // An unknown name or a step that throws marks the result false, but the remaining
-            // steps still run on the coordinates as that step left them.
+            // An unknown name, a step that throws or one that reports failure (e.g. a point
+            // outside the FINELTRA grid) marks the result false, but the remaining steps still run
+            // on the coordinates as that step left them.
             foreach (Transformation.Processing proc in procList)
             {
                 try
@@ -636,7 +637,7 @@ namespace dortavel.geodesy.georef
                         // The CHGEO2004 and HTRANS items keep LV03 planimetry and change only the
                         // height frame.
                         case "FINELTRA(LV03-LV95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -644,7 +645,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "FINELTRA(LV95-LV03)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -652,7 +653,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "CHGEO2004(LHN95-ELL)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,
@@ -660,7 +661,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "CHGEO2004(ELL-LHN95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.Ellipsoid,
@@ -668,7 +669,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "HTRANS(LN02-LHN95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -676,7 +677,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "HTRANS(LHN95-LN02)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,
