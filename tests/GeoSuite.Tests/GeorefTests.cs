@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Globalization;
+using System.Threading;
 using dortavel.geodesy.georef;
 using dortavel.geodesy.georef.Projections;
 using dortavel.geodesy.georef.Projections.Mercator;
@@ -39,7 +41,7 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
-        public void ComputeGeorefRunsTheProcessingsOfTheTransformation()
+        public void ComputeGeorefWithTransformationsOfTheDatasetsFile()
         {
             var lib = new GeorefLib("dortavel GEOREF DLL authorization");
             var lv03 = Transformation.GetTransformationFromFile("CH1903_LV03");
@@ -56,6 +58,23 @@ namespace GeoSuite.Tests
             lv03.processings.Add(new Transformation.Processing("CHGEO98(LHN95-ELL)", 0, 0));
             e = 600000; n = 200000; h = 500;
             Assert.Equal(-16, lib.ComputeGEORef(ref e, ref n, ref h, lv03, "PE", etrs89, "ED"));
+
+            // the file's dot-formatted numbers (UTM scale factor 0.9996, GRS80 b) read the same under a comma locale
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                etrs89 = Transformation.GetTransformationFromFile("ETRS89");
+                int zone = 32, outZone = 32;
+                e = 7.44; n = 46.95; h = 500;
+                Assert.Equal(0, lib.ComputeGEORef(ref e, ref n, ref h, etrs89, ref zone, "ED", etrs89, ref outZone, "PE"));
+                Assert.Equal(381290.484, e, 3);
+                Assert.Equal(5200788.907, n, 3);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -124,10 +124,10 @@ namespace dortavel.geodesy.georef
                                     switch (name)
                                     {
                                         case "a":
-                                            a = Convert.ToDouble(textReader.Value);
+                                            a = Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "b":
-                                            b = Convert.ToDouble(textReader.Value);
+                                            b = Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
@@ -224,10 +224,10 @@ namespace dortavel.geodesy.georef
                                                         switch (name)
                                                         {
                                                             case "a":
-                                                                a = Convert.ToDouble(textReader.Value);
+                                                                a = Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                                                 break;
                                                             case "b":
-                                                                b = Convert.ToDouble(textReader.Value);
+                                                                b = Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                                                 break;
                                                         }
                                                     }
@@ -302,11 +302,11 @@ namespace dortavel.geodesy.georef
                     xmlNode.Attributes.Append(xmlAtt);
 
                     XmlNode xmlNode1 = xmlDoc.CreateNode(XmlNodeType.Element, "a", "");
-                    xmlNode1.InnerText = a.ToString();
+                    xmlNode1.InnerText = a.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     xmlNode.AppendChild(xmlNode1);
 
                     xmlNode1 = xmlDoc.CreateNode(XmlNodeType.Element, "b", "");
-                    xmlNode1.InnerText = b.ToString();
+                    xmlNode1.InnerText = b.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     xmlNode.AppendChild(xmlNode1);
                     
                     xmlNodeList.Item(0).AppendChild(xmlNode);
@@ -325,10 +325,10 @@ namespace dortavel.geodesy.georef
                                 switch (xmlNode.ChildNodes[i].Name)
                                 {
                                     case "a":
-                                        xmlNode.ChildNodes[i].InnerText = a.ToString();
+                                        xmlNode.ChildNodes[i].InnerText = a.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                         break;
                                     case "b":
-                                        xmlNode.ChildNodes[i].InnerText = b.ToString();
+                                        xmlNode.ChildNodes[i].InnerText = b.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                         // ok is set only when a "b" child exists, so an entry
                                         // without one is renamed but reported as a failure.
                                         ok = true;

@@ -421,13 +421,13 @@ namespace dortavel.geodesy.georef
                                      switch (name) 
                                     {
                                         case "x":
-                                            tx = System.Convert.ToDouble(textReader.Value);
+                                            tx = System.Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "y":
-                                            ty = System.Convert.ToDouble(textReader.Value);
+                                            ty = System.Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "z":
-                                            tz = System.Convert.ToDouble(textReader.Value);
+                                            tz = System.Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
@@ -472,7 +472,7 @@ namespace dortavel.geodesy.georef
                                             projectionName = textReader.Value.ToString();
                                             break;
                                         case "scaleCorr": 
-                                            transScaleCorr = System.Convert.ToDouble(textReader.Value);
+                                            transScaleCorr = System.Convert.ToDouble(textReader.Value, System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "ntv2Grid":
                                             //Retrieves the sub-directory "ntv2" in the exe folder
@@ -795,39 +795,39 @@ namespace dortavel.geodesy.georef
                 }
                 xmlNode = xmlDoc.CreateNode(XmlNodeType.Element, "fundamentalPoint", "");
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "x", "");
-                xmlNodeSub.InnerText = fundamentalPoint.x.ToString();
+                xmlNodeSub.InnerText = fundamentalPoint.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "y", "");
-                xmlNodeSub.InnerText = fundamentalPoint.y.ToString();
+                xmlNodeSub.InnerText = fundamentalPoint.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "z", "");
-                xmlNodeSub.InnerText = fundamentalPoint.z.ToString();
+                xmlNodeSub.InnerText = fundamentalPoint.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeT.AppendChild(xmlNode);
                 xmlNode = xmlDoc.CreateNode(XmlNodeType.Element, "shift", "");
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "x", "");
-                xmlNodeSub.InnerText = shift.x.ToString();
+                xmlNodeSub.InnerText = shift.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "y", "");
-                xmlNodeSub.InnerText = shift.y.ToString();
+                xmlNodeSub.InnerText = shift.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "z", "");
-                xmlNodeSub.InnerText = shift.z.ToString();
+                xmlNodeSub.InnerText = shift.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeT.AppendChild(xmlNode);
                 xmlNode = xmlDoc.CreateNode(XmlNodeType.Element, "rotation", "");
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "x", "");
-                xmlNodeSub.InnerText = rotation.x.ToString();
+                xmlNodeSub.InnerText = rotation.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "y", "");
-                xmlNodeSub.InnerText = rotation.y.ToString();
+                xmlNodeSub.InnerText = rotation.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeSub = xmlDoc.CreateNode(XmlNodeType.Element, "z", "");
-                xmlNodeSub.InnerText = rotation.z.ToString();
+                xmlNodeSub.InnerText = rotation.z.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNode.AppendChild(xmlNodeSub);
                 xmlNodeT.AppendChild(xmlNode);
                 xmlNode = xmlDoc.CreateNode(XmlNodeType.Element, "scaleCorr", "");
-                xmlNode.InnerText = scaleCorr.ToString();
+                xmlNode.InnerText = scaleCorr.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 xmlNodeT.AppendChild(xmlNode);
                 if (ntv2Grid.gridfile!="")
                 {

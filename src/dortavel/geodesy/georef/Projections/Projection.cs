@@ -355,7 +355,7 @@ namespace dortavel.geodesy.georef.Projections
 											zFalseNorthing = reader.Value.ToString();
 											break;
 										case "scaleFactor":
-											zScaleFactor = Convert.ToDouble(reader.Value);
+											zScaleFactor = Convert.ToDouble(reader.Value, System.Globalization.CultureInfo.InvariantCulture);
 											break;
 									}
 								} 
@@ -600,7 +600,7 @@ namespace dortavel.geodesy.georef.Projections
 											falseNorthing = Convert.ToString(reader.Value);
 											break;
 										case "scaleFactor":
-											scaleFactor = Convert.ToDouble(reader.Value);
+											scaleFactor = Convert.ToDouble(reader.Value, System.Globalization.CultureInfo.InvariantCulture);
 											break;
 										case "upperParallel":
 											upperParallel = Convert.ToString(reader.Value);
@@ -1000,7 +1000,7 @@ namespace dortavel.geodesy.georef.Projections
 						XmlNode projectionXmlNodenFalseN = xmlDoc.CreateNode(XmlNodeType.Element, "falseNorthing", "");
 						projectionXmlNodenFalseN.InnerText = zone.falseNorthing;
 						XmlNode projectionXmlNodescaleN = xmlDoc.CreateNode(XmlNodeType.Element, "scaleFactor", "");
-						projectionXmlNodescaleN.InnerText = zone.scaleFactor.ToString();
+						projectionXmlNodescaleN.InnerText = zone.scaleFactor.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 						// oldNumber -1 means add a new zone instead of updating. Adding zone
 						// number 0 first removes every existing zone, so an unnumbered zone stands
