@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +9,10 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using dortavel.geodesy.geosuite;
 using dortavel.geodesy.geosuite.SingleInstancing;
+using dortavel.geodesy.geosuite.transformer;
+using dortavel.geodesy.geosuite.transformer.reframe;
+using dortavel.geodesy.geosuite.transformer.transint;
+using MainForm = dortavel.geodesy.geosuite.MainForm;
 using Settings = dortavel.geodesy.geosuite.Properties.Settings;
 using TransformerSettings = dortavel.geodesy.geosuite.transformer.Properties.Settings;
 using Xunit;
@@ -102,6 +108,42 @@ namespace GeoSuite.Tests
             string[] fields = File.ReadAllLines(gsv).Single().Split(';');
             Assert.Equal("P1", fields[1]);
             Assert.Equal(0.01, Math.Abs(double.Parse(fields[5], System.Globalization.CultureInfo.CurrentCulture)), 6);
+            main.Close();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>The calculation result window: a double-click on a successful row (as Open report) opens the run's report also when
+        /// no result or report window is open; a row without a report opens its output.</summary>
+        [Fact]
+        public void CalculationResultWindowOpensTheReportOrTheOutputOfASuccessfulRow()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "calcres-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string csv = Path.Combine(dir, "a.csv");
+            File.WriteAllText(csv, "P1;600000.000;200000.000;500.000\r\n");
+            MainForm main = ShowMain(false);
+            // a fixed 2-parameter TRANSINT shift writes a report; REFRAME writes none
+            var shift = new TransintSettings();
+            shift.Transformation = new TransintSettings.TransintTransformation(true, 2, new double[2], new[] { 2.5, 0 }, true, new[] { 2000000.5, 1000000.25 }, null, null, new double[3], new double[3], false, false);
+            var transint = new TransintTransformer(shift);
+            transint.SetUILanguage("en");
+            Transformer[] transformers = { transint, new ReframeTransformer(new ReframeSettings { InputPlaFrame = ReframeSettings.PlanimetricFrame.LV03_M, OutputPlaFrame = ReframeSettings.PlanimetricFrame.LV95 }) };
+            foreach (Transformer transformer in transformers)
+            {
+                var window = new CalculationResultWindow(main, transformer);
+                Assert.NotEqual(IntPtr.Zero, window.Handle);   // the results are shown through Invoke
+                var fp = new FileProcessor(transformer.ToString(), csv, null, Path.Combine(dir, "a_" + transformer + ".csv"), false, new List<Transformer> { transformer }, null, null, null, CultureInfo.InvariantCulture, false);
+                var status = FileProcessor.FileProcessingStatus.Inactive;
+                fp.Terminated += (sender, e) => status = e.Status;
+                window.AttachFileProcessor(ref fp, false, true);
+                fp.Run();
+                Assert.Equal(FileProcessor.FileProcessingStatus.Success, status);
+                var list = (ListView)typeof(CalculationResultWindow).GetField("flvResults", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                list.Items[0].Selected = true;
+                typeof(CalculationResultWindow).GetMethod("flvResults_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { list, EventArgs.Empty });
+                window.Close();
+            }
+            Assert.Equal(new[] { Path.Combine(dir, "a_TRANSINT.html"), Path.Combine(dir, "a_REFRAME.csv") }, main.GetOpenedFiles().Select(w => w.Filename));
             main.Close();
             Directory.Delete(dir, true);
         }

@@ -475,9 +475,8 @@ namespace dortavel.geodesy.geosuite
 					if ((((CalculationResult)flvResults.SelectedObject).Status == FileProcessor.FileProcessingStatus.Success) |
 						(((CalculationResult)flvResults.SelectedObject).Status == FileProcessor.FileProcessingStatus.Warning))
 					{
-						// The Enabled state comes from the last time the context menu opened; it
-						// is not recomputed here.
-						if (mnuFileOpenReport.Enabled)
+						// A row with a report opens the report, any other its output file.
+						if (((CalculationResult)flvResults.SelectedObject).FileProc.ReportFile != null)
 						{
 							mnuFileOpenReport_Click(sender, e);
 						}
@@ -687,15 +686,15 @@ namespace dortavel.geodesy.geosuite
 			FileWindow winReport = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Result);
 			FileWindow winProtocol = this._parent.GetFileWindowByCalculation(fileProc.FileProcessorObject.Id, FileProcessor.OutputFileType.Report);
 
-			// An open protocol (report) window takes priority. Else the report is opened for the
-			// open result window; with neither open, nothing happens.
+			// An open protocol (report) window takes priority. Else the report is opened, linked
+			// to the result window when that is open.
 			if (winProtocol != null)
 			{
 				winProtocol.Activate();
 				return;
 			}
 
-			if (winReport != null)
+			if (fileProc.ReportFile != null)
 			{
 				this._parent.OpenCalculationReportWindow(fileProc.FileProcessorObject, winReport);
 			}
