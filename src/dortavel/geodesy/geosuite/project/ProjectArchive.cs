@@ -968,6 +968,10 @@ namespace dortavel.geodesy.geosuite.project
                     nodeCalcLastExec.InnerText = _calculations[i].LastExecution.Ticks.ToString();
                     nodeCalculation.AppendChild(nodeCalcLastExec);
 
+                    XmlElement nodeCalcFolder = xDoc.CreateElement("folder");
+                    nodeCalcFolder.InnerText = _calculations[i].SettingsFolder;
+                    nodeCalculation.AppendChild(nodeCalcFolder);
+
                     XmlElement nodeCalcInputFiles = xDoc.CreateElement("inputFiles");
                     foreach (string inFile in _calculations[i].InputFiles)
                     {
@@ -1000,6 +1004,18 @@ namespace dortavel.geodesy.geosuite.project
                         }
                     }
                     nodeCalculation.AppendChild(nodeCalcReportFiles);
+
+                    XmlElement nodeCalcCommandFiles = xDoc.CreateElement("commandFiles");
+                    if (_calculations[i].CommandFiles != null)
+                    {
+                        foreach (string commandFile in _calculations[i].CommandFiles)
+                        {
+                            XmlElement nodeCalcCommandFile = xDoc.CreateElement("commandFile");
+                            nodeCalcCommandFile.InnerText = commandFile;
+                            nodeCalcCommandFiles.AppendChild(nodeCalcCommandFile);
+                        }
+                    }
+                    nodeCalculation.AppendChild(nodeCalcCommandFiles);
 
                     XmlElement nodeCalcCalcDependencies = xDoc.CreateElement("calculationDependencies");
                     if (_calculations[i].CalculationDependencies != null)
