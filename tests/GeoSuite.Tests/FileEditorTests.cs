@@ -264,6 +264,9 @@ namespace GeoSuite.Tests
             Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates());
             grid.FocusCell(Row(grid, 1), 1);
             Assert.Null(grid.GetFocusedCoordinates());
+            // no active cell (the selection was reset): no coordinates
+            grid.ResetSelection();
+            Assert.Null(grid.GetFocusedCoordinates());
             // degrees (ETRF93/WGS84, as REFRAME writes $$ED) give the LV03 position too
             grid = Open(Write("ed.koo", "$$ED points", "P1".PadRight(32) + "7.4386324953".PadLeft(16) + "46.9510828767".PadLeft(16)));
             grid.FocusCell(Row(grid, 1), 1);

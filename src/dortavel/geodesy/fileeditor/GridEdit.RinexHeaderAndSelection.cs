@@ -519,9 +519,10 @@ namespace dortavel.geodesy.fileeditor
         private dortavel.geodesy.geosuite.transformer.Geometry GetFocusedGeometry()
         {
             int row = grid.Selection.ActivePosition.Row;
-            // Header rows inside the fixed area have no file line, so they give no geometry.
-            // Column 1 is used to recognise such a header row.
-            if (row < grid.FixedRows && grid[row,1].GetType() == typeof(SourceGrid.Cells.ColumnHeader))
+            // Without an active cell (row -1) there is no geometry. Header rows inside the fixed
+            // area have no file line, so they give none either. Column 1 is used to recognise
+            // such a header row; a row with an empty column 1 is left to GetFileLineFromGridRow.
+            if (row < 0 || row < grid.FixedRows && grid[row,1]?.GetType() == typeof(SourceGrid.Cells.ColumnHeader))
                 return null;
             int line = GetFileLineFromGridRow(row);
             return _fileMan.GetGeometry(line);
@@ -529,7 +530,7 @@ namespace dortavel.geodesy.fileeditor
         private DrawEntity[] GetFocusedDrawEntities()
         {
             int row = grid.Selection.ActivePosition.Row;
-            if (row < grid.FixedRows && grid[row, 1].GetType() == typeof(SourceGrid.Cells.ColumnHeader))
+            if (row < 0 || row < grid.FixedRows && grid[row, 1]?.GetType() == typeof(SourceGrid.Cells.ColumnHeader))
                 return null;
             int line = GetFileLineFromGridRow(row);
             return _fileMan.GetDrawingEntites(line);
