@@ -133,6 +133,18 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void CutAndCopyTakeTheSelectedRows()
+        {
+            // whole rows with a comment line among them: its row has grid positions without a cell
+            GridEdit grid = Open(Write("c.koo", "$$PK", Pk("P1", 1, 2, 3), "** comment", Pk("P2", 4, 5, 6)));
+            grid.SetSelection(new[] { 1, 2, 3 }, true, true, false);
+            grid.CopyToClipboard();
+            string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Equal(new[] { "2\tP1", "3\t** comment", "4\tP2" }, rows.Select(r => string.Join("\t", r.Split('\t').Take(2))));
+            Assert.All(rows, r => Assert.Equal(grid.Grid.ColumnsCount, r.Split('\t').Length));
+        }
+
+        [Fact]
         public void SeparatedAndHeaderOnlyFormatsRoundTrip()
         {
             string niv = Write("l.niv", "LN;Test line", "1;12.05.2023;1;A;B;2;R;S;12.5;3.0;D;remark", "21;1;A;1;2;1.23456;0.00000;1.11111;0.00000;25.0;25.0");

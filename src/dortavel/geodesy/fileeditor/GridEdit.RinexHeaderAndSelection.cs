@@ -755,8 +755,9 @@ namespace dortavel.geodesy.fileeditor
             {
                 // A cell that spans several columns is written once. The columns it covers are
                 // then emitted as empty fields, so the tab layout stays aligned. skipCell is
-                // cleared again at the next single-column cell.
-                if (grid[p.Row, p.Column].ColumnSpan == 1)
+                // cleared again at the next single-column cell. A position without a cell is
+                // emitted empty.
+                if (grid[p.Row, p.Column] != null && grid[p.Row, p.Column].ColumnSpan == 1)
                     skipCell = false;
                 if (grid[p.Row, p.Column] != null && grid.Columns[p.Column].Visible)
                 {
