@@ -142,6 +142,16 @@ namespace GeoSuite.Tests
             string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Equal(new[] { "2\tP1", "3\t** comment", "4\tP2" }, rows.Select(r => string.Join("\t", r.Split('\t').Take(2))));
             Assert.All(rows, r => Assert.Equal(grid.Grid.ColumnsCount, r.Split('\t').Length));
+
+            // cutting a whole row removes it, also when the format hides a column (here the height)
+            string template = Path.Combine(_dir, "hidden.xml");
+            File.WriteAllText(template, File.ReadAllText(Path.Combine(Templates.GetTemplatesDir(), "coordinates.xml")).Replace("<key>H</key>", "<key>H</key><visibility>2</visibility>"));
+            grid = new GridEdit();
+            grid.OpenFile(Write("h.csv", "A;600000.000;200000.000;500.000", "B;600001.000;200001.000;501.000", "C;600002.000;200002.000;502.000"), template, "CSV", Invariant);
+            grid.SetSelection(new[] { 1 }, true, true, false);
+            grid.CutToClipboard();
+            Assert.Equal(new object[] { "A", "C" }, grid.FileManager.Lines.Select(l => l.Attributes[0]));
+            Assert.Equal("2\tB\t600001.0000\t200001.0000", Clipboard.GetText());
         }
 
         [Fact]

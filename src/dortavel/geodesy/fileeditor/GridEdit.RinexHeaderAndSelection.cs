@@ -654,12 +654,13 @@ namespace dortavel.geodesy.fileeditor
         /// </summary>
         public void CutToClipboard()
         {
+            int[] selectedCols = grid.Selection.GetSelectionRegion().GetColumnsIndex();
             CopyToClipboard();
             PositionCollection pc = grid.Selection.GetSelectionRegion().GetCellsPositions();
-            int[] selectedCols = grid.Selection.GetSelectionRegion().GetColumnsIndex();
             // If column 0 is selected and the selection covers every column, whole rows are
             // selected and are removed. Otherwise only cells that are editable and nullable are
-            // cleared, and all other cells keep their values.
+            // cleared, and all other cells keep their values. The columns are read before
+            // CopyToClipboard deselects the hidden ones.
             if (selectedCols[0] == 0 && selectedCols.Length == grid.ColumnsCount)
             {
                 RemoveRows(grid.Selection.GetSelectionRegion().GetRowsIndex());
