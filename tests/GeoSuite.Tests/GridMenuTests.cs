@@ -71,6 +71,8 @@ namespace GeoSuite.Tests
             ContextMnuGridEdit.CtxtMnuGridRowRemove_Click(grid, EventArgs.Empty, (s, e, row) => removed.Add(row));
             Assert.Equal(new[] { 3, 2 }, removed);
             Assert.Equal("A,C", Names(grid));
+            // the numbers written by the insert above are renumbered again
+            Assert.Equal("2", grid[2, 0].Value);
         }
 
         [Fact]

@@ -568,9 +568,10 @@ namespace dortavel.geodesy.geosuite.transformer
             return emptyDatatRecord;
         }
         /// <summary>
-        /// True only when column 0 of row lineId holds a boxed int equal to that row index, e.g.
-        /// row 3 holding 3. Any failed unboxing (a string "3", a long, a null cell, an index out of
-        /// range) ends in the catch and yields false, so renumbering is skipped.
+        /// True only when column 0 of row lineId holds that row index, as a number or as the text
+        /// the renumbering writes, e.g. row 3 holding 3 or "3". Any failure (a null cell, an index
+        /// out of range, a text that is no whole number) ends in the catch and yields false, so
+        /// renumbering is skipped.
         /// </summary>
         private static bool FirstColIsNumberSerially(Grid grid, object lineId)
         {
@@ -578,7 +579,7 @@ namespace dortavel.geodesy.geosuite.transformer
             try
             {
                 id = (int)lineId;
-                nr = (int)grid[id, 0].Value;
+                nr = int.Parse(grid[id, 0].Value.ToString());
             }
             catch (Exception)
             {
