@@ -198,6 +198,20 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void LeicaGsiZenithAnglesInDegreesImportAsHeightAngles()
+        {
+            // code 22 in unit 4 (360 degrees, ddd.mmss): zenith angle -> height angle 90 - z, packed d.mmss in 0..360
+            var grid = new GridEdit();
+            grid.OpenFile(null, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), "LTOP_ME", Invariant);
+            string format = "LTOP_ME";
+            WarningMessage[] warnings;
+            grid.ImportFile(Write("z.gsi", "110001+0000P101 22.104+10015000 "), null, ref format, Invariant, out warnings);
+            var ha = grid.FileManager.Lines.Where(l => Equals(l.Attributes[0], "HA")).Select(l => Convert.ToDouble(l.Attributes[3])).ToList();
+            Assert.Equal(1, ha.Count);
+            Assert.Equal(349.45, ha[0], 6);   // 100 deg 15' -> -10 deg 15' = 349 deg 45'
+        }
+
+        [Fact]
         public void ContentCheckReportsMissingNamesHeightsAndDuplicates()
         {
             GridEdit grid = Open(Write("c.koo", "$$PK", Pk("P1", 1, 2, 3), Pk("", 4, 5, 6), Pk("P3", 7, 8, null), Pk("P1", 9, 9, 9)));

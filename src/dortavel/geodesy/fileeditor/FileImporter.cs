@@ -923,9 +923,9 @@ namespace dortavel.geodesy.fileeditor
                                         int angleMin = Convert.ToInt32(Math.Floor((oval - angleDeg) * 100.0));
                                         double angleSec = (((oval - angleDeg) * 100.0) - angleMin) * 100.0;
                                         // The angle is converted to decimal degrees and subtracted
-                                        // from 90, then taken modulo 360. A negative result stays
-                                        // negative, because % keeps the sign of the dividend.
-                                        double gval = (90.0 - (angleDeg + ((angleSec / 60.0) + angleMin) / 60)) % 360.0;
+                                        // from 90, then wrapped into 0..360. 360 is added before the
+                                        // second modulo, because % keeps the sign of the dividend.
+                                        double gval = ((90.0 - (angleDeg + ((angleSec / 60.0) + angleMin) / 60)) % 360.0 + 360.0) % 360.0;
                                         angleDeg = Convert.ToInt32(Math.Floor(gval));
                                         angleMin = Convert.ToInt32(Math.Floor((gval - angleDeg) * 60.0));
                                         angleSec = (((gval - angleDeg) * 60.0) - angleMin) * 60.0;
