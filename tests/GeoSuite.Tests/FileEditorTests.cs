@@ -205,10 +205,11 @@ namespace GeoSuite.Tests
             grid.OpenFile(null, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), "LTOP_ME", Invariant);
             string format = "LTOP_ME";
             WarningMessage[] warnings;
-            grid.ImportFile(Write("z.gsi", "110001+0000P101 22.104+10015000 "), null, ref format, Invariant, out warnings);
+            grid.ImportFile(Write("z.gsi", "110001+0000P101 22.104+10015000 ", "110002+0000P102 22.104+08030000 "), null, ref format, Invariant, out warnings);
             var ha = grid.FileManager.Lines.Where(l => Equals(l.Attributes[0], "HA")).Select(l => Convert.ToDouble(l.Attributes[3])).ToList();
-            Assert.Equal(1, ha.Count);
+            Assert.Equal(2, ha.Count);
             Assert.Equal(349.45, ha[0], 6);   // 100 deg 15' -> -10 deg 15' = 349 deg 45'
+            Assert.Equal(9.30, ha[1], 6);     // 80 deg 30' 00" -> 9 deg 30' 00"
         }
 
         [Fact]

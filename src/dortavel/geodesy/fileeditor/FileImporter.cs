@@ -920,7 +920,9 @@ namespace dortavel.geodesy.fileeditor
                                         // The value is read as degrees with minutes and seconds
                                         // packed after the point, d.mmss. For example, 12.3045
                                         // splits into 12 degrees, 30 minutes and 45 seconds.
-                                        int angleMin = Convert.ToInt32(Math.Floor((oval - angleDeg) * 100.0));
+                                        // The minutes are rounded before the floor, so that 100.30
+                                        // held as 100.2999... still gives 30 minutes.
+                                        int angleMin = Convert.ToInt32(Math.Floor(Math.Round((oval - angleDeg) * 100.0, 6)));
                                         double angleSec = (((oval - angleDeg) * 100.0) - angleMin) * 100.0;
                                         // The angle is converted to decimal degrees and subtracted
                                         // from 90, then wrapped into 0..360. 360 is added before the
