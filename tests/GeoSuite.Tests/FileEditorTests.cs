@@ -133,6 +133,28 @@ namespace GeoSuite.Tests
         }
 
         [Fact]
+        public void CutAndCopyTakeTheSelectedRows()
+        {
+            // whole rows with a comment line among them: its row has grid positions without a cell
+            GridEdit grid = Open(Write("c.koo", "$$PK", Pk("P1", 1, 2, 3), "** comment", Pk("P2", 4, 5, 6)));
+            grid.SetSelection(new[] { 1, 2, 3 }, true, true, false);
+            grid.CopyToClipboard();
+            string[] rows = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Equal(new[] { "2\tP1", "3\t** comment", "4\tP2" }, rows.Select(r => string.Join("\t", r.Split('\t').Take(2))));
+            Assert.All(rows, r => Assert.Equal(grid.Grid.ColumnsCount, r.Split('\t').Length));
+
+            // cutting a whole row removes it, also when the format hides a column (here the height)
+            string template = Path.Combine(_dir, "hidden.xml");
+            File.WriteAllText(template, File.ReadAllText(Path.Combine(Templates.GetTemplatesDir(), "coordinates.xml")).Replace("<key>H</key>", "<key>H</key><visibility>2</visibility>"));
+            grid = new GridEdit();
+            grid.OpenFile(Write("h.csv", "A;600000.000;200000.000;500.000", "B;600001.000;200001.000;501.000", "C;600002.000;200002.000;502.000"), template, "CSV", Invariant);
+            grid.SetSelection(new[] { 1 }, true, true, false);
+            grid.CutToClipboard();
+            Assert.Equal(new object[] { "A", "C" }, grid.FileManager.Lines.Select(l => l.Attributes[0]));
+            Assert.Equal("2\tB\t600001.0000\t200001.0000", Clipboard.GetText());
+        }
+
+        [Fact]
         public void SeparatedAndHeaderOnlyFormatsRoundTrip()
         {
             string niv = Write("l.niv", "LN;Test line", "1;12.05.2023;1;A;B;2;R;S;12.5;3.0;D;remark", "21;1;A;1;2;1.23456;0.00000;1.11111;0.00000;25.0;25.0");
@@ -173,6 +195,21 @@ namespace GeoSuite.Tests
                 Assert.Equal(file.Value, grid.FileManager.Lines.Single().Attributes);
             }
             timer.Dispose();
+        }
+
+        [Fact]
+        public void LeicaGsiZenithAnglesInDegreesImportAsHeightAngles()
+        {
+            // code 22 in unit 4 (360 degrees, ddd.mmss): zenith angle -> height angle 90 - z, packed d.mmss in 0..360
+            var grid = new GridEdit();
+            grid.OpenFile(null, Path.Combine(Templates.GetTemplatesDir(), "ltop.xml"), "LTOP_ME", Invariant);
+            string format = "LTOP_ME";
+            WarningMessage[] warnings;
+            grid.ImportFile(Write("z.gsi", "110001+0000P101 22.104+10015000 ", "110002+0000P102 22.104+08030000 "), null, ref format, Invariant, out warnings);
+            var ha = grid.FileManager.Lines.Where(l => Equals(l.Attributes[0], "HA")).Select(l => Convert.ToDouble(l.Attributes[3])).ToList();
+            Assert.Equal(2, ha.Count);
+            Assert.Equal(349.45, ha[0], 6);   // 100 deg 15' -> -10 deg 15' = 349 deg 45'
+            Assert.Equal(9.30, ha[1], 6);     // 80 deg 30' 00" -> 9 deg 30' 00"
         }
 
         [Fact]
@@ -263,6 +300,9 @@ namespace GeoSuite.Tests
             grid.FocusCell(Row(grid, 0), 1);
             Assert.Equal(new[] { 600000.0, 200000.0 }, grid.GetFocusedCoordinates());
             grid.FocusCell(Row(grid, 1), 1);
+            Assert.Null(grid.GetFocusedCoordinates());
+            // no active cell (the selection was reset): no coordinates
+            grid.ResetSelection();
             Assert.Null(grid.GetFocusedCoordinates());
             // degrees (ETRF93/WGS84, as REFRAME writes $$ED) give the LV03 position too
             grid = Open(Write("ed.koo", "$$ED points", "P1".PadRight(32) + "7.4386324953".PadLeft(16) + "46.9510828767".PadLeft(16)));

@@ -74,6 +74,23 @@ namespace GeoSuite.Tests
             missing.Run();
             Assert.Equal(1, ends);
 
+            // with a log, the file that could not be read still gets its summary there
+            File.Delete(Tmp("fp_missing.log"));
+            var unread = new FileProcessor("test", Tmp("fp_missing.csv"), null, Tmp("fp_missing_out.csv"), false, new List<Transformer> { new ShiftTransformer() }, Tmp("fp_missing.log"), null, null, CultureInfo.InvariantCulture, false);
+            unread.Terminated += (s, e) => ends++;
+            unread.Run();
+            Assert.Equal(2, ends);
+            Assert.Contains("fp_missing_out.csv", File.ReadAllText(Tmp("fp_missing.log")));
+
+            // a raster read only for its points (no transformer) gets its summary as well
+            File.WriteAllText(Tmp("fp_ext.tfw"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            File.Delete(Tmp("fp_ext.log"));
+            var extractors = new List<DataExtractor> { new DataExtractor(3) };
+            var raster = new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(Tmp("fp_ext.tfw")),
+                dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false);
+            new FileProcessor("test", Tmp("fp_ext.tfw"), new object[] { "ESRI World file", raster }, ref extractors, int.MaxValue, Tmp("fp_ext.log"), null, CultureInfo.InvariantCulture, false).Run();
+            Assert.Contains("fp_ext.tfw", File.ReadAllText(Tmp("fp_ext.log")));
+
             // the batch window's calculation.log: each file appends its header and summary
             File.Delete(Tmp("fp_shared.log"));
             var procs = new[] { "fp_a", "fp_b", "fp_c" }.Select(name =>
@@ -203,13 +220,30 @@ namespace GeoSuite.Tests
             Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
             Assert.Equal(text, File.ReadAllText(Tmp("fp_out.mes")));
 
-            // a distance on the last line after a 2D pair is kept
+            // a distance on the last line after a 2D pair is kept, in both runs
             File.AppendAllText(Tmp("fp.mes"), "YYA2" + new string(' ', 19) + "600100.0".PadLeft(13) + "\r\nXXA2" + new string(' ', 19) + "200100.0".PadLeft(13) + "\r\nDSA2" + new string(' ', 19) + "141.4".PadLeft(13) + "\r\n");
             Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes")));
             string[] lines = File.ReadAllLines(Tmp("fp_out.mes"));
             Assert.Equal(8, lines.Length);
             Assert.Contains("YYA2" + "2600100.00000".PadLeft(32), lines[5]);
             Assert.StartsWith("DSA2", lines[7]);
+            Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, false));
+            Assert.Equal(lines, File.ReadAllLines(Tmp("fp_out.mes")));
+
+            // a 2D pair closed by the next station is transformed as well, and so is one at the end of the file, in both runs
+            File.AppendAllText(Tmp("fp.mes"), "ST2\r\nYYA3" + new string(' ', 19) + "600200.0".PadLeft(13) + "\r\nXXA3" + new string(' ', 19) + "200200.0".PadLeft(13) + "\r\nST3\r\n"
+                + "YYA4" + new string(' ', 19) + "600300.0".PadLeft(13) + "\r\nXXA4" + new string(' ', 19) + "200300.0".PadLeft(13) + "\r\n");
+            foreach (bool onTheFly in new[] { true, false })
+            {
+                Assert.Empty(Process(Tmp("fp.mes"), Tmp("fp_out.mes"), null, onTheFly));
+                lines = File.ReadAllLines(Tmp("fp_out.mes"));
+                Assert.Equal(14, lines.Length);
+                Assert.Contains("YYA3" + "2600200.00000".PadLeft(32), lines[9]);
+                Assert.Contains("XXA3" + "1200200.00000".PadLeft(32), lines[10]);
+                Assert.StartsWith("ST3", lines[11]);
+                Assert.Contains("YYA4" + "2600300.00000".PadLeft(32), lines[12]);
+                Assert.Contains("XXA4" + "1200300.00000".PadLeft(32), lines[13]);
+            }
         }
     
         [Fact]
@@ -257,6 +291,15 @@ namespace GeoSuite.Tests
             WarningMessage[] warnings = Process(Tmp("fp.tfw"), Tmp("fp_out.tfw"), new object[] { "ESRI World file", raster });
             Assert.DoesNotContain(warnings, w => w.Importance == MessageImportance.Error);
             Assert.Equal(new[] { "0.5", "0.0", "0.0", "-0.5", "2600000.25", "1200000.25" }, File.ReadAllLines(Tmp("fp_out.tfw")).Select(l => l.Trim()));
+
+            // a JPEG 2000 image (40 wide, 20 high; its header box holds the height first) gives its size, so no size warning
+            string jp2 = "0000000c6a5020200d0a870a00000014667479706a703220000000006a7032200000002d6a7032680000001669686472000000140000002800030f0700000000000f636f6c7201000000000010";
+            File.WriteAllBytes(Tmp("fp.jp2"), Enumerable.Range(0, jp2.Length / 2).Select(i => System.Convert.ToByte(jp2.Substring(2 * i, 2), 16)).ToArray());
+            File.WriteAllText(Tmp("fp.j2w"), "0.5\r\n0\r\n0\r\n-0.5\r\n600000.25\r\n200000.25\r\n");
+            var rasterJp2 = new dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings(new dortavel.geodesy.geosuite.transformer.formats.RasterImageDefinition(Tmp("fp.j2w")),
+                dortavel.geodesy.geosuite.transformer.formats.RasterTransformationSettings.RasterTransformationMode.Single, null, new double[2], false, false);
+            Assert.Empty(Process(Tmp("fp.j2w"), Tmp("fp_out.j2w"), new object[] { "ESRI World file", rasterJp2 }));
+            Assert.Equal(new System.Drawing.Size(40, 20), rasterJp2.RasterImage.RasterImageObject.GetSize());
 
             // the batch's raster options (003 RasterOptionsWindow) centre a mosaic on the images read: one that fails to parse is left out
             string[] worlds = { Tmp("fp_m1.pgw"), Tmp("fp_m2.pgw"), Tmp("fp_m3.pgw") };
@@ -310,6 +353,17 @@ namespace GeoSuite.Tests
             string tif = WriteGeoTiff("fp_tie.tif", 0, 0, 0, 600000, 200000, 0, 10, 10, 0, 600005, 199995, 0);
             Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), GeoTiffOptions(tif)), w => w.Importance == MessageImportance.Error);
             Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
+
+            // the same raster settings run again shift the input's tiepoints once, not those of the run before
+            object[] options = GeoTiffOptions(tif);
+            Process(tif, Tmp("fp_tie_out.tif"), options);
+            Assert.DoesNotContain(Process(tif, Tmp("fp_tie_out.tif"), options), w => w.Importance == MessageImportance.Error);
+            Assert.Equal(new double[] { 0, 0, 0, 2600000, 1200000, 0, 10, 10, 0, 2600005, 1199995, 0 }, ReadTiepoints(Tmp("fp_tie_out.tif"), 12));
+
+            // a tiepoint tag without tiepoints leaves no place for shifted ones: the run fails and writes no file over the TIFF header
+            string bare = WriteGeoTiff("fp_notie.tif");
+            Assert.Contains(Process(bare, Tmp("fp_notie_out.tif"), GeoTiffOptions(bare)), w => w.Importance == MessageImportance.Error);
+            Assert.False(File.Exists(Tmp("fp_notie_out.tif")));
 
             // the image read for its georeference is closed again, so it can be written in place
             using (File.Open(tif, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }

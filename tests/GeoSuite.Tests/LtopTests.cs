@@ -10,12 +10,12 @@ namespace GeoSuite.Tests
     {
         static string Tmp(string name) { return Path.Combine(Path.GetTempPath(), "ltop_" + name); }
 
-        static double[] Coords(string file)
+        static double[] Coords(string file, int record = 0)
         {
             var p = new LTopParser();
             Assert.Equal(0, p.ParseFile(file));
             double x = 0, y = 0, z = 0; bool only2d = true;
-            Assert.True(((LTopLine)p.Lines[0]).GetCoordinates(ref x, ref y, ref z, ref only2d));
+            Assert.True(((LTopLine)p.Lines[record]).GetCoordinates(ref x, ref y, ref z, ref only2d));
             return new[] { x, y, z };
         }
 
@@ -47,6 +47,29 @@ namespace GeoSuite.Tests
             Assert.Equal(0, en.ToMeasuresFile("$$ME_EE", Tmp("b.mes"), 6));
             Assert.Contains("EEA1", File.ReadAllText(Tmp("b.mes")));
             Assert.Contains("7.500000", File.ReadAllText(Tmp("b.mes")));
+
+            // geographic files appended to the measures are exported with them, in the target's unit
+            var em = new LTopParser();
+            Assert.Equal(0, em.ParseFile(Tmp("a.em")));
+            Assert.Equal(0, mes.AppendFile(em));
+            Assert.Equal(0, mes.AppendFile(en));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$ED", Tmp("b.ed")));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$EN", Tmp("b.en")));
+            for (int record = 0; record < 3; record++)
+            {
+                Assert.Equal(new[] { 7.5, 46.25, 500 }, Coords(Tmp("b.ed"), record), new DoubleTolerance());
+                Assert.Equal(new[] { 7.5 / 0.9, 46.25 / 0.9, 500 }, Coords(Tmp("b.en"), record), new DoubleTolerance());
+            }
+
+            // west of Greenwich and south of the equator, the angles keep their sign
+            File.WriteAllText(Tmp("w.pk"), "$$PKtest\r\n" + "W1".PadRight(32) + "-0.5".PadLeft(12) + "-46.25".PadLeft(12) + "    " + "500.0".PadLeft(10) + "\r\n");
+            var west = new LTopParser();
+            Assert.Equal(0, west.ParseFile(Tmp("w.pk")));
+            Assert.Equal(0, west.ToMeasuresFile("$$ME_EE", Tmp("w.mes"), 6));
+            var wmes = new LTopParser();
+            Assert.Equal(0, wmes.ParseFile(Tmp("w.mes")));
+            Assert.Equal(0, wmes.ToCoordinatesFile("$$EL", Tmp("w.el")));
+            Assert.Equal(new[] { -0.5, -46.25, 500 }, Coords(Tmp("w.el")), new DoubleTolerance());
         }
 
         [Fact]
@@ -75,6 +98,14 @@ namespace GeoSuite.Tests
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
+
+            // a coordinates file appended to the measures is exported with them
+            Assert.Equal(0, mes.AppendFile(koo));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$PK", Tmp("c2.pk"), 4));
+            Assert.Equal(0, mes.ToCoordinatesFile("$$PE", Tmp("c2.pe"), 4));
+            Assert.Equal(3, File.ReadAllLines(Tmp("c2.pk")).Length);
+            Assert.Equal(new[] { 2600000.1234, 1200000.5, 0 }, Coords(Tmp("c2.pk"), 1), new DoubleTolerance());
+            Assert.Equal(new[] { 2600000.1234, 1200000.5, 0 }, Coords(Tmp("c2.pe"), 1), new DoubleTolerance());
         }
 
         [Fact]

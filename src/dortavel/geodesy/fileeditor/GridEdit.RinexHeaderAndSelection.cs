@@ -519,9 +519,10 @@ namespace dortavel.geodesy.fileeditor
         private dortavel.geodesy.geosuite.transformer.Geometry GetFocusedGeometry()
         {
             int row = grid.Selection.ActivePosition.Row;
-            // Header rows inside the fixed area have no file line, so they give no geometry.
-            // Column 1 is used to recognise such a header row.
-            if (row < grid.FixedRows && grid[row,1].GetType() == typeof(SourceGrid.Cells.ColumnHeader))
+            // Without an active cell (row -1) there is no geometry. Header rows inside the fixed
+            // area have no file line, so they give none either. Column 1 is used to recognise
+            // such a header row; a row with an empty column 1 is left to GetFileLineFromGridRow.
+            if (row < 0 || row < grid.FixedRows && grid[row,1]?.GetType() == typeof(SourceGrid.Cells.ColumnHeader))
                 return null;
             int line = GetFileLineFromGridRow(row);
             return _fileMan.GetGeometry(line);
@@ -529,7 +530,7 @@ namespace dortavel.geodesy.fileeditor
         private DrawEntity[] GetFocusedDrawEntities()
         {
             int row = grid.Selection.ActivePosition.Row;
-            if (row < grid.FixedRows && grid[row, 1].GetType() == typeof(SourceGrid.Cells.ColumnHeader))
+            if (row < 0 || row < grid.FixedRows && grid[row, 1]?.GetType() == typeof(SourceGrid.Cells.ColumnHeader))
                 return null;
             int line = GetFileLineFromGridRow(row);
             return _fileMan.GetDrawingEntites(line);
@@ -653,12 +654,13 @@ namespace dortavel.geodesy.fileeditor
         /// </summary>
         public void CutToClipboard()
         {
+            int[] selectedCols = grid.Selection.GetSelectionRegion().GetColumnsIndex();
             CopyToClipboard();
             PositionCollection pc = grid.Selection.GetSelectionRegion().GetCellsPositions();
-            int[] selectedCols = grid.Selection.GetSelectionRegion().GetColumnsIndex();
             // If column 0 is selected and the selection covers every column, whole rows are
             // selected and are removed. Otherwise only cells that are editable and nullable are
-            // cleared, and all other cells keep their values.
+            // cleared, and all other cells keep their values. The columns are read before
+            // CopyToClipboard deselects the hidden ones.
             if (selectedCols[0] == 0 && selectedCols.Length == grid.ColumnsCount)
             {
                 RemoveRows(grid.Selection.GetSelectionRegion().GetRowsIndex());
@@ -754,8 +756,9 @@ namespace dortavel.geodesy.fileeditor
             {
                 // A cell that spans several columns is written once. The columns it covers are
                 // then emitted as empty fields, so the tab layout stays aligned. skipCell is
-                // cleared again at the next single-column cell.
-                if (grid[p.Row, p.Column].ColumnSpan == 1)
+                // cleared again at the next single-column cell. A position without a cell is
+                // emitted empty.
+                if (grid[p.Row, p.Column] != null && grid[p.Row, p.Column].ColumnSpan == 1)
                     skipCell = false;
                 if (grid[p.Row, p.Column] != null && grid.Columns[p.Column].Visible)
                 {

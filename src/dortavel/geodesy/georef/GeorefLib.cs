@@ -288,8 +288,9 @@ namespace dortavel.geodesy.georef
 			{
 				// Processings are picked by side (0 input, 1 output) and stage (0 projected, 1
 				// geographic, 2 geocentric). The input side runs projected, geographic, geocentric
-				// in that order, and the output side runs them in reverse.
-				RunProcessings(inputTransform.GetProcessings(0, 0), ref lon, ref lat, ref geoHeight);
+				// in that order, and the output side runs them in reverse. A failed step ends the
+				// conversion with -16.
+				if (! RunProcessings(inputTransform.GetProcessings(0, 0), ref lon, ref lat, ref geoHeight)) return -16;
 
 				if (! inputTransform.projection.ProjectedToGeographic(lon, lat, 
 					inputTransform.ellipsoid, ref inputZone, ref geoLon, ref geoLat)) return -11;
@@ -321,7 +322,7 @@ namespace dortavel.geodesy.georef
 			// run processings
 			if (inputFormat == "ED" || inputFormat == "EN" || inputFormat == "PE")
 			{
-				RunProcessings(inputTransform.GetProcessings(0, 1), ref geoLon, ref geoLat, ref geoHeight);
+				if (! RunProcessings(inputTransform.GetProcessings(0, 1), ref geoLon, ref geoLat, ref geoHeight)) return -16;
 			}
 
 			// NTv2 from
@@ -492,8 +493,8 @@ namespace dortavel.geodesy.georef
 				}
             
 				// Ellips to CTRS
-				RunProcessings(inputTransform.GetProcessings(0, 2), 
-					ref x, ref y, ref z);
+				if (! RunProcessings(inputTransform.GetProcessings(0, 2), 
+					ref x, ref y, ref z)) return -16;
 
 				GeocentricToCtrs(ref x, ref y, ref z, ref inputTransform);
 
@@ -519,8 +520,8 @@ namespace dortavel.geodesy.georef
 				CtrsToGeocentric(ref x, ref y, ref z, ref outputTransform);
 
 				// Ellips from CTRS
-				RunProcessings(outputTransform.GetProcessings(1, 2), 
-					ref x, ref y, ref z);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 2), 
+					ref x, ref y, ref z)) return -16;
 
 				// These are final for 3D output; the geographic and projected formats overwrite
 				// them below.
@@ -554,8 +555,8 @@ namespace dortavel.geodesy.georef
 			{
 				// Runs while the values are still in radians. For PE, geoLon and geoLat stay in
 				// radians, and that is what GeographicToProjected receives.
-				RunProcessings(outputTransform.GetProcessings(1, 1), 
-					ref geoLon, ref geoLat, ref geoHeight);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 1), 
+					ref geoLon, ref geoLat, ref geoHeight)) return -16;
 
 				// transform radians-->non radians format
 				if (outputFormat == "ED")
@@ -579,7 +580,7 @@ namespace dortavel.geodesy.georef
 				if (! outputTransform.projection.GeographicToProjected(geoLon, geoLat,
 					outputTransform.ellipsoid, ref outputZone, ref lon, ref lat)) return -12;
 
-				RunProcessings(outputTransform.GetProcessings(1, 0), ref lon, ref lat, ref geoHeight);
+				if (! RunProcessings(outputTransform.GetProcessings(1, 0), ref lon, ref lat, ref geoHeight)) return -16;
 
 				// switch output values
 				east_lon_x = lon;
@@ -623,8 +624,9 @@ namespace dortavel.geodesy.georef
 			bool isOk = true;
             dortavel.geodesy.reframe.Reframe rfLib = new dortavel.geodesy.reframe.Reframe();
 
-            // An unknown name or a step that throws marks the result false, but the remaining
-            // steps still run on the coordinates as that step left them.
+            // An unknown name, a step that throws or one that reports failure (e.g. a point
+            // outside the FINELTRA grid) marks the result false, but the remaining steps still run
+            // on the coordinates as that step left them.
             foreach (Transformation.Processing proc in procList)
             {
                 try
@@ -635,7 +637,7 @@ namespace dortavel.geodesy.georef
                         // The CHGEO2004 and HTRANS items keep LV03 planimetry and change only the
                         // height frame.
                         case "FINELTRA(LV03-LV95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -643,7 +645,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "FINELTRA(LV95-LV03)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV95,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -651,7 +653,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "CHGEO2004(LHN95-ELL)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,
@@ -659,7 +661,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "CHGEO2004(ELL-LHN95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.Ellipsoid,
@@ -667,7 +669,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "HTRANS(LN02-LHN95)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LN02,
@@ -675,7 +677,7 @@ namespace dortavel.geodesy.georef
                             break;
 
                         case "HTRANS(LHN95-LN02)":
-                            rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
+                            isOk &= rfLib.ComputeReframe(ref east_lon_x, ref north_lat_y, ref height_z,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.PlanimetricFrame.LV03_Military,
                                 dortavel.geodesy.reframe.Reframe.AltimetricFrame.LHN95,

@@ -123,7 +123,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                 // _currentObjectId + ltopLinesNENU.Count is the object id of the line just parsed.
                 // Ids of the group already collected come before it.
                 string txtLine = fileMan.GetLineType(_currentObjectId + ltopLinesNENU.Count);
-                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0)
+                // A line of another kind (e.g. a station) that comes while a partner line is expected
+                // ends the pair here like a mismatch, so its 2D point is formed; comments stay inside.
+                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0 || (ltopF3NENU != null && txtLine.CompareTo("comment") != 0))
                 {
                     object txtName = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "Name");
                     object txtLineId = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "LineId");
@@ -242,10 +244,11 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
-                    // A point is built only when no line is expected and both E and N were read. A
-                    // pair without a following height line ends at the next mismatch, which lets
-                    // the 2D point be formed there.
-                    if (ltopF3NENU == null && ltopLinesNENU.Count > 0 && ltopF3E != null && ltopF3N != null)
+                    // A point is built only when no line is expected, or the input has ended, and
+                    // both E and N were read. A pair without a following height line ends at the
+                    // next mismatch, or at the end of the file, which lets the 2D point be formed
+                    // there.
+                    if ((ltopF3NENU == null || reader.Peek() < 0) && ltopLinesNENU.Count > 0 && ltopF3E != null && ltopF3N != null)
                     {
                         double p1 = 0.0, p2 = 0.0;
                         // Points that fail to parse, or that come after maxObjectsProcessed have
@@ -420,11 +423,12 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         int _ltopF3_ObjId_NENU_NH = (int)ltopNENUNHattrs[i][3];
                         int _ltopF3_ObjId_L_H = (int)ltopNENUNHattrs[i][5];
 
-                        // If a component was missing, the object id is -1 and SetAttribute
-                        // receives -1.
+                        // A 2D point has no height line (object id -1), so only its E and N
+                        // lines are set.
                         fileMan.SetAttribute(_ltopF3_ObjId_N_NH, "Measure", pIn.E);
                         fileMan.SetAttribute(_ltopF3_ObjId_NENU_NH, "Measure", pIn.N);
-                        fileMan.SetAttribute(_ltopF3_ObjId_L_H, "Measure", pIn.H);
+                        if (_ltopF3_ObjId_L_H >= 0)
+                            fileMan.SetAttribute(_ltopF3_ObjId_L_H, "Measure", pIn.H);
                     }
 
                     // All file lines up to the last line of this point are written in file order,
@@ -537,7 +541,9 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                     OnWarning(new WarningMessage(MessageType.ValueNotAllowed, checkResult.CheckMessage + " " + FileProcessor.LangResx.GetString("geos_msgInputMetadataError", FileProcessor.LangCulture).Replace("{CALC}", transformers[0].ToString()), _filename, MessageSource.Processing, null, MessageImportance.Information, _currentObjectId + ltopLinesNENU.Count));
                 }
                 string txtLine = fileMan.GetLineType(_currentObjectId + ltopLinesNENU.Count);
-                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0)
+                // A line of another kind (e.g. a station) that comes while a partner line is expected
+                // ends the pair here like a mismatch, so its 2D point is formed; comments stay inside.
+                if (txtLine.CompareTo("GnssObservation") == 0 || txtLine.CompareTo("TerrestrialObservation") == 0 || (ltopF3NENU != null && txtLine.CompareTo("comment") != 0))
                 {
                     object txtName = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "Name");
                     object txtLineId = fileMan.GetAttribute(_currentObjectId + ltopLinesNENU.Count, "LineId");
@@ -645,7 +651,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
                         ltopF3NENU = null;
                         isTransformationFinished = true;
                     }
-                    if (ltopF3NENU == null && ltopLinesNENU.Count > 0 && ltopF3N != null && ltopF3E != null)
+                    // A pair still waiting for its height line at the end of the file is a 2D point.
+                    if ((ltopF3NENU == null || reader.Peek() < 0) && ltopLinesNENU.Count > 0 && ltopF3N != null && ltopF3E != null)
                     {
                         double p1 = 0.0, p2 = 0.0;
                         if (double.TryParse(ltopF3E.ToString(), out p1) && double.TryParse(ltopF3N.ToString(), out p2) && _procPoints < maxObjectsProcessed)

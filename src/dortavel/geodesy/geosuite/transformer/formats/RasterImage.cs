@@ -872,8 +872,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
 
     /// <summary>
-    /// Copies the georeference of another instance. The tiepoint array is shared, not copied, so
-    /// TranslateGeoreference also changes the source object's values.
+    /// Copies the georeference of another instance. Each tiepoint is copied, so TranslateGeoreference
+    /// leaves the source object's values as they were read.
     /// </summary>
     private void SetProperties(RasterImage image)
     {
@@ -892,7 +892,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
       _x0 = image._x0;
       _y0 = image._y0;
 
-      _geotiffModelTiepointTagCoords = image._geotiffModelTiepointTagCoords;
+      _geotiffModelTiepointTagCoords = image._geotiffModelTiepointTagCoords == null ? null : Array.ConvertAll(image._geotiffModelTiepointTagCoords, t => (double[])t.Clone());
 
       _geotiffLittleEndian = image._geotiffLittleEndian;
       _geotiffCoordsOffset = image._geotiffCoordsOffset;
@@ -1156,7 +1156,7 @@ namespace dortavel.geodesy.geosuite.transformer.formats
         binRead = new BinaryReader(fs);
 
         int length = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
-        if (length == 12 && (new string(binRead.ReadChars(7)).Substring(0, 6) == "jP  \r\n"))
+        if (length == 12 && (new string(binRead.ReadChars(8)).Substring(0, 6) == "jP  \r\n"))
         {
           length = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
 
@@ -1171,8 +1171,8 @@ namespace dortavel.geodesy.geosuite.transformer.formats
 
           if (new string(binRead.ReadChars(4)) == "ihdr")
           {
-            int width = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
             int height = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
+            int width = BitConverter.ToInt32(InvertBytes(binRead.ReadBytes(4)), 0);
             size = new Size(width, height);
           }
         }
@@ -1768,6 +1768,10 @@ namespace dortavel.geodesy.geosuite.transformer.formats
     /// </summary>
     private bool WriteGeotiffFile(string filename)
     {
+      // Without tiepoints read from the input there is no place to write them, and offset 0 is the
+      // TIFF header.
+      if (_geotiffCoordsOffset == 0)
+        return false;
       if (_imageFile != filename)
       {
         try
